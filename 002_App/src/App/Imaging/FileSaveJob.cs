@@ -1,0 +1,799 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Dialogs;
+using App.Imaging2;
+using Carving;
+using Layout;
+
+namespace App.Imaging
+{
+    class FileSaveJob
+    {
+        private string sourceName;
+        private string targetName;
+        private double savedBytes = 0;
+        private double totalBytes = 0;
+        private string sourceType;
+        private string remainingTimeText;
+        private string elapsedTimeText;
+        private string currentFileName;
+        private int processedCount = 0;
+        private int totalCount = 0;
+        private int percent;
+        private int skippedCount = 0;
+        private double onePercent;
+        private string targetFolder;
+        public bool showProgress;
+        private int chunkSectors = 2048; // sectors read per chunk
+        private int largeSizeLimit = 2097152; // above this size data is read in chunks
+        private Stopwatch stopwatch;
+        private bool overwriteAll = false;
+        private bool skipAll = false;
+        private bool cancelled = false;
+        private bool appendAll = false;
+        private TimeSpan elapsed;
+        private TimeSpan remaining;
+        private int sectorSize = 512;
+        private LowDiskSpace lowDiskSpaceForm;
+        private SavingProgressForm progressForm;
+
+        // Constructor
+        public FileSaveJob(string sourceName, string targetName, string sourceType, bool showProgress, int totalCount, double totalBytes, SavingProgressForm progressForm)
+        {
+            this.progressForm = progressForm;
+
+            this.sourceName = sourceName;
+            this.targetName = targetName;
+            this.sourceType = sourceType;
+
+            this.showProgress = showProgress;
+            this.totalCount = totalCount;
+            this.totalBytes = totalBytes;
+
+            stopwatch = new Stopwatch();
+
+        }
+
+        //Method to return source name
+        public string GetSourceName()
+        {
+            return sourceName;
+        }
+
+        //Method to return target name
+        public string GetTargetName()
+        {
+            return targetName;
+        }
+
+        //Method to return size saved so far in GB/MB/KB
+        public string GetTotalSizeText()
+        {
+            return SizeConverter.FormatSize(savedBytes);
+        }
+
+        //Method to return total size in GB/MB/KB
+        public string GetRemainingSizeText()
+        {
+            try
+            {
+                return SizeConverter.FormatSize(totalBytes);
+            }
+            catch (Exception)
+            {
+                return remainingTimeText;
+            }
+        }
+
+        //Method to return count of saved files
+        public int GetRemainingCount()
+        {
+            try
+            {
+                return processedCount - skippedCount;
+            }
+            catch (Exception)
+            {
+                return processedCount;
+            }
+        }
+
+        //Method to return count of unsaved files
+        public int GetSkippedCount()
+        {
+            return skippedCount;
+        }
+
+        //Method to return the total count
+        public int GetTotalCount()
+        {
+            return totalCount;
+        }
+
+        //Method to return estimated time remaining
+        public string GetRemainingTimeText()
+        {
+            long totalSeconds = (long)((elapsed.TotalSeconds / savedBytes) * (totalBytes - savedBytes));
+            if (totalSeconds <= 0)
+            {
+                return string.Empty;
+            }
+            remaining = TimeSpan.FromSeconds((double)totalSeconds);
+            if (remaining.Seconds > 0)
+            {
+                return this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
+            }
+            return this.remainingTimeText = string.Empty;
+        }
+
+        // Method to return time elapsed
+        public string GetElapsedTimeText()
+        {
+            elapsed = stopwatch.Elapsed;
+            if (elapsed.Seconds > 0)
+            {
+                return this.elapsedTimeText = string.Format("{0:00}:{1:00}:{2:00}", elapsed.Hours, elapsed.Minutes, elapsed.Seconds);
+            }
+            return this.elapsedTimeText = string.Empty;
+        }
+
+        // Method to return the name of the file being saved
+        public string GetCurrentFileName()
+        {
+            return currentFileName;
+        }
+
+        // Method to return save progress in percent
+        public int GetPercent()
+        {
+            if (onePercent > 0)
+            {
+                percent = System.Convert.ToInt32(savedBytes / onePercent);
+                if (percent <= 0 || percent > 100)
+                {
+                    return percent;
+                }
+                return percent;
+            }
+            return 0;
+        }
+
+
+        public void StartTimer() { stopwatch.Start(); }
+        public void StopTimer() { stopwatch.Stop(); }
+        public void SaveFiles(List<CarvedFile> files, string folder)
+        {
+            
+            targetFolder = folder;
+            stopwatch.Start();
+            onePercent = System.Convert.ToDouble(totalBytes / 100);
+
+            try
+            {
+                for (int i = 0; i < files.Count; i++)
+                {
+                    CarvedFile item = files[i];
+
+                    string filename = item.FileName;
+                    if (!System.IO.Directory.Exists(targetFolder))
+                    {
+                        System.IO.Directory.CreateDirectory(targetFolder);
+                    }
+
+                    //check if cancel btn is clicked or not!!
+                    if (!cancelled
+                    && System.IO.File.Exists(GetTargetPath(targetFolder, item.FileName)))
+                    {
+                        if (skipAll)
+                        {
+                            SkipItem(item);
+                        }
+                        else if (overwriteAll)
+                        {
+                            //save with original file name
+                            SaveItem(item, filename);
+                        }
+                        else if (appendAll)
+                        {
+                            // save with append count
+                            SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
+                        }
+                        else if (!overwriteAll && !skipAll)
+                        {
+                            var saveOptionsForm = new SaveOptionsForm(false);// ask how to save the existing file
+                            saveOptionsForm.filename_lb.Text = filename + " already exist? Would you like to overwrite it?";
+                            saveOptionsForm.ShowDialog(progressForm);   // waiting for save option
+                            if (saveOptionsForm.Result == ScanState.Idle)
+                            {
+                                //01: YES - overwrite        
+                                SaveItem(item, filename);
+                            }
+                            else if (saveOptionsForm.Result == ScanState.Scanning)
+                            {
+                                //02: YES TO ALL - overwrite               
+                                overwriteAll = true;
+                                SaveItem(item, filename);
+                            }
+                            else if (saveOptionsForm.Result == ScanState.Paused)
+                            {
+                                //03: NO - skip
+                                SkipItem(item);
+                            }
+                            else if (saveOptionsForm.Result == ScanState.Completed)
+                            {
+                                //04: NO TO ALL - skip            
+                                SkipItem(item);
+                                skipAll = true;
+                            }
+                            else if (saveOptionsForm.Result == ScanState.Failed)
+                            {
+                                //05: Append - save with an appended count
+                                SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
+                            }
+                            else if (saveOptionsForm.Result == ScanState.Cancelled)
+                            {
+                                //06: Append All - save all with an appended count              
+                                SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
+                                appendAll = true;
+                            }
+                        }
+                    }
+                    else if (!cancelled
+                    && !System.IO.File.Exists(GetTargetPath(targetFolder, item.FileName)))
+                    {
+                        SaveItem(item, filename);
+                    }
+                    processedCount = i + 1;
+                }
+            }
+            catch (IOException exception)
+            {
+                System.Windows.Forms.MessageBox.Show(exception.Message, "IO Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (NullReferenceException)
+            {
+                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + frmBrowser.partitionName + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+        }
+        public void SaveFilesFromDrive(List<CarvedFile> files, string folder)
+        {
+            targetFolder = folder;
+            stopwatch.Start();
+            onePercent = System.Convert.ToInt64(totalBytes / 100);
+
+            try
+            {
+                for (int i = 0; i < files.Count; i++)
+                {
+                    CarvedFile item = files[i];
+                    string filename = item.FileName;
+
+                    if (!System.IO.Directory.Exists(targetFolder))
+                    {
+                        System.IO.Directory.CreateDirectory(targetFolder);
+                    }
+                    if (!cancelled
+                    && System.IO.File.Exists(GetTargetPath(targetFolder, item.FileName)))
+                    {
+                        if (skipAll)
+                        {
+                            SkipItem(item);
+                        }
+                        else if (overwriteAll)
+                        {
+                            SaveItemFromDrive(item, targetFolder, filename);
+                        }
+                        else if (appendAll)
+                        {
+                            SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
+                        }
+                        else if (!overwriteAll && !skipAll)
+                        {
+                            var saveOptionsForm = new SaveOptionsForm(false);
+                            saveOptionsForm.filename_lb.Text = "File '" + filename + "' already exist? Would you like to overwrite it?";
+                            saveOptionsForm.ShowDialog(progressForm);
+                            //01: YES - overwrite        
+                            if (saveOptionsForm.Result == ScanState.Idle)
+                            {
+                                SaveItemFromDrive(item, targetFolder, filename);
+                            }
+                            //02: YES TO ALL - overwrite               
+                            else if (saveOptionsForm.Result == ScanState.Scanning)
+                            {
+                                overwriteAll = true;
+                                SaveItemFromDrive(item, targetFolder, filename);
+                            }
+                            //03: NO - skip
+                            else if (saveOptionsForm.Result == ScanState.Paused)
+                            {
+                                SkipItem(item);
+                            }
+                            //04: NO TO ALL - skip            
+                            else if (saveOptionsForm.Result == ScanState.Completed)
+                            {
+                                SkipItem(item);
+                                skipAll = true;
+                            }
+                            //05: Append - save with an appended count
+                            else if (saveOptionsForm.Result == ScanState.Failed)
+                            {
+                                SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
+                            }
+                            //06: Append All - save all with an appended count              
+                            else if (saveOptionsForm.Result == ScanState.Cancelled)
+                            {
+                                SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
+                                appendAll = true;
+                            }
+                        }
+                    }
+                    else if (!cancelled
+                    && !System.IO.File.Exists(GetTargetPath(targetFolder, item.FileName)))
+                    {
+                        SaveItemFromDrive(item, targetFolder, filename);
+                    }
+                    processedCount = i + 1;
+                }
+            }
+            catch (IOException exception)
+            {
+                System.Windows.Forms.MessageBox.Show(exception.Message, "IO Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (NullReferenceException)
+            {
+                System.Windows.Forms.MessageBox.Show("The results belong to drive '" + frmBrowser.driveName + "' which does not exist", "Drive Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+        }
+
+        private void SaveItem(CarvedFile file, string fileName)
+        {
+            currentFileName = fileName;
+            //Data Recovery using the file system reader
+            if (file.SourceOptions != null)
+            {
+                SaveItemFromSource(file, fileName);
+            }
+            else
+            {
+                long sector = file.StartOffset;
+                long end = file.EndOffset;
+                uint sectorCount = (uint)(end - sector);
+                double size = ((sectorCount) * sectorSize);
+
+                if (CheckDiskSpace(size))
+                {
+                    FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
+                    int status = 1;
+                    byte[] buffer;
+
+                    if (size > largeSizeLimit)
+                    {
+                        long rest = 0L;
+                        for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
+                        {
+                            buffer = frmBrowser.partitionReader.ReadSectors(sector, (uint)chunkSectors, ref status);
+                            // Writing file
+                            if (buffer != null)
+                            {
+                                fileStream.Write(buffer, 0, buffer.Length);
+                                this.savedBytes += (double)buffer.Length;
+                            }
+                            else if (buffer == null)
+                            {
+                                buffer = new byte[chunkSectors * sectorSize];
+                                fileStream.Write(buffer, 0, buffer.Length);
+                                this.savedBytes += (double)buffer.Length;
+                            }
+                            sector += chunkSectors;
+                        }
+                        rest = end - sector;
+                        if (rest > 0L)
+                        {
+                            buffer = frmBrowser.partitionReader.ReadSectors(sector, (uint)rest, ref status);
+                            // Writing file
+                            if (buffer != null)
+                            {
+                                fileStream.Write(buffer, 0, buffer.Length);
+                                this.savedBytes += (double)buffer.Length;
+                            }
+                            else if (buffer == null)
+                            {
+                                buffer = new byte[rest * sectorSize];
+                                fileStream.Write(buffer, 0, buffer.Length);
+                                this.savedBytes += (double)buffer.Length;
+                            }
+                        }
+                        fileStream.Flush();
+                        fileStream.Close();
+                    }
+                    else
+                    {
+                        buffer = frmBrowser.partitionReader.ReadSectors(sector, sectorCount, ref status);
+                        // Writing file
+                        if (buffer != null)
+                        {
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                        else if (buffer == null)
+                        {
+                            buffer = new byte[(sectorCount) * sectorSize];
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                        fileStream.Flush();
+                        fileStream.Close();
+                    }
+                }
+                return;
+            }
+
+        }
+
+        private void SaveItemFromSource(CarvedFile file, string fileName)
+        {
+            currentFileName = fileName;
+            long size = (long)file.SourceOptions.Size;
+            uint sectorCount = (uint)size / 512u;
+
+            if (CheckDiskSpace(size))
+            {
+                FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
+                DataSource source = new DataSource(progressForm.browserForm.fileSystem, file.SourceOptions.Record);
+                if (size > largeSizeLimit)    
+                {
+                    long written = 0L;
+                    while (written + (long)largeSizeLimit < size)
+                    {
+                        byte[] array = source.ReadBytes(largeSizeLimit);
+                        fileStream.Write(array, 0, array.Length);
+                        written += (long)largeSizeLimit;
+                    }
+                    int rest = (int)(size - written);
+                    if (rest > 0)
+                    {
+                        byte[] array = source.ReadBytes(rest);
+                        fileStream.Write(array, 0, array.Length);
+                    }
+                    fileStream.Flush();
+                    fileStream.Close();
+                }
+                else
+                {
+                    byte[] array = source.ReadBytes((int)size);
+                    // Writing file
+                    if (array != null)
+                    {
+                        fileStream.Write(array, 0, array.Length);
+                        this.savedBytes += (double)array.Length;
+                    }
+                    else if (array == null)
+                    {
+                        array = new byte[(sectorCount) * sectorSize];
+                        fileStream.Write(array, 0, array.Length);
+                        this.savedBytes += (double)array.Length;
+                    }
+                    fileStream.Flush();
+                    fileStream.Close();
+                }
+            }
+            return;
+        }
+
+        private void SaveItemFromDrive(CarvedFile file, string folder, string fileName)
+        {
+            currentFileName = fileName;
+            long sector = file.StartOffset;
+            long end = file.EndOffset;
+            uint sectorCount = (uint)(end - sector);
+            double size = ((sectorCount) * sectorSize);
+            if (CheckDiskSpace(size))
+            {
+                FileStream fileStream = new FileStream(GetTargetPath(folder, fileName), FileMode.Create, FileAccess.Write);
+                int status = 1;
+                 byte[] buffer;
+                if (size > largeSizeLimit)
+                {
+                    long rest = 0L;
+
+                    for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
+                    {
+                        buffer = frmBrowser.driveReader.ReadSectors(sector, (uint)chunkSectors, ref status);
+                        // Writing file
+                        if (buffer != null)
+                        {
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                        else if (buffer == null)
+                        {
+                            buffer = new byte[chunkSectors * sectorSize];
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                        sector += chunkSectors;
+                    }
+                    rest = end - sector;
+                    if (rest > 0L)
+                    {
+                        buffer = frmBrowser.driveReader.ReadSectors(sector, (uint)rest, ref status);
+                        // Writing file
+                        if (buffer != null)
+                        {
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                        else if (buffer == null)
+                        {
+                            buffer = new byte[rest * sectorSize];
+                            fileStream.Write(buffer, 0, buffer.Length);
+                            this.savedBytes += (double)buffer.Length;
+                        }
+                    }
+                    fileStream.Flush();
+                    fileStream.Close();
+                }
+                else
+                {
+                    buffer = frmBrowser.driveReader.ReadSectors(sector, sectorCount, ref status);
+                    // Writing file
+                    if (buffer != null)
+                    {
+                        fileStream.Write(buffer, 0, buffer.Length);
+                        this.savedBytes += (double)buffer.Length;
+                    }
+                    else if (buffer == null)
+                    {
+                        buffer = new byte[(sectorCount) * sectorSize];
+                        fileStream.Write(buffer, 0, buffer.Length);
+                        this.savedBytes += (double)buffer.Length;
+                    }
+                    fileStream.Flush();
+                    fileStream.Close();
+                }
+            }
+            return;
+        }
+
+        /// <summary>
+        /// Saves a single file
+        /// </summary>
+        /// <param name="file"></param>
+        /// <param name="folder"></param>
+        public void SaveSingleFile(CarvedFile file, string folder)
+        {
+            // the path 
+            targetFolder = folder;
+            //the name of the file
+            currentFileName = file.FileName;
+            stopwatch.Start();
+            onePercent = System.Convert.ToInt64(totalBytes / 100);
+            int index = file.Index;
+            processedCount = 1;
+
+            try
+            {
+                string text = file.FileName;
+
+                if (System.IO.File.Exists(GetTargetPath(folder, text))) {
+                    if (this.skipAll) {
+                        this.SkipItem(file);
+                    }
+                    else if (this.overwriteAll) {
+                        this.SaveItem(file, text);
+                    }
+                    else if (this.appendAll) {
+                        this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
+                    }
+                    else if (!this.overwriteAll && !this.skipAll) {
+                        var saveOptionsForm = new SaveOptionsForm(true);
+                        saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
+                        saveOptionsForm.ShowDialog(progressForm);
+                        if (saveOptionsForm.Result == ScanState.Idle) {
+                            // save with original name
+                            this.SaveItem(file, text);
+                        }
+                        else if (saveOptionsForm.Result == ScanState.Scanning) {
+                            // save with original name all
+                            this.SaveItem(file, text);
+                            this.overwriteAll = true;
+                        }
+                        else if (saveOptionsForm.Result == ScanState.Paused) {
+                            // do not save
+                            this.SkipItem(file);
+                        }
+                        else if (saveOptionsForm.Result == ScanState.Completed) {
+                            // do not save all 
+                            this.SkipItem(file);
+                            this.skipAll = true;
+                        }
+                        else if (saveOptionsForm.Result == ScanState.Failed) {
+                            // save with a count 
+                            this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
+                        }
+                        else if (saveOptionsForm.Result == ScanState.Cancelled) {
+                            //save with the count all
+                            this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
+                            this.appendAll = true;
+                        }
+                    }
+                }
+                else {
+                    // save data with original name 
+                    this.SaveItem(file, text);
+                }
+            }
+            catch (IOException exception) {
+                MessageBox.Show(exception.Message, "IO Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (NullReferenceException)
+            {
+                MessageBox.Show("The results belong to partition '" + this.targetName + "' which does not exist", "Partition Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+        }
+
+        public void SaveSingleFileFromDrive(CarvedFile file, string folder)
+        {
+            targetFolder = folder;
+            currentFileName = file.FileName;
+            stopwatch.Start();
+            onePercent = System.Convert.ToInt64(totalBytes / 100);
+            int index = file.Index;
+            processedCount = 1;
+            try
+            {
+                string text = file.FileName;
+                if (System.IO.File.Exists(GetTargetPath(folder, text)))
+                {
+                    if (skipAll)
+                    {
+                        SkipItem(file);
+                    }
+                    else if (overwriteAll)
+                    {
+                        SaveItemFromDrive(file, folder, text);
+                    }
+                    else if (appendAll)
+                    {
+                        SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
+                    }
+                    else if (!overwriteAll && !skipAll)
+                    {
+                        var saveOptionsForm = new SaveOptionsForm(true);
+                        saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
+                        saveOptionsForm.ShowDialog(progressForm);
+                        //01: YES - overwrite        
+                        if (saveOptionsForm.Result == ScanState.Idle)
+                        {
+                            SaveItemFromDrive(file, folder, text);
+                        }
+                        //02: YES TO ALL - overwrite               
+                        else if (saveOptionsForm.Result == ScanState.Scanning)
+                        {
+                            SaveItemFromDrive(file, folder, text);
+                            overwriteAll = true;
+                        }
+                        //03: NO - skip
+                        else if (saveOptionsForm.Result == ScanState.Paused)
+                        {
+                            SkipItem(file);
+                        }
+                        //04: NO TO ALL - skip            
+                        else if (saveOptionsForm.Result == ScanState.Completed)
+                        {
+                            SkipItem(file);
+                            skipAll = true;
+                        }
+                        //05: Append - save with an appended count
+                        else if (saveOptionsForm.Result == ScanState.Failed)
+                        {
+                            SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
+                        }
+                        //06: Append All - save all with an appended count              
+                        else if (saveOptionsForm.Result == ScanState.Cancelled)
+                        {
+                            SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
+                            appendAll = true;
+                        }
+                    }
+                }
+                else
+                {
+                    SaveItemFromDrive(file, folder, text);
+                }
+            }
+            catch (IOException exception)
+            {
+                System.Windows.Forms.MessageBox.Show(exception.Message, "IO Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (NullReferenceException)
+            {
+                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + targetName + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+        }
+
+        private void SkipItem(CarvedFile file)
+        {
+            skippedCount++;
+        }
+
+        private static string GetTargetPath(string folder, string fileName)
+        {
+            return folder + "\\" + Path.GetFileName(fileName);
+        }
+
+        private string GetAppendedName(string extension, int index, string folder)
+        {
+            int count = 0;
+            while (true)
+            {
+                object[] array = new object[7];
+                array[0] = extension;
+                array[1] = " ";
+                array[2] = index;
+                array[3] = "-";
+                array[4] = count;
+                array[5] = ".";
+                array[6] = extension.ToLower();
+                string text = string.Concat(array);
+                if (!File.Exists(GetTargetPath(folder, text)))// if not exist
+                {
+                    return text;
+                }
+                count++;
+            }
+        }
+
+        public bool CheckDiskSpace(double size)
+        {
+            DiskSpaceChecker checker = new DiskSpaceChecker(System.IO.Path.GetPathRoot(targetFolder), size);
+            if (checker.HasEnoughSpace())
+            {
+                lowDiskSpaceForm = new LowDiskSpace(GetCurrentFileName(), targetFolder, checker);
+                lowDiskSpaceForm.ShowDialog(progressForm);
+                if (lowDiskSpaceForm.Result == ExportMode.Append)
+                {
+                    return this.CheckDiskSpace(size);
+                }
+                if (lowDiskSpaceForm.Result == ExportMode.Replace)
+                {
+                    this.progressForm.closingBox.Checked = true;
+                    this.cancelled = true;
+                    return false;
+                }
+                if (lowDiskSpaceForm.Result == ExportMode.Skip)
+                {
+                    targetFolder = lowDiskSpaceForm.NewFolder;
+                    progressForm.destinationFolder = lowDiskSpaceForm.NewFolder;
+                }
+                else if (lowDiskSpaceForm.Result == ExportMode.Default)
+                {
+                    skippedCount++;
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

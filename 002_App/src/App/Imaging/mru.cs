@@ -1,0 +1,527 @@
+using App.Imaging2;
+using Carving;
+using Layout;
+using Dialogs;
+using ns9;
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace App.Imaging
+{
+    internal class ThumbnailLoader
+    {
+        private ListView listView;
+
+        private int pageSize;
+
+        private int initialPageSize;
+
+        private int loadedCount;
+
+        public bool CancelRequested;
+
+        public List<Image_Control> Thumbnails;
+
+        public int PageCapacity;
+
+        private bool loadComplete;
+
+        internal delegate void SetLinkVisibleHandler(LinkLabel link, bool flag);
+
+        public ThumbnailLoader(ListView listView, int pageSize)
+        {
+            this.loadComplete = false;
+            this.listView = listView;
+            this.pageSize = pageSize;
+            this.initialPageSize = pageSize;
+        }
+
+        public void SetLinkVisible(LinkLabel linkLabel, bool visible)
+        {
+            if (linkLabel.InvokeRequired)
+            {
+                ThumbnailLoader.SetLinkVisibleHandler handler = new ThumbnailLoader.SetLinkVisibleHandler(this.SetLinkVisible);
+                linkLabel.Invoke(handler, new object[]
+                {
+                    linkLabel,
+                    visible
+                });
+                return;
+            }
+            linkLabel.Visible = visible;
+        }
+
+        public int Progress()
+        {
+            return Convert.ToInt32(this.loadedCount * 100 / this.pageSize);
+        }
+
+        public bool HasRemaining()
+        {
+            bool result;
+            if (this.loadedCount == this.pageSize)
+            {
+                result = false;
+            }
+            else
+            {
+                if (this.loadedCount < this.pageSize)
+                {
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            return result;
+        }
+
+        public bool IsLoadComplete()
+        {
+            return this.loadComplete;
+        }
+
+        public void LoadPage(bool loadFlag, frmBrowser browser, int page)
+        {
+            try
+            {
+                this.loadComplete = false;
+                List<Image_Control> thumbnails = new List<Image_Control>();
+                int first = page * this.pageSize;
+                if (ComputeCapacity(page))
+                {
+                    this.pageSize = this.PageCapacity;
+                }
+                this.loadedCount = 0;
+                List<Image> images = null;
+                if (!ErrorReporter.DebugMode)
+                {
+                    images = TempStore.LoadThumbnails(first, this.pageSize);
+                }
+
+                int imageIndex = 0;
+                for (int i = first; i < first + this.pageSize; i++)
+                {
+                    if (this.CancelRequested || i >= frmBrowser.list_1.Count)
+                    {
+                        break;
+                    }
+                    Image_Control control = new Image_Control(browser);
+                    CarvedFile carvedFile = frmBrowser.list_1[i];
+                    if (!FileSizeValidator.IsLargeEnough(carvedFile))
+                    {
+                        this.SetLinkVisible(control.linkLabel, false);
+                        System.Drawing.Image image = null;
+                        if (this.CancelRequested)
+                        {
+                            break;
+                        }
+                        if (!ErrorReporter.DebugMode)
+                        {
+                            if (images[imageIndex] != null)
+                            {
+                                image = images[imageIndex];
+                            }
+                        }
+                        else
+                        {
+                            MemoryStream stream = null;
+                            if (carvedFile.SourceOptions != null)
+                            {
+                                DataSource source = new DataSource(browser.class18_0, carvedFile.SourceOptions.object_0);
+                                if (source.Length() < 52428800L)
+                                {
+                                    stream = new MemoryStream(source.ReadBytes((int)source.Length()));
+                                    source.Close();
+                                }
+                            }
+                            image = ImageResizer.CreateThumbnail(ImageLoader.LoadImage(loadFlag, carvedFile, stream));
+                        }
+                        if (image != null)
+                        {
+                            control.pictureBox1.Image = image;
+                        }
+                    }
+                    else
+                    {
+                        if (this.CancelRequested)
+                        {
+                            break;
+                        }
+                        this.SetLinkVisible(control.linkLabel, true);
+                        control.pictureBox1.Image = null;
+                    }
+                    control.name_lb.Text = carvedFile.FileName;
+                    control.size_lb.Text = carvedFile.SizeText;
+                    control.int_0 = i;
+                    control.check_box.Checked = carvedFile.IsValid;
+                    thumbnails.Add(control);
+                    this.loadedCount++;
+                    imageIndex++;
+                }
+                this.Thumbnails = thumbnails;
+                this.loadComplete = true;
+            }
+            catch (Exception e)
+            {
+                ErrorReporter.ShowException(e);
+            }
+            finally
+            {
+                this.loadComplete = true;
+            }
+        }
+
+        public bool ComputeCapacity(int page)
+        {
+            int columns = (this.listView.Width - frmBrowser.int_5) / frmBrowser.int_3;
+            int rows = this.listView.Height / frmBrowser.int_4 - 1;
+            int visibleRows = (this.listView.Height + rows * frmBrowser.int_6) / frmBrowser.int_4;
+            int remainder = (this.listView.Height + rows * frmBrowser.int_6) % frmBrowser.int_4;
+            bool result;
+            if (remainder > frmBrowser.int_4 / 4)
+            {
+                this.PageCapacity = columns * visibleRows + columns;
+                result = true;
+            }
+            else
+            {
+                this.PageCapacity = columns * visibleRows;
+                result = false;
+            }
+            return result;
+        }
+    }
+
+    internal partial class PngExtractor
+    {
+        private MemoryStream stream;
+
+        private byte[] signature = new byte[]
+        {
+            137,
+            80,
+            78,
+            71,
+            13,
+            10
+        };
+
+        public PngExtractor(MemoryStream stream)
+        {
+            this.stream = stream;
+            stream.Position = 0L;
+        }
+
+        public System.Drawing.Image ExtractImage()
+        {
+            while (this.stream.Position + (long)this.signature.Length < this.stream.Length)
+            {
+                byte[] array = new byte[512];
+                this.stream.Read(array, 0, 512);
+                int num = this.FindSignature(array);
+                if (num != -1)
+                {
+                    this.stream.Position += (long)(num - 512);
+                    byte[] array2 = new byte[this.stream.Length - this.stream.Position];
+                    this.stream.Read(array2, 0, array2.Length);
+                    MemoryStream memoryStream = new MemoryStream();
+                    memoryStream.Write(array2, 0, array2.Length);
+                    return System.Drawing.Image.FromStream(memoryStream);
+                }
+                this.stream.Position -= (long)(this.signature.Length - 1);
+            }
+            return null;
+        }
+
+        public int FindSignature(byte[] buffer)
+        {
+            for (int i = 0; i + this.signature.Length < buffer.Length; i++)
+            {
+                i = Array.IndexOf<byte>(buffer, this.signature[0], i);
+                if (i == -1)
+                {
+                    return -1;
+                }
+                if (this.method_2(buffer, i))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+    }
+
+    internal class EmbeddedImageReader
+    {
+        private MemoryStream stream;
+
+        public EmbeddedImageReader(MemoryStream stream)
+        {
+            this.stream = stream;
+            stream.Position = 84L;
+        }
+
+        public System.Drawing.Image ReadImage()
+        {
+            int num = this.ReadBigEndianInt32();
+            int num2 = this.ReadBigEndianInt32();
+            if (num < 0 || num2 < 0 || (long)num > this.stream.Length)
+            {
+                throw new InvalidDataException("Embedded image location is outside the data.");
+            }
+            num2 = (int)Math.Min((long)num2, this.stream.Length - (long)num);
+            byte[] array = new byte[num2];
+            this.stream.Position = (long)num;
+            this.stream.Read(array, 0, num2);
+            MemoryStream memoryStream = new MemoryStream();
+            memoryStream.Write(array, 0, array.Length);
+            return System.Drawing.Image.FromStream(memoryStream);
+        }
+
+        private unsafe int ReadBigEndianInt32()
+        {
+            byte[] array = new byte[4];
+            this.stream.Read(array, 0, 4);
+            int num = BitConverter.ToInt32(array, 0);
+            this.ReverseBytes((byte*)(&num), 4);
+            return num;
+        }
+
+        private unsafe void ReverseBytes(byte* pByte, int length)
+        {
+            for (int i = 0; i < length / 2; i++)
+            {
+                byte b = pByte[i];
+                pByte[i] = *(pByte - i + length - 1);
+                *(pByte - i + length - 1) = b;
+            }
+        }
+    }
+
+    internal class RleBitmapDecoder
+    {
+        private MemoryStream stream;
+
+        private ImageHeader header;
+
+        private byte[][] channels;
+
+        private int compression;
+
+        public RleBitmapDecoder(MemoryStream stream)
+        {
+            this.stream = stream;
+            this.Parse();
+        }
+
+        public void Parse()
+        {
+            this.ReadHeader();
+            this.SkipSections();
+            this.ReadChannels();
+        }
+
+        private void ReadHeader()
+        {
+            this.header = new ImageHeader();
+            this.stream.Position = 0L;
+            this.stream.Position += 12L;
+            this.header.short_0 = (short)this.ReadInt16();
+            this.header.int_1 = this.ReadInt32();
+            this.header.int_0 = this.ReadInt32();
+            this.header.short_1 = (short)this.ReadInt16();
+            this.header.enum20_0 = (ScanPhase)this.ReadInt16();
+        }
+
+        private void SkipSections()
+        {
+            int num = this.ReadInt32();
+            this.stream.Position += (long)num;
+            int num2 = this.ReadInt32();
+            this.stream.Position += (long)num2;
+            int num3 = this.ReadInt32();
+            this.stream.Position += (long)num3;
+        }
+
+        private void ReadChannels()
+        {
+            this.compression = this.ReadInt16();
+            if (this.header.short_0 <= 0 || this.header.int_0 <= 0 || this.header.int_1 <= 0)
+            {
+                throw new InvalidDataException("Invalid image dimensions or channel count.");
+            }
+            if ((long)this.header.int_0 * (long)this.header.int_1 > (long)int.MaxValue)
+            {
+                throw new InvalidDataException("Image dimensions are too large.");
+            }
+            if (this.header.enum20_0 == ScanPhase.Sort && this.header.short_0 < 3)
+            {
+                throw new InvalidDataException("Image has too few channels for its color mode.");
+            }
+            this.channels = new byte[(int)this.header.short_0][];
+            if (this.compression == 1)
+            {
+                long rowCountsLength = (long)this.header.int_1 * (long)this.header.short_0 * 2L;
+                if (rowCountsLength > this.stream.Length - this.stream.Position)
+                {
+                    throw new InvalidDataException("Row byte counts exceed the data.");
+                }
+                this.stream.Position += rowCountsLength;
+            }
+            int num = 0;
+            if (this.header.short_1 == 1 || this.header.short_1 == 8)
+            {
+                num = this.header.int_0;
+            }
+            else
+            {
+                if (this.header.short_1 == 16)
+                {
+                    if ((long)this.header.int_0 * 2L > (long)int.MaxValue)
+                    {
+                        throw new InvalidDataException("Image dimensions are too large.");
+                    }
+                    num = this.header.int_0 * 2;
+                }
+            }
+            long channelLength = (long)this.header.int_1 * (long)num;
+            if (channelLength > (long)int.MaxValue)
+            {
+                throw new InvalidDataException("Image dimensions are too large.");
+            }
+            for (int i = 0; i < (int)this.header.short_0; i++)
+            {
+                this.channels[i] = new byte[(int)channelLength];
+                if (this.compression == 1)
+                {
+                    for (int j = 0; j < this.header.int_1; j++)
+                    {
+                        this.DecodeRow(this.channels[i], j * this.header.int_0, num);
+                    }
+                }
+                else
+                {
+                    if (this.compression == 0)
+                    {
+                        this.stream.Read(this.channels[i], 0, this.channels[i].Length);
+                    }
+                }
+            }
+        }
+
+        private void DecodeRow(byte[] target, int offset, int length)
+        {
+            int num = 0;
+            while (num < length)
+            {
+                byte[] array = new byte[1];
+                this.stream.Read(array, 0, 1);
+                int num2 = (int)array[0];
+                if (num2 > 128)
+                {
+                    num2 = 255 - num2;
+                    byte[] array2 = new byte[1];
+                    this.stream.Read(array2, 0, 1);
+                    for (int i = 0; i < num2 + 2; i++)
+                    {
+                        if (offset + num < target.Length)
+                        {
+                            target[offset + num] = array2[0];
+                            num++;
+                        }
+                    }
+                }
+                else
+                {
+                    if (num2 < 128)
+                    {
+                        num2++;
+                        for (int j = 0; j < num2; j++)
+                        {
+                            if (offset + num < target.Length)
+                            {
+                                byte[] array2 = new byte[1];
+                                this.stream.Read(array2, 0, 1);
+                                target[offset + num] = array2[0];
+                                num++;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public unsafe System.Drawing.Image ToBitmap()
+        {
+            Bitmap bitmap = new Bitmap(this.header.int_0, this.header.int_1, PixelFormat.Format32bppArgb);
+            Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+            BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            IntPtr scan = bitmapData.Scan0;
+            byte* ptr = (byte*)scan.ToPointer();
+            for (int i = 0; i < bitmap.Height; i++)
+            {
+                int num = i * bitmap.Width;
+                Rgba32* ptr2 = (Rgba32*)ptr;
+                for (int j = 0; j < bitmap.Width; j++)
+                {
+                    int index = num + j;
+                    Color color = this.GetPixel(index);
+                    ptr2->Alpha = 255;
+                    ptr2->Red = color.R;
+                    ptr2->Green = color.G;
+                    ptr2->Blue = color.B;
+                    ptr2++;
+                }
+                ptr += bitmapData.Stride;
+            }
+            bitmap.UnlockBits(bitmapData);
+            return bitmap;
+        }
+
+        private System.Drawing.Color GetPixel(int index)
+        {
+            System.Drawing.Color result = default(System.Drawing.Color);
+            if (this.header.enum20_0 == ScanPhase.Sort)
+            {
+                result = System.Drawing.Color.FromArgb((int)this.channels[0][index], (int)this.channels[1][index], (int)this.channels[2][index]);
+            }
+            return result;
+        }
+
+        private unsafe short ReadInt16()
+        {
+            short result = 0;
+            byte[] array = new byte[2];
+            this.stream.Read(array, 0, 2);
+            result = BitConverter.ToInt16(array, 0);
+            this.ReverseBytes((byte*)(&result), 2);
+            return result;
+        }
+
+        private unsafe int ReadInt32()
+        {
+            int result = 0;
+            byte[] array = new byte[4];
+            this.stream.Read(array, 0, array.Length);
+            result = BitConverter.ToInt32(array, 0);
+            this.ReverseBytes((byte*)(&result), 4);
+            return result;
+        }
+
+        private unsafe void ReverseBytes(byte* pByte, int length)
+        {
+            for (int i = 0; i < length / 2; i++)
+            {
+                byte b = pByte[i];
+                pByte[i] = *(pByte - i + length - 1);
+                *(pByte - i + length - 1) = b;
+            }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace App.Imaging2
+{
+	/// <summary>
+	/// Reads the free space of the target path once, when the object is created.
+	/// </summary>
+	internal class DiskSpaceChecker
+	{
+		public DiskSpaceChecker(string targetPath, double required)
+		{
+			this.requiredBytes = (ulong)required;
+			// Backslashes are removed from the path before it is passed to GetDiskFreeSpaceEx.
+			this.path = targetPath.Replace("\\", "");
+			this.freeBytes = this.GetFreeBytes();
+		}
+
+		/// <summary>
+		/// Returns true only when free bytes are strictly below the required bytes; equal values
+		/// give false.
+		/// </summary>
+		public bool HasEnoughSpace()
+		{
+			bool result;
+			if (this.freeBytes > this.requiredBytes)
+			{
+				result = false;
+			}
+			else if (this.freeBytes < this.requiredBytes)
+			{
+				result = true;
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		private ulong GetFreeBytes()
+		{
+			ulong available;
+			ulong total;
+			ulong totalFree;
+			DiskSpaceChecker.GetDiskFreeSpaceEx(this.path, out available, out total, out totalFree);
+			// Uses the space available to the calling user, which can be less than the total free
+			// space.
+			return available;
+		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		private static extern bool GetDiskFreeSpaceEx(string directoryName, out ulong lpFreeBytesAvailable, out ulong lpTotalNumberOfBytes, out ulong lpTotalNumberOfFreeBytes);
+
+		public string path;
+
+		public ulong requiredBytes;
+
+		public ulong freeBytes;
+	}
+}

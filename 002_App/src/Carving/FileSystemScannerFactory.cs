@@ -1,0 +1,67 @@
+using VolumeStructs;
+using NtfsRecovery;
+
+namespace Carving
+{
+	/// <summary>
+	/// Chooses a scanner from the file system name reported for the volume.
+	/// </summary>
+	internal class FileSystemScannerFactory
+	{
+		public App.Recovery.ScanBase CreateRecovery(string volume, string imagePath)
+		{
+			App.Recovery.ScanBase result;
+			// Null or empty volume, an empty file system name, or a name rejected by
+			// IsReservedName all give null.
+			if (string.IsNullOrEmpty(volume))
+			{
+				result = null;
+			}
+			else
+			{
+				// The call may change imagePath, and the changed path is what the scanners
+				// receive.
+				string fileSystemName = FileModes.DiskImage.smethod_4(volume, ref imagePath);
+				if (fileSystemName == "")
+				{
+					result = null;
+				}
+				else if (!App.Recovery.ScanBase.IsReservedName(fileSystemName))
+				{
+					result = null;
+				}
+				else
+				{
+					Fat32Scanner fat32Scanner = null;
+					FatScanner fatScanner = null;
+					this.scanner = null;
+					this.scanner = new App.Recovery.ScanBase();
+					// FAT32 must be tested before the general "FAT" prefix, or it would get the
+					// plain FAT scanner.
+					if (fileSystemName == "FAT32")
+					{
+						fat32Scanner = new Fat32Scanner(volume, imagePath, this.traceEnabled);
+						this.scanner = fat32Scanner;
+					}
+					else if (fileSystemName.Substring(0, 3) == "FAT")
+					{
+						fatScanner = new FatScanner(volume, imagePath, this.traceEnabled);
+						this.scanner = fatScanner;
+					}
+					else if (fileSystemName == "NTFS")
+					{
+						MftRecoveryScanner ntfsScanner = new MftRecoveryScanner(volume, imagePath, this.traceEnabled);
+						this.scanner = ntfsScanner;
+					}
+					// A name outside FAT and NTFS returns a plain ScanBase, not null.
+					result = this.scanner;
+				}
+			}
+			return result;
+		}
+
+		private App.Recovery.ScanBase scanner;
+
+		private bool traceEnabled = false;
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace Carving
+{
+	internal partial class JpegQuantScanner
+	{
+		public JpegQuantScanner(MemoryStream source)
+		{
+			this.stream = source;
+			source.Position = 0L;
+		}
+
+		/// <summary>
+		/// Same block scan as JpegSearcher, but the four-byte marker also requires a quantization
+		/// table right after the start marker.
+		/// </summary>
+		public Image FindJpegQuant()
+		{
+			while (this.stream.Position + 4L < this.stream.Length)
+			{
+				byte[] block = new byte[512];
+				this.stream.Read(block, 0, block.Length);
+				int index = this.IndexOfMarker(block);
+				if (index != -1)
+				{
+					// Rewinds from the end of the 512-byte block to the first marker byte.
+					this.stream.Position += (long)(index - 512);
+					byte[] data = new byte[this.stream.Length - this.stream.Position];
+					this.stream.Read(data, 0, data.Length);
+					MemoryStream imageStream = new MemoryStream();
+					imageStream.Write(data, 0, data.Length);
+					return Image.FromStream(imageStream);
+				}
+				// Steps back three bytes so a marker split across two blocks is still found.
+				this.stream.Position -= (long)(this.marker.Length - 1);
+			}
+			return null;
+		}
+
+		public int IndexOfMarker(byte[] block)
+		{
+			int index = 0;
+			while (index + this.marker.Length < block.Length)
+			{
+				index = Array.IndexOf<byte>(block, this.marker[0], index);
+				if (index == -1)
+				{
+					break;
+				}
+				if (this.MatchesAt(block, index))
+				{
+					return index;
+				}
+				index++;
+			}
+			return -1;
+		}
+
+		private MemoryStream stream;
+
+		private byte[] marker = new byte[]
+		{
+			byte.MaxValue,
+			216,
+			byte.MaxValue,
+			219
+		};
+	}
+}

@@ -1,0 +1,77 @@
+using System.Runtime.InteropServices;
+
+namespace FileSystemStructs
+{
+    /// <summary>
+    /// Pack = 1 with all fields unpadded keeps the marshalled layout byte-exact.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct MftHeader
+    {
+        public ushort UpdateOffset;
+        public ushort UpdateCount;
+        public ushort AttributeOffset;
+        public ushort RecordFlags;
+        public uint UsedSize;
+        public uint AllocatedSize;
+        public uint BaseRecord;
+        public uint NextAttributeId;
+        public MftHeader.RecordReference Reference;
+        private uint reserved;
+
+        /// <summary>
+        /// Value and raw share offset 0, so writing either one changes both.
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit, Pack = 1)]
+        internal struct RecordReference
+        {
+            [FieldOffset(0)]
+            public uint Value;
+            [FieldOffset(0)]
+            private uint raw;
+        }
+    }
+
+    internal struct VersionInfo
+    {
+        public int Build;
+        public short Major;
+        public short Minor;
+    }
+
+    /// <summary>
+    /// Holds managed strings and uses the default layout, so it is not meant for byte-exact
+    /// marshalling.
+    /// </summary>
+    internal struct FileRecord
+    {
+        public string Name;
+        public short Rank;
+        public ushort Priority;
+        public uint Flags;
+        public uint Attributes;
+        public long Size;
+        public long CreatedTicks;
+        public long ModifiedTicks;
+        public long AccessedTicks;
+        public ulong Capacity;
+        public ulong FreeSpace;
+        public uint Checksum;
+        public byte Category;
+        public byte Status;
+        public string Description;
+        public ulong Identifier;
+        public bool IsHidden;
+    }
+
+    /// <summary>
+    /// Declared as 4 + 2 + 2 + 8 bytes, so Offset falls on an 8-byte boundary.
+    /// </summary>
+    internal struct ChunkHeader
+    {
+        public int Count;
+        public short Kind;
+        public short Level;
+        public long Offset;
+    }
+}

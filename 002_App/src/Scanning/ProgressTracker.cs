@@ -1,0 +1,160 @@
+/*
+ * Works through a list of RecoveredItem entries in order. For each item it reads the bytes from
+ * the shared source, builds a CarvedFile and stores a thumbnail for it in TempStore. Results are
+ * appended to the shared frmBrowser.list_1, and each item bumps Processed, which GetProgress turns
+ * into a percentage for a polling caller. Call Run once; Finished becomes true when the loop ends,
+ * including after an exception.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Drawing;
+using GallaLor;
+using Layout;
+using App.Imaging2;
+using Carving;
+using App.Imaging;
+
+namespace Scanning
+{
+    class ProgressTracker
+    {
+        private ProgressTracker.JobState state;
+        public bool Finished = false;
+        public int Processed = 0;
+        public object Source;
+        public bool Cancelled = false;
+        public int Counter = 0;
+        private List<RecoveredItem> items;
+        public List<CarvedFile> Results;
+        private DataSource dataSource = null;
+        public string CurrentPath = null;
+
+        public ProgressTracker(int id, object source, List<RecoveredItem> itemList)
+        {
+            // State is only ever set here, so it is always Running and Run always processes the
+            // list.
+            this.state = JobState.Running;
+            this.Source = source;
+            this.items = itemList;
+        }
+        public void Run()
+        {
+            if (this.state == JobState.Running)
+                this.ProcessAll();
+        }
+        private void ProcessAll()
+        {
+            try
+            {
+                this.Results = new List<CarvedFile>();
+                int index = 0;
+                while (index < this.items.Count)
+                {
+                    this.ProcessItem(this.items[index].Name, this.items[index], index);
+                    ++index;
+                }
+                this.Finished = true;
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+            finally
+            {
+                this.Finished = true;
+            }
+        }
+        private void ProcessItem(string name, RecoveredItem item, int index)
+        {
+            try
+            {
+                if (this.state == JobState.Running)
+                {
+                    this.CurrentPath = item.Path;
+                    string str1 = SizeConverter.FormatSize(item.Size);
+                    this.dataSource = new DataSource(this.Source, item.Source);
+                    MemoryStream memoryStream = null;
+                    byte[] array;
+                    // Sources shorter than 52428800 bytes are read fully into a MemoryStream.
+                    // Empty or unreadable ones return early with nothing added, though the finally
+                    // block still counts them. Larger sources leave memoryStream null, so the
+                    // loader receives null.
+                    if (this.dataSource.Length() < 52428800L)
+                    {
+                        if (this.dataSource.Length() > 0L)
+                        {
+                            array = this.dataSource.ReadBytes((int)this.dataSource.Length());
+                            if (array == null)
+                                return;
+                            memoryStream = new MemoryStream(array);
+                        }
+                        else
+                            return;
+                    }
+                    // The first argument is list_1's count before the Add below, which is the
+                    // index this file will occupy.
+                    CarvedFile carvedFile = new CarvedFile(frmBrowser.list_1.Count, true, item.Extension, item.Path, str1, 0L, 0L, item);
+                    Image image = ImageLoader.LoadImage(frmBrowser.bool_2, carvedFile, memoryStream);
+                    // On every path that reaches the Add, one TempStore segment is appended,
+                    // either the JPEG thumbnail or an empty one, so segment positions line up with
+                    // list indexes.
+                    if (image != null)
+                    {
+                        Image image1 = ImageResizer.CreateThumbnail(image);
+                        if (image1 != null)
+                        {
+                            TempStore.Append(ImageEncoder.ToJpegBytes(image1));
+                            carvedFile.IsSaved = true;
+                        }
+                        else
+                            TempStore.AppendEmptySegment();
+                    }
+                    else
+                        TempStore.AppendEmptySegment();
+                    frmBrowser.list_1.Add(carvedFile);
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorReporter.ShowException(ex);
+            }
+            finally
+            {
+                // Runs for every item, including early returns and caught exceptions, so Processed
+                // reaches items.Count when the loop ends.
+                ++this.Processed;
+                this.dataSource.Close();
+            }
+        }
+        public int GetProgress()
+        {
+            if (frmBrowser.bool_2)
+            {
+                if (this.items.Count > 0)
+                {
+                    int index = this.Processed / this.items.Count;
+                    if (index >= 0 && index <= 100)
+                        return index;
+                }
+            }
+            else if (this.items.Count > 0)
+            {
+                // Example: 3 of 12 processed gives 300 / 12 = 25. An empty list returns 0.
+                int num = this.Processed * 100 / this.items.Count;
+                if (num >= 0 && num <= 100)
+                    return num;
+            }
+            return 0;
+        }
+        public int GetProcessedCount()
+        {
+            return this.Processed;
+        }
+        internal enum JobState : byte
+        {
+            Idle,
+            Running
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System.Runtime.CompilerServices;
+using System.Resources;
+using System.IO;
+
+namespace Scanning
+{
+	internal class StreamProvider
+	{
+		public static MemoryStream ReadRangeInclusive(Carving.CarvedFile file)
+		{
+			MemoryStream memoryStream = new MemoryStream();
+
+			long sector = file.StartOffset;
+
+			long lastSector = file.EndOffset;
+
+			uint sectorCount = (uint)(lastSector - sector) + 1U;
+
+			double byteCount = sectorCount * 512U;
+
+			int readStatus = 1;
+
+			if (byteCount > (double)((ulong)2097152))
+			{
+				uint remainder = sectorCount % 4096U;
+
+				for (int i = 4096; i <= (long)sectorCount; i += 4096)
+				{
+					byte[] array = App.Imaging.frmBrowser.class14_0.method_1(sector, 4096U, ref readStatus);
+
+					if (array != null)
+					{
+						memoryStream.Write(array, 0, array.Length);
+					}
+					else
+					{
+						if (array == null)
+						{
+							array = new byte[2097152];
+
+							memoryStream.Write(array, 0, array.Length);
+						}
+					}
+					sector += 4096L;
+				}
+				if (remainder != 0U)
+				{
+					byte[] array = App.Imaging.frmBrowser.class14_0.method_1(sector, remainder, ref readStatus);
+
+					if (array != null)
+					{
+						memoryStream.Write(array, 0, array.Length);
+					}
+					else
+					{
+						if (array == null)
+						{
+							array = new byte[(int)((uint)((ulong)remainder * 512UL))];
+
+							memoryStream.Write(array, 0, array.Length);
+						}
+					}
+				}
+				return memoryStream;
+			}
+			byte[] data = App.Imaging.frmBrowser.class14_0.method_1(sector, sectorCount, ref readStatus);
+
+			if (data != null)
+			{
+				memoryStream.Write(data, 0, data.Length);
+			}
+			else
+			{
+				if (data == null)
+				{
+					data = new byte[(int)((uint)((ulong)sectorCount * 512UL))];
+
+					memoryStream.Write(data, 0, data.Length);
+				}
+			}
+			return memoryStream;
+		}
+
+		public static MemoryStream ReadRangeExclusiveEnd(Carving.CarvedFile file)
+		{
+			MemoryStream memoryStream = new MemoryStream();
+
+			long sector = file.StartOffset;
+
+			long lastSector = file.EndOffset - 1L;
+
+			uint sectorCount = (uint)(lastSector - sector) + 1U;
+
+			double byteCount = sectorCount * 512U;
+
+			int readStatus = 1;
+
+			if (byteCount > (double)((ulong)2097152))
+			{
+				uint remainder = sectorCount % 4096U;
+
+				for (int i = 4096; i <= (long)sectorCount; i += 4096)
+				{
+					byte[] array = App.Imaging.frmBrowser.class16_0.method_1(sector, 4096U, ref readStatus);
+
+					if (array != null)
+					{
+						memoryStream.Write(array, 0, array.Length);
+					}
+					else
+					{
+						if (array == null)
+						{
+							array = new byte[2097152];
+
+							memoryStream.Write(array, 0, array.Length);
+						}
+					}
+					sector += 4096L;
+				}
+				if (remainder != 0U)
+				{
+					byte[] array = App.Imaging.frmBrowser.class16_0.method_1(sector, remainder, ref readStatus);
+
+					if (array != null)
+					{
+						memoryStream.Write(array, 0, array.Length);
+					}
+					else
+					{
+						if (array == null)
+						{
+							array = new byte[(int)((uint)((ulong)remainder * 512UL))];
+
+							memoryStream.Write(array, 0, array.Length);
+						}
+					}
+				}
+				return memoryStream;
+			}
+			byte[] data = App.Imaging.frmBrowser.class16_0.method_1(sector, sectorCount, ref readStatus);
+
+			if (data != null)
+			{
+				memoryStream.Write(data, 0, data.Length);
+			}
+			else
+			{
+				if (data == null)
+				{
+					data = new byte[(int)((uint)((ulong)sectorCount * 512UL))];
+
+					memoryStream.Write(data, 0, data.Length);
+				}
+			}
+			return memoryStream;
+		}
+	}
+}
