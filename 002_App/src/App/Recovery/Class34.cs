@@ -1,0 +1,9 @@
+namespace App.Recovery
+{
+    /// <summary>
+    /// The local physical drive that PhysicalDrive.smethod_1 hands to a LocalDiskSource.
+    /// </summary>
+    internal class Class34
+    {
+    }
+}

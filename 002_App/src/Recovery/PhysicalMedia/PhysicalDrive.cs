@@ -1,0 +1,139 @@
+namespace Recovery.PhysicalMedia
+{
+    using App.Recovery;
+    using FileModes;
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Text;
+
+    /// <summary>
+    /// The drives of this machine, found by opening \\.\PhysicalDriveN until one fails, and the disk
+    /// image files that the user opens as drives.
+    /// </summary>
+    internal class PhysicalDrive
+    {
+        public static int int_0 = 512;
+        public static List<string> Drives = new List<string>();
+
+        public PhysicalDrive()
+        {
+            for (int number = 0; ; number++)
+            {
+                string device = "PhysicalDrive" + number;
+                int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+                if (handle == -1)
+                {
+                    break;
+                }
+                DiskReader2.CloseHandle(handle);
+                PhysicalDrive.AddDrive(device);
+            }
+        }
+
+        /// <summary>
+        /// Lists a drive, or a disk image file, with the volumes of its partition table.
+        /// </summary>
+        public static void AddDrive(string device)
+        {
+            if (!Drives.Contains(device))
+            {
+                Drives.Add(device);
+                DiskImage.AddDevice(device);
+            }
+        }
+
+        public static bool smethod_6(string device)
+        {
+            return device.StartsWith("PhysicalDrive", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static bool smethod_4(string device)
+        {
+            return false;
+        }
+
+        public static bool smethod_5(string device)
+        {
+            return false;
+        }
+
+        public static Class34 smethod_1(string device)
+        {
+            return new Class34();
+        }
+
+        public static long smethod_7(string device)
+        {
+            return 0L;
+        }
+
+        /// <summary>
+        /// The number of sectors of a drive or an image file.
+        /// </summary>
+        public static long smethod_11(string device)
+        {
+            if (!smethod_6(device))
+            {
+                return new FileInfo(device).Length / int_0;
+            }
+            byte[] length = Query(device, 0x7405C, new byte[0], 8);
+            return length == null ? 0L : BitConverter.ToInt64(length, 0) / int_0;
+        }
+
+        public static string smethod_13(string device)
+        {
+            return smethod_6(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
+        }
+
+        public static string smethod_14(string device)
+        {
+            return smethod_6(device) ? DescriptorString(device, 16) : "Disk Image";
+        }
+
+        /// <summary>
+        /// The serial number of the first drive, which identifies this machine.
+        /// </summary>
+        public static string smethod_15()
+        {
+            return smethod_13("PhysicalDrive0");
+        }
+
+        /// <summary>
+        /// A string of the STORAGE_DEVICE_DESCRIPTOR, by the offset stored at the given place.
+        /// </summary>
+        private static string DescriptorString(string device, int offsetAt)
+        {
+            byte[] descriptor = Query(device, 0x2D1400, new byte[12], 1024);
+            if (descriptor == null)
+            {
+                return "";
+            }
+            int start = BitConverter.ToInt32(descriptor, offsetAt);
+            int end = start;
+            while (start > 0 && end < descriptor.Length && descriptor[end] != 0)
+            {
+                end++;
+            }
+            return Encoding.ASCII.GetString(descriptor, start, end - start).Trim();
+        }
+
+        private static unsafe byte[] Query(string device, int code, byte[] input, int size)
+        {
+            int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+            if (handle == -1)
+            {
+                return null;
+            }
+            byte[] output = new byte[size];
+            int returned = 0;
+            bool done;
+            fixed (byte* inBuffer = input, outBuffer = output)
+            {
+                done = DiskReader2.DeviceIoControl(handle, code, inBuffer, input.Length, outBuffer, size, &returned, null);
+            }
+            DiskReader2.CloseHandle(handle);
+            return done ? output : null;
+        }
+    }
+}

@@ -1,0 +1,107 @@
+#!/usr/bin/env python3
+"""Makes the test disk images in the folder given (default: ./out), from Debian's tools, never by
+mounting:
+  photo1.jpg photo2.png photo3.bmp notes.txt  the known files
+  photos.img         the three photos laid one after another, each at a sector, for raw carving
+  PhysicalDrive0.img an MBR disk: a FAT16 partition (sector 2048) and an NTFS one after it, holding
+                     the known files; notes.txt and photo3.bmp are deleted afterwards
+Needs mtools, dosfstools, ntfs-3g and libjpeg-turbo-progs (cjpeg)."""
+import os, struct, subprocess, sys, zlib
+
+SECTOR = 512
+FAT_START, FAT_SECTORS = 2048, 8192
+NTFS_START, NTFS_SECTORS = FAT_START + FAT_SECTORS, 8192
+
+
+def run(*args, **kw):
+    subprocess.run(args, check=True, **kw)
+
+
+def pixels(w, h, seed):
+    return [((x * 7 + seed) % 256, (y * 5 + seed * 3) % 256, ((x ^ y) * 3 + seed) % 256) for y in range(h) for x in range(w)]
+
+
+def png(w, h):
+    rows = b"".join(b"\0" + bytes(c for p in pixels(w, h, 40)[y * w:(y + 1) * w] for c in p) for y in range(h))
+    chunk = lambda t, d: struct.pack(">I", len(d)) + t + d + struct.pack(">I", zlib.crc32(t + d))
+    return b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", w, h, 8, 2, 0, 0, 0)) + chunk(b"IDAT", zlib.compress(rows)) + chunk(b"IEND", b"")
+
+
+def bmp(w, h):
+    stride = (w * 3 + 3) & ~3
+    px = pixels(w, h, 90)
+    body = b"".join(bytes(c for p in px[y * w:(y + 1) * w] for c in reversed(p)).ljust(stride, b"\0") for y in reversed(range(h)))
+    return b"BM" + struct.pack("<IHHI", 54 + len(body), 0, 0, 54) + struct.pack("<IiiHHIIiiII", 40, w, h, 1, 24, 0, len(body), 2835, 2835, 0, 0) + body
+
+
+def jpeg(out, w, h):
+    ppm = b"P6 %d %d 255\n" % (w, h) + bytes(c for p in pixels(w, h, 7) for c in p)
+    return subprocess.run(["cjpeg", "-quality", "90"], input=ppm, capture_output=True, check=True).stdout
+
+
+def main(out):
+    os.makedirs(out, exist_ok=True)
+    files = {"photo1.jpg": jpeg(out, 120, 90), "photo2.png": png(100, 60), "photo3.bmp": bmp(64, 48),
+             "notes.txt": b"Known text file for the recovery tests.\n" * 40}
+    for name, data in files.items():
+        with open(os.path.join(out, name), "wb") as f:
+            f.write(data)
+
+    # photos.img: 16 empty sectors, then each photo at a sector, with 8 empty sectors between.
+    with open(os.path.join(out, "photos.img"), "wb") as f:
+        f.write(bytes(16 * SECTOR))
+        for name in ("photo1.jpg", "photo2.png", "photo3.bmp"):
+            data = files[name]
+            f.write(data + bytes(-len(data) % SECTOR + 8 * SECTOR))
+        f.write(bytes(-f.tell() % (64 * 1024)))
+
+    fat = os.path.join(out, "fat.part")
+    ntfs = os.path.join(out, "ntfs.part")
+    for part in (fat, ntfs):
+        if os.path.exists(part):
+            os.remove(part)
+    run("mkfs.fat", "-F", "16", "-s", "1", "-h", str(FAT_START), "-n", "PHOTOS", "-C", fat, str(FAT_SECTORS // 2))
+    run("mmd", "-i", fat, "::/DCIM")
+    for name in files:
+        run("mcopy", "-i", fat, os.path.join(out, name), "::/" + ("DCIM/" if name.endswith(".jpg") else "") + name)
+    run("mdel", "-i", fat, "::/notes.txt", "::/photo3.bmp")
+
+    with open(ntfs, "wb") as f:
+        f.truncate(NTFS_SECTORS * SECTOR)
+    run("mkntfs", "-F", "-Q", "-q", "-s", "512", "-c", "4096", "-p", str(NTFS_START), "-H", "255", "-S", "63", "-L", "DATA", ntfs)
+    for name in files:
+        run("ntfscp", "-f", ntfs, os.path.join(out, name), name)
+    for name in ("notes.txt", "photo3.bmp"):
+        delete_ntfs(ntfs, name)
+
+    mbr = bytearray(SECTOR)
+    for i, (kind, start, count) in enumerate(((0x06, FAT_START, FAT_SECTORS), (0x07, NTFS_START, NTFS_SECTORS))):
+        mbr[0x1BE + 16 * i:0x1CE + 16 * i] = struct.pack("<B3sB3sII", 0, b"\xfe\xff\xff", kind, b"\xfe\xff\xff", start, count)
+    mbr[510:512] = b"\x55\xaa"
+    with open(os.path.join(out, "PhysicalDrive0.img"), "wb") as f:
+        f.write(mbr + bytes((FAT_START - 1) * SECTOR))
+        for part in (fat, ntfs):
+            with open(part, "rb") as p:
+                f.write(p.read())
+            os.remove(part)
+        f.write(bytes(2048 * SECTOR))
+
+
+def delete_ntfs(image, name):
+    """Deletes a file as NTFS does at the record: clears the in-use flag of its MFT record."""
+    info = subprocess.run(["ntfsinfo", "-F", "/" + name, image], capture_output=True, text=True, check=True).stdout
+    inode = int(info.split("Dumping Inode")[1].split()[0])
+    with open(image, "r+b") as f:
+        boot = f.read(SECTOR)
+        bps, spc = struct.unpack_from("<HB", boot, 11)
+        mft = struct.unpack_from("<Q", boot, 48)[0] * bps * spc
+        per = struct.unpack_from("<b", boot, 64)[0]
+        size = 1 << -per if per < 0 else per * bps * spc
+        f.seek(mft + inode * size + 22)
+        flags = struct.unpack("<H", f.read(2))[0]
+        f.seek(mft + inode * size + 22)
+        f.write(struct.pack("<H", flags & ~1))
+
+
+if __name__ == "__main__":
+    main(sys.argv[1] if len(sys.argv) > 1 else "out")
