@@ -209,6 +209,10 @@ int DeviceIoControl(int h, int code, void *in, int inSize, void *out, int outSiz
         if (returned) *returned = size;
         return 1;
     }
+    case 0x00090018: /* FSCTL_LOCK_VOLUME: nothing else uses the images */
+    case 0x00090020: /* FSCTL_DISMOUNT_VOLUME: nothing is mounted */
+    case 0x00070140: /* IOCTL_DISK_UPDATE_PROPERTIES: the partition table is read anew at each open */
+        return 1;
     }
     return fail(ERROR_INVALID_FUNCTION);
 }

@@ -78,7 +78,7 @@ namespace PellaVan
 
     //---------------------Enums
     public enum DeadDriveAction { WriteZeroOnDestination = 1, RetryReadAttemps = 2, DoNothing = 3 };
-    public enum ClonningSteps { Welcome, SelectSource, SetCloneType, SelectDestination, SelectDestinationAsFile, Confirmation, RemoveDestPartition, CloningOption, PerformCloning, PostCloneInfo, SelectImageFile, EditSector,Setting };
+    public enum ClonningSteps { Welcome, SelectSource, SetCloneType, SelectDestination, SelectDestinationAsFile, Confirmation, RemoveDestPartition, CloningOption, PerformCloning, PostCloneInfo, SelectImageFile, EditSector,Setting, Step7_CloneCompleteInformaition };
     public enum EditSector { Sector, MB, GB };
     /// <summary>
     /// None is the last member, so it is not the default value; default(CurrentSourceType) is

@@ -12,9 +12,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using TortaRa;
-using ElnoTix;
-using TalroMex;
+using GeekInitiate;
+using GeekLogRpt;
+using GeekDeleg;
 
 namespace PellaVan
 {

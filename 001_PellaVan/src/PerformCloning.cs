@@ -245,7 +245,7 @@ namespace PellaVan
       try
       {
         string tempBadInfo =
-          File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "\\Bad Sector Info.txt");
+          System.IO.File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "\\Bad Sector Info.txt");
         string[] tempBadInfoArray = tempBadInfo.Split(',');
         for (int loop = 0; loop < tempBadInfoArray.Length; loop++)
         {

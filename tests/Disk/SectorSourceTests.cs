@@ -27,11 +27,11 @@ namespace Tests.Disk
         [Fact]
         public void ImageSourceReadsSectorsAndFailsPastTheEnd()
         {
-            string image = TestImages.PathOf("photos.img");
+            string image = TestImages.PathOf("PhysicalDrive1.img");
             byte[] photo = File.ReadAllBytes(TestImages.PathOf("photo1.jpg"));
             FileImageSource source = new FileImageSource(image);
-            byte[] sectors = source.ReadSector(16L, (uint)(photo.Length / 512 + 1));
-            Assert.Equal(photo, sectors.Take(photo.Length).ToArray());
+            byte[] sectors = source.ReadSector(16L, (uint)(photo.Length / 512));
+            Assert.Equal(photo, sectors);
 
             long end = new FileInfo(image).Length / 512;
             Assert.Equal(512, source.ReadSector(end - 1, 1u).Length);

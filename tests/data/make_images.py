@@ -2,7 +2,8 @@
 """Makes the test disk images in the folder given (default: ./out), from Debian's tools, never by
 mounting:
   photo1.jpg photo2.png photo3.bmp notes.txt  the known files
-  photos.img         the three photos laid one after another, each at a sector, for raw carving
+  PhysicalDrive1.img 16 empty sectors, then the three photos laid one after another (each photo is
+                     made a whole number of sectors long), for raw carving
   PhysicalDrive0.img an MBR disk: a FAT16 partition (sector 2048) and an NTFS one after it, holding
                      the known files; notes.txt and photo3.bmp are deleted afterwards
 Needs mtools, dosfstools, ntfs-3g and libjpeg-turbo-progs (cjpeg)."""
@@ -24,19 +25,23 @@ def pixels(w, h, seed):
 def png(w, h):
     rows = b"".join(b"\0" + bytes(c for p in pixels(w, h, 40)[y * w:(y + 1) * w] for c in p) for y in range(h))
     chunk = lambda t, d: struct.pack(">I", len(d)) + t + d + struct.pack(">I", zlib.crc32(t + d))
-    return b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", w, h, 8, 2, 0, 0, 0)) + chunk(b"IDAT", zlib.compress(rows)) + chunk(b"IEND", b"")
+    body = b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", w, h, 8, 2, 0, 0, 0)) + chunk(b"IDAT", zlib.compress(rows))
+    return body + chunk(b"tEXt", b"c\0" + bytes(-(len(body) + 26) % SECTOR)) + chunk(b"IEND", b"")
 
 
 def bmp(w, h):
     stride = (w * 3 + 3) & ~3
     px = pixels(w, h, 90)
     body = b"".join(bytes(c for p in px[y * w:(y + 1) * w] for c in reversed(p)).ljust(stride, b"\0") for y in reversed(range(h)))
-    return b"BM" + struct.pack("<IHHI", 54 + len(body), 0, 0, 54) + struct.pack("<IiiHHIIiiII", 40, w, h, 1, 24, 0, len(body), 2835, 2835, 0, 0) + body
+    start = 54 + (-(54 + len(body)) % SECTOR)
+    return b"BM" + struct.pack("<IHHI", start + len(body), 0, 0, start) + struct.pack("<IiiHHIIiiII", 40, w, h, 1, 24, 0, len(body), 2835, 2835, 0, 0) + bytes(start - 54) + body
 
 
 def jpeg(out, w, h):
     ppm = b"P6 %d %d 255\n" % (w, h) + bytes(c for p in pixels(w, h, 7) for c in p)
-    return subprocess.run(["cjpeg", "-quality", "90"], input=ppm, capture_output=True, check=True).stdout
+    data = subprocess.run(["cjpeg", "-quality", "90"], input=ppm, capture_output=True, check=True).stdout
+    pad = -(len(data) + 4) % SECTOR
+    return data[:20] + b"\xff\xfe" + struct.pack(">H", pad + 2) + bytes(pad) + data[20:]
 
 
 def main(out):
@@ -47,13 +52,8 @@ def main(out):
         with open(os.path.join(out, name), "wb") as f:
             f.write(data)
 
-    # photos.img: 16 empty sectors, then each photo at a sector, with 8 empty sectors between.
-    with open(os.path.join(out, "photos.img"), "wb") as f:
-        f.write(bytes(16 * SECTOR))
-        for name in ("photo1.jpg", "photo2.png", "photo3.bmp"):
-            data = files[name]
-            f.write(data + bytes(-len(data) % SECTOR + 8 * SECTOR))
-        f.write(bytes(-f.tell() % (64 * 1024)))
+    with open(os.path.join(out, "PhysicalDrive1.img"), "wb") as f:
+        f.write(bytes(16 * SECTOR) + files["photo1.jpg"] + files["photo2.png"] + files["photo3.bmp"])
 
     fat = os.path.join(out, "fat.part")
     ntfs = os.path.join(out, "ntfs.part")
