@@ -24,9 +24,9 @@ namespace Carving
 
 		public bool IsSaved;
 
-		public ns9.RecoveredItem SourceOptions;
+		public Scanning.RecoveredItem SourceOptions;
 
-		public CarvedFile(int index, bool isValid, string extension, string fileName, string sizeText, long startOffset, long endOffset, ns9.RecoveredItem sourceOptions)
+		public CarvedFile(int index, bool isValid, string extension, string fileName, string sizeText, long startOffset, long endOffset, Scanning.RecoveredItem sourceOptions)
 		{
 			Index = index;
 			IsValid = isValid;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 
@@ -59,6 +60,11 @@ namespace Carving
 		}
 
 		private MemoryStream stream;
+
+		private bool MatchesAt(byte[] block, int index)
+		{
+			return index + this.marker.Length <= block.Length && this.marker.SequenceEqual(block.Skip(index).Take(this.marker.Length));
+		}
 
 		private byte[] marker = new byte[]
 		{

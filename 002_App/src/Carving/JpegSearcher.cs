@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 
@@ -62,6 +63,11 @@ namespace Carving
 				index++;
 			}
 			return -1;
+		}
+
+		private bool MatchesAt(byte[] block, int index)
+		{
+			return index + this.signature.Length <= block.Length && this.signature.SequenceEqual(block.Skip(index).Take(this.signature.Length));
 		}
 
 		private MemoryStream stream;

@@ -9,7 +9,7 @@ namespace Carving
 	/// </summary>
 	internal class NormalFilesScanner
 	{
-		public NormalFilesScanner(App.Recovery.ScanBase scanBase, ref ns9.FileList files, string volume, string path, App.Imaging.frmBrowser browserForm, bool skip, ref ns9.frmPleaseWait waitForm)
+		public NormalFilesScanner(App.Recovery.ScanBase scanBase, ref Scanning.FileList files, string volume, string path, App.Imaging.frmBrowser browserForm, bool skip, ref Scanning.frmPleaseWait waitForm)
 		{
 			this.pleaseWait = waitForm;
 			this.scanner = scanBase;
@@ -90,12 +90,12 @@ namespace Carving
 		private void BuildFileList()
 		{
 			// Count of files at the start of list building.
-			this.fileCount = this.fileList.method_0().Count;
+			this.fileCount = this.fileList.Entries().Count;
 			ResourceManager resourceManager = new ResourceManager("GallaLor.GUI.NormalFilesScannerResources.resxNormalFilesScann", typeof(NormalFilesScanner).Assembly);
 			string scanDoneText = resourceManager.GetString("fileScanDoneText", this.browser.cultureInfo_0);
 			// The tracker is created here and driven by RunProgress; it must exist before
 			// CheckAllocation runs.
-			this.progressTracker = new ns9.ProgressTracker(0, this.browser.class18_0, this.fileList.method_1());
+			this.progressTracker = new Scanning.ProgressTracker(0, this.browser.class18_0, this.fileList.ToEntryList());
 			this.step = NormalFilesScanner.ScanStep.Working;
 			string fileScanText = resourceManager.GetString("fileSystemFileScanText", this.browser.cultureInfo_0);
 			string fileSystemDoneText = resourceManager.GetString("fileSystemScanDone", this.browser.cultureInfo_0);
@@ -112,7 +112,7 @@ namespace Carving
 
 		private void RunProgress()
 		{
-			this.progressTracker.method_0();
+			this.progressTracker.Run();
 			this.stage = NormalFilesScanner.ScanStage.Finished;
 		}
 
@@ -144,17 +144,17 @@ namespace Carving
 
 		private App.Recovery.ScanBase scanner;
 
-		private ns9.FileList fileList;
+		private Scanning.FileList fileList;
 
 		private Layout.ProgressTracker exportTracker;
 
 		private bool skipScan;
 
-		public ns9.ProgressTracker progressTracker;
+		public Scanning.ProgressTracker progressTracker;
 
 		private int fileCount;
 
-		private ns9.frmPleaseWait pleaseWait;
+		private Scanning.frmPleaseWait pleaseWait;
 
 		private enum ScanStep : byte
 		{

@@ -43,8 +43,8 @@ namespace Dialogs
         private Label lblLicenseType;
 
         /// <summary>
-        /// Runs before the form is shown, so the registration dialog blocks until closed, and the
-        /// form is then built regardless of its outcome.
+        /// Runs before the form is shown, so the registration dialog blocks until closed. Unless it
+        /// leaves a running demo or a licence, the program ends here: Application.Exit would not.
         /// </summary>
         public About()
         {
@@ -56,6 +56,11 @@ namespace Dialogs
             {
                 RegistrationForm form = new RegistrationForm();
                 form.ShowDialog();
+                this.licenseManager = new LicenseManager();
+                if ((this.licenseManager.method_2() != LicenseManager.Enum11.const_3) && !this.licenseManager.bool_0)
+                {
+                    Environment.Exit(0);
+                }
             }
         }
 
@@ -89,11 +94,6 @@ namespace Dialogs
                 else if (enum2 == LicenseManager.Enum11.const_2)
                 {
                     this.lblDays.Text = "Demo Version has expired";
-                    RegistrationForm form = new RegistrationForm();
-                    form.ShowDialog(this);
-                    // Application.Exit only queues the shutdown, so the rest of this method still
-                    // runs and the timer is still started.
-                    Application.Exit();
                 }
                 this.lblLicenseType.Text = licenseType;
                 this.timer.Start();

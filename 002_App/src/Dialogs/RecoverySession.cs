@@ -271,7 +271,7 @@ namespace Dialogs
                         struct2.hasStream = Convert.ToBoolean(strArray2[0x10]);
                         struct2.runOffset = Convert.ToInt64(strArray2[0x11]);
                         struct2.isResident = Convert.ToBoolean(strArray2[0x12]);
-                        item.SourceOptions = new ns9.RecoveredItem();
+                        item.SourceOptions = new Scanning.RecoveredItem();
                         item.SourceOptions.object_0 = struct2;
                         item.SourceOptions.string_2 = struct2.itemType;
                         item.SourceOptions.string_0 = struct2.fileName;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using App.Recovery;
-using ns9;
+using Scanning;
 
 namespace Layout
 {
@@ -57,13 +57,13 @@ namespace Layout
 
         public void ExportFolder(uint folderId, bool includeChildren, string path)
         {
-            ArrayList entries = scanner.progress.vmethod_0(folderId, includeChildren);
+            ArrayList entries = scanner.progress.FindEntries(folderId, includeChildren);
             if (entries.Count > 0)
             {
                 int count = entries.Count;
-                // Progress moves forward once per non-empty folder listing, by whatever method_0
+                // Progress moves forward once per non-empty folder listing, by whatever GetTotal
                 // reports, not once per entry.
-                processedRecords += scanner.progress.method_0();
+                processedRecords += scanner.progress.GetTotal();
                 for (int index = 0; index < count; index++)
                 {
                     ScanBase.FileRecord record = (ScanBase.FileRecord)entries[index];
@@ -79,11 +79,11 @@ namespace Layout
                         // would recurse without end.
                         ExportFolder(record.recordId, true, folderPath);
                     }
-                    else if (FileList.smethod_0(record.itemType))
+                    else if (FileList.IsAllowedExtension(record.itemType))
                     {
                         // Only item types that FileList.smethod_0 accepts are exported. Other
                         // entries are skipped.
-                        fileList.method_3(record, path);
+                        fileList.AddEntry(record, path);
                     }
                 }
             }

@@ -33,7 +33,7 @@ namespace Scanning
 
 		public PictureBox pictureBox1;
 
-		private Dialogs.RegistrationChecker registrationChecker;
+		private Dialogs.LicenseManager registrationChecker;
 
 		private static ImagePreviewer previewer = null;
 
@@ -70,13 +70,13 @@ namespace Scanning
 		{
 			if (!App.Imaging.frmBrowser.bool_0)
 			{
-				this.registrationChecker = new Dialogs.RegistrationChecker();
-				if (!(this.registrationChecker.method_2() == Dialogs.RegistrationChecker.Enum11.const_1))
+				this.registrationChecker = new Dialogs.LicenseManager();
+				if (!(this.registrationChecker.method_2() == Dialogs.LicenseManager.Enum11.const_1))
 				{
 					MessageBox.Show("Sorry for inconvenience, recovery of files is only possible in registered version of this product. Go to 'Help' menu option and then click 'Buy Product' to get your product registered", "Registration", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					new Dialogs.RegistrationForm().ShowDialog(this);
-					this.registrationChecker = new Dialogs.RegistrationChecker();
-					if (this.registrationChecker.method_2() == Dialogs.RegistrationChecker.Enum11.const_1)
+					this.registrationChecker = new Dialogs.LicenseManager();
+					if (this.registrationChecker.method_2() == Dialogs.LicenseManager.Enum11.const_1)
 					{
 						ToolStripButton tsbRegister = this.browser.tsbRegister;
 						this.browser.tsmiRegister.Visible = false;
@@ -130,7 +130,7 @@ namespace Scanning
 					MemoryStream memoryStream = null;
 					if (file.SourceOptions != null)
 					{
-						Layout.DataSource source = new Layout.DataSource(this.browser.class18_0, file.SourceOptions.object_0);
+						Layout.DataSource source = new Layout.DataSource(this.browser.class18_0, file.SourceOptions.Source);
 						if (source.Length() < 52428800L)
 						{
 							memoryStream = new MemoryStream(source.ReadBytes((int)source.Length()));

@@ -72,7 +72,7 @@ namespace Scanning
                 if (this.state == JobState.Running)
                 {
                     this.CurrentPath = item.Path;
-                    string str1 = SizeConverter.FormatSize(item.Size);
+                    string str1 = Layout.SizeConverter.FormatSize(item.Size);
                     this.dataSource = new DataSource(this.Source, item.Source);
                     MemoryStream memoryStream = null;
                     byte[] array;

@@ -73,7 +73,7 @@ namespace Scanning
 		{
 			if (this.scanner.progressTracker != null)
 			{
-				this.scanner.progressTracker.method_3();
+				this.scanner.progressTracker.GetProgress();
 			}
 		}
 

@@ -74,7 +74,7 @@ namespace App.Imaging
         //Method to return size saved so far in GB/MB/KB
         public string GetTotalSizeText()
         {
-            return SizeConverter.FormatSize(savedBytes);
+            return Layout.SizeConverter.FormatSize(savedBytes);
         }
 
         //Method to return total size in GB/MB/KB
@@ -82,7 +82,7 @@ namespace App.Imaging
         {
             try
             {
-                return SizeConverter.FormatSize(totalBytes);
+                return Layout.SizeConverter.FormatSize(totalBytes);
             }
             catch (Exception)
             {
@@ -208,34 +208,34 @@ namespace App.Imaging
                             var saveOptionsForm = new SaveOptionsForm(false);// ask how to save the existing file
                             saveOptionsForm.filename_lb.Text = filename + " already exist? Would you like to overwrite it?";
                             saveOptionsForm.ShowDialog(progressForm);   // waiting for save option
-                            if (saveOptionsForm.Result == ScanState.Idle)
+                            if (saveOptionsForm.SelectedOption == ScanState.Idle)
                             {
                                 //01: YES - overwrite        
                                 SaveItem(item, filename);
                             }
-                            else if (saveOptionsForm.Result == ScanState.Scanning)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
                             {
                                 //02: YES TO ALL - overwrite               
                                 overwriteAll = true;
                                 SaveItem(item, filename);
                             }
-                            else if (saveOptionsForm.Result == ScanState.Paused)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Paused)
                             {
                                 //03: NO - skip
                                 SkipItem(item);
                             }
-                            else if (saveOptionsForm.Result == ScanState.Completed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Completed)
                             {
                                 //04: NO TO ALL - skip            
                                 SkipItem(item);
                                 skipAll = true;
                             }
-                            else if (saveOptionsForm.Result == ScanState.Failed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Failed)
                             {
                                 //05: Append - save with an appended count
                                 SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
                             }
-                            else if (saveOptionsForm.Result == ScanState.Cancelled)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
                             {
                                 //06: Append All - save all with an appended count              
                                 SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
@@ -257,7 +257,7 @@ namespace App.Imaging
             }
             catch (NullReferenceException)
             {
-                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + frmBrowser.partitionName + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + frmBrowser.string_7 + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
@@ -302,34 +302,34 @@ namespace App.Imaging
                             saveOptionsForm.filename_lb.Text = "File '" + filename + "' already exist? Would you like to overwrite it?";
                             saveOptionsForm.ShowDialog(progressForm);
                             //01: YES - overwrite        
-                            if (saveOptionsForm.Result == ScanState.Idle)
+                            if (saveOptionsForm.SelectedOption == ScanState.Idle)
                             {
                                 SaveItemFromDrive(item, targetFolder, filename);
                             }
                             //02: YES TO ALL - overwrite               
-                            else if (saveOptionsForm.Result == ScanState.Scanning)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
                             {
                                 overwriteAll = true;
                                 SaveItemFromDrive(item, targetFolder, filename);
                             }
                             //03: NO - skip
-                            else if (saveOptionsForm.Result == ScanState.Paused)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Paused)
                             {
                                 SkipItem(item);
                             }
                             //04: NO TO ALL - skip            
-                            else if (saveOptionsForm.Result == ScanState.Completed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Completed)
                             {
                                 SkipItem(item);
                                 skipAll = true;
                             }
                             //05: Append - save with an appended count
-                            else if (saveOptionsForm.Result == ScanState.Failed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Failed)
                             {
                                 SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
                             }
                             //06: Append All - save all with an appended count              
-                            else if (saveOptionsForm.Result == ScanState.Cancelled)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
                             {
                                 SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
                                 appendAll = true;
@@ -350,7 +350,7 @@ namespace App.Imaging
             }
             catch (NullReferenceException)
             {
-                System.Windows.Forms.MessageBox.Show("The results belong to drive '" + frmBrowser.driveName + "' which does not exist", "Drive Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show("The results belong to drive '" + frmBrowser.string_6 + "' which does not exist", "Drive Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
@@ -384,7 +384,7 @@ namespace App.Imaging
                         long rest = 0L;
                         for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
                         {
-                            buffer = frmBrowser.partitionReader.ReadSectors(sector, (uint)chunkSectors, ref status);
+                            buffer = frmBrowser.class16_0.ReadChunkAt(sector, (uint)chunkSectors, ref status);
                             // Writing file
                             if (buffer != null)
                             {
@@ -402,7 +402,7 @@ namespace App.Imaging
                         rest = end - sector;
                         if (rest > 0L)
                         {
-                            buffer = frmBrowser.partitionReader.ReadSectors(sector, (uint)rest, ref status);
+                            buffer = frmBrowser.class16_0.ReadChunkAt(sector, (uint)rest, ref status);
                             // Writing file
                             if (buffer != null)
                             {
@@ -421,7 +421,7 @@ namespace App.Imaging
                     }
                     else
                     {
-                        buffer = frmBrowser.partitionReader.ReadSectors(sector, sectorCount, ref status);
+                        buffer = frmBrowser.class16_0.ReadChunkAt(sector, sectorCount, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -452,7 +452,7 @@ namespace App.Imaging
             if (CheckDiskSpace(size))
             {
                 FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
-                DataSource source = new DataSource(progressForm.browserForm.fileSystem, file.SourceOptions.Record);
+                DataSource source = new DataSource(progressForm.browserForm.class18_0, file.SourceOptions.Source);
                 if (size > largeSizeLimit)    
                 {
                     long written = 0L;
@@ -511,7 +511,7 @@ namespace App.Imaging
 
                     for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
                     {
-                        buffer = frmBrowser.driveReader.ReadSectors(sector, (uint)chunkSectors, ref status);
+                        buffer = frmBrowser.class14_0.ReadChunkAt(sector, (uint)chunkSectors, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -529,7 +529,7 @@ namespace App.Imaging
                     rest = end - sector;
                     if (rest > 0L)
                     {
-                        buffer = frmBrowser.driveReader.ReadSectors(sector, (uint)rest, ref status);
+                        buffer = frmBrowser.class14_0.ReadChunkAt(sector, (uint)rest, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -548,7 +548,7 @@ namespace App.Imaging
                 }
                 else
                 {
-                    buffer = frmBrowser.driveReader.ReadSectors(sector, sectorCount, ref status);
+                    buffer = frmBrowser.class14_0.ReadChunkAt(sector, sectorCount, ref status);
                     // Writing file
                     if (buffer != null)
                     {
@@ -602,29 +602,29 @@ namespace App.Imaging
                         var saveOptionsForm = new SaveOptionsForm(true);
                         saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
-                        if (saveOptionsForm.Result == ScanState.Idle) {
+                        if (saveOptionsForm.SelectedOption == ScanState.Idle) {
                             // save with original name
                             this.SaveItem(file, text);
                         }
-                        else if (saveOptionsForm.Result == ScanState.Scanning) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Scanning) {
                             // save with original name all
                             this.SaveItem(file, text);
                             this.overwriteAll = true;
                         }
-                        else if (saveOptionsForm.Result == ScanState.Paused) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Paused) {
                             // do not save
                             this.SkipItem(file);
                         }
-                        else if (saveOptionsForm.Result == ScanState.Completed) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Completed) {
                             // do not save all 
                             this.SkipItem(file);
                             this.skipAll = true;
                         }
-                        else if (saveOptionsForm.Result == ScanState.Failed) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Failed) {
                             // save with a count 
                             this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
                         }
-                        else if (saveOptionsForm.Result == ScanState.Cancelled) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Cancelled) {
                             //save with the count all
                             this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
                             this.appendAll = true;
@@ -680,34 +680,34 @@ namespace App.Imaging
                         saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
                         //01: YES - overwrite        
-                        if (saveOptionsForm.Result == ScanState.Idle)
+                        if (saveOptionsForm.SelectedOption == ScanState.Idle)
                         {
                             SaveItemFromDrive(file, folder, text);
                         }
                         //02: YES TO ALL - overwrite               
-                        else if (saveOptionsForm.Result == ScanState.Scanning)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
                         {
                             SaveItemFromDrive(file, folder, text);
                             overwriteAll = true;
                         }
                         //03: NO - skip
-                        else if (saveOptionsForm.Result == ScanState.Paused)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Paused)
                         {
                             SkipItem(file);
                         }
                         //04: NO TO ALL - skip            
-                        else if (saveOptionsForm.Result == ScanState.Completed)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Completed)
                         {
                             SkipItem(file);
                             skipAll = true;
                         }
                         //05: Append - save with an appended count
-                        else if (saveOptionsForm.Result == ScanState.Failed)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Failed)
                         {
                             SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
                         }
                         //06: Append All - save all with an appended count              
-                        else if (saveOptionsForm.Result == ScanState.Cancelled)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
                         {
                             SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
                             appendAll = true;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Drawing;
 
@@ -45,6 +46,11 @@ namespace App.Imaging
             {
                 return null;
             }
+        }
+
+        private bool IsMarkerAt(byte[] buffer, int index)
+        {
+            return index + endMarker.Length <= buffer.Length && endMarker.SequenceEqual(buffer.Skip(index).Take(endMarker.Length));
         }
 
         private long FindEnd()

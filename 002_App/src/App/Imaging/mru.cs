@@ -2,8 +2,9 @@ using App.Imaging2;
 using Carving;
 using Layout;
 using Dialogs;
-using ns9;
+using Scanning;
 using System;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -133,7 +134,7 @@ namespace App.Imaging
                             MemoryStream stream = null;
                             if (carvedFile.SourceOptions != null)
                             {
-                                DataSource source = new DataSource(browser.class18_0, carvedFile.SourceOptions.object_0);
+                                DataSource source = new DataSource(browser.class18_0, carvedFile.SourceOptions.Source);
                                 if (source.Length() < 52428800L)
                                 {
                                     stream = new MemoryStream(source.ReadBytes((int)source.Length()));
@@ -158,7 +159,7 @@ namespace App.Imaging
                     }
                     control.name_lb.Text = carvedFile.FileName;
                     control.size_lb.Text = carvedFile.SizeText;
-                    control.int_0 = i;
+                    control.ItemIndex = i;
                     control.check_box.Checked = carvedFile.IsValid;
                     thumbnails.Add(control);
                     this.loadedCount++;
@@ -211,6 +212,11 @@ namespace App.Imaging
             13,
             10
         };
+
+        private bool method_2(byte[] buffer, int index)
+        {
+            return index + this.signature.Length <= buffer.Length && this.signature.SequenceEqual(buffer.Skip(index).Take(this.signature.Length));
+        }
 
         public PngExtractor(MemoryStream stream)
         {
@@ -332,11 +338,11 @@ namespace App.Imaging
             this.header = new ImageHeader();
             this.stream.Position = 0L;
             this.stream.Position += 12L;
-            this.header.short_0 = (short)this.ReadInt16();
-            this.header.int_1 = this.ReadInt32();
-            this.header.int_0 = this.ReadInt32();
-            this.header.short_1 = (short)this.ReadInt16();
-            this.header.enum20_0 = (ScanPhase)this.ReadInt16();
+            this.header.ThumbnailColumns = (short)this.ReadInt16();
+            this.header.MinHeight = this.ReadInt32();
+            this.header.MinWidth = this.ReadInt32();
+            this.header.Quality = (short)this.ReadInt16();
+            this.header.Phase = (ScanPhase)this.ReadInt16();
         }
 
         private void SkipSections()
@@ -352,22 +358,22 @@ namespace App.Imaging
         private void ReadChannels()
         {
             this.compression = this.ReadInt16();
-            if (this.header.short_0 <= 0 || this.header.int_0 <= 0 || this.header.int_1 <= 0)
+            if (this.header.ThumbnailColumns <= 0 || this.header.MinWidth <= 0 || this.header.MinHeight <= 0)
             {
                 throw new InvalidDataException("Invalid image dimensions or channel count.");
             }
-            if ((long)this.header.int_0 * (long)this.header.int_1 > (long)int.MaxValue)
+            if ((long)this.header.MinWidth * (long)this.header.MinHeight > (long)int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
-            if (this.header.enum20_0 == ScanPhase.Sort && this.header.short_0 < 3)
+            if (this.header.Phase == ScanPhase.Sort && this.header.ThumbnailColumns < 3)
             {
                 throw new InvalidDataException("Image has too few channels for its color mode.");
             }
-            this.channels = new byte[(int)this.header.short_0][];
+            this.channels = new byte[(int)this.header.ThumbnailColumns][];
             if (this.compression == 1)
             {
-                long rowCountsLength = (long)this.header.int_1 * (long)this.header.short_0 * 2L;
+                long rowCountsLength = (long)this.header.MinHeight * (long)this.header.ThumbnailColumns * 2L;
                 if (rowCountsLength > this.stream.Length - this.stream.Position)
                 {
                     throw new InvalidDataException("Row byte counts exceed the data.");
@@ -375,34 +381,34 @@ namespace App.Imaging
                 this.stream.Position += rowCountsLength;
             }
             int num = 0;
-            if (this.header.short_1 == 1 || this.header.short_1 == 8)
+            if (this.header.Quality == 1 || this.header.Quality == 8)
             {
-                num = this.header.int_0;
+                num = this.header.MinWidth;
             }
             else
             {
-                if (this.header.short_1 == 16)
+                if (this.header.Quality == 16)
                 {
-                    if ((long)this.header.int_0 * 2L > (long)int.MaxValue)
+                    if ((long)this.header.MinWidth * 2L > (long)int.MaxValue)
                     {
                         throw new InvalidDataException("Image dimensions are too large.");
                     }
-                    num = this.header.int_0 * 2;
+                    num = this.header.MinWidth * 2;
                 }
             }
-            long channelLength = (long)this.header.int_1 * (long)num;
+            long channelLength = (long)this.header.MinHeight * (long)num;
             if (channelLength > (long)int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
-            for (int i = 0; i < (int)this.header.short_0; i++)
+            for (int i = 0; i < (int)this.header.ThumbnailColumns; i++)
             {
                 this.channels[i] = new byte[(int)channelLength];
                 if (this.compression == 1)
                 {
-                    for (int j = 0; j < this.header.int_1; j++)
+                    for (int j = 0; j < this.header.MinHeight; j++)
                     {
-                        this.DecodeRow(this.channels[i], j * this.header.int_0, num);
+                        this.DecodeRow(this.channels[i], j * this.header.MinWidth, num);
                     }
                 }
                 else
@@ -459,7 +465,7 @@ namespace App.Imaging
 
         public unsafe System.Drawing.Image ToBitmap()
         {
-            Bitmap bitmap = new Bitmap(this.header.int_0, this.header.int_1, PixelFormat.Format32bppArgb);
+            Bitmap bitmap = new Bitmap(this.header.MinWidth, this.header.MinHeight, PixelFormat.Format32bppArgb);
             Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             IntPtr scan = bitmapData.Scan0;
@@ -487,7 +493,7 @@ namespace App.Imaging
         private System.Drawing.Color GetPixel(int index)
         {
             System.Drawing.Color result = default(System.Drawing.Color);
-            if (this.header.enum20_0 == ScanPhase.Sort)
+            if (this.header.Phase == ScanPhase.Sort)
             {
                 result = System.Drawing.Color.FromArgb((int)this.channels[0][index], (int)this.channels[1][index], (int)this.channels[2][index]);
             }

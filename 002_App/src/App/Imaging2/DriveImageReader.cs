@@ -81,11 +81,11 @@ namespace App.Imaging2
 		{
 			if (!this.fromDrive)
 			{
-				this.percent = frmBrowser.class16_0.method_3();
+				this.percent = frmBrowser.class16_0.GetProgressPercent();
 			}
 			else if (this.fromDrive)
 			{
-				this.percent = frmBrowser.class14_0.method_3();
+				this.percent = frmBrowser.class14_0.GetProgressPercent();
 			}
 			checked
 			{
@@ -120,11 +120,11 @@ namespace App.Imaging2
 			this.stopwatch.Start();
 			if (this.fromDrive)
 			{
-				this.totalSectors = frmBrowser.class14_0.method_2();
+				this.totalSectors = frmBrowser.class14_0.GetSize();
 			}
 			else if (!this.fromDrive)
 			{
-				this.totalSectors = frmBrowser.class16_0.method_2();
+				this.totalSectors = frmBrowser.class16_0.GetSize();
 			}
 			CarvingEngine engine = new CarvingEngine(this.totalSectors);
 			try
@@ -135,11 +135,11 @@ namespace App.Imaging2
 				int readType = 0;
 				if (this.fromDrive)
 				{
-					this.buffer = frmBrowser.class14_0.method_0(ref readType);
+					this.buffer = frmBrowser.class14_0.ReadNextChunk(ref readType);
 				}
 				else if (!this.fromDrive)
 				{
-					this.buffer = frmBrowser.class16_0.method_0(ref readType);
+					this.buffer = frmBrowser.class16_0.ReadNextChunk(ref readType);
 				}
 				// Any trailing bytes beyond a whole multiple of sectorSize are ignored.
 				int count = this.buffer.Length / this.sectorSize;
@@ -166,11 +166,11 @@ namespace App.Imaging2
 					}
 					if (this.fromDrive)
 					{
-						this.buffer = frmBrowser.class14_0.method_0(ref readType);
+						this.buffer = frmBrowser.class14_0.ReadNextChunk(ref readType);
 					}
 					else if (!this.fromDrive)
 					{
-						this.buffer = frmBrowser.class16_0.method_0(ref readType);
+						this.buffer = frmBrowser.class16_0.ReadNextChunk(ref readType);
 					}
 				}
 				while (readType != -1);

@@ -37,7 +37,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							// Returns whatever the decoder returns, which may be null; exceptions
 							// fall through to the outer catch.
@@ -47,7 +47,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 						}
@@ -55,7 +55,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
 						}
@@ -63,7 +63,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new EmbeddedImageReader(stream).ReadImage();
 						}
@@ -71,7 +71,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 						}
@@ -79,7 +79,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 						}
@@ -87,7 +87,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new Carving.JpegSearcher(stream).FindJpeg();
 						}
@@ -95,7 +95,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							// The metafile is re-encoded to JPEG so the caller gets a raster image
 							// like the other branches.
@@ -105,7 +105,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							image = new App.Imaging.PngExtractor(stream).ExtractImage();
 						}
@@ -117,7 +117,7 @@ namespace App.Imaging2
 							{
 								if (stream == null)
 								{
-									stream = ns9.StreamProvider.smethod_0(carvedFile);
+									stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 								}
 								Image image2 = Image.FromStream(stream);
 								// The stream is closed right after loading, while the secondary
@@ -150,7 +150,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 						}
@@ -158,7 +158,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 						}
@@ -166,7 +166,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
 						}
@@ -174,7 +174,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new EmbeddedImageReader(stream).ReadImage();
 						}
@@ -182,7 +182,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 						}
@@ -190,7 +190,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 						}
@@ -198,7 +198,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new Carving.JpegSearcher(stream).FindJpeg();
 						}
@@ -206,7 +206,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = ImageLoader.ConvertMetafileToJpeg(stream);
 						}
@@ -214,7 +214,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_1(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
 							image = new App.Imaging.PngExtractor(stream).ExtractImage();
 						}
@@ -226,7 +226,7 @@ namespace App.Imaging2
 							{
 								if (stream == null)
 								{
-									image = Image.FromStream(ns9.StreamProvider.smethod_1(carvedFile));
+									image = Image.FromStream(Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile));
 								}
 								else
 								{
@@ -300,7 +300,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 					}
@@ -308,7 +308,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 					}
@@ -316,7 +316,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
 					}
@@ -324,7 +324,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new EmbeddedImageReader(stream).ReadImage();
 					}
@@ -332,7 +332,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 					}
@@ -340,7 +340,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 					}
@@ -348,7 +348,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new Carving.JpegSearcher(stream).FindJpeg();
 					}
@@ -356,7 +356,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = ImageLoader.ConvertMetafileToJpeg(stream);
 					}
@@ -364,7 +364,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_0(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
 						image = new App.Imaging.PngExtractor(stream).ExtractImage();
 					}
@@ -374,7 +374,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								stream = ns9.StreamProvider.smethod_0(carvedFile);
+								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							Image image2 = Image.FromStream(stream);
 							stream.Close();
@@ -404,7 +404,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 					}
@@ -412,7 +412,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 					}
@@ -420,7 +420,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
 					}
@@ -428,7 +428,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new EmbeddedImageReader(stream).ReadImage();
 					}
@@ -436,7 +436,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 					}
@@ -444,7 +444,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 					}
@@ -452,7 +452,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new Carving.JpegSearcher(stream).FindJpeg();
 					}
@@ -460,7 +460,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = ImageLoader.ConvertMetafileToJpeg(stream);
 					}
@@ -468,7 +468,7 @@ namespace App.Imaging2
 					{
 						if (stream == null)
 						{
-							stream = ns9.StreamProvider.smethod_1(carvedFile);
+							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
 						image = new App.Imaging.PngExtractor(stream).ExtractImage();
 					}
@@ -478,7 +478,7 @@ namespace App.Imaging2
 						{
 							if (stream == null)
 							{
-								image = Image.FromStream(ns9.StreamProvider.smethod_1(carvedFile));
+								image = Image.FromStream(Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile));
 							}
 							else
 							{

@@ -176,13 +176,13 @@ namespace App.Imaging2
         }
 
         /// <summary>
-        /// Replaces the dictionary passed to the constructor with the one from method_0, so
+        /// Replaces the dictionary passed to the constructor with the one from LoadHeaders, so
         /// ApplySelection later publishes this freshly loaded set.
         /// </summary>
         private void LoadFileTypes()
         {
             HeadersStorageManager manager = new HeadersStorageManager();
-            this.headerStores = manager.method_0();
+            this.headerStores = manager.LoadHeaders();
             if (this.headerStores.Count != 0)
             {
                 // The inner loop runs on the first pass only: it lists keys firstIndex to

@@ -50,5 +50,38 @@ namespace App.Recovery
             value = Marshal.PtrToStructure(ptr, value.GetType());
             Marshal.FreeHGlobal(ptr);
         }
+
+        /// <summary>
+        /// Writes a record into its slot, by index.
+        /// </summary>
+        public unsafe void Write(ScanBase.FileRecord record, int index)
+        {
+            byte[] buffer = new byte[this.recordSize];
+            this.StructToBytes(record, ref buffer);
+            long offset = (long)index * this.recordSize;
+            int high = (int)(offset >> 32);
+            int written = 0;
+            DiskReader2.SetFilePointer(this.handle, (uint)offset, &high, 0);
+            fixed (byte* data = buffer)
+            {
+                DiskReader2.WriteFile(this.handle, data, this.recordSize, &written, 0);
+            }
+        }
+
+        public unsafe void Read(ref ScanBase.FileRecord record, int index)
+        {
+            byte[] buffer = new byte[this.recordSize];
+            long offset = (long)index * this.recordSize;
+            int high = (int)(offset >> 32);
+            int read = 0;
+            DiskReader2.SetFilePointer(this.handle, (uint)offset, &high, 0);
+            fixed (byte* data = buffer)
+            {
+                DiskReader2.ReadFile(this.handle, data, (uint)this.recordSize, &read, 0);
+            }
+            object value = record;
+            this.BytesToStruct(buffer, ref value);
+            record = (ScanBase.FileRecord)value;
+        }
     }
 }

@@ -1,0 +1,17 @@
+namespace Headers
+{
+    using System.Collections;
+
+    /// <summary>
+    /// The connections to other machines, by session key.
+    /// </summary>
+    internal class ObjectStore
+    {
+        private static Hashtable objects = new Hashtable();
+
+        public static object smethod_0(string key)
+        {
+            return objects[key];
+        }
+    }
+}
