@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Collections.Generic;
+using GallaLor.FileHeaders;
 namespace RawRecoveryWizard
 {
     /// <summary>

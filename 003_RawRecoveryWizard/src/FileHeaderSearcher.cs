@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using GallaLor.FileHeaders;
 
 
 namespace RawRecoveryWizard
@@ -20,8 +21,8 @@ namespace RawRecoveryWizard
 
         private string previousFileExtension;
         /// <summary>
-        /// Index into RecoveryWizard.File_Types_List of the open file; 0 is the bitmap entry, so a
-        /// fresh searcher starts as if a bitmap were open.
+        /// Index into RecoveryWizard.File_Types_List of the open file; it means nothing until
+        /// isHeaderFound is set.
         /// </summary>
         private int previousFileIndex;
         private bool isHeaderFound = false;
@@ -563,7 +564,8 @@ namespace RawRecoveryWizard
         {
             try
             {
-                SaveImageRecord(sectorCount);
+                if (isHeaderFound)
+                    SaveImageRecord(sectorCount);
             }
             catch (Exception ex)
             {

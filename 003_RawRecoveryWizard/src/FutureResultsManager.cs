@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
+using GallaLor.FileHeaders;
 namespace RawRecoveryWizard
 {
     /// <summary>

@@ -47,9 +47,9 @@ namespace RawRecoveryWizard
                     fileSystemItemObj.extension = lineStrArr[1];
                     fileSystemItemObj.starting_sector = Convert.ToInt64(lineStrArr[2]);
                     fileSystemItemObj.ending_sector = Convert.ToInt64(lineStrArr[3]);
-                    long val = fileSystemItemObj.ending_sector - fileSystemItemObj.starting_sector;
-                    // Size in bytes assumes 512-byte sectors and counts end minus start, for
-                    // example sectors 100 to 108 give 8 * 512 = 4096 bytes.
+                    long val = fileSystemItemObj.ending_sector + 1 - fileSystemItemObj.starting_sector;
+                    // Size in bytes assumes 512-byte sectors and counts the ending sector too, for
+                    // example sectors 100 to 108 give 9 * 512 = 4608 bytes.
                     fileSystemItemObj.file_size = val * 512;
                     fileSystemItemObj.type = "File";
                     if (filesList.ContainsKey(fileSystemItemObj.extension))

@@ -23,7 +23,7 @@ namespace RawRecoveryWizard
                     nodeObj.extension = rootnode.Nodes[i].Text;
                     nodeObj.type = "Folder";
                     nodeStruct.Add(nodeObj);
-                    extList.Add(nodeObj.extension);
+                    foreach (TreeNode extNode in rootnode.Nodes[i].Nodes) extList.Add(extNode.Text);
                 }
                 DisplayStruct outObj = new DisplayStruct();
                 outObj.nodeStructObj = nodeStruct;
@@ -47,14 +47,12 @@ namespace RawRecoveryWizard
             }
             else
             {
-                // In this branch totalSize stays 0, so the size shown is always "0 Bytes", though
-                // the file count is real.
                 string ctName = foldername + " ";
                 long totalSize = 0;
                 DisplayStruct outObj = new DisplayStruct();
                 outObj.nodeStructObj = GetFileItems(ref extList, foldername);
                 FilesnSizeStruct tempStruct = new FilesnSizeStruct();
-                tempStruct.totalSize = SizeConversion.GB_MB_KB_String(Convert.ToDouble(totalSize));
+                tempStruct.totalSize = Results_File_Info(extList).totalSize;
                 tempStruct.totalFiles = outObj.nodeStructObj.Count;
                 outObj.filenSizeStructObj = tempStruct;
                 
@@ -75,7 +73,7 @@ namespace RawRecoveryWizard
                     nodeObj.extension = node.Nodes[i].Text;
                     nodeObj.type = "Folder";
                     nodeStruct.Add(nodeObj);
-                    extList.Add(nodeObj.extension);
+                    foreach (TreeNode extNode in node.Nodes[i].Nodes) extList.Add(extNode.Text);
                 }
                 DisplayStruct outObj = new DisplayStruct();
                 outObj.nodeStructObj = nodeStruct;
@@ -155,9 +153,9 @@ namespace RawRecoveryWizard
                         for (int j = 0; j < fileItemList.Count; j++)
                         {
                             var tempobj = fileItemList[j];
-                            // Sizes here count the ending sector itself, adding one sector, unlike
-                            // LoadResults; for example sectors 100 to 108 count as 9 sectors,
-                            // which becomes 4608 bytes after the *512 below.
+                            // Sizes here count the ending sector itself, as LoadResults does; for
+                            // example sectors 100 to 108 count as 9 sectors, which becomes 4608
+                            // bytes after the *512 below.
                             totalSize += (tempobj.ending_sector + 1 - tempobj.starting_sector);
                             totalFiles++;
                         }

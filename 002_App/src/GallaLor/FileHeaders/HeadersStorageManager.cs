@@ -25,6 +25,17 @@ namespace GallaLor.FileHeaders
 
 		public char[] software;
 
+		public HeadersStorageManager(int index, int offset, string extension, char[] description, byte[] header, byte[] footer, char[] software)
+		{
+			this.index = index;
+			this.offset = offset;
+			this.extension = extension;
+			this.description = description;
+			this.header = header;
+			this.footer = footer;
+			this.software = software;
+		}
+
 		public SortedDictionary<int, HeadersStorageManager> LoadHeaders()
 		{
 			SortedDictionary<int, HeadersStorageManager> result = new SortedDictionary<int, HeadersStorageManager>();
@@ -36,6 +47,32 @@ namespace GallaLor.FileHeaders
 			result = (SortedDictionary<int, HeadersStorageManager>)binaryFormatter.Deserialize(fileStream);
 
 			fileStream.Close();
+
+			return result;
+		}
+
+		/// <summary>
+		/// Reads the raw recovery wizard's header store, one Base64 line per type holding
+		/// index~offset~ext~desc~header~footer with the bytes as space-separated decimals; an empty
+		/// footer gives null.
+		/// </summary>
+		public List<HeadersStorageManager> Deserialize_Headers_Information()
+		{
+			List<HeadersStorageManager> result = new List<HeadersStorageManager>();
+
+			RawRecoveryWizard.FileExtensionManager decoder = new RawRecoveryWizard.FileExtensionManager();
+
+			StreamReader reader = new StreamReader(RawRecoveryWizard.RecoveryWizard.header_storage_manager_file);
+
+			string line;
+			while ((line = reader.ReadLine()) != null)
+			{
+				string[] components = decoder.HeaderDecoder(line).Split('~');
+				result.Add(new HeadersStorageManager(Convert.ToInt32(components[0]), Convert.ToInt32(components[1]), components[2], components[3].ToCharArray(),
+					Array.ConvertAll(components[4].Split(' '), Convert.ToByte), components[5] == string.Empty ? null : Array.ConvertAll(components[5].Split(' '), Convert.ToByte), null));
+			}
+
+			reader.Close();
 
 			return result;
 		}
