@@ -155,9 +155,8 @@ namespace Carving
 			48                };
 
 		/// <summary>
-		/// Set after an Exif-tagged JPEG header opens a candidate. The next JPEG header then closes
-		/// that candidate instead of opening a new one, so an Exif image and the JPEG that follows
-		/// it come out as one file.
+		/// Set after an Exif-tagged JPEG header opens a candidate. The next plain JPEG header then
+		/// saves that candidate and opens its own, and the flag is cleared.
 		/// </summary>
 		private bool exifPending = false;
 
@@ -331,12 +330,11 @@ namespace Carving
                                     this.BeginCandidate(manager, offset);
                                     break;
                                 }
-                                // A plain JPEG header after an Exif one closes the Exif candidate.
-                                // No new candidate opens here, so later blocks still extend the
-                                // previous start offset until the next save.
+                                // A plain JPEG header after an Exif one closes the Exif candidate
+                                // and opens its own.
                                 if (exifPending)
                                 {
-                                    SaveCarvedFile(offset, false);
+                                    this.BeginCandidate(manager, offset);
                                     exifPending = false;
                                     break;
                                 }
@@ -507,10 +505,8 @@ namespace Carving
 		}
 
 		/// <summary>
-		/// Searches the whole block for pattern and returns true on the first full match. A match
-		/// that would end at or past the last byte is ignored, because of the strict "&lt;" test.
-		/// For a 2-byte pattern in a 512-byte block, the first byte must be at position 509 or
-		/// earlier.
+		/// Searches the whole block for pattern and returns true on the first full match, which may
+		/// end on the block's last byte.
 		/// </summary>
 		private bool ContainsFooter(byte[] pattern)
 		{
@@ -522,7 +518,7 @@ namespace Carving
 				if (num != -1)
 				{
                     
-                    if (num + pattern.Length < Data.Length)
+                    if (num + pattern.Length <= Data.Length)
                     {
                         bool flag = true;
                                              
@@ -544,23 +540,19 @@ namespace Carving
 				{
 					break;
 				}
-				// Moves past the candidate position by the count of bytes compared, so a search
-				// that stopped early resumes just after the first mismatch. Since i starts at 1, a
-				// candidate that was too close to the end still moves the search forward.
-				num += i;
+				num++;
 			}
 			return false;
 		}
 
 		/// <summary>
-		/// Like ContainsFooter, but starts at byte 20, presumably to skip the container header, and
-		/// needs the whole pattern to fit before the last pattern.Length bytes.
+		/// Like ContainsFooter, but starts at byte 20, presumably to skip the container header.
 		/// </summary>
 		private bool ContainsEmbeddedFooter(byte[] pattern)
 		{
 			int num = 0;
 			num = 20;
-			for (; num < Data.Length - pattern.Length; num++)
+			for (; num <= Data.Length - pattern.Length; num++)
 			{
 				if (pattern[0] != Data[num])
 				{
@@ -697,11 +689,15 @@ namespace Carving
 		}
 
 		/// <summary>
-		/// Called at the end of the scan to save the last candidate, with the tighter size limit.
+		/// Called at the end of the scan to save the last candidate, if one is open, with the
+		/// tighter size limit.
 		/// </summary>
 		public void FinishCurrent(long offset)
 		{
-			SaveCarvedFile(offset, true);
+			if (inFile)
+			{
+				SaveCarvedFile(offset, true);
+			}
 		}
 
 		/// <summary>
@@ -727,6 +723,13 @@ namespace Carving
 				{
 					num = 102400.0;
 					offset = startOffset + 102400;
+				}
+				// A JPEG longer than 10240 sectors is cut to 10240 sectors (5242880 bytes) before
+				// its preview is made.
+				if (currentIndex == jpegIndex && num > 10240.0)
+				{
+					num = 10240.0;
+					offset = startOffset + 10240;
 				}
 				if (num * 512.0 > 512.0)
 				{
@@ -759,17 +762,6 @@ namespace Carving
                             return;
                         }
 						App.Imaging.TempStore.AppendEmptySegment();
-					}
-					if (currentIndex == jpegIndex)
-					{
-						// A JPEG longer than 10240 sectors is cut to 10240 sectors. Its size text
-						// then shows 5242880 bytes, which is the same 10240 × 512.
-						long limitedEnd = 10240L + startOffset;
-						if (num > 10240.0)
-						{
-							carved.SizeText = Layout.SizeConverter.FormatSize(5242880.0);
-							carved.EndOffset = limitedEnd;
-						}
 					}
 					frmBrowser.list_1.Add(carved);
 				}

@@ -22,12 +22,12 @@ namespace Carving
 			while (this.stream.Position + 4L < this.stream.Length)
 			{
 				byte[] block = new byte[512];
-				this.stream.Read(block, 0, block.Length);
+				int read = this.stream.Read(block, 0, block.Length);
 				int index = this.IndexOfMarker(block);
 				if (index != -1)
 				{
-					// Rewinds from the end of the 512-byte block to the first marker byte.
-					this.stream.Position += (long)(index - 512);
+					// Rewinds from the end of the bytes read to the first marker byte.
+					this.stream.Position += (long)(index - read);
 					byte[] data = new byte[this.stream.Length - this.stream.Position];
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
@@ -43,7 +43,7 @@ namespace Carving
 		public int IndexOfMarker(byte[] block)
 		{
 			int index = 0;
-			while (index + this.marker.Length < block.Length)
+			while (index + this.marker.Length <= block.Length)
 			{
 				index = Array.IndexOf<byte>(block, this.marker[0], index);
 				if (index == -1)

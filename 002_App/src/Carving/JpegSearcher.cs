@@ -22,13 +22,13 @@ namespace Carving
 			while (this.stream.Position + (long)this.signature.Length < this.stream.Length)
 			{
 				byte[] block = new byte[512];
-				this.stream.Read(block, 0, 512);
+				int read = this.stream.Read(block, 0, 512);
 				int index = this.IndexOfSignature(block);
 				if (index != -1)
 				{
-					// The block read moved the position 512 ahead, so adding index - 512 rewinds
-					// to the first signature byte.
-					this.stream.Position += (long)(index - 512);
+					// The block read moved the position ahead by the bytes read, so adding
+					// index - read rewinds to the first signature byte.
+					this.stream.Position += (long)(index - read);
 					byte[] data = new byte[this.stream.Length - this.stream.Position];
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
@@ -49,7 +49,7 @@ namespace Carving
 		public int IndexOfSignature(byte[] block)
 		{
 			int index = 0;
-			while (index + this.signature.Length < block.Length)
+			while (index + this.signature.Length <= block.Length)
 			{
 				index = Array.IndexOf<byte>(block, this.signature[0], index);
 				if (index == -1)

@@ -77,12 +77,13 @@ namespace Carving
 					segment = TempStore.Segments[i];
 					if (segment.InBuffer)
 					{
+						item = null;
 						try
 						{
 							int length = segment.End - segment.Start;
 							byte[] data = reader.ReadBytes(length);
-							// A decoding failure is reported and the previous image is added
-							// again, so the list length still matches count.
+							// A decoding failure is reported and null is added, so the list
+							// length still matches count.
 							memoryStream = new MemoryStream(data);
 							item = Image.FromStream(memoryStream);
 						}
@@ -129,6 +130,7 @@ namespace Carving
 					segment = TempStore.Segments[i];
 					if (segment.InBuffer)
 					{
+						item = null;
 						try
 						{
 							int length = segment.End - segment.Start;

@@ -58,11 +58,11 @@ namespace App.Imaging
             while (sourceStream.Position + endMarker.Length < sourceStream.Length)
             {
                 byte[] array = new byte[512];
-                sourceStream.Read(array, 0, 512);
+                int read = sourceStream.Read(array, 0, 512);
                 int found = FindMarker(array);
                 if (found != -1)
                 {
-                    sourceStream.Position -= found - endMarker.Length;
+                    sourceStream.Position -= read - found - endMarker.Length;
                     return sourceStream.Position;
                 }
                 sourceStream.Position -= endMarker.Length - 1;
@@ -72,7 +72,7 @@ namespace App.Imaging
 
         public int FindMarker(byte[] buffer)
         {
-            for (int i = 0; i + endMarker.Length < buffer.Length; i++)
+            for (int i = 0; i + endMarker.Length <= buffer.Length; i++)
             {
                 i = Array.IndexOf<byte>(buffer, endMarker[0], i);
                 if (i == -1)

@@ -62,7 +62,8 @@ namespace App.Imaging
                 byte* ptr = (byte*)((void*)scan0);
                 for (int i = 0; i < bmp_H; i++)
                 {
-                    int rowStart = i * bmp_W * 3;
+                    // A row holds the R, G and B planes one after another, StartSector bytes each.
+                    int rowStart = i * header.Checksum * header.StartSector;
                     PackedId* pixel = (PackedId*)ptr;
                     for (int j = 0; j < bmp_W; j++)
                     {
@@ -70,7 +71,7 @@ namespace App.Imaging
                         Color color = default(Color);
                         try
                         {
-                            color = Color.FromArgb(pixels[index], pixels[index + 1], pixels[index + 2]);
+                            color = Color.FromArgb(pixels[index], pixels[index + header.StartSector], pixels[index + 2 * header.StartSector]);
                         }
                         catch (Exception ex)
                         {
@@ -98,14 +99,15 @@ namespace App.Imaging
             int position = 0;
             for (int i = 0; i < x; i++)
             {
-                for (int j = 0; j < bytesPerRow; j++)
+                // j counts decoded bytes; a byte with its two top bits set is a run of the next byte.
+                for (int j = 0; j < bytesPerRow; )
                 {
                     byte b = (byte)sourceStream.ReadByte();
-                    if (b > 192)
+                    if (b >= 192)
                     {
                         int runLength = (int)(b - 192);
                         byte b2 = (byte)sourceStream.ReadByte();
-                        for (int k = 0; k < runLength; k++)
+                        for (int k = 0; k < runLength && j < bytesPerRow; k++, j++)
                         {
                             pixels[position++] = b2;
                         }
@@ -113,6 +115,7 @@ namespace App.Imaging
                     else
                     {
                         pixels[position++] = b;
+                        j++;
                     }
                 }
             }

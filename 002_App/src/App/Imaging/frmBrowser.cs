@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using App.Recovery;
 using App.Imaging2;
@@ -12,6 +13,7 @@ using Dialogs;
 using FileModes;
 using GallaLor.FileHeaders;
 using Recovery.PhysicalMedia;
+using Scanning;
 
 namespace App.Imaging
 {
@@ -32,8 +34,8 @@ namespace App.Imaging
         public static string string_9 = "";
         public static int[] int_0;
         public static int[] int_1;
-        public static int int_3 = 150;
-        public static int int_4 = 145;
+        public static int int_3 = 175;
+        public static int int_4 = 170;
         public static int int_5 = 20;
         public static int int_6 = 5;
         public static bool bool_0;
@@ -50,12 +52,23 @@ namespace App.Imaging
         public CultureInfo cultureInfo_0;
         internal ToolStripButton tsbRegister;
         internal ToolStripMenuItem tsmiRegister;
+        private ToolStripButton tsbNextPage;
+        private ToolStripButton tsbPrevPage;
+        private ToolStripButton tsbCheckAll;
         private About about;
         private MenuStrip menuStrip;
         private ToolStrip toolStrip;
         private TreeView tvDrives;
         private StatusStrip statusStrip;
         private ToolStripStatusLabel lblStatus;
+        private ToolStripStatusLabel lblSummary;
+        private ToolStripProgressBar progressBar;
+        private ListView lvDetails;
+        private ListView lvThumbs;
+        private ImageList fileTypeImages;
+        private System.Windows.Forms.Timer scanTimer;
+        private App.Imaging2.DriveImageReader imageReader;
+        private int page;
 
         public frmBrowser(About about)
         {
@@ -117,9 +130,11 @@ namespace App.Imaging
 
         private void tsmiNew_Click(object sender, EventArgs e)
         {
-            TempStore.Close();
             TempStore.Open();
             list_1.Clear();
+            this.lvDetails.Items.Clear();
+            this.lvThumbs.Controls.Clear();
+            this.lblSummary.Text = "";
         }
 
         private void tsmiAbout_Click(object sender, EventArgs e)
@@ -158,6 +173,184 @@ namespace App.Imaging
             Application.Exit();
         }
 
+        /// <summary>
+        /// Raw scan of the selected drive, partition or image file for the file types chosen.
+        /// </summary>
+        private void tsbScan_Click(object sender, EventArgs e)
+        {
+            if (string_4 == "")
+            {
+                MessageBox.Show("Please select a drive or a partition to scan", "Select Drive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            SelectionForm form = new SelectionForm(string_6, string_7, bool_2, sortedDictionary_0, this.fileTypeImages);
+            if (form.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            this.tsmiNew_Click(sender, e);
+            if (bool_2)
+            {
+                class14_0 = new DiskReader(string_4, "");
+            }
+            else
+            {
+                class16_0 = new VolumeReader(string_5, string_4, "");
+            }
+            bool_3 = false;
+            this.imageReader = new App.Imaging2.DriveImageReader(string_6, string_7, "", bool_2);
+            new Thread(this.imageReader.ReadDrive).Start();
+            this.scanTimer.Start();
+        }
+
+        private void scanTimer_Tick(object sender, EventArgs e)
+        {
+            this.progressBar.Value = Math.Max(0, Math.Min(100, this.imageReader.GetPercentDone()));
+            this.lblStatus.Text = "Scanning: sector " + this.imageReader.GetBytesDone() + ", " + list_1.Count + " file(s) found " + this.imageReader.GetRemainingTime();
+            if (bool_3)
+            {
+                this.scanTimer.Stop();
+                this.lblStatus.Text = "Scan complete";
+                this.ShowResults();
+            }
+        }
+
+        /// <summary>
+        /// Lists list_1 in the details view, shows the first page of thumbnails and the counts.
+        /// </summary>
+        private void ShowResults()
+        {
+            bool_10 = true;
+            this.lvDetails.Items.Clear();
+            new App.Imaging2.ListViewPopulator().PopulateListView(this.lvDetails);
+            bool_10 = false;
+            this.ShowPage(0);
+            this.UpdateSummary();
+        }
+
+        private void ShowPage(int page)
+        {
+            ThumbnailLoader capacity = new ThumbnailLoader(this.lvThumbs, 1);
+            capacity.ComputeCapacity(0);
+            ThumbnailLoader loader = new ThumbnailLoader(this.lvThumbs, Math.Max(1, capacity.PageCapacity));
+            bool_10 = true;
+            this.lvThumbs.Controls.Clear();
+            loader.LoadPage(bool_2, this, page);
+            new global::Layout.ImageLayout2(this.lvThumbs, 0).Arrange(loader.Thumbnails);
+            bool_10 = false;
+            this.page = page;
+        }
+
+        private void UpdateSummary()
+        {
+            ScanSummary summary = new ScanSummary();
+            this.lblSummary.Text = summary.RecognizedCount() + " of " + summary.TotalCount() + " file(s) checked (" + summary.RecognizedSize() + " of " + summary.TotalSize() + ")";
+        }
+
+        private void tsbPage_Click(object sender, EventArgs e)
+        {
+            int next = this.page + (sender == this.tsbNextPage ? 1 : -1);
+            if (next >= 0 && this.lvThumbs.Controls.Count > 0 && (next < this.page || ((Image_Control) this.lvThumbs.Controls[this.lvThumbs.Controls.Count - 1]).ItemIndex + 1 < list_1.Count))
+            {
+                this.ShowPage(next);
+            }
+        }
+
+        private void tsbView_Click(object sender, EventArgs e)
+        {
+            this.lvThumbs.Visible = !this.lvThumbs.Visible;
+            this.lvDetails.Visible = !this.lvThumbs.Visible;
+        }
+
+        /// <summary>
+        /// A thumbnail's check box: the file's check state follows it, in the details list too.
+        /// </summary>
+        public void method_16(Image_Control control)
+        {
+            list_1[control.ItemIndex].IsValid = control.check_box.Checked;
+            bool_10 = true;
+            this.lvDetails.Items[control.ItemIndex].Checked = control.check_box.Checked;
+            bool_10 = false;
+            this.UpdateSummary();
+        }
+
+        private void lvDetails_ItemChecked(object sender, ItemCheckedEventArgs e)
+        {
+            if (!bool_10)
+            {
+                list_1[(int) e.Item.Tag].IsValid = e.Item.Checked;
+                foreach (Image_Control control in this.lvThumbs.Controls)
+                {
+                    if (control.ItemIndex == (int) e.Item.Tag)
+                    {
+                        control.check_box.Checked = e.Item.Checked;
+                    }
+                }
+                this.UpdateSummary();
+            }
+        }
+
+        /// <summary>
+        /// Busy while a preview loads.
+        /// </summary>
+        public void method_31()
+        {
+            this.Cursor = Cursors.WaitCursor;
+        }
+
+        public void method_36()
+        {
+            this.Cursor = Cursors.Default;
+        }
+
+        private void tsbCheckAll_Click(object sender, EventArgs e)
+        {
+            string command = sender == this.tsbCheckAll ? "Check All" : "Uncheck All";
+            Waiting_Form wait = new Waiting_Form();
+            ListViewChecker checker = new ListViewChecker();
+            bool_10 = true;
+            new Thread(delegate() { checker.UpdateCheckAll(wait, command, true, this.lvDetails); }).Start();
+            wait.ShowDialog(this);
+            bool_10 = false;
+            this.ShowPage(this.page);
+            this.UpdateSummary();
+        }
+
+        /// <summary>
+        /// Saves every checked file to a folder; a demo cannot save, as for a single file.
+        /// </summary>
+        private void tmsiRecoverAll_Click(object sender, EventArgs e)
+        {
+            if (!bool_0)
+            {
+                if (new LicenseManager().method_2() != LicenseManager.Enum11.const_1)
+                {
+                    MessageBox.Show("Sorry for inconvenience, recovery of files is only possible in registered version of this product. Go to 'Help' menu option and then click 'Buy Product' to get your product registered", "Registration", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.tsmiRegister_Click(sender, e);
+                    if (!bool_0)
+                    {
+                        return;
+                    }
+                }
+            }
+            List<CarvedFile> files = list_1.FindAll(delegate(CarvedFile file) { return file.IsValid; });
+            if (files.Count == 0)
+            {
+                MessageBox.Show("Please check the files to recover", "Recover", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            FolderBrowserDialog dialog = new FolderBrowserDialog();
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                double size = 0;
+                foreach (CarvedFile file in files)
+                {
+                    size += global::Layout.SizeConverter.ParseSize(file.SizeText);
+                }
+                new App.Imaging2.SavingProgressForm(string_6, string_7, string_9, bool_2, files.Count, size, files, dialog.SelectedPath, this).ShowDialog(this);
+            }
+        }
+
         private void InitializeComponent()
         {
             this.menuStrip = new MenuStrip();
@@ -167,9 +360,24 @@ namespace App.Imaging
             this.lblStatus = new ToolStripStatusLabel();
             this.tsmiRegister = new ToolStripMenuItem("Register", null, this.tsmiRegister_Click);
             this.tsbRegister = new ToolStripButton("Register", null, this.tsmiRegister_Click);
+            this.lblSummary = new ToolStripStatusLabel();
+            this.progressBar = new ToolStripProgressBar();
+            this.lvDetails = new BufferedListView();
+            this.lvThumbs = new BufferedListView();
+            this.fileTypeImages = new ImageList();
+            this.scanTimer = new System.Windows.Forms.Timer();
+            this.tsbNextPage = new ToolStripButton("Next Page >", null, this.tsbPage_Click);
+            this.tsbPrevPage = new ToolStripButton("< Previous Page", null, this.tsbPage_Click);
+            this.tsbCheckAll = new ToolStripButton("Check All", null, this.tsbCheckAll_Click);
+            ToolStripButton uncheckAll = new ToolStripButton("Uncheck All", null, this.tsbCheckAll_Click);
+            ToolStripButton scan = new ToolStripButton("Scan", null, this.tsbScan_Click);
+            ToolStripButton recoverAll = new ToolStripButton("Recover All", ImageResources.TmsiRecoverAllImage(), this.tmsiRecoverAll_Click);
+            ToolStripButton view = new ToolStripButton("Thumbnails / Details", ImageResources.TsbViewImage(), this.tsbView_Click);
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add(new ToolStripMenuItem("&New", ImageResources.TmsiNewImage(), this.tsmiNew_Click));
             file.DropDownItems.Add(new ToolStripMenuItem("&Open Disk Image...", null, this.tsmiOpenImage_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("&Scan...", null, this.tsbScan_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("&Recover All...", ImageResources.TmsiRecoverAllImage(), this.tmsiRecoverAll_Click));
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { this.Close(); }));
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
@@ -177,13 +385,30 @@ namespace App.Imaging
             help.DropDownItems.Add(this.tsmiRegister);
             help.DropDownItems.Add(new ToolStripMenuItem("&Buy Product", null, this.tsmiBuy_Click));
             this.menuStrip.Items.AddRange(new ToolStripItem[] { file, help });
-            this.toolStrip.Items.Add(this.tsbRegister);
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { scan, recoverAll, new ToolStripSeparator(), view, this.tsbPrevPage, this.tsbNextPage, new ToolStripSeparator(), this.tsbCheckAll, uncheckAll, new ToolStripSeparator(), this.tsbRegister });
+            this.fileTypeImages.Images.Add("File", new System.Drawing.Bitmap(16, 16));
+            this.lvDetails.SmallImageList = this.fileTypeImages;
+            this.lvDetails.View = View.Details;
+            this.lvDetails.CheckBoxes = true;
+            this.lvDetails.FullRowSelect = true;
+            this.lvDetails.Columns.Add("Name", 300);
+            this.lvDetails.Columns.Add("Size", 120);
+            this.lvDetails.Dock = DockStyle.Fill;
+            this.lvDetails.Visible = false;
+            this.lvDetails.ItemChecked += this.lvDetails_ItemChecked;
+            this.lvThumbs.Dock = DockStyle.Fill;
+            this.scanTimer.Interval = 500;
+            this.scanTimer.Tick += this.scanTimer_Tick;
+            this.statusStrip.Items.Add(this.progressBar);
+            this.statusStrip.Items.Add(this.lblSummary);
             this.tvDrives.Dock = DockStyle.Left;
             this.tvDrives.Width = 320;
             this.tvDrives.HideSelection = false;
             this.tvDrives.AfterSelect += this.tvDrives_AfterSelect;
             this.statusStrip.Items.Add(this.lblStatus);
-            this.ClientSize = new System.Drawing.Size(900, 600);
+            this.ClientSize = new System.Drawing.Size(1000, 650);
+            this.Controls.Add(this.lvThumbs);
+            this.Controls.Add(this.lvDetails);
             this.Controls.Add(this.tvDrives);
             this.Controls.Add(this.toolStrip);
             this.Controls.Add(this.menuStrip);

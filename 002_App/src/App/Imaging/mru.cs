@@ -229,11 +229,11 @@ namespace App.Imaging
             while (this.stream.Position + (long)this.signature.Length < this.stream.Length)
             {
                 byte[] array = new byte[512];
-                this.stream.Read(array, 0, 512);
+                int read = this.stream.Read(array, 0, 512);
                 int num = this.FindSignature(array);
                 if (num != -1)
                 {
-                    this.stream.Position += (long)(num - 512);
+                    this.stream.Position += (long)(num - read);
                     byte[] array2 = new byte[this.stream.Length - this.stream.Position];
                     this.stream.Read(array2, 0, array2.Length);
                     MemoryStream memoryStream = new MemoryStream();
@@ -247,7 +247,7 @@ namespace App.Imaging
 
         public int FindSignature(byte[] buffer)
         {
-            for (int i = 0; i + this.signature.Length < buffer.Length; i++)
+            for (int i = 0; i + this.signature.Length <= buffer.Length; i++)
             {
                 i = Array.IndexOf<byte>(buffer, this.signature[0], i);
                 if (i == -1)

@@ -56,6 +56,7 @@ namespace App.Imaging
                 StoreFile.Flush();
                 StoreFile.Close();
                 StoreFile.Dispose();
+                StoreFile = null;
 
                 File.Delete(path);
             }

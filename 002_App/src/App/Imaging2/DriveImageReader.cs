@@ -66,12 +66,9 @@ namespace App.Imaging2
 			this.elapsed = this.stopwatch.Elapsed;
 			long num = (long)(this.elapsed.TotalSeconds / (double)this.sectorsDone * (double)(this.totalSectors - this.sectorsDone));
 			this.remaining = TimeSpan.FromSeconds((double)num);
-			// Only the Seconds component is tested. A remaining time of an exact whole minute,
-			// such as 00:02:00, returns an empty string, and the caller then keeps the previous
-			// text.
-			if (this.remaining.Seconds > 0)
+			if (this.remaining.TotalSeconds > 0)
 			{
-				this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", this.remaining.Hours, this.remaining.Minutes, this.remaining.Seconds);
+				this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)this.remaining.TotalHours, this.remaining.Minutes, this.remaining.Seconds);
 				return this.remainingTimeText;
 			}
 			return this.remainingTimeText = string.Empty;
