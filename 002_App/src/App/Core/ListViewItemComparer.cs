@@ -10,6 +10,16 @@ namespace App.Core
         private string sortType;
         private SortOrder order;
 
+        /// <summary>
+        /// Sorts by the text of one column, read as "Numeric", "DateTime" or plain text.
+        /// </summary>
+        public ListViewItemComparer(int column, string sortType, SortOrder order)
+        {
+            this.column = column;
+            this.sortType = sortType;
+            this.order = order;
+        }
+
         public int Compare(object x, object y)
         {
             ListViewItem item = (ListViewItem) x;

@@ -124,9 +124,9 @@ namespace App.Imaging
                 return string.Empty;
             }
             remaining = TimeSpan.FromSeconds((double)totalSeconds);
-            if (remaining.Seconds > 0)
+            if (remaining.TotalSeconds > 0)
             {
-                return this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
+                return this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)remaining.TotalHours, remaining.Minutes, remaining.Seconds);
             }
             return this.remainingTimeText = string.Empty;
         }
@@ -135,9 +135,9 @@ namespace App.Imaging
         public string GetElapsedTimeText()
         {
             elapsed = stopwatch.Elapsed;
-            if (elapsed.Seconds > 0)
+            if (elapsed.TotalSeconds >= 1)
             {
-                return this.elapsedTimeText = string.Format("{0:00}:{1:00}:{2:00}", elapsed.Hours, elapsed.Minutes, elapsed.Seconds);
+                return this.elapsedTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)elapsed.TotalHours, elapsed.Minutes, elapsed.Seconds);
             }
             return this.elapsedTimeText = string.Empty;
         }
@@ -447,7 +447,6 @@ namespace App.Imaging
         {
             currentFileName = fileName;
             long size = (long)file.SourceOptions.Size;
-            uint sectorCount = (uint)size / 512u;
 
             if (CheckDiskSpace(size))
             {
@@ -458,15 +457,18 @@ namespace App.Imaging
                     long written = 0L;
                     while (written + (long)largeSizeLimit < size)
                     {
-                        byte[] array = source.ReadBytes(largeSizeLimit);
+                        // A piece that cannot be read is written as zeros.
+                        byte[] array = source.ReadBytes(largeSizeLimit) ?? new byte[largeSizeLimit];
                         fileStream.Write(array, 0, array.Length);
+                        this.savedBytes += (double)array.Length;
                         written += (long)largeSizeLimit;
                     }
                     int rest = (int)(size - written);
                     if (rest > 0)
                     {
-                        byte[] array = source.ReadBytes(rest);
+                        byte[] array = source.ReadBytes(rest) ?? new byte[rest];
                         fileStream.Write(array, 0, array.Length);
+                        this.savedBytes += (double)array.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();
@@ -482,7 +484,7 @@ namespace App.Imaging
                     }
                     else if (array == null)
                     {
-                        array = new byte[(sectorCount) * sectorSize];
+                        array = new byte[size];
                         fileStream.Write(array, 0, array.Length);
                         this.savedBytes += (double)array.Length;
                     }
@@ -502,7 +504,8 @@ namespace App.Imaging
             double size = ((sectorCount) * sectorSize);
             if (CheckDiskSpace(size))
             {
-                FileStream fileStream = new FileStream(GetTargetPath(folder, fileName), FileMode.Create, FileAccess.Write);
+                // targetFolder, which a low disk space answer may have changed.
+                FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
                 int status = 1;
                  byte[] buffer;
                 if (size > largeSizeLimit)

@@ -69,6 +69,8 @@ namespace App.Imaging
         private System.Windows.Forms.Timer scanTimer;
         private App.Imaging2.DriveImageReader imageReader;
         private int page;
+        private SortOrder sortOrder;
+        private ImageList detailsImages;
 
         public frmBrowser(About about)
         {
@@ -189,6 +191,13 @@ namespace App.Imaging
                 return;
             }
             this.tsmiNew_Click(sender, e);
+            foreach (HeadersStorageManager type in sortedDictionary_0.Values)
+            {
+                if (!this.detailsImages.Images.ContainsKey(type.extension.ToLower() + ".png"))
+                {
+                    this.detailsImages.Images.Add(type.extension.ToLower() + ".png", new System.Drawing.Bitmap(16, 16));
+                }
+            }
             if (bool_2)
             {
                 class14_0 = new DiskReader(string_4, "");
@@ -256,6 +265,12 @@ namespace App.Imaging
             }
         }
 
+        private void lvDetails_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            this.sortOrder = this.sortOrder == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+            this.lvDetails.ListViewItemSorter = new App.Core.ListViewItemComparer(e.Column, "", this.sortOrder);
+        }
+
         private void tsbView_Click(object sender, EventArgs e)
         {
             this.lvThumbs.Visible = !this.lvThumbs.Visible;
@@ -269,7 +284,13 @@ namespace App.Imaging
         {
             list_1[control.ItemIndex].IsValid = control.check_box.Checked;
             bool_10 = true;
-            this.lvDetails.Items[control.ItemIndex].Checked = control.check_box.Checked;
+            foreach (ListViewItem item in this.lvDetails.Items)
+            {
+                if ((int) item.Tag == control.ItemIndex)
+                {
+                    item.Checked = control.check_box.Checked;
+                }
+            }
             bool_10 = false;
             this.UpdateSummary();
         }
@@ -387,7 +408,9 @@ namespace App.Imaging
             this.menuStrip.Items.AddRange(new ToolStripItem[] { file, help });
             this.toolStrip.Items.AddRange(new ToolStripItem[] { scan, recoverAll, new ToolStripSeparator(), view, this.tsbPrevPage, this.tsbNextPage, new ToolStripSeparator(), this.tsbCheckAll, uncheckAll, new ToolStripSeparator(), this.tsbRegister });
             this.fileTypeImages.Images.Add("File", new System.Drawing.Bitmap(16, 16));
-            this.lvDetails.SmallImageList = this.fileTypeImages;
+            this.detailsImages = new ImageList();
+            this.lvDetails.SmallImageList = this.detailsImages;
+            this.lvDetails.ColumnClick += this.lvDetails_ColumnClick;
             this.lvDetails.View = View.Details;
             this.lvDetails.CheckBoxes = true;
             this.lvDetails.FullRowSelect = true;
