@@ -23,8 +23,8 @@ namespace RawRecoveryWizard
          HeadersStorageManager new_obj_=new HeadersStorageManager();
             List<HeadersStorageManager> file_types_collection=
                 new_obj_.Deserialize_Headers_Information();
-            // The new index is the current count. After a deletion this can match an existing
-            // index, because indexes are not renumbered.
+            // The new index is the current count, one past the last index, as Delete renumbers
+            // the entries after the one it removes.
             HeadersStorageManager add_new_object = new HeadersStorageManager(file_types_collection.Count,Convert.ToInt32(offset),
                 ext, desc.ToCharArray(),Convert_Hex_To_Int(header),null,null);
             // Inserting at Count appends the entry to the end.
@@ -44,13 +44,9 @@ namespace RawRecoveryWizard
                 if (new_obj_.index == edit_obj.index)
                 {
                    
-                    // Removing an element from the list and breaking out of the loop right after
-                    // keeps the loop from skipping the next entry. The edited entry moves to the
-                    // end of the stored list.
-                    file_types_collection.Remove(new_obj_);
-                    HeadersStorageManager add_new_object = new HeadersStorageManager(edit_obj.index,Convert.ToInt32(offset),
+                    // The edited entry keeps its place, so its position stays its index.
+                    file_types_collection[i] = new HeadersStorageManager(edit_obj.index,Convert.ToInt32(offset),
                         ext, des.ToCharArray(), Convert_Hex_To_Int(header), null, null);
-                    file_types_collection.Insert(file_types_collection.Count, add_new_object);
                     Serialize_Basic_Header_Info(file_types_collection);
                     break;
                 }
@@ -70,6 +66,13 @@ namespace RawRecoveryWizard
                     if (new_obj.index == delete_obj.index)
                     {
                         file_types_collection.Remove(new_obj);
+                        // The entries after it move up one place and take their new position as index.
+                        for (int k = i; k < file_types_collection.Count; k++)
+                        {
+                            new_obj = file_types_collection[k];
+                            new_obj.index = k;
+                            file_types_collection[k] = new_obj;
+                        }
                         Serialize_Basic_Header_Info(file_types_collection);
                         break;
                     }

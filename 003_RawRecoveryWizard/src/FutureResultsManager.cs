@@ -61,7 +61,7 @@ namespace RawRecoveryWizard
         {
            
             // Results always go to res.dat beside the executable and replace any earlier copy.
-            string res_file_name = System.Windows.Forms.Application.StartupPath + "\\" + "res.dat";
+            string res_file_name = Path.Combine(System.Windows.Forms.Application.StartupPath, "res.dat");
             
             try
             {

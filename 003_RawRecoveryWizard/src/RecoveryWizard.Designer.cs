@@ -14,12 +14,14 @@ namespace RawRecoveryWizard
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Panel panel_Welcome;
         private System.Windows.Forms.Label lbWelcomeInfo;
+        private System.Windows.Forms.Button btnLoadResults_Welcome;
         private System.Windows.Forms.Panel panel_Source;
         private System.Windows.Forms.Label lbSourceInfo;
         private System.Windows.Forms.TreeView treeView_Source;
         private System.Windows.Forms.Panel panel_FileTypes;
         private System.Windows.Forms.Label lbFileTypesInfo;
         private System.Windows.Forms.Button btnSelectFileTypes;
+        private System.Windows.Forms.Button btnCustomTypes;
         private System.Windows.Forms.ListBox listBox_SelectedTypes;
         private System.Windows.Forms.Panel panel_Search;
         private System.Windows.Forms.Label lbSearchInfo;
@@ -33,6 +35,9 @@ namespace RawRecoveryWizard
         private System.Windows.Forms.ColumnHeader columnHeader_Size;
         private System.Windows.Forms.Label label_Totals;
         private System.Windows.Forms.Label label_Checked;
+        private System.Windows.Forms.Button btnRecover;
+        private System.Windows.Forms.Button btnSaveResults;
+        private System.Windows.Forms.Button btnLoadResults;
         private System.Windows.Forms.ImageList imageList_FileTypes;
         /// <summary>
         /// Clean up any resources being used.
@@ -64,12 +69,14 @@ namespace RawRecoveryWizard
             this.btnCancel = new System.Windows.Forms.Button();
             this.panel_Welcome = new System.Windows.Forms.Panel();
             this.lbWelcomeInfo = new System.Windows.Forms.Label();
+            this.btnLoadResults_Welcome = new System.Windows.Forms.Button();
             this.panel_Source = new System.Windows.Forms.Panel();
             this.lbSourceInfo = new System.Windows.Forms.Label();
             this.treeView_Source = new System.Windows.Forms.TreeView();
             this.panel_FileTypes = new System.Windows.Forms.Panel();
             this.lbFileTypesInfo = new System.Windows.Forms.Label();
             this.btnSelectFileTypes = new System.Windows.Forms.Button();
+            this.btnCustomTypes = new System.Windows.Forms.Button();
             this.listBox_SelectedTypes = new System.Windows.Forms.ListBox();
             this.panel_Search = new System.Windows.Forms.Panel();
             this.lbSearchInfo = new System.Windows.Forms.Label();
@@ -83,6 +90,9 @@ namespace RawRecoveryWizard
             this.columnHeader_Size = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.label_Totals = new System.Windows.Forms.Label();
             this.label_Checked = new System.Windows.Forms.Label();
+            this.btnRecover = new System.Windows.Forms.Button();
+            this.btnSaveResults = new System.Windows.Forms.Button();
+            this.btnLoadResults = new System.Windows.Forms.Button();
             this.imageList_FileTypes = new System.Windows.Forms.ImageList(this.components);
             this.panel_Welcome.SuspendLayout();
             this.panel_Source.SuspendLayout();
@@ -148,6 +158,7 @@ namespace RawRecoveryWizard
             //
             this.panel_Welcome.BackColor = System.Drawing.Color.Transparent;
             this.panel_Welcome.Controls.Add(this.lbWelcomeInfo);
+            this.panel_Welcome.Controls.Add(this.btnLoadResults_Welcome);
             this.panel_Welcome.Location = new System.Drawing.Point(0, 76);
             this.panel_Welcome.Name = "panel_Welcome";
             this.panel_Welcome.Size = new System.Drawing.Size(690, 372);
@@ -159,7 +170,17 @@ namespace RawRecoveryWizard
             this.lbWelcomeInfo.Name = "lbWelcomeInfo";
             this.lbWelcomeInfo.Size = new System.Drawing.Size(650, 200);
             this.lbWelcomeInfo.TabIndex = 0;
-            this.lbWelcomeInfo.Text = "This wizard searches every sector of a drive or of one of its partitions for the headers of the file types you choose, and lists the files it finds.\r\n\r\nIt finds files whose file system entries are gone, such as files on a formatted or damaged partition.\r\n\r\nPress Step Next to choose the drive or partition to search.";
+            this.lbWelcomeInfo.Text = "This wizard searches every sector of a drive or of one of its partitions for the headers of the file types you choose, and lists the files it finds.\r\n\r\nIt finds files whose file system entries are gone, such as files on a formatted or damaged partition.\r\n\r\nPress Step Next to choose the drive or partition to search, or Load Results to open the saved results of an earlier search.";
+            //
+            // btnLoadResults_Welcome
+            //
+            this.btnLoadResults_Welcome.Location = new System.Drawing.Point(20, 220);
+            this.btnLoadResults_Welcome.Name = "btnLoadResults_Welcome";
+            this.btnLoadResults_Welcome.Size = new System.Drawing.Size(160, 28);
+            this.btnLoadResults_Welcome.TabIndex = 1;
+            this.btnLoadResults_Welcome.Text = "Load Results...";
+            this.btnLoadResults_Welcome.UseVisualStyleBackColor = true;
+            this.btnLoadResults_Welcome.Click += new System.EventHandler(this.btnLoadResults_Click);
             //
             // panel_Source
             //
@@ -193,6 +214,7 @@ namespace RawRecoveryWizard
             this.panel_FileTypes.BackColor = System.Drawing.Color.Transparent;
             this.panel_FileTypes.Controls.Add(this.lbFileTypesInfo);
             this.panel_FileTypes.Controls.Add(this.btnSelectFileTypes);
+            this.panel_FileTypes.Controls.Add(this.btnCustomTypes);
             this.panel_FileTypes.Controls.Add(this.listBox_SelectedTypes);
             this.panel_FileTypes.Location = new System.Drawing.Point(0, 76);
             this.panel_FileTypes.Name = "panel_FileTypes";
@@ -216,6 +238,16 @@ namespace RawRecoveryWizard
             this.btnSelectFileTypes.Text = "Select File Types...";
             this.btnSelectFileTypes.UseVisualStyleBackColor = true;
             this.btnSelectFileTypes.Click += new System.EventHandler(this.btnSelectFileTypes_Click);
+            //
+            // btnCustomTypes
+            //
+            this.btnCustomTypes.Location = new System.Drawing.Point(188, 44);
+            this.btnCustomTypes.Name = "btnCustomTypes";
+            this.btnCustomTypes.Size = new System.Drawing.Size(160, 28);
+            this.btnCustomTypes.TabIndex = 3;
+            this.btnCustomTypes.Text = "Custom File Types...";
+            this.btnCustomTypes.UseVisualStyleBackColor = true;
+            this.btnCustomTypes.Click += new System.EventHandler(this.btnCustomTypes_Click);
             //
             // listBox_SelectedTypes
             //
@@ -248,6 +280,9 @@ namespace RawRecoveryWizard
             this.panel_Results.Controls.Add(this.listView_Results);
             this.panel_Results.Controls.Add(this.label_Totals);
             this.panel_Results.Controls.Add(this.label_Checked);
+            this.panel_Results.Controls.Add(this.btnRecover);
+            this.panel_Results.Controls.Add(this.btnSaveResults);
+            this.panel_Results.Controls.Add(this.btnLoadResults);
             this.panel_Results.Location = new System.Drawing.Point(0, 76);
             this.panel_Results.Name = "panel_Results";
             this.panel_Results.Size = new System.Drawing.Size(690, 372);
@@ -259,7 +294,7 @@ namespace RawRecoveryWizard
             this.treeView_Results.HideSelection = false;
             this.treeView_Results.Location = new System.Drawing.Point(8, 4);
             this.treeView_Results.Name = "treeView_Results";
-            this.treeView_Results.Size = new System.Drawing.Size(220, 336);
+            this.treeView_Results.Size = new System.Drawing.Size(220, 300);
             this.treeView_Results.TabIndex = 0;
             this.treeView_Results.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView_Results_AfterCheck);
             this.treeView_Results.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_Results_AfterSelect);
@@ -276,7 +311,7 @@ namespace RawRecoveryWizard
             this.listView_Results.Location = new System.Drawing.Point(236, 4);
             this.listView_Results.MultiSelect = false;
             this.listView_Results.Name = "listView_Results";
-            this.listView_Results.Size = new System.Drawing.Size(446, 336);
+            this.listView_Results.Size = new System.Drawing.Size(446, 300);
             this.listView_Results.TabIndex = 1;
             this.listView_Results.UseCompatibleStateImageBehavior = false;
             this.listView_Results.View = System.Windows.Forms.View.Details;
@@ -309,17 +344,48 @@ namespace RawRecoveryWizard
             //
             // label_Totals
             //
-            this.label_Totals.Location = new System.Drawing.Point(8, 348);
+            this.label_Totals.Location = new System.Drawing.Point(8, 310);
             this.label_Totals.Name = "label_Totals";
             this.label_Totals.Size = new System.Drawing.Size(330, 16);
             this.label_Totals.TabIndex = 2;
             //
             // label_Checked
             //
-            this.label_Checked.Location = new System.Drawing.Point(344, 348);
+            this.label_Checked.Location = new System.Drawing.Point(344, 310);
             this.label_Checked.Name = "label_Checked";
             this.label_Checked.Size = new System.Drawing.Size(338, 16);
             this.label_Checked.TabIndex = 3;
+            //
+            // btnRecover
+            //
+            this.btnRecover.Enabled = false;
+            this.btnRecover.Location = new System.Drawing.Point(8, 334);
+            this.btnRecover.Name = "btnRecover";
+            this.btnRecover.Size = new System.Drawing.Size(160, 28);
+            this.btnRecover.TabIndex = 4;
+            this.btnRecover.Text = "Recover Checked...";
+            this.btnRecover.UseVisualStyleBackColor = true;
+            this.btnRecover.Click += new System.EventHandler(this.btnRecover_Click);
+            //
+            // btnSaveResults
+            //
+            this.btnSaveResults.Location = new System.Drawing.Point(176, 334);
+            this.btnSaveResults.Name = "btnSaveResults";
+            this.btnSaveResults.Size = new System.Drawing.Size(160, 28);
+            this.btnSaveResults.TabIndex = 5;
+            this.btnSaveResults.Text = "Save Results...";
+            this.btnSaveResults.UseVisualStyleBackColor = true;
+            this.btnSaveResults.Click += new System.EventHandler(this.btnSaveResults_Click);
+            //
+            // btnLoadResults
+            //
+            this.btnLoadResults.Location = new System.Drawing.Point(344, 334);
+            this.btnLoadResults.Name = "btnLoadResults";
+            this.btnLoadResults.Size = new System.Drawing.Size(160, 28);
+            this.btnLoadResults.TabIndex = 6;
+            this.btnLoadResults.Text = "Load Results...";
+            this.btnLoadResults.UseVisualStyleBackColor = true;
+            this.btnLoadResults.Click += new System.EventHandler(this.btnLoadResults_Click);
             //
             // imageList_FileTypes
             //

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using App.Recovery;
 using FileModes;
 using GallaLor.FileHeaders;
 using Recovery.PhysicalMedia;
@@ -45,6 +46,11 @@ namespace RawRecoveryWizard
         /// The node whose rows the list shows; a double-clicked folder row is one of its children.
         /// </summary>
         private TreeNode list_node;
+        /// <summary>
+        /// Set when results are loaded on the first step: the source they were found on is chosen
+        /// next, and Step Next then goes straight to them, without a search.
+        /// </summary>
+        private bool results_loaded = false;
 
         public RecoveryWizard()
         {
@@ -112,7 +118,7 @@ namespace RawRecoveryWizard
                         new FutureResultsManager(node.Name, "", Environment.MachineName, true);
                     else
                         new FutureResultsManager(node.Parent.Name, node.Name, Environment.MachineName, false);
-                    CWizardStep = WizardSteps.SelectFileTypes;
+                    CWizardStep = results_loaded ? WizardSteps.Results : WizardSteps.SelectFileTypes;
                     return true;
                 case WizardSteps.SelectFileTypes:
                     CWizardStep = WizardSteps.Search;
@@ -134,6 +140,7 @@ namespace RawRecoveryWizard
             switch (CWizardStep)
             {
                 case WizardSteps.SelectSource:
+                    results_loaded = false;
                     CWizardStep = WizardSteps.Welcome;
                     return true;
                 case WizardSteps.SelectFileTypes:
@@ -143,7 +150,7 @@ namespace RawRecoveryWizard
                     CWizardStep = WizardSteps.SelectFileTypes;
                     return true;
                 case WizardSteps.Results:
-                    CWizardStep = WizardSteps.Search;
+                    CWizardStep = results_loaded ? WizardSteps.SelectSource : WizardSteps.Search;
                     return true;
                 default:
                     return false;
@@ -165,7 +172,7 @@ namespace RawRecoveryWizard
                     this.Controls.Add(panel_Welcome);
                     return true;
                 case WizardSteps.SelectSource:
-                    StepHeaderInfo.Text = " Select the drive or the partition to search ";
+                    StepHeaderInfo.Text = results_loaded ? " Select the drive or the partition that the loaded results were found on " : " Select the drive or the partition to search ";
                     btnBack.Enabled = true;
                     btnNext.Enabled = treeView_Source.SelectedNode != null;
                     this.Controls.Add(panel_Source);
@@ -262,6 +269,7 @@ namespace RawRecoveryWizard
             }
             root.ExpandAll();
             label_Checked.Text = "Checked: 0 files";
+            btnRecover.Enabled = false;
             treeView_Results.SelectedNode = root;
         }
 
@@ -302,6 +310,7 @@ namespace RawRecoveryWizard
                 Check_Child_Nodes(e.Node);
             FilesnSizeStruct checkedFiles = new TreeDisplayManager().AfterCheckFunction(treeView_Results.Nodes[0]);
             label_Checked.Text = "Checked: " + checkedFiles.totalFiles + " files   Size: " + checkedFiles.totalSize;
+            btnRecover.Enabled = checkedFiles.totalFiles > 0;
         }
 
         private void Check_Child_Nodes(TreeNode node)
@@ -311,6 +320,112 @@ namespace RawRecoveryWizard
                 child.Checked = node.Checked;
                 Check_Child_Nodes(child);
             }
+        }
+
+        private void btnCustomTypes_Click(object sender, EventArgs e)
+        {
+            new CustomFileTypesForm().ShowDialog(this);
+            // Types may have been added, changed or removed, so they are chosen again.
+            selectionFormFlag = false;
+            listBox_SelectedTypes.Items.Clear();
+            btnNext.Enabled = false;
+        }
+
+        private void btnLoadResults_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog openDialog = new OpenFileDialog();
+            openDialog.Filter = "Results files (*.dat)|*.dat|All files (*.*)|*.*";
+            if (openDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                Load_Results(openDialog.FileName);
+                SetGUIValues();
+            }
+        }
+
+        private void btnSaveResults_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog saveDialog = new SaveFileDialog();
+            saveDialog.Filter = "Results files (*.dat)|*.dat|All files (*.*)|*.*";
+            if (saveDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                Save_Results(saveDialog.FileName);
+            }
+        }
+
+        private void btnRecover_Click(object sender, EventArgs e)
+        {
+            FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+            folderDialog.Description = "Select the folder to recover the checked files to";
+            if (folderDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                Cursor = Cursors.WaitCursor;
+                int count = Recover_Checked_Files(folderDialog.SelectedPath);
+                Cursor = Cursors.Default;
+                MessageBox.Show(count + " files recovered to " + folderDialog.SelectedPath, "Recover Checked Files", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        /// <summary>
+        /// Copies a results file to res.dat and shows it in the tree. On the first step the wizard
+        /// then asks for the source the results were found on.
+        /// </summary>
+        public void Load_Results(string file)
+        {
+            StreamReader reader = new StreamReader(file);
+            new FutureResultsManager().Load_Scan_Results(reader);
+            reader.Close();
+            new LoadResults().PopulateStructure(results_file);
+            Build_Results_Tree();
+            if (CWizardStep == WizardSteps.Welcome)
+            {
+                results_loaded = true;
+                CWizardStep = WizardSteps.SelectSource;
+            }
+        }
+
+        public void Save_Results(string file)
+        {
+            StreamWriter writer = new StreamWriter(file);
+            new FutureResultsManager().Save_Scan_Results(writer);
+            writer.Close();
+        }
+
+        /// <summary>
+        /// Reads the sectors of every checked file, start to end inclusive, from the source and
+        /// writes them to folder\category\name; gives the number of files written.
+        /// </summary>
+        public int Recover_Checked_Files(string folder)
+        {
+            TreeDisplayManager manager = new TreeDisplayManager();
+            DiskReader diskReader = null;
+            VolumeReader volumeReader = null;
+            if (read_disk)
+                diskReader = new DiskReader(drive_name, "");
+            else
+                volumeReader = new VolumeReader(partition_name, drive_name, "");
+            int count = 0;
+            foreach (Checked_Nodes_List_For_Saving checkedNode in manager.Get_Checked_Nodes(treeView_Results.Nodes[0]))
+            {
+                string target = Path.Combine(folder, checkedNode.folder_name);
+                Directory.CreateDirectory(target);
+                foreach (FileSystemItem item in manager.GetFileItems(checkedNode.extension_name))
+                {
+                    FileStream file = new FileStream(Path.Combine(target, item.fileName), FileMode.Create, FileAccess.Write);
+                    int status = 0;
+                    for (long sector = item.starting_sector; sector <= item.ending_sector; sector += 0x2000)
+                    {
+                        uint sectors = (uint)Math.Min(0x2000, item.ending_sector + 1 - sector);
+                        byte[] data = read_disk ? diskReader.ReadChunkAt(sector, sectors, ref status) : volumeReader.ReadChunkAt(sector, sectors, ref status);
+                        // Sectors that could not be read are written as zeros, so the file keeps its size.
+                        if (data == null)
+                            data = new byte[sectors * 512];
+                        file.Write(data, 0, data.Length);
+                    }
+                    file.Close();
+                    count++;
+                }
+            }
+            return count;
         }
     }
 }
