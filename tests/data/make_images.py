@@ -6,6 +6,14 @@ mounting:
                      made a whole number of sectors long), for raw carving
   PhysicalDrive0.img an MBR disk: a FAT16 partition (sector 2048) and an NTFS one after it, holding
                      the known files; notes.txt and photo3.bmp are deleted afterwards
+  fat12.img          an MBR disk with a FAT12 partition: photo1.jpg; photo2.png in two pieces (written
+                     after deleting a file in front of photo1.jpg); the deleted folder OLD, whose
+                     entry comes before that of "New folder", which has OLD's first cluster and two
+                     clusters of long-named copies of notes.txt
+  fat32.img          an MBR disk with a FAT32 partition (sparse: mtools wants 65525 clusters) of long
+                     names: "Camera Roll/Summer holiday.jpg" (photo1.jpg), photo2.png, the deleted
+                     "A rather long notes file name.txt" (notes.txt) and the deleted folder "Old"
+                     with photo3.bmp
 Needs mtools, dosfstools, ntfs-3g and libjpeg-turbo-progs (cjpeg)."""
 import os, struct, subprocess, sys, zlib
 
@@ -85,6 +93,34 @@ def main(out):
                 f.write(p.read())
             os.remove(part)
         f.write(bytes(2048 * SECTOR))
+
+    known = lambda name: os.path.join(out, name)
+    copies = [("mcopy", known("notes.txt"), "::/New folder/The notes copied once more, this time as copy number %s.txt" % n) for n in ("one", "two", "three")]
+    fat_disk(os.path.join(out, "fat12.img"), 12, 2048, 0x01, [
+        ("mcopy", known("notes.txt"), "::/gap.txt"), ("mcopy", known("photo1.jpg"), "::/photo1.jpg"),
+        ("mdel", "::/gap.txt"), ("mcopy", known("photo2.png"), "::/photo2.png"),
+        ("mmd", "::/OLD"), ("mcopy", known("notes.txt"), "::/after.txt"), ("mdeltree", "::/OLD"), ("mmd", "::/New folder")] + copies)
+    fat_disk(os.path.join(out, "fat32.img"), 32, 67584, 0x0C, [
+        ("mmd", "::/Camera Roll"), ("mcopy", known("photo1.jpg"), "::/Camera Roll/Summer holiday.jpg"),
+        ("mcopy", known("photo2.png"), "::/photo2.png"),
+        ("mcopy", known("notes.txt"), "::/A rather long notes file name.txt"),
+        ("mmd", "::/Old"), ("mcopy", known("photo3.bmp"), "::/Old/photo3.bmp"),
+        ("mdel", "::/A rather long notes file name.txt"), ("mdeltree", "::/Old")])
+
+
+def fat_disk(path, bits, sectors, kind, commands):
+    """An MBR disk whose one partition (at FAT_START, of the given sectors and partition type) is a
+    FAT volume of the given bits, filled by the mtools commands given; the file stays sparse."""
+    with open(path, "wb") as f:
+        f.truncate((FAT_START + sectors) * SECTOR)
+        mbr = bytearray(SECTOR)
+        mbr[0x1BE:0x1CE] = struct.pack("<B3sB3sII", 0, b"\xfe\xff\xff", kind, b"\xfe\xff\xff", FAT_START, sectors)
+        mbr[510:512] = b"\x55\xaa"
+        f.write(mbr)
+    run("mkfs.fat", "-F", str(bits), "-s", "1", "-h", str(FAT_START), "--offset", str(FAT_START), "-n", "DATA%d" % bits, path, str(sectors // 2),
+        stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
+    for command, *args in commands:
+        run(command, "-i", "%s@@%d" % (path, FAT_START * SECTOR), *args)
 
 
 def delete_ntfs(image, name):

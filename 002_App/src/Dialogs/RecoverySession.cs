@@ -272,12 +272,12 @@ namespace Dialogs
                         struct2.runOffset = Convert.ToInt64(strArray2[0x11]);
                         struct2.isResident = Convert.ToBoolean(strArray2[0x12]);
                         item.SourceOptions = new Scanning.RecoveredItem();
-                        item.SourceOptions.object_0 = struct2;
-                        item.SourceOptions.string_2 = struct2.itemType;
-                        item.SourceOptions.string_0 = struct2.fileName;
-                        item.SourceOptions.ulong_0 = struct2.size;
+                        item.SourceOptions.Source = struct2;
+                        item.SourceOptions.Extension = struct2.itemType;
+                        item.SourceOptions.Path = struct2.fileName;
+                        item.SourceOptions.Size = struct2.size;
                         // typeName is never assigned in the shown code, so this stays null.
-                        item.SourceOptions.string_1 = this.typeName;
+                        item.SourceOptions.Name = this.typeName;
                     }
                     this.entries.Add(item);
                     str7 = reader.ReadLine();

@@ -19,7 +19,7 @@ namespace FileModes
 
         /// <summary>
         /// A volume: long_0 its number of sectors, long_2 its first sector on the device, long_5 the
-        /// sector of a ReiserFS superblock, string_1 its label, string_2 its file-system name.
+        /// sector in the volume of a ReiserFS superblock, string_1 its label, string_2 its file-system name.
         /// </summary>
         public struct ImageHeader
         {
@@ -28,6 +28,7 @@ namespace FileModes
             public long long_5;
             public string string_1;
             public string string_2;
+            public App.Recovery.ScanBase.BootSector struct9_0;
         }
 
         public static void AddDevice(string device)
@@ -36,6 +37,10 @@ namespace FileModes
             if (PhysicalDrive.smethod_6(device))
             {
                 source = new LocalDiskSource(device, PhysicalDrive.smethod_1(device));
+            }
+            else if (PhysicalDrive.smethod_4(device))
+            {
+                source = new NtfsRecovery.RemoteDiskSource(PhysicalDrive.SessionKey(device), (RemoteSession) Headers.ObjectStore.smethod_0(PhysicalDrive.SessionKey(device)), device);
             }
             else
             {
@@ -57,9 +62,9 @@ namespace FileModes
                 {
                     continue;
                 }
-                header.long_5 = header.long_2 + 128L;
+                header.long_5 = 128L;
                 byte[] boot = source.ReadSector(header.long_2, 1u);
-                byte[] super = source.ReadSector(header.long_5, 1u);
+                byte[] super = source.ReadSector(header.long_2 + header.long_5, 1u);
                 header.string_2 = FileSystemName(boot, super);
                 header.string_1 = header.string_2.StartsWith("FAT") ? Encoding.ASCII.GetString(boot, header.string_2 == "FAT32" ? 71 : 43, 11).Trim() : "";
                 volumes[nextLetter++ + ":"] = header;
@@ -89,6 +94,16 @@ namespace FileModes
                 return "ReiserFS";
             }
             return "";
+        }
+
+        /// <summary>
+        /// The number of sectors of the volume being scanned.
+        /// </summary>
+        public static long long_0;
+
+        public static void smethod_3(long sectors)
+        {
+            long_0 = sectors;
         }
 
         public static string smethod_4(string volume, ref string imagePath)

@@ -15,5 +15,14 @@ namespace FileModes
         public SocketDiskSource(string key, Socket socket, string device, DiskImage.ImageHeader header) : base(key, socket, device, header)
         {
         }
+
+        /// <summary>
+        /// Gives count * 512 bytes, or null when nothing could be read; the device is the machine's
+        /// key and its drive's name, "key\name".
+        /// </summary>
+        public override byte[] ReadSector(long sector, uint count)
+        {
+            return FileSystemStructs.RemoteSession.Read(this.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.long_2 + sector, count);
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace Headers
         {
             return objects[key];
         }
+
+        public static void Add(string key, object connection)
+        {
+            objects[key] = connection;
+        }
     }
 }

@@ -72,9 +72,9 @@ namespace Layout
                 }
                 else if (file.SourceOptions != null)
                 {
-                    // This cast assumes object_0 always holds a ScanBase.FileRecord. Any other
+                    // This cast assumes Source always holds a ScanBase.FileRecord. Any other
                     // type throws InvalidCastException and stops the report.
-                    ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceOptions.object_0;
+                    ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceOptions.Source;
                     line = string.Concat(new object[]
                     {
                         file.IsValid.ToString(),

@@ -45,7 +45,7 @@ namespace NtfsRecovery
 
 		public MftRecoveryScanner(string volume, string image, bool option) : base(volume, image, option)
 		{
-			if (this.struct9_0.ushort_0 == 0)
+			if (this.bootSector.bytesPerSector == 0)
 			{
 				this.RunRecovery();
 			}
@@ -77,22 +77,22 @@ namespace NtfsRecovery
 
 		public override unsafe int GetKind()
 		{
-			if (this.struct23_0.struct9_0.ushort_0 != 0)
+			if (this.imageHeader.struct9_0.bytesPerSector != 0)
 			{
-				this.struct9_0 = this.struct23_0.struct9_0;
+				this.bootSector = this.imageHeader.struct9_0;
 				this.CalculateRecordSize();
 				return 0;
 			}
 			bool primaryValid = true;
 			bool mirrorValid = true;
-			byte[] primary = this.diskSource.vmethod_0(0L, 1U);
+			byte[] primary = this.diskSource.ReadSector(0L, 1U);
 			VolumeStructs.VolumeRecord* primaryRecord = this.method_29(primary);
 			if ((primaryValid = this.method_25(primaryRecord)))
 			{
 				this.method_27(primaryRecord);
 				return 0;
 			}
-			byte[] mirror = this.diskSource.vmethod_0(this.struct23_0.long_0, 1U);
+			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.long_0 - 1L, 1U);
 			VolumeStructs.VolumeRecord* mirrorRecord = this.method_29(mirror);
 			mirrorValid = this.IsValidRecord(mirror);
 			this.CompareBuffers(primary, mirror);
@@ -105,8 +105,8 @@ namespace NtfsRecovery
 			{
 				this.method_30();
 			}
-			this.struct23_0.struct9_0 = this.struct9_0;
-			FileModes.DiskImage.smethod_7(this.struct23_0, this.volumeName, this.imagePath);
+			this.imageHeader.struct9_0 = this.bootSector;
+			FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
 			return 0;
 		}
 
@@ -135,14 +135,14 @@ namespace NtfsRecovery
 
 		private void CalculateRecordSize()
 		{
-			if (this.struct9_0.int_0 < 0)
+			if (this.bootSector.clustersPerRecord < 0)
 			{
-				int exponent = Math.Abs((int)this.struct9_0.int_0);
+				int exponent = Math.Abs((int)this.bootSector.clustersPerRecord);
 				this.recordSize = (ushort)Math.Pow(2.0, (double)exponent);
 			}
 			else
 			{
-				this.recordSize = (ushort)((long)this.struct9_0.int_0 * (long)((ulong)this.struct9_0.byte_0) * (long)((ulong)this.struct9_0.ushort_0));
+				this.recordSize = (ushort)((long)this.bootSector.clustersPerRecord * (long)((ulong)this.bootSector.sectorsPerCluster) * (long)((ulong)this.bootSector.bytesPerSector));
 			}
 			if (!this.IsValidRecordSize(this.recordSize))
 			{
@@ -150,7 +150,7 @@ namespace NtfsRecovery
 			}
 			try
 			{
-				this.sectorsPerRecord = (byte)(this.recordSize / this.struct9_0.ushort_0);
+				this.sectorsPerRecord = (byte)(this.recordSize / this.bootSector.bytesPerSector);
 			}
 			catch
 			{
@@ -209,7 +209,7 @@ namespace NtfsRecovery
 			}
 			if (this.logEnabled)
 			{
-				this.diskSource.vmethod_2();
+				this.diskSource.Initialize();
 			}
 		}
 
@@ -218,7 +218,7 @@ namespace NtfsRecovery
 			for (int i = 0; i < this.unplacedRecords.Count; i++)
 			{
 				ScanBase.FileRecord record = this.unplacedRecords[i];
-				if ((record.attributes & ScanBase.FlagBit7) == 1)
+				if ((record.attributes & ScanBase.FlagBit7) != 0)
 				{
 					if (this.recordPositions.Contains(record.recordId))
 					{
@@ -252,7 +252,7 @@ namespace NtfsRecovery
 					{
 						int position = (int)positionObject;
 						ScanBase.FileRecord record = default(ScanBase.FileRecord);
-						this.progress.vmethod_3(ref record, position);
+						this.progress.Finish(ref record, position);
 						ArrayList clusters = this.method_49(record.runOffset);
 						SortedList<long, uint> extensions = (SortedList<long, uint>)this.extensionRecords[key];
 						if (extensions.Count > 0)
@@ -266,7 +266,7 @@ namespace NtfsRecovery
 									long offset = this.GetRecordOffset(cluster);
 									if (!sizeFound)
 									{
-										byte[] data = this.diskSource.vmethod_0(offset, 2U);
+										byte[] data = this.diskSource.ReadSector(offset, 2U);
 										if (data == null)
 										{
 											continue;
@@ -276,7 +276,7 @@ namespace NtfsRecovery
 										{
 											record.size = size;
 											this.fileBytes += (long)size;
-											this.progress.vmethod_1(ref record, position);
+											this.progress.Prepare(ref record, position);
 											sizeFound = true;
 										}
 									}
@@ -294,7 +294,7 @@ namespace NtfsRecovery
 										long offset = extensions.Keys[index];
 										if (!sizeFound)
 										{
-											byte[] data = this.diskSource.vmethod_0(offset, 2U);
+											byte[] data = this.diskSource.ReadSector(offset, 2U);
 											if (data == null)
 											{
 												continue;
@@ -304,7 +304,7 @@ namespace NtfsRecovery
 											{
 												record.size = size;
 												this.fileBytes += (long)size;
-												this.progress.vmethod_1(ref record, position);
+												this.progress.Prepare(ref record, position);
 												sizeFound = true;
 											}
 										}
@@ -354,14 +354,14 @@ namespace NtfsRecovery
 				return -1;
 			}
 			int sectorsPerCluster = clusterBytes / this.bytesPerSector;
-			long position = (long)(sectorsPerCluster * mftCluster);
+			long position = (long)sectorsPerCluster * mftCluster;
 			if (position == sector)
 			{
-				this.struct9_0.ulong_0 = (ulong)((long)mftCluster);
-				this.struct9_0.byte_0 = (byte)(clusterBytes / this.bytesPerSector);
-				this.struct9_0.bool_0 = true;
-				this.struct23_0.struct9_0 = this.struct9_0;
-				FileModes.DiskImage.smethod_7(this.struct23_0, this.volumeName, this.imagePath);
+				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
+				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
+				this.bootSector.isValid = true;
+				this.imageHeader.struct9_0 = this.bootSector;
+				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
 				this.CountItems();
 			}
 			return 0;
@@ -375,15 +375,15 @@ namespace NtfsRecovery
 			int mftCluster = 0;
 			this.method_60(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
 			int sectorsPerCluster = clusterBytes / this.bytesPerSector;
-			long position = (long)(sectorsPerCluster * mftCluster);
+			long position = (long)sectorsPerCluster * mftCluster;
 			if (position == sector - (long)((ulong)this.sectorsPerRecord))
 			{
-				this.struct9_0.ulong_0 = (ulong)((long)mftCluster);
-				this.struct9_0.byte_0 = (byte)(clusterBytes / this.bytesPerSector);
-				this.struct23_0.struct9_0 = this.struct9_0;
-				this.struct9_0.bool_0 = true;
-				FileModes.DiskImage.smethod_7(this.struct23_0, this.volumeName, this.imagePath);
-				this.method_58((uint)this.mftSector);
+				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
+				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
+				this.bootSector.isValid = true;
+				this.imageHeader.struct9_0 = this.bootSector;
+				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+				this.mftRunList = this.method_58((uint)this.mftSector);
 				value = this.GetRunListBytes(this.mftRunList);
 			}
 			return 0;
@@ -391,7 +391,7 @@ namespace NtfsRecovery
 
 		private int MarkRecord(long sector)
 		{
-			byte[] data = this.diskSource.vmethod_0(sector, 1U);
+			byte[] data = this.diskSource.ReadSector(sector, 1U);
 			data[0] = 71;
 			data[1] = 78;
 			data[2] = 68;
@@ -460,13 +460,13 @@ namespace NtfsRecovery
 		private unsafe int ParseIndexRoot(byte* data)
 		{
 			VolumeStructs.ExtentHeader* header = (VolumeStructs.ExtentHeader*)data;
-			if (header->struct40_0.StartCluster != 144U)
+			if (header->Run.StartCluster != 144U)
 			{
 				return -1;
 			}
 			byte* start = data;
-			int length = (int)header->struct40_0.ClusterCount;
-			data += (int)header->struct40_0.RunType * 2 + 24;
+			int length = (int)header->Run.ClusterCount;
+			data += (int)header->Run.RunType * 2 + 24;
 			data += 16;
 			data += 16;
 			this.ParseIndexEntries(data, start, length);
@@ -549,7 +549,7 @@ namespace NtfsRecovery
 			{
 				data += 82;
 				string name = this.ReadUnicodeName(data, (int)entry->State);
-				if (entry->WriteTime != 0UL)
+				if ((entry->Capacity & 0x10000000UL) == 0UL)
 				{
 					valid = false;
 					return result;
@@ -667,23 +667,23 @@ namespace NtfsRecovery
 				if (this.mftRunList.Count > 1)
 				{
 					this.FindRecordRun(record, ref startCluster, ref remainder);
-					offset = (long)startCluster * (long)((ulong)this.struct9_0.byte_0) + (long)((ulong)this.recordSize * (ulong)remainder / (ulong)this.struct9_0.ushort_0);
+					offset = (long)startCluster * (long)((ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)remainder / (ulong)this.bootSector.bytesPerSector);
 				}
 				else
 				{
-					offset = (long)((ulong)this.struct9_0.ulong_0 * (ulong)this.struct9_0.byte_0) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.struct9_0.ushort_0);
+					offset = (long)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.bootSector.bytesPerSector);
 				}
 			}
 			else
 			{
-				offset = (long)((ulong)this.struct9_0.ulong_0 * (ulong)this.struct9_0.byte_0) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.struct9_0.ushort_0);
+				offset = (long)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.bootSector.bytesPerSector);
 			}
 			return offset;
 		}
 
 		private int FindRecordRun(uint record, ref ulong startCluster, ref uint remainder)
 		{
-			double recordsPerCluster = (double)this.struct9_0.byte_0 / (double)(this.recordSize / (int)this.struct9_0.ushort_0);
+			double recordsPerCluster = (double)this.bootSector.sectorsPerCluster / (double)(this.recordSize / (int)this.bootSector.bytesPerSector);
 			uint targetCluster = (uint)((double)record / recordsPerCluster);
 			uint clustersCovered = 0U;
 			uint recordsCovered = 0U;
@@ -693,7 +693,7 @@ namespace NtfsRecovery
 			{
 				ScanBase.ClusterRange current = (ScanBase.ClusterRange)this.mftRunList[i];
 				clustersCovered += (uint)current.clusterCount;
-				if (clustersCovered >= targetCluster)
+				if (clustersCovered > targetCluster)
 				{
 					break;
 				}
@@ -708,7 +708,7 @@ namespace NtfsRecovery
 				else
 				{
 					run.clusterCount = 0;
-					run.startCluster = (int)this.struct9_0.ulong_0;
+					run.startCluster = (int)this.bootSector.mftStartCluster;
 				}
 			}
 			startCluster = (ulong)((long)run.startCluster);
@@ -718,7 +718,7 @@ namespace NtfsRecovery
 
 		public ArrayList BuildDataRunList()
 		{
-			uint sector = (uint)((ulong)this.struct9_0.ulong_0 * (ulong)this.struct9_0.byte_0);
+			uint sector = (uint)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster);
 			return this.method_58(sector);
 		}
 
@@ -739,7 +739,7 @@ namespace NtfsRecovery
 				ScanBase.ClusterRange run = (ScanBase.ClusterRange)runs[i];
 				clusters += (uint)run.clusterCount;
 			}
-			return (ulong)clusters * (ulong)this.struct9_0.byte_0 * (ulong)((long)this.bytesPerSector);
+			return (ulong)clusters * (ulong)this.bootSector.sectorsPerCluster * (ulong)((long)this.bytesPerSector);
 		}
 
 		private int CountRunClusters(ArrayList runs)
@@ -758,8 +758,8 @@ namespace NtfsRecovery
 
 		public override byte[] ReadClusterData(uint cluster)
 		{
-			long sector = (long)((ulong)cluster * (ulong)((long)((int)this.struct9_0.byte_0)));
-			return this.diskSource.vmethod_0(sector, this.struct9_0.byte_0);
+			long sector = (long)((ulong)cluster * (ulong)((long)((int)this.bootSector.sectorsPerCluster)));
+			return this.diskSource.ReadSector(sector, this.bootSector.sectorsPerCluster);
 		}
 
 		private ArrayList ExpandRuns(ArrayList runs)
@@ -814,6 +814,14 @@ namespace NtfsRecovery
 						run.clusterCount = length;
 						runs.Add(run);
 					}
+				}
+				else
+				{
+					// A length too long for an int is not read: the run is left out, but its offset
+					// still places the runs after it.
+					data += (int)lengthSize;
+					startCluster += this.ReadRunValue(data, offsetSize);
+					data += (int)offsetSize;
 				}
 				if (data - start > (long)((ulong)limit))
 				{

@@ -16,5 +16,14 @@ namespace NtfsRecovery
         public RemoteDiskSource(string key, RemoteSession session, string device, DiskImage.ImageHeader header) : base(key, session, device, header)
         {
         }
+
+        /// <summary>
+        /// Gives count * 512 bytes, or null when nothing could be read; the device is the machine's
+        /// key and its drive's name, "key\name".
+        /// </summary>
+        public override byte[] ReadSector(long sector, uint count)
+        {
+            return RemoteSession.Read(this.DeviceStream.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.long_2 + sector, count);
+        }
     }
 }

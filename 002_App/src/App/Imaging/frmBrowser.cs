@@ -80,7 +80,7 @@ namespace App.Imaging
             this.tsbRegister.Visible = this.tsmiRegister.Visible = !bool_0;
             this.Text = string_0 + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
             ScanBase.reservedNames.Clear();
-            ScanBase.reservedNames.Add("NTFS");
+            ScanBase.reservedNames.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32" });
             TempStore.Open();
             this.FillDrives();
         }
@@ -126,6 +126,14 @@ namespace App.Imaging
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 PhysicalDrive.AddDrive(dialog.FileName);
+                this.FillDrives();
+            }
+        }
+
+        private void tsmiConnect_Click(object sender, EventArgs e)
+        {
+            if (new ConnectForm().ShowDialog(this) == DialogResult.OK)
+            {
                 this.FillDrives();
             }
         }
@@ -200,16 +208,52 @@ namespace App.Imaging
             }
             if (bool_2)
             {
-                class14_0 = new DiskReader(string_4, "");
+                class14_0 = new DiskReader(string_4, PhysicalDrive.SessionKey(string_4));
             }
             else
             {
-                class16_0 = new VolumeReader(string_5, string_4, "");
+                class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
             }
             bool_3 = false;
             this.imageReader = new App.Imaging2.DriveImageReader(string_6, string_7, "", bool_2);
             new Thread(this.imageReader.ReadDrive).Start();
             this.scanTimer.Start();
+        }
+
+        /// <summary>
+        /// Lists the files of the selected partition's file system, deleted ones included, of the
+        /// types chosen.
+        /// </summary>
+        private void tsbFileSystemScan_Click(object sender, EventArgs e)
+        {
+            ScanBase scanner = string_5 == "" ? null : new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
+            if (scanner == null)
+            {
+                MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.reservedNames.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            SelectionForm form = new SelectionForm(string_6, string_7, false, sortedDictionary_0, this.fileTypeImages);
+            if (form.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            this.tsmiNew_Click(sender, e);
+            this.class18_0 = scanner;
+            class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
+            FileList files = new FileList();
+            frmPleaseWait wait = new frmPleaseWait();
+            NormalFilesScanner filesScanner = new NormalFilesScanner(scanner, ref files, string_5, string_4, this, false, ref wait);
+            wait.SetScanState(ref filesScanner);
+            this.enum16_0 = BrowserState.const_0;
+            wait.Shown += delegate { new Thread(filesScanner.Run).Start(); };
+            wait.ShowDialog(this);
+            while (this.enum16_0 != BrowserState.const_1)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            this.lblStatus.Text = "File system scan complete";
+            this.ShowResults();
         }
 
         private void scanTimer_Tick(object sender, EventArgs e)
@@ -372,6 +416,80 @@ namespace App.Imaging
             }
         }
 
+        /// <summary>
+        /// Saves the results with the drive and partition they belong to.
+        /// </summary>
+        private void tmsiSave_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "Recovery Session|*.rcs|All files|*.*";
+            if (list_1.Count > 0 && dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                new global::Layout.ReportWriter().WriteReport(string_4, string_5, bool_2 ? string_6 : string_7, bool_2, dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Loads saved results of the selected drive or partition, with new thumbnails.
+        /// </summary>
+        private void tmsiLoad_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Recovery Session|*.rcs|All files|*.*";
+            if (string_4 == "" || dialog.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            LoadProgress progress = new LoadProgress();
+            progress.StartLoading(dialog.FileName);
+            progress.ShowDialog(this);
+            if (progress.recoveryJob.IsValid && progress.recoveryJob.Entries() != null)
+            {
+                this.tsmiNew_Click(sender, e);
+                this.LoadSession(progress.recoveryJob.Entries());
+                this.ShowResults();
+            }
+        }
+
+        /// <summary>
+        /// Takes loaded results as list_1, with the readers of their drive or partition and a
+        /// thumbnail each in TempStore.
+        /// </summary>
+        public void LoadSession(List<CarvedFile> files)
+        {
+            list_1 = files;
+            if (bool_2)
+            {
+                class14_0 = new DiskReader(string_4, PhysicalDrive.SessionKey(string_4));
+            }
+            else
+            {
+                class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
+                this.class18_0 = new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
+            }
+            foreach (CarvedFile file in files)
+            {
+                MemoryStream stream = null;
+                if (file.SourceOptions != null)
+                {
+                    global::Layout.DataSource source = new global::Layout.DataSource(this.class18_0, file.SourceOptions.Source);
+                    stream = new MemoryStream(source.ReadBytes((int) source.Length()));
+                }
+                System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(bool_2, file, stream);
+                System.Drawing.Image thumbnail = image == null ? null : App.Imaging2.ImageResizer.CreateThumbnail(image);
+                if (thumbnail != null)
+                {
+                    TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(thumbnail));
+                    file.IsSaved = true;
+                }
+                else
+                {
+                    TempStore.AppendEmptySegment();
+                }
+            }
+            TempStore.FlushPending();
+        }
+
         private void InitializeComponent()
         {
             this.menuStrip = new MenuStrip();
@@ -392,13 +510,18 @@ namespace App.Imaging
             this.tsbCheckAll = new ToolStripButton("Check All", null, this.tsbCheckAll_Click);
             ToolStripButton uncheckAll = new ToolStripButton("Uncheck All", null, this.tsbCheckAll_Click);
             ToolStripButton scan = new ToolStripButton("Scan", null, this.tsbScan_Click);
+            ToolStripButton fileSystemScan = new ToolStripButton("Scan File System", null, this.tsbFileSystemScan_Click);
             ToolStripButton recoverAll = new ToolStripButton("Recover All", ImageResources.TmsiRecoverAllImage(), this.tmsiRecoverAll_Click);
             ToolStripButton view = new ToolStripButton("Thumbnails / Details", ImageResources.TsbViewImage(), this.tsbView_Click);
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add(new ToolStripMenuItem("&New", ImageResources.TmsiNewImage(), this.tsmiNew_Click));
             file.DropDownItems.Add(new ToolStripMenuItem("&Open Disk Image...", null, this.tsmiOpenImage_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("&Connect to Machine...", null, this.tsmiConnect_Click));
             file.DropDownItems.Add(new ToolStripMenuItem("&Scan...", null, this.tsbScan_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("Scan &File System...", null, this.tsbFileSystemScan_Click));
             file.DropDownItems.Add(new ToolStripMenuItem("&Recover All...", ImageResources.TmsiRecoverAllImage(), this.tmsiRecoverAll_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("Sa&ve Session...", ImageResources.TmsiSaveImage(), this.tmsiSave_Click));
+            file.DropDownItems.Add(new ToolStripMenuItem("&Load Session...", ImageResources.TmsiLoadImage(), this.tmsiLoad_Click));
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { this.Close(); }));
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
@@ -406,7 +529,7 @@ namespace App.Imaging
             help.DropDownItems.Add(this.tsmiRegister);
             help.DropDownItems.Add(new ToolStripMenuItem("&Buy Product", null, this.tsmiBuy_Click));
             this.menuStrip.Items.AddRange(new ToolStripItem[] { file, help });
-            this.toolStrip.Items.AddRange(new ToolStripItem[] { scan, recoverAll, new ToolStripSeparator(), view, this.tsbPrevPage, this.tsbNextPage, new ToolStripSeparator(), this.tsbCheckAll, uncheckAll, new ToolStripSeparator(), this.tsbRegister });
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { scan, fileSystemScan, recoverAll, new ToolStripSeparator(), view, this.tsbPrevPage, this.tsbNextPage, new ToolStripSeparator(), this.tsbCheckAll, uncheckAll, new ToolStripSeparator(), this.tsbRegister });
             this.fileTypeImages.Images.Add("File", new System.Drawing.Bitmap(16, 16));
             this.detailsImages = new ImageList();
             this.lvDetails.SmallImageList = this.detailsImages;

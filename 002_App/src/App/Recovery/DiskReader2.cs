@@ -199,6 +199,24 @@ namespace App.Recovery
             this.ReadState = DiskReader2.DiskReadState.Completed;
             return result;
         }
+        /// <summary>
+        /// Writes data over the sectors from sector on; -1 when the write fails.
+        /// </summary>
+        public unsafe int method_3(long sector, byte[] data)
+        {
+            long offset = (this.imageHeader.long_2 + sector) * 512L;
+            int high = (int)(offset >> 32);
+            int written = 0;
+            DiskReader2.SetFilePointer(this.Handle, (uint)offset, &high, 0);
+            fixed (byte* buffer = data)
+            {
+                if (!DiskReader2.WriteFile(this.Handle, buffer, data.Length, &written, 0))
+                {
+                    return -1;
+                }
+            }
+            return 0;
+        }
         #endregion
         #endregion
         #region Enums

@@ -6,8 +6,8 @@ namespace App.Recovery
 
     /// <summary>
     /// A ReiserFS file or folder: name, type, parent and own object ids, size, the change, access
-    /// and modify times, its own and its parent's key, its directory entries by child object id,
-    /// and the blocks that hold its data.
+    /// and modify times, where its stat data lies (bytes into the volume), its own and its parent's
+    /// key, its directory entries by child object id, and the blocks that hold its data.
     /// </summary>
     internal struct NodeEntry
     {
@@ -16,6 +16,7 @@ namespace App.Recovery
         public ulong ulong_0;
         public ulong ulong_1;
         public long long_0;
+        public long long_1;
         public DateTime dateTime_0;
         public DateTime dateTime_1;
         public DateTime dateTime_2;

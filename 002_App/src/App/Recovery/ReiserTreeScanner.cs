@@ -16,11 +16,11 @@ namespace App.Recovery
         #endregion
         #region Member Variables
         //File Entry lists
-        private readonly Hashtable blockTable;
-        private readonly Hashtable childLists;
-        private readonly Hashtable primaryEntries;
-        private readonly Hashtable secondaryEntries;
-        protected Hashtable ParentIndex;
+        private readonly Hashtable blockTable = new Hashtable();
+        private readonly Hashtable childLists = new Hashtable();
+        private readonly Hashtable primaryEntries = new Hashtable();
+        private readonly Hashtable secondaryEntries = new Hashtable();
+        protected Hashtable ParentIndex = new Hashtable();
 
         // Flags
         private bool treeIntact = false;
@@ -44,7 +44,7 @@ namespace App.Recovery
                 RebuildTree();									// *** Rebuild Directory Tree ***
             }
             else
-                ContinueScan(struct23_0.long_0);
+                ContinueScan(imageHeader.long_0);
 
             if (treeIntact)
             {
@@ -110,7 +110,7 @@ namespace App.Recovery
             }
 
             record.nameType = (byte)entry.enum3_0;
-            record.runOffset = (long)entry.struct63_0.ulong_1;
+            record.runOffset = entry.long_1;
             return true;
         }
 
@@ -121,7 +121,7 @@ namespace App.Recovery
             AddKnownFolder(firstFolderId);
             recoveryContext = new EntryList();
             fileSystem = "REISERFS";
-            lastOffset = struct23_0.long_5;
+            lastOffset = imageHeader.long_5;
             if (!ReadSuperBlock(lastOffset))
                 superBlock = default(SuperBlockInfo);
             ResetLists();
@@ -230,11 +230,11 @@ namespace App.Recovery
                         inode.ModifyTime = (*oldStat).AllocatedSize;
                         inode.ChangeTime = (*oldStat).BaseRecord;
                         inode.Blocks = (*oldStat).NextAttributeId;
-                        inode.struct20_0.uint_0 = (*oldStat).struct25_0.uint_0;
+                        inode.Extension.Value = (*oldStat).Reference.Value;
                     }
                     entry.dateTime_0 = Class35.smethod_0(inode.Blocks);
                     entry.dateTime_1 = Class35.smethod_0(inode.ModifyTime);
-                    entry.dateTime_2 = Class35.smethod_0(inode.ModifyTime);
+                    entry.dateTime_2 = Class35.smethod_0(inode.ChangeTime);
                     entry.long_0 = (long)inode.Size;
                     entry.enum3_0 = (UnixFileType)(61440 & (int)inode.Mode);
                     if (entry.enum3_0 == UnixFileType.Directory)

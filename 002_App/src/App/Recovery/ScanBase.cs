@@ -453,12 +453,12 @@ namespace App.Recovery
             FileRecord folder = new FileRecord();
             if (this.fileSystem == "NTFS")
             {
-                // NTFS uses 13 for the placeholder root and 5 as its parent; the EXT family and
-                // JFS use 1 under 2.
+                // NTFS uses 13 for the placeholder root and 5 as its parent; the EXT family,
+                // JFS and ReiserFS use 1 under 2.
                 rootId = 13;
                 rootParentId = 5;
             }
-            else if ((this.fileSystem == "EXT2") || (this.fileSystem == "EXT3") || (this.fileSystem == "EXT4") || (this.fileSystem == "JFS"))
+            else if ((this.fileSystem == "EXT2") || (this.fileSystem == "EXT3") || (this.fileSystem == "EXT4") || (this.fileSystem == "JFS") || (this.fileSystem == "REISERFS"))
             {
                 rootId = 1;
                 rootParentId = 2;

@@ -2,19 +2,22 @@ namespace Recovery.PhysicalMedia
 {
     using App.Recovery;
     using FileModes;
+    using FileSystemStructs;
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Net.Sockets;
     using System.Text;
 
     /// <summary>
-    /// The drives of this machine, found by opening \\.\PhysicalDriveN until one fails, and the disk
-    /// image files that the user opens as drives.
+    /// The drives of this machine, found by opening \\.\PhysicalDriveN until one fails, the disk
+    /// image files that the user opens as drives, and the drives of other machines connected to.
     /// </summary>
     internal class PhysicalDrive
     {
         public static int int_0 = 512;
         public static List<string> Drives = new List<string>();
+        private static Dictionary<string, string[]> remote = new Dictionary<string, string[]>();
 
         public PhysicalDrive()
         {
@@ -43,6 +46,42 @@ namespace Recovery.PhysicalMedia
             }
         }
 
+        /// <summary>
+        /// Connects to the program that serves the drives of another machine and lists them beside
+        /// this machine's, each as "host\name" with the host as its session key. Gives "" when
+        /// connected, else the message for the user.
+        /// </summary>
+        public static string AddMachine(string host, int port)
+        {
+            RemoteSession session;
+            List<string> drives;
+            try
+            {
+                session = new RemoteSession(host, port);
+                drives = session.Drives();
+            }
+            catch (SocketException)
+            {
+                return "Cannot connect to " + host + " on port " + port + ". Check that the machine is on and that it serves its drives.";
+            }
+            Headers.ObjectStore.Add(host, session);
+            foreach (string drive in drives)
+            {
+                string[] fields = drive.Split(new char[] { ' ' }, 4);
+                remote[host + "\\" + fields[0]] = fields;
+                AddDrive(host + "\\" + fields[0]);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// The session key to read a device with: its machine's for a drive of another machine, else "".
+        /// </summary>
+        public static string SessionKey(string device)
+        {
+            return smethod_4(device) ? device.Substring(0, device.LastIndexOf('\\')) : "";
+        }
+
         public static bool smethod_6(string device)
         {
             return device.StartsWith("PhysicalDrive", StringComparison.OrdinalIgnoreCase);
@@ -50,12 +89,12 @@ namespace Recovery.PhysicalMedia
 
         public static bool smethod_4(string device)
         {
-            return false;
+            return remote.ContainsKey(device);
         }
 
         public static bool smethod_5(string device)
         {
-            return false;
+            return smethod_4(device) && Headers.ObjectStore.smethod_0(SessionKey(device)) is RemoteSession;
         }
 
         public static Class34 smethod_1(string device)
@@ -73,6 +112,10 @@ namespace Recovery.PhysicalMedia
         /// </summary>
         public static long smethod_11(string device)
         {
+            if (smethod_4(device))
+            {
+                return long.Parse(remote[device][1]);
+            }
             if (!smethod_6(device))
             {
                 return new FileInfo(device).Length / int_0;
@@ -83,12 +126,12 @@ namespace Recovery.PhysicalMedia
 
         public static string smethod_13(string device)
         {
-            return smethod_6(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
+            return smethod_4(device) ? remote[device][2] : smethod_6(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
         }
 
         public static string smethod_14(string device)
         {
-            return smethod_6(device) ? DescriptorString(device, 16) : "Disk Image";
+            return smethod_4(device) ? remote[device][3] : smethod_6(device) ? DescriptorString(device, 16) : "Disk Image";
         }
 
         /// <summary>

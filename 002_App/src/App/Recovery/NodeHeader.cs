@@ -1,0 +1,23 @@
+namespace App.Recovery
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// The head of a ReiserFS tree block (24 bytes): its level (1 for a leaf), its item count, its
+    /// free space, and the right delimiting key.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct NodeHeader
+    {
+        public ushort ushort_0;
+        public ushort ushort_1;
+        public ushort ushort_2;
+        public ushort ushort_3;
+        public ItemKey itemKey_0;
+
+        public unsafe NodeHeader(byte* block)
+        {
+            this = *(NodeHeader*) block;
+        }
+    }
+}
