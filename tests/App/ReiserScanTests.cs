@@ -113,7 +113,7 @@ namespace Tests.App
             new PhysicalDrive();
             PhysicalDrive.AddDrive(path);
             string volume = this.Volume = (string) ((SortedList) DiskImage.sortedList_1[path]).GetKey(0);
-            Assert.Equal("ReiserFS", DiskImage.smethod_5(volume, path).string_2);
+            Assert.Equal("REISERFS", DiskImage.smethod_5(volume, path).string_2);
             this.Scanner = new ReiserTreeScanner(volume, path, false);
             this.Scanner.ConfigureProgress(false, "");
             this.Scanner.SetStage(ScanBase.ScanStage.Idle);

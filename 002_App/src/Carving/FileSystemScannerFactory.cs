@@ -53,7 +53,11 @@ namespace Carving
 						MftRecoveryScanner ntfsScanner = new MftRecoveryScanner(volume, imagePath, this.traceEnabled);
 						this.scanner = ntfsScanner;
 					}
-					// A name outside FAT and NTFS returns a plain ScanBase, not null.
+					else if (fileSystemName == "REISERFS")
+					{
+						this.scanner = new App.Recovery.ReiserTreeScanner(volume, imagePath, this.traceEnabled);
+					}
+					// A name outside FAT, NTFS and ReiserFS returns a plain ScanBase, not null.
 					result = this.scanner;
 				}
 			}

@@ -91,7 +91,7 @@ namespace FileModes
             }
             if (super != null && Encoding.ASCII.GetString(super, 52, 9).StartsWith("ReIsEr"))
             {
-                return "ReiserFS";
+                return "REISERFS";
             }
             return "";
         }

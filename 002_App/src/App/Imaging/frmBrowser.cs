@@ -80,7 +80,7 @@ namespace App.Imaging
             this.tsbRegister.Visible = this.tsmiRegister.Visible = !bool_0;
             this.Text = string_0 + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
             ScanBase.reservedNames.Clear();
-            ScanBase.reservedNames.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32" });
+            ScanBase.reservedNames.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
             TempStore.Open();
             this.FillDrives();
         }
