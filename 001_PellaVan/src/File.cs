@@ -267,9 +267,10 @@ namespace PellaVan
         }
         /// <summary>
         /// Checks that the eight description strings match what is stored in CloneState.CProgress
-        /// for the current action, and returns false for any other action. Sizes are compared after
-        /// formatting through Initiate.SetSizeOfPartation. Double.Parse throws if a stored Size is
-        /// not a number in the current culture.
+        /// for the current action, and returns false for any other action. Drive sizes are compared
+        /// after formatting through Initiate.SetSizeOfPartation, partition sizes as the byte count
+        /// the report stores. Double.Parse throws if a stored Size is not a number in the current
+        /// culture.
         /// </summary>
         protected override bool IsValid(string sourceSerialNumber, string sourceModelNumber, string sourceName, string sourceSize,
                 string destinatinSerialNumber, string destinatinModelNumber, string destinatinName, string destinatinSize)
@@ -308,7 +309,7 @@ namespace PellaVan
                 if ((CloneState.CProgress.SourcePartitionInformation.StartSector.ToString() == sourceSerialNumber) &&
                        ("Disk# " + CloneState.CProgress.SourcePartitionInformation.ParentDrive == sourceModelNumber) &&
                        (CloneState.CProgress.SourcePartitionInformation.CureentPartitionName == sourceName) &&
-                       Initiate.SetSizeOfPartation(Double.Parse((CloneState.CProgress.SourcePartitionInformation.SectorInPartition * 512L).ToString())) == sourceSize &&
+                       CloneState.CProgress.SourcePartitionInformation.PartitionSize == sourceSize &&
                        (CloneState.CProgress.DestinationDriveInfo.SerialNumber == destinatinSerialNumber) &&
                        (CloneState.CProgress.DestinationDriveInfo.Model == destinatinModelNumber) &&
                        ("Disk# " + CloneState.CProgress.DestinationDriveInfo.Index) == destinatinName && 
@@ -355,7 +356,7 @@ namespace PellaVan
 
                     tree.Nodes.Add(parent);
                     // The action that made the image picks the restore action. A drive image
-                    // becomes ImageToDrive. A partition image becomes ImageToPartition, with its
+                    // becomes ImageToImage. A partition image becomes ImageToPartition, with its
                     // first saved partition as the source. For any other saved action the tree is
                     // filled but the action is not changed.
                     if (iobj1.SaveDriveInfo.CCloningAction == CurrentCloningAction.DriveToImage)
@@ -363,7 +364,7 @@ namespace PellaVan
                         CloneState.CProgress.SourceDriveInfo = iobj1.SaveDriveInfo.SelectedDriveInfo;
                         CurretnSouceType = CurrentSourceType.File;
 
-                        CloneState.CProgress.State.CCloningAction = CurrentCloningAction.ImageToDrive;
+                        CloneState.CProgress.State.CCloningAction = CurrentCloningAction.ImageToImage;
                         LastCloingAction = iobj1.SaveDriveInfo.CCloningAction;
                         FillDriveList(PerformCloning.ObjImageFileStr.SourceTotalSector);
                     }

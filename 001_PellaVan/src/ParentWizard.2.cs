@@ -133,7 +133,16 @@ namespace PellaVan
                     // option is hidden.
                     if (((FixSEnding - FixSString) * 512) / 1024 / 1024 / 1024 <= 0 || ((FixDEnding-FixDString)*512)/1024/1024/1024 <0)
                         rb_EditGB.Visible = false;
+                    btnNext.Enabled = true;
                     this.Controls.Add(panel_EditSector);
+                    return true;
+                case ClonningSteps.Step7_CloneCompleteInformaition: // Step 7 An unregistered copy shows the job and stops
+                    StepHeaderInfo.Text = " Cloning to a drive needs a registered copy ";
+                    label_Step3Inforation.Text = "This copy of Zalrenix Drive Clone is not registered, so it does not clone to a drive." +
+                        " Register it to go on, or click on Step Back button to make changes.";
+                    // Next stays off here; EditSector turns it on again on the way back.
+                    btnNext.Enabled = false;
+                    this.Controls.Add(panel_Conformation);
                     return true;
                 case ClonningSteps.Setting: //Setp 4 Setting the Cloning
                     StepHeaderInfo.Text = " Set parameters to perform cloning ";
@@ -168,11 +177,12 @@ namespace PellaVan
 
         /// <summary>
         /// Compares a drive letter with the first character of Environment.SystemDirectory, which
-        /// is the letter of the Windows system folder. The char comparison is case-sensitive.
+        /// is the letter of the Windows system folder. The char comparison is case-sensitive. An
+        /// empty system folder (as under Mono) makes no partition the system's.
         /// </summary>
         protected bool IsSystemPartition(char partitionName)
         {
-            if (partitionName == Environment.SystemDirectory[0])
+            if (Environment.SystemDirectory.Length > 0 && partitionName == Environment.SystemDirectory[0])
                 return true;
             else
                 return false;
@@ -519,8 +529,9 @@ namespace PellaVan
         }
 
         /// <summary>
-        /// Lists every disk that does not hold the system partition and whose Size value is at
-        /// least totalNumberOfSectors. This overload makes no comparison against a source disk.
+        /// Lists every disk that does not hold the system partition and whose byte size is at
+        /// least totalNumberOfSectors sectors. This overload makes no comparison against a source
+        /// disk.
         /// </summary>
         public void FillDriveList(long totalNumberOfSectors)
         {
@@ -538,7 +549,7 @@ namespace PellaVan
             for (int i = 0; i < Initiate.AlHardDrives.Count; i++)
             {
                 FullDriveInfo destinaiton = (FullDriveInfo)Initiate.AlHardDrives[i];
-                if ((long.Parse(destinaiton.Size)) >= totalNumberOfSectors && systemDrive != destinaiton.Index)
+                if ((long.Parse(destinaiton.Size)) >= totalNumberOfSectors * 512 && systemDrive != destinaiton.Index)
                 {
                     ListViewItem item = this.lvDestination.Items.Add("Disk#" + destinaiton.Index, 1);
                     item.SubItems.Add(destinaiton.Model);
@@ -684,16 +695,18 @@ namespace PellaVan
         }
 
         /// <summary>
-        /// Copies the boxes into the clone state. Both Ending fields receive the length of the
-        /// source range rather than an end position. For example, start 100 and end 600 store 500
-        /// in both, and the destination end box is not read.
+        /// Copies the boxes into the clone state in sectors, whichever unit they show (an MB is
+        /// 2048 sectors, a GB 2,097,152). Both Ending fields receive the length of the source range
+        /// rather than an end position. For example, in sectors, start 100 and end 600 store 500 in
+        /// both, and the destination end box is not read.
         /// </summary>
         private void SaveEditVal()
         {
-            CloneState.CProgress.State.Destination.Starting = (long)num_DestinatonStart.Value;
-            CloneState.CProgress.State.Destination.Ending = (long)(num_SoruceEnd.Value - num_SourceStart.Value);
-            CloneState.CProgress.State.Source.Starting = (long)num_SourceStart.Value;
-            CloneState.CProgress.State.Source.Ending = (long)(num_SoruceEnd.Value - num_SourceStart.Value);
+            long unit = ES == EditSector.GB ? 2097152 : ES == EditSector.MB ? 2048 : 1;
+            CloneState.CProgress.State.Destination.Starting = (long)(num_DestinatonStart.Value * unit);
+            CloneState.CProgress.State.Destination.Ending = (long)((num_SoruceEnd.Value - num_SourceStart.Value) * unit);
+            CloneState.CProgress.State.Source.Starting = (long)(num_SourceStart.Value * unit);
+            CloneState.CProgress.State.Source.Ending = (long)((num_SoruceEnd.Value - num_SourceStart.Value) * unit);
         }
 
         /// <summary>

@@ -527,9 +527,8 @@ namespace PellaVan
 			// When restoring from an image, the source starts at sector 63 instead of the
 			// partition's own start sector.
 			CloneState.CProgress.State.Source.Starting = CloneState.CProgress.State.CCloningAction == CurrentCloningAction.ImageToPartition ? 63 :  CloneState.CProgress.SourcePartitionInformation.StartSector;
-			// One is added to the sector count, so a 1000-sector partition gives an Ending of
-			// 1001.
-			CloneState.CProgress.State.Source.Ending = CloneState.CProgress.SourcePartitionInformation.SectorInPartition+1;
+			// Ending is the partition's sector count.
+			CloneState.CProgress.State.Source.Ending = CloneState.CProgress.SourcePartitionInformation.SectorInPartition;
 
 		}
 

@@ -270,7 +270,7 @@ namespace PellaVan
                 {
                     if (((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite) || ((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite))
                     {
-                        while (!PCloning.IsWritingRequest)
+                        while (PCloning.IsWritingRequest)
                         {
                         }
                     }
@@ -349,7 +349,9 @@ namespace PellaVan
         }
         /// <summary>
         /// Body of WriteThread. The stages run strictly in order, and one empty catch covers them
-        /// all, so an exception in any stage silently skips the stages after it.
+        /// all, so an exception in any stage silently skips the stages after it. A job the user
+        /// stopped skips PostCloningTask: its Invokes would wait for the UI thread, which waits in
+        /// PerformDoNothingTask for this thread to end (Mono does not always abort it first).
         /// </summary>
         private void RunCloneNow()
         {
@@ -358,7 +360,8 @@ namespace PellaVan
                 UpdateDefaultReportCounter();
                 PerCloningTask();
                 PerformCloingTask();
-                PostCloningTask();
+                if (!IsStopCloning)
+                    PostCloningTask();
             }
             catch { }
         }
@@ -373,11 +376,12 @@ namespace PellaVan
         }
         /// <summary>
         /// Drops the last path segment and keeps the trailing backslash. For example,
-        /// C:\App\Clone.exe gives C:\App\. A path with no backslash gives an empty string.
+        /// C:\App\Clone.exe gives C:\App\, and under Mono /opt/App/Clone.exe gives \opt\App\,
+        /// the same folder with MONO_IOMAP=all. A path with no separator gives an empty string.
         /// </summary>
         public string GetShortPathValue(string currentPath)
         {
-            string[] folderArray = currentPath.Split(new char[] { '\\' });
+            string[] folderArray = currentPath.Split(new char[] { '\\', Path.DirectorySeparatorChar });
             string tempPath = "";
             for (int i = 0; i < folderArray.Length - 1; i++)
                 tempPath = tempPath + folderArray[i] + "\\";
@@ -648,6 +652,34 @@ namespace PellaVan
             Buffer.BlockCopy(buffer, sizeOfSourceInfo, phyDrive, 0, phyDrive.Length);
             tempGetFullDriveInfoForFile.LogicalDrive = GetLogicalDrive(phyDrive);
             return tempGetFullDriveInfoForFile;
+        }
+        /// <summary>
+        /// Writes what GetFullDriveInfoForFile reads back, at sector 1 of the image: one
+        /// SourceDriveInfo (the source drive and the cloning action) and then the partitions, and
+        /// puts its length in the header's SourceStructSize. A new job starts a new header; a
+        /// resumed one takes the image's own, from whose position the engine goes on.
+        /// </summary>
+        protected void WriteImageDriveInfo(string imagePath, PartitionInfo[] partitions)
+        {
+            SourceDriveInfo sourceInfo = new SourceDriveInfo();
+            sourceInfo.SelectedDriveInfo = CloneState.CProgress.SourceDriveInfo;
+            sourceInfo.CCloningAction = CloneState.CProgress.State.CCloningAction;
+            byte[] buffer = null;
+            StructToBuffer.StructureToByteArray(sourceInfo, ref buffer);
+            byte[] driveInfo = new byte[buffer.Length + partitions.Length * Marshal.SizeOf(typeof(PartitionInfo))];
+            Buffer.BlockCopy(buffer, 0, driveInfo, 0, buffer.Length);
+            int offset = buffer.Length;
+            foreach (PartitionInfo partition in partitions)
+            {
+                StructToBuffer.StructureToByteArray(partition, ref buffer);
+                Buffer.BlockCopy(buffer, 0, driveInfo, offset, buffer.Length);
+                offset += buffer.Length;
+            }
+            SectorReader image = new SectorReader(imagePath);
+            PerformCloning.ObjImageFileStr = CloneState.CProgress.State.CCloningType == CurrentCloningType.Reclone ? ByteArrayToStructure(image.ReadSector(0, 512)) : new ImageFileStr();
+            PerformCloning.ObjImageFileStr.SourceStructSize = driveInfo.Length;
+            image.WriteSector(1, driveInfo);
+            image.Dispose();
         }
         /// <summary>
         /// Marshalling uses obj's runtime type, so the caller must pass obj already holding an
@@ -932,6 +964,9 @@ namespace PellaVan
                     return true;
                 case ClonningSteps.SelectImageFile:
                     CClonningStep = ClonningSteps.SetCloneType;
+                    return true;
+                case ClonningSteps.Step7_CloneCompleteInformaition:
+                    CClonningStep = ClonningSteps.EditSector;
                     return true;
                 default:
                     return false;

@@ -403,7 +403,10 @@ namespace PellaVan
 
         // Reached only when a retry found the drive again; ReadSource is replaced because the old
         // handle belonged to the lost device.
-        if (_driveDeadFound) ReadSource = new SectorReader("PhysicalDrive" + driveNumber);
+        if (_driveDeadFound) ReadSource = CProgress.State.CCloningAction == CurrentCloningAction.FileToDrive ||
+                                          CProgress.State.CCloningAction == CurrentCloningAction.FileToPartition ||
+                                          CProgress.State.CCloningAction == CurrentCloningAction.FileToFile
+                                            ? new SectorReader(driveNumber) : new SectorReader("PhysicalDrive" + driveNumber);
         _checkDisk.Dispose();
       }
       catch (Exception ex)
@@ -1023,7 +1026,7 @@ namespace PellaVan
         {
           _isDestinationDead = true;
           _isBadArarCloinginProgress = true;
-          return WriteFailTask(tempCount, numberOfSector);
+          return WriteFailTask(tempCount, numberOfSector, sourceSectorNumber);
         }
       }
       else
@@ -1033,7 +1036,7 @@ namespace PellaVan
         {
           _isDestinationDead = true;
           _isBadArarCloinginProgress = true;
-          return WriteFailTask(tempCount, numberOfSector);
+          return WriteFailTask(tempCount, numberOfSector, sourceSectorNumber);
         }
 
         // Without compression BufferSize holds a sector count, not a byte count.
@@ -1529,11 +1532,12 @@ namespace PellaVan
 
     /// <summary>
     /// Gzips the buffer and puts the original length in front as 4 bytes from BitConverter, the
-    /// layout that Decompress reads. The compressed form is used only when it is smaller; otherwise
-    /// the original buffer comes back with isCompress false. In both cases size becomes the
-    /// returned length in bytes.
+    /// layout that Decompress reads. The compressed form is used only when it is smaller, or always
+    /// with keepCompressed (the lookup table, which readers always inflate); otherwise the original
+    /// buffer comes back with isCompress false. In both cases size becomes the returned length in
+    /// bytes.
     /// </summary>
-    private byte[] Compress(byte[] buffer, ref long size, ref bool isCompress)
+    private byte[] Compress(byte[] buffer, ref long size, ref bool isCompress, bool keepCompressed = false)
     {
       var deCompressStream = new MemoryStream();
       var zipStream = new GZipStream(deCompressStream, CompressionMode.Compress, true);
@@ -1544,7 +1548,7 @@ namespace PellaVan
       Buffer.BlockCopy(deCompressStream.ToArray(), 0, compressBuffer, 4, (int) deCompressStream.Length);
       Buffer.BlockCopy(BitConverter.GetBytes(buffer.Length), 0, compressBuffer, 0, 4);
       deCompressStream.Close();
-      if (buffer.Length > compressBuffer.Length)
+      if (keepCompressed || buffer.Length > compressBuffer.Length)
       {
         size = compressBuffer.Length;
         isCompress = true;
@@ -1592,7 +1596,7 @@ namespace PellaVan
             if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
               return false;
             _isDestinationDead = true;
-            return WriteFailTask(destinationSectorNumber, numberofSector);
+            return WriteFailTask(destinationSectorNumber, numberofSector, sourceSectorNumber);
           }
         }
         else
@@ -1602,7 +1606,7 @@ namespace PellaVan
           {
             _isDestinationDead = true;
             _isBadArarCloinginProgress = true;
-            return WriteFailTask(destinationSectorNumber, numberofSector);
+            return WriteFailTask(destinationSectorNumber, numberofSector, sourceSectorNumber);
 
           }
           // Raw images store a sector count in BufferSize, matching how GetuUncompressData reads
@@ -1650,7 +1654,7 @@ namespace PellaVan
           if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
             return false;
           _isDestinationDead = true;
-          return WriteFailTask(destinationSectorNumber, numberofSector);
+          return WriteFailTask(destinationSectorNumber, numberofSector, sourceSectorNumber);
         }
         // A good write clears the dead-destination flag, which lets SetShowDestinationMove record
         // jumps again.
@@ -1698,7 +1702,7 @@ namespace PellaVan
       }
       bool isCom = true;
       _writeDestination.WriteSector(_tempCompressFileInformation.LocationInfile,
-                                    Compress(tempBuffer, ref _lockuptablelsize, ref isCom));
+                                    Compress(tempBuffer, ref _lockuptablelsize, ref isCom, true));
       ObjImageFileStr.CurrentPossitinInFile = _tempCompressFileInformation.LocationInfile;
       ObjImageFileStr.isCompress = CProgress.State.IsCompress;
       ObjImageFileStr.LookupTableSize = _lockuptablelsize;
@@ -1714,7 +1718,7 @@ namespace PellaVan
     /// Any other answer counts a destination bad sector. Outside probing the destination is
     /// reconnected silently.
     /// </summary>
-    private bool WriteFailTask(long destinationSectorNumber, uint numberofSector)
+    private bool WriteFailTask(long destinationSectorNumber, uint numberofSector, long sourceSectorNumber)
     {
       if (_isBadArarCloinginProgress)
       {
@@ -1735,7 +1739,7 @@ namespace PellaVan
             case DialogResult.Retry:
               // Reconnect first, since the old handle belonged to the failed device.
               ReconnectDestination();
-              return PerformNormalCloning(destinationSectorNumber, numberofSector, destinationSectorNumber);
+              return PerformNormalCloning(destinationSectorNumber, numberofSector, sourceSectorNumber);
             case DialogResult.Abort:
               IsCancelpress = true;
               StopAllCloningTaskNow = true;
@@ -2700,7 +2704,8 @@ namespace PellaVan
     /// <summary>
     /// Marks the first pass as the current stage, then runs first pass, skipped areas and
     /// bad-sector retries in that order. Each stage is stored in CCloningMode before it starts.
-    /// Image sources are replayed through RestorFileTask instead.
+    /// Image sources are replayed through RestorFileTask instead, and a zero-fill request is then
+    /// carried out as for devices.
     /// </summary>
     private void RunCurrentForwardCloningTakNow(long sourceStarting, long soruceEnding, long destinationStarting, 
         bool isJumptaken, int jumpSize, int jumpCount)
@@ -2713,6 +2718,10 @@ namespace PellaVan
           CProgress.State.CCloningAction == CurrentCloningAction.FileToFile)
       {
         RestorFileTask(destinationStarting);
+        if (IsWriteZeroRequest)
+        {
+          ZeroFillOnDestination();
+        }
         if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
         {
           return;

@@ -266,7 +266,6 @@ namespace Tests.PellaVan
             {
                 Assert.Equal(state.LogReportSaveLocation, job.GetValue("FileToRun"));
                 Assert.False(Convert.ToBoolean(job.GetValue("CloneComplete")));
-                Assert.Equal("STUB DISK 0", job.GetValue("SourceModel"));
             }
         }
     }

@@ -51,7 +51,9 @@ namespace GeekLogRpt
                     }
                     if (string.IsNullOrEmpty(SetCurrentProjectName))
                         return;
-                    using (RegistryKey job = Registry.LocalMachine.CreateSubKey("Software\\GeekCLP\\" + SetCurrentProjectName))
+                    // Mono's registry splits a key name at '/', so the slashes of the name's date
+                    // become dashes and the job stays one key.
+                    using (RegistryKey job = Registry.LocalMachine.CreateSubKey("Software\\GeekCLP\\" + SetCurrentProjectName.Replace('/', '-')))
                     {
                         job.SetValue("CloneComplete", data.State.IsComplete);
                         job.SetValue("FileToRun", SetFileName);

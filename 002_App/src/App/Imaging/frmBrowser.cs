@@ -524,11 +524,15 @@ namespace App.Imaging
             file.DropDownItems.Add(new ToolStripMenuItem("&Load Session...", ImageResources.TmsiLoadImage(), this.tmsiLoad_Click));
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { this.Close(); }));
+            ToolStripMenuItem clone = new ToolStripMenuItem("&Clone");
+            clone.DropDownItems.Add(new ToolStripMenuItem("Clone or Image a &Drive...", null, delegate { PellaVan.CloneWizards.ShowDriveWizard(this); }));
+            clone.DropDownItems.Add(new ToolStripMenuItem("Clone or Image a &Partition...", null, delegate { PellaVan.CloneWizards.ShowPartitionWizard(this); }));
+            clone.DropDownItems.Add(new ToolStripMenuItem("&Restore from an Image...", null, delegate { PellaVan.CloneWizards.ShowRestoreWizard(this); }));
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
             help.DropDownItems.Add(new ToolStripMenuItem("&About", null, this.tsmiAbout_Click));
             help.DropDownItems.Add(this.tsmiRegister);
             help.DropDownItems.Add(new ToolStripMenuItem("&Buy Product", null, this.tsmiBuy_Click));
-            this.menuStrip.Items.AddRange(new ToolStripItem[] { file, help });
+            this.menuStrip.Items.AddRange(new ToolStripItem[] { file, clone, help });
             this.toolStrip.Items.AddRange(new ToolStripItem[] { scan, fileSystemScan, recoverAll, new ToolStripSeparator(), view, this.tsbPrevPage, this.tsbNextPage, new ToolStripSeparator(), this.tsbCheckAll, uncheckAll, new ToolStripSeparator(), this.tsbRegister });
             this.fileTypeImages.Images.Add("File", new System.Drawing.Bitmap(16, 16));
             this.detailsImages = new ImageList();

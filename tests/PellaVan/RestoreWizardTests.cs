@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GeekInitiate;
+using GeekLogRpt;
+using PellaVan;
+using Xunit;
+
+namespace Tests.PellaVan
+{
+    /// <summary>
+    /// The File wizard restoring images made by the drive and partition wizards: to a partition,
+    /// to a drive, a drive image to a drive; a restore cancelled during the copy and resumed,
+    /// zero-filled or retried; the report.
+    /// </summary>
+    public class RestoreWizardTests : WizardTest
+    {
+        private readonly List<Form> _seen = new List<Form>();
+        private int _start;
+
+        public RestoreWizardTests()
+        {
+            Seen = form => _seen.Add(form);
+        }
+
+        private static CloningProcessState State
+        {
+            get { return global::PellaVan.CloneState.CProgress.State; }
+        }
+
+        /// <summary>
+        /// An image of the partition in row row of the partition wizard's source list.
+        /// </summary>
+        private string PartitionImage(int row, bool compress = false)
+        {
+            string image = Path.Combine(Drives, "partition" + row + ".img");
+            Partition wizard = Open(i => new Partition(i));
+            Next(wizard);
+            Pick(wizard, row);
+            Next(wizard);
+            Find<RadioButton>(wizard, "rb_PartitiontoImage").Checked = true;
+            Next(wizard);
+            Browse(wizard, "Dlg_SaveImgFile", "btn_BrowseImageFileLocation", image);
+            Find<RadioButton>(wizard, compress ? "rb_Compress" : "rb_WithoutCompress").Checked = true;
+            Next(wizard);
+            Next(wizard);
+            SaveReportHereAndGoOn(wizard);
+            RunToSummary(wizard);
+            return image;
+        }
+
+        /// <summary>
+        /// The File wizard on its image page with image opened, its report to be saved in the
+        /// drives' folder.
+        /// </summary>
+        private global::PellaVan.File Restore(string image)
+        {
+            global::PellaVan.File wizard = Open(i => new global::PellaVan.File(i));
+            ReportHere(wizard, "restore");
+            Next(wizard);
+            Browse(wizard, "Dlg_OpenImgFile", "bt_OpenImageFile", image);
+            return wizard;
+        }
+
+        private static string[] Listed(Form wizard)
+        {
+            return Find<ListView>(wizard, "lvDestination").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        [Fact]
+        public void PartitionImageRestoredFromTheMainWindowCommandThroughTheDemoNag()
+        {
+            byte[] from = MakeDrive(0, 6000, new[] { 0x07, 63, 2000 }, new[] { 0x0C, 2063, 3000 });
+            MakeDrive(1, 8000, new[] { 0x83, 1000, 4000 });
+            string image = PartitionImage(0);
+            string[] report = null;
+            int action = 0;
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 20 };
+            user.Tick += delegate
+            {
+                global::PellaVan.File wizard = Application.OpenForms.OfType<global::PellaVan.File>().SingleOrDefault();
+                if (wizard == null || !wizard.Visible || Application.OpenForms.Cast<Form>().Any(f => f.Modal && !(f is ParentWizard)))
+                    return;
+                if (action > 1500)
+                {
+                    wizard.Dispose();
+                    return;
+                }
+                switch (action++)
+                {
+                    case 0: ReportHere(wizard, "restore"); Next(wizard); break;
+                    case 1: Browse(wizard, "Dlg_OpenImgFile", "bt_OpenImageFile", image); break;
+                    case 2: Next(wizard); Next(wizard); Pick(wizard, Array.FindIndex(Listed(wizard), name => name.EndsWith("(Disk # 1)"))); Next(wizard); break;
+                    case 3: Next(wizard); break;
+                    default:
+                        if (Summarised(wizard) && report == null && _seen.OfType<DemoNotification>().Any())
+                        {
+                            Seen = form => report = new[] { form.Controls.Find("label_Source", true).Single().Text }
+                                .Concat(Find<ListView>(form, "lv_Report").Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text)).ToArray();
+                            Find<Button>(wizard, "button_ShowDetailReport").PerformClick();
+                        }
+                        else if (report != null)
+                            Find<Button>(wizard, "btnCancel").PerformClick();
+                        break;
+                }
+            };
+            user.Start();
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                CloneWizards.ShowRestoreWizard(owner);
+            }
+            user.Dispose();
+
+            byte[] to = Drive(1);
+            Assert.True(Sectors(from, 63, 2000).SequenceEqual(Sectors(to, 1000, 2000)));
+            Assert.Equal(3000, BitConverter.ToInt64(to, 3000 * Sector));
+            Assert.Equal(0x07, to[446 + 4]);
+            Assert.Equal(2000, BitConverter.ToInt32(to, 446 + 12));
+            Assert.Contains("C: (Disk # 0)", report[0]);
+            Assert.Contains(report, line => line.StartsWith("Cloning task complete successfully"));
+        }
+
+        [Fact]
+        public void PartitionImageRestoredToADriveStartsWhereTheRangeWasEdited()
+        {
+            byte[] from = MakeDrive(0, 3000, new[] { 0x07, 63, 2000 });
+            MakeDrive(1, 4000, new[] { 0x83, 100, 3000 });
+            string image = PartitionImage(0);
+            global::PellaVan.File wizard = Restore(image);
+            wizard.CLicenseType = LicenseType.Registered;
+            Next(wizard);
+            Find<RadioButton>(wizard, "rb_FiletoDrive").Checked = true;
+            Next(wizard);
+            Assert.Equal(new[] { "Disk#0", "Disk#1" }, Listed(wizard));
+            Pick(wizard, 1);
+            Next(wizard);
+            Next(wizard);
+            Assert.Equal(ClonningSteps.EditSector, Step(wizard));
+            Find<Button>(wizard, "btn_DStartEdit").PerformClick();
+            Find<NumericUpDown>(wizard, "num_DestinatonStart").Value = 100;
+            Find<Button>(wizard, "btn_DStartEdit").PerformClick();
+            Next(wizard);
+            RunToSummary(wizard);
+
+            byte[] to = Drive(1);
+            Assert.True(Sectors(from, 63, 2000).SequenceEqual(Sectors(to, 100, 2000)));
+            Assert.Equal(0xA1, to[99 * Sector + 8]);
+            Assert.Equal(0xA1, to[2100 * Sector + 8]);
+        }
+
+        [Fact]
+        public void DriveImageRestoredToADriveFromBehindTheLicenceCheck()
+        {
+            byte[] from = MakeDrive(0, 6000, new[] { 0x07, 63, 2000 }, new[] { 0x0C, 2063, 3000 });
+            MakeDrive(1, 5000);
+            MakeDrive(2, 7000, new[] { 0x83, 63, 6000 });
+            string image = Path.Combine(Drives, "drive.img");
+            Drive imaging = Open(i => new Drive(i));
+            Next(imaging);
+            Pick(imaging, 0);
+            Next(imaging);
+            Find<RadioButton>(imaging, "rb_DrivetoImage").Checked = true;
+            Next(imaging);
+            Browse(imaging, "Dlg_SaveImgFile", "btn_BrowseImageFileLocation", image);
+            Next(imaging);
+            Next(imaging);
+            SaveReportHereAndGoOn(imaging);
+            RunToSummary(imaging);
+
+            global::PellaVan.File wizard = Restore(image);
+            wizard.CLicenseType = LicenseType.Registered;
+            Next(wizard);
+            Assert.Equal(new[] { "Disk#0", "Disk#2" }, Listed(wizard));
+            Pick(wizard, 1);
+            Next(wizard);
+            Next(wizard);
+            Next(wizard);
+            RunToSummary(wizard);
+
+            byte[] to = Drive(2);
+            Assert.True(from.SequenceEqual(Sectors(to, 0, 6000)));
+            Assert.Equal(0xA2, to[6000 * Sector + 8]);
+        }
+
+        /// <summary>
+        /// Starts restoring a compressed image of a 16384-sector partition onto the partition of
+        /// drive 1 and cancels the copy once it has begun, answering the cancel with DeadAction.
+        /// The copy of a few blocks is quicker than a click, so it is held, as the cancel holds
+        /// it, the instant its first block is written, and the user clicks then.
+        /// </summary>
+        private global::PellaVan.File CancelDuringRestore(out byte[] from, out string image)
+        {
+            // A start of its own, so that no other run's unfinished job matches this one.
+            _start = 1000 + new Random().Next(1000);
+            from = MakeDrive(0, 17000, new[] { 0x07, 63, 16384 });
+            MakeDrive(1, 19000, new[] { 0x83, _start, 17000 });
+            image = PartitionImage(0, true);
+            global::PellaVan.File wizard = StartRestoreToDrive1(image);
+            Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+            bool held = false;
+            new Thread(() =>
+            {
+                while (State.Source.SectorClone == 0)
+                    Thread.SpinWait(10);
+                job.Suspend();
+                held = true;
+            }).Start();
+            RunUntil(() => held);
+            Assert.InRange(State.Source.SectorClone, 1, 16383);
+            Find<Button>(wizard, "btnCancel").PerformClick();
+            return wizard;
+        }
+
+        private global::PellaVan.File StartRestoreToDrive1(string image)
+        {
+            global::PellaVan.File wizard = Restore(image);
+            Next(wizard);
+            Next(wizard);
+            Pick(wizard, Array.FindIndex(Listed(wizard), name => name.EndsWith("(Disk # 1)")));
+            Next(wizard);
+            Next(wizard);
+            return wizard;
+        }
+
+        [Fact]
+        public void RestoreCancelledDuringTheCopyIsResumedToTheEnd()
+        {
+            byte[] from;
+            string image;
+            global::PellaVan.File wizard = CancelDuringRestore(out from, out image);
+            RunUntil(() => wizard.IsDisposed);
+            Assert.False(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
+            Assert.False(State.IsComplete);
+
+            wizard = Restore(image);
+            Next(wizard);
+            Next(wizard);
+            Pick(wizard, Array.FindIndex(Listed(wizard), name => name.EndsWith("(Disk # 1)")));
+            Next(wizard);
+            Assert.Single(_seen.OfType<ResumeCloning>());
+            RunToSummary(wizard);
+
+            Assert.True(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
+            Assert.Contains(CloningInformation.LogInfo.Cast<SaveLongReportVal>(), line => line.dislayMessage.StartsWith("Resume Cloning Process"));
+        }
+
+        [Fact]
+        public void RestoreCancelledWithZeroFillLeavesTheRestZero()
+        {
+            DeadAction = DeadDriveAction.WriteZeroOnDestination;
+            byte[] from;
+            string image;
+            global::PellaVan.File wizard = CancelDuringRestore(out from, out image);
+            RunToSummary(wizard);
+
+            byte[] to = Drive(1);
+            long copied = State.Destination.ZeroFill - _start;
+            Assert.InRange(copied, 1, 16383);
+            Assert.True(Sectors(from, 63, copied).SequenceEqual(Sectors(to, _start, copied)));
+            Assert.True(Sectors(to, _start + copied, 16384 - copied).All(b => b == 0));
+            Assert.Equal(0xA1, to[(_start + 16384) * Sector + 8]);
+        }
+
+        [Fact]
+        public void RestoreCancelledAndRetriedGoesOnToTheEnd()
+        {
+            DeadAction = DeadDriveAction.RetryReadAttemps;
+            byte[] from;
+            string image;
+            global::PellaVan.File wizard = CancelDuringRestore(out from, out image);
+            RunToSummary(wizard);
+
+            Assert.True(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
+        }
+    }
+}
