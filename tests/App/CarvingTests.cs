@@ -127,5 +127,19 @@ namespace Tests.App
             long sectors = photo.Length / 512;
             Assert.Equal(new[] { "0 " + sectors, sectors + " " + 2 * sectors }, Carve(image, "").Select(f => f.StartOffset + " " + f.EndOffset));
         }
+
+        [Fact]
+        public void JpegsAfterAPngAreCarvedOnTheirOwn()
+        {
+            byte[] jpg = File.ReadAllBytes(TestImages.PathOf("photo1.jpg"));
+            byte[] png = File.ReadAllBytes(TestImages.PathOf("photo2.png"));
+            string image = Path.Combine(TestImages.Folder, "mixed.img");
+            File.WriteAllBytes(image, jpg.Concat(png).Concat(jpg).Concat(jpg).ToArray());
+            Assert.True(ChooseTypes("JPG", "PNG"));
+
+            long j = jpg.Length / 512, p = j + png.Length / 512;
+            Assert.Equal(new[] { "JPG 0 " + j, "PNG " + j + " " + p, "JPG " + p + " " + (p + j), "JPG " + (p + j) + " " + (p + 2 * j) },
+                Carve(image, "").Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset));
+        }
     }
 }

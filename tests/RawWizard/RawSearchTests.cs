@@ -72,7 +72,7 @@ namespace Tests.RawWizard
 
             long jpgEnd = 15 + Sectors("photo1.jpg");
             long pngEnd = jpgEnd + Sectors("photo2.png");
-            Assert.Equal(new[] { "2?JPG?16?" + jpgEnd, "22?PNG?" + (jpgEnd + 1) + "?" + pngEnd }, File.ReadAllLines(this.results));
+            Assert.Equal(new[] { "2?JPG?16?" + jpgEnd, "17?PNG?" + (jpgEnd + 1) + "?" + pngEnd }, File.ReadAllLines(this.results));
             Assert.Equal(2, FileHeaderSearcher.files_counter);
         }
 
@@ -117,7 +117,7 @@ namespace Tests.RawWizard
         {
             long jpg = Sectors("photo1.jpg");
             long png = Sectors("photo2.png");
-            File.WriteAllLines(this.results, new[] { "2?JPG?16?" + (15 + jpg), "22?PNG?" + (16 + jpg) + "?" + (15 + jpg + png) });
+            File.WriteAllLines(this.results, new[] { "2?JPG?16?" + (15 + jpg), "17?PNG?" + (16 + jpg) + "?" + (15 + jpg + png) });
             new LoadResults().PopulateStructure(this.results);
             RecoveryWizard wizard = new RecoveryWizard();
             TreeView tree = Part<TreeView>(wizard, "treeView_Results");
