@@ -171,7 +171,7 @@ namespace PellaVan
 
         /// <summary>
         /// While cloning runs, this freezes WriteThread during the confirmation dialog; outside
-        /// cloning it disposes any PCloning and then the form.
+        /// cloning it disposes any PCloning and then closes the form.
         /// </summary>
         private void btCancel_Click(object sender, System.EventArgs e)
         {
@@ -238,7 +238,7 @@ namespace PellaVan
                 }
                 else
                 {
-                    Dispose(true);
+                    Close();
                 }
             }
             else
@@ -249,7 +249,7 @@ namespace PellaVan
                         PCloning.Dispose();
                 }
                 catch { }
-                this.Dispose(true);
+                this.Close();
             }
         }
         /// <summary>

@@ -49,6 +49,7 @@ namespace Tests.PellaVan
             {
                 owner.Show();
                 CloneWizards.ShowPartitionWizard(owner);
+                Assert.True(owner.Enabled);
             }
             user.Dispose();
 
