@@ -213,6 +213,19 @@ namespace PellaVan
         }
 
         /// <summary>
+        /// A kept job is this one when its source and destination are the drives chosen now; an
+        /// image job keeps the source drive on both sides, and ResumeCloningCheck has already
+        /// matched its image file.
+        /// </summary>
+        protected override bool IsValid(string sourceSerialNumber, string sourceModelNumber, string sourceName, string sourceSize,
+                string destinatinSerialNumber, string destinatinModelNumber, string destinatinName, string destinatinSize)
+        {
+            FullDriveInfo destination = CloneState.CProgress.State.CCloningAction == CurrentCloningAction.DriveToImage ? CloneState.CProgress.SourceDriveInfo : CloneState.CProgress.DestinationDriveInfo;
+            return IsSameDrive(CloneState.CProgress.SourceDriveInfo, sourceSerialNumber, sourceModelNumber, sourceName, sourceSize) &&
+                   IsSameDrive(destination, destinatinSerialNumber, destinatinModelNumber, destinatinName, destinatinSize);
+        }
+
+        /// <summary>
         /// Creates a fresh PerformCloning for every run. An image gets the drive description with
         /// all the drive's partitions before the engine writes its header and blocks.
         /// </summary>

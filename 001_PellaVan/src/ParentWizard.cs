@@ -635,6 +635,15 @@ namespace PellaVan
             return false;
         }
         /// <summary>
+        /// Whether a kept job's drive strings, as the engine writes them into the report (serial
+        /// number, model, "Disk# " and index, formatted size), are those of drive.
+        /// </summary>
+        protected static bool IsSameDrive(FullDriveInfo drive, string serialNumber, string model, string name, string size)
+        {
+            return drive.SerialNumber == serialNumber && drive.Model == model && "Disk# " + drive.Index == name &&
+                   Initiate.SetSizeOfPartation(Double.Parse(drive.Size)) == size;
+        }
+        /// <summary>
         /// The buffer starts with one SourceDriveInfo structure, and everything after it is read as
         /// PartitionInfo entries. For example, if the buffer were 1224 bytes and SourceDriveInfo
         /// took 200, 1024 bytes would be left for the partition entries.

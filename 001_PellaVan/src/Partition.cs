@@ -243,6 +243,34 @@ namespace PellaVan
         }
 
         /// <summary>
+        /// A kept job is this one when its source partition (start sector, "Disk# " parent, name,
+        /// size) is the one chosen now, and so is its destination: a partition, whose size is not
+        /// compared, as the clone gives it the source's in the partition table, or a drive, beside
+        /// which the source size is kept formatted. An image job compares the source alone, as
+        /// ResumeCloningCheck has already matched its image file.
+        /// </summary>
+        protected override bool IsValid(string sourceSerialNumber, string sourceModelNumber, string sourceName, string sourceSize,
+                string destinatinSerialNumber, string destinatinModelNumber, string destinatinName, string destinatinSize)
+        {
+            PartitionInfo source = CloneState.CProgress.SourcePartitionInformation;
+            PartitionInfo destination = CloneState.CProgress.DestinationPartitionInformation;
+            if (source.StartSector.ToString() != sourceSerialNumber || "Disk# " + source.ParentDrive != sourceModelNumber || source.CureentPartitionName != sourceName)
+                return false;
+            switch (CloneState.CProgress.State.CCloningAction)
+            {
+                case CurrentCloningAction.PartitionToPartition:
+                    return source.PartitionSize == sourceSize && destination.StartSector.ToString() == destinatinSerialNumber &&
+                           "Disk# " + destination.ParentDrive == destinatinModelNumber && destination.CureentPartitionName == destinatinName;
+                case CurrentCloningAction.PartitionToDrive:
+                    return Initiate.SetSizeOfPartation(source.SectorInPartition * 512) == sourceSize &&
+                           IsSameDrive(CloneState.CProgress.DestinationDriveInfo, destinatinSerialNumber, destinatinModelNumber, destinatinName, destinatinSize);
+                case CurrentCloningAction.PartitionToImage:
+                    return Initiate.SetSizeOfPartation(source.SectorInPartition * 512) == sourceSize;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Creates a fresh PerformCloning for every run. The partition is read from its parent
         /// drive; an image gets the drive description with the one partition before the engine
         /// writes its header and blocks.

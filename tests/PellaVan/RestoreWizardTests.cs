@@ -190,17 +190,34 @@ namespace Tests.PellaVan
         /// <summary>
         /// Starts restoring a compressed image of a 16384-sector partition onto the partition of
         /// drive 1 and cancels the copy once it has begun, answering the cancel with DeadAction.
-        /// The copy of a few blocks is quicker than a click, so it is held, as the cancel holds
-        /// it, the instant its first block is written, and the user clicks then.
         /// </summary>
         private global::PellaVan.File CancelDuringRestore(out byte[] from, out string image)
         {
-            // A start of its own, so that no other run's unfinished job matches this one.
-            _start = 1000 + new Random().Next(1000);
-            from = MakeDrive(0, 17000, new[] { 0x07, 63, 16384 });
-            MakeDrive(1, 19000, new[] { 0x83, _start, 17000 });
+            from = MakeDrives();
             image = PartitionImage(0, true);
             global::PellaVan.File wizard = StartRestoreToDrive1(image);
+            CancelDuringCopy(wizard);
+            return wizard;
+        }
+
+        /// <summary>
+        /// Drive 0 with a 16384-sector partition, drive 1 with a larger one at a start of its own,
+        /// so that no other run's unfinished job matches this one.
+        /// </summary>
+        private byte[] MakeDrives()
+        {
+            _start = 1000 + new Random().Next(1000);
+            byte[] from = MakeDrive(0, 17000, new[] { 0x07, 63, 16384 });
+            MakeDrive(1, 19000, new[] { 0x83, _start, 17000 });
+            return from;
+        }
+
+        /// <summary>
+        /// The copy of a few blocks is quicker than a click, so it is held, as the cancel holds
+        /// it, the instant its first block is written, and the user clicks Cancel then.
+        /// </summary>
+        private static void CancelDuringCopy(ParentWizard wizard)
+        {
             Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
             bool held = false;
             new Thread(() =>
@@ -213,7 +230,6 @@ namespace Tests.PellaVan
             RunUntil(() => held);
             Assert.InRange(State.Source.SectorClone, 1, 16383);
             Find<Button>(wizard, "btnCancel").PerformClick();
-            return wizard;
         }
 
         private global::PellaVan.File StartRestoreToDrive1(string image)
@@ -247,6 +263,41 @@ namespace Tests.PellaVan
 
             Assert.True(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
             Assert.Contains(CloningInformation.LogInfo.Cast<SaveLongReportVal>(), line => line.dislayMessage.StartsWith("Resume Cloning Process"));
+        }
+
+        /// <summary>
+        /// The partition wizard on drive 0's partition to drive 1's, up to the step after the
+        /// destination, where a kept job is offered for resume.
+        /// </summary>
+        private Partition PartitionCloneToDrive1()
+        {
+            Partition wizard = Open(i => new Partition(i));
+            ReportHere(wizard, "partition");
+            Next(wizard);
+            Pick(wizard, 0);
+            Next(wizard);
+            Next(wizard);
+            Pick(wizard, 0);
+            Next(wizard);
+            return wizard;
+        }
+
+        [Fact]
+        public void PartitionCloneCancelledDuringTheCopyIsResumedToTheEnd()
+        {
+            byte[] from = MakeDrives();
+            Partition wizard = PartitionCloneToDrive1();
+            Next(wizard);
+            Next(wizard);
+            CancelDuringCopy(wizard);
+            RunUntil(() => wizard.IsDisposed);
+            Assert.False(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
+
+            wizard = PartitionCloneToDrive1();
+            Assert.Single(_seen.OfType<ResumeCloning>());
+            RunToSummary(wizard);
+
+            Assert.True(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
         }
 
         [Fact]
