@@ -152,6 +152,8 @@ namespace App.Imaging
             About dialog = new About();
             dialog.hasShownMainForm = true;
             dialog.showCloseButton = true;
+            // About's Close only hides it, which does not end ShowDialog under Mono.
+            dialog.VisibleChanged += delegate { if (!dialog.Visible) dialog.Close(); };
             dialog.ShowDialog(this);
         }
 
@@ -159,6 +161,13 @@ namespace App.Imaging
         {
             RegistrationForm form = new RegistrationForm();
             form.ShowDialog(this);
+            // Its Close ends the program while unregistered: Application.Exit closed every form,
+            // this one too, but ended only the dialog's loop, so the program ends here as About's
+            // does.
+            if (this.IsDisposed)
+            {
+                Environment.Exit(0);
+            }
             if (form.Registered)
             {
                 bool_0 = true;
