@@ -77,6 +77,7 @@ namespace Tests.App
         [Fact]
         public void ScanOfThePhotoImageFindsEachPhotoAtItsSectors()
         {
+            Assert.Equal("", new DriveImageReader("drive", "partition", "", true).GetRemainingTime());
             Assert.True(ChooseTypes("JPG", "PNG", "BMP"));
             List<CarvedFile> found = Carve("PhysicalDrive1", "");
 

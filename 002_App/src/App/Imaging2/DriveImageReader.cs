@@ -58,11 +58,15 @@ namespace App.Imaging2
 
 		/// <summary>
 		/// The estimate is elapsed time divided by sectors done, times sectors left. For example,
-		/// 10 s for 1000 sectors with 9000 left gives 90 s. If sectorsDone is 0, the division is
-		/// NaN or infinity, and the cast to long does not give a real time.
+		/// 10 s for 1000 sectors with 9000 left gives 90 s. No time is given until a sector has
+		/// been read.
 		/// </summary>
 		public string GetRemainingTime()
 		{
+			if (this.sectorsDone == 0)
+			{
+				return this.remainingTimeText = string.Empty;
+			}
 			this.elapsed = this.stopwatch.Elapsed;
 			long num = (long)(this.elapsed.TotalSeconds / (double)this.sectorsDone * (double)(this.totalSectors - this.sectorsDone));
 			this.remaining = TimeSpan.FromSeconds((double)num);
