@@ -277,14 +277,8 @@ namespace PellaVan
         {
             if (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.ImageToImage)
             {
-                if ((CloneState.CProgress.SourceDriveInfo.SerialNumber == sourceSerialNumber) &&
-                       (CloneState.CProgress.SourceDriveInfo.Model == sourceModelNumber) &&
-                       ("Disk# " + CloneState.CProgress.SourceDriveInfo.Index) == sourceName &&
-                       Initiate.SetSizeOfPartation(Double.Parse(CloneState.CProgress.SourceDriveInfo.Size)) == sourceSize &&
-                       (CloneState.CProgress.DestinationDriveInfo.SerialNumber == destinatinSerialNumber) &&
-                       (CloneState.CProgress.DestinationDriveInfo.Model == destinatinModelNumber) &&
-                       ("Disk# " + CloneState.CProgress.DestinationDriveInfo.Index) == destinatinName &&
-                       Initiate.SetSizeOfPartation(Double.Parse(CloneState.CProgress.DestinationDriveInfo.Size)) == destinatinSize
+                if (IsSameDrive(CloneState.CProgress.SourceDriveInfo, sourceSerialNumber, sourceModelNumber, sourceName, sourceSize) &&
+                       IsSameDrive(CloneState.CProgress.DestinationDriveInfo, destinatinSerialNumber, destinatinModelNumber, destinatinName, destinatinSize)
                        ) return true;
                 else return false;
             }
@@ -310,10 +304,7 @@ namespace PellaVan
                        ("Disk# " + CloneState.CProgress.SourcePartitionInformation.ParentDrive == sourceModelNumber) &&
                        (CloneState.CProgress.SourcePartitionInformation.CureentPartitionName == sourceName) &&
                        CloneState.CProgress.SourcePartitionInformation.PartitionSize == sourceSize &&
-                       (CloneState.CProgress.DestinationDriveInfo.SerialNumber == destinatinSerialNumber) &&
-                       (CloneState.CProgress.DestinationDriveInfo.Model == destinatinModelNumber) &&
-                       ("Disk# " + CloneState.CProgress.DestinationDriveInfo.Index) == destinatinName && 
-                       Initiate.SetSizeOfPartation(Double.Parse(CloneState.CProgress.DestinationDriveInfo.Size)) == destinatinSize
+                       IsSameDrive(CloneState.CProgress.DestinationDriveInfo, destinatinSerialNumber, destinatinModelNumber, destinatinName, destinatinSize)
                        )
                     return true;
                 else return false;
