@@ -139,7 +139,7 @@ namespace PellaVan
 				{
 					GetLookupTable();
 				}
-				catch {}
+				catch { return false; }
 				return true;
 			}
 			catch
@@ -163,8 +163,7 @@ namespace PellaVan
 
 		public int ReadBlock(long sectorNumber,uint numberOfSector, ref byte[] buffer)
 		{
-			if(sectorNumber < _objImageFileStr.SourceStartingSector)	// Since from user side Sector number start from 0.
-				sectorNumber = _objImageFileStr.SourceStartingSector+sectorNumber;
+			sectorNumber = _objImageFileStr.SourceStartingSector+sectorNumber;	// Since from user side Sector number start from 0.
 			
 			bool IsDataInsertedInBuffer=false;
 			buffer = new byte[numberOfSector * 512];
@@ -223,7 +222,7 @@ namespace PellaVan
 							for(int lookupTableIndex = 0 ; lookupTableIndex < _compressImageInfo.Count ; lookupTableIndex++)
 							{
 								_tempCompressFileInformation = (CompressFileInformation)_compressImageInfo.GetByIndex(lookupTableIndex);
-								if(sectorNumber+tempSectorNumber>=_tempCompressFileInformation.SectorNumber && sectorNumber+tempSectorNumber <= _tempCompressFileInformation.SectorNumber + _tempCompressFileInformation.NumberOfSector)
+								if(sectorNumber+tempSectorNumber>=_tempCompressFileInformation.SectorNumber && sectorNumber+tempSectorNumber < _tempCompressFileInformation.SectorNumber + _tempCompressFileInformation.NumberOfSector)
 								{
 									byte[] tempBuffer;
 									tempBuffer = GetData((uint)_tempCompressFileInformation.NumberOfSector,lookupTableIndex);

@@ -58,7 +58,8 @@ namespace Tests.PellaVan
             Assert.Equal(CurrentCloningAction.PartitionToImage, read.ImageInfo.SaveDriveInfo.CCloningAction);
             Assert.Equal(63, read.ImageInfo.LogicalDrive.Single().StartSector);
             Assert.True(Sectors(disk, 63, 500).SequenceEqual(read.ReadBlock(0, 500)));
-            Assert.True(new byte[Sector].SequenceEqual(read.ReadBlock(563, 1)));
+            Assert.True(Sectors(disk, 163, 1).SequenceEqual(read.ReadBlock(100, 1)));
+            Assert.True(new byte[Sector].SequenceEqual(read.ReadBlock(500, 1)));
             read.Dispose();
         }
 
@@ -86,6 +87,13 @@ namespace Tests.PellaVan
             Assert.Equal(CurrentCloningAction.DriveToImage, read.ImageInfo.SaveDriveInfo.CCloningAction);
             Assert.Equal(new long[] { 63, 2063 }, read.ImageInfo.LogicalDrive.Select(p => p.StartSector));
             Assert.True(disk.SequenceEqual(read.ReadBlock(0, 6000)));
+            ImageFileStr header = PerformCloning.ObjImageFileStr;
+            read.Dispose();
+
+            using (FileStream cut = new FileStream(image, FileMode.Open))
+                cut.SetLength(header.LookupTableLocation * Sector + header.LookupTableSize / 2);
+            read = new RecoverImage();
+            Assert.False(read.OpenFile(image));
             read.Dispose();
         }
 

@@ -35,7 +35,7 @@ namespace Tests.PellaVan
         /// <summary>
         /// An image of the partition in row row of the partition wizard's source list.
         /// </summary>
-        private string PartitionImage(int row, bool compress = false)
+        private string PartitionImage(int row, bool compress = false, bool cancel = false)
         {
             string image = Path.Combine(Drives, "partition" + row + ".img");
             Partition wizard = Open(i => new Partition(i));
@@ -49,7 +49,13 @@ namespace Tests.PellaVan
             Next(wizard);
             Next(wizard);
             SaveReportHereAndGoOn(wizard);
-            RunToSummary(wizard);
+            if (cancel)
+            {
+                CancelDuringCopy(wizard);
+                RunUntil(() => wizard.IsDisposed);
+            }
+            else
+                RunToSummary(wizard);
             return image;
         }
 
@@ -315,6 +321,24 @@ namespace Tests.PellaVan
             Assert.True(Sectors(from, 63, copied).SequenceEqual(Sectors(to, _start, copied)));
             Assert.True(Sectors(to, _start + copied, 16384 - copied).All(b => b == 0));
             Assert.Equal(0xA1, to[(_start + 16384) * Sector + 8]);
+        }
+
+        [Fact]
+        public void PartitionImageCancelledDuringTheCopyReadsBackWhatItHolds()
+        {
+            byte[] from = MakeDrives();
+            string image = PartitionImage(0, false, true);
+            long copied = State.Source.SectorClone;
+
+            RecoverImage read = new RecoverImage();
+            Assert.True(read.OpenFile(image));
+            byte[] back = null;
+            Thread reading = new Thread(() => back = read.ReadBlock(0, 16384)) { IsBackground = true };
+            reading.Start();
+            Assert.True(reading.Join(10000), "the read did not end");
+            read.Dispose();
+            Assert.True(Sectors(from, 63, copied).SequenceEqual(Sectors(back, 0, copied)));
+            Assert.True(Sectors(back, 16383, 1).All(b => b == 0));
         }
 
         [Fact]
