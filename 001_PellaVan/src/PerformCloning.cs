@@ -403,6 +403,7 @@ namespace PellaVan
 
         // Reached only when a retry found the drive again; ReadSource is replaced because the old
         // handle belonged to the lost device.
+        if (_driveDeadFound) ReadSource.Dispose();
         if (_driveDeadFound) ReadSource = CProgress.State.CCloningAction == CurrentCloningAction.FileToDrive ||
                                           CProgress.State.CCloningAction == CurrentCloningAction.FileToPartition ||
                                           CProgress.State.CCloningAction == CurrentCloningAction.FileToFile
@@ -1224,9 +1225,10 @@ namespace PellaVan
     }
 
     /// <summary>
-    /// Bypass mode ignores numberofSector. It reads NumberOfSectorNotClone sectors and appends
-    /// NumberOfSectorSkip zero sectors to form one block. Example: 8 read and 24 skipped give a
-    /// 32-sector block with the last 24 zero. Other modes read the requested sectors directly.
+    /// Bypass mode reads NumberOfSectorNotClone sectors and appends NumberOfSectorSkip zero sectors
+    /// to form one block, cut to numberofSector when fewer are asked for. Example: 8 read and 24
+    /// skipped give a 32-sector block with the last 24 zero. Other modes read the requested sectors
+    /// directly.
     /// </summary>
     private void BwDoWork(long sourceSectorNumber, uint numberofSector, int pauseTime)
     {
@@ -1263,13 +1265,15 @@ namespace PellaVan
             }
           }
           if (SourceBuffer != null)
-            Buffer.BlockCopy(_zeroArray, 0, _tempSourceBuffer,SourceBuffer.Length,
+            Buffer.BlockCopy(_zeroArray, 0, _tempSourceBuffer, (int) CProgress.State.NumberOfSectorNotClone*512,
                                   _zeroArray.Length);
 
           SourceBuffer = null;
 
           SourceBuffer = _tempSourceBuffer;
         }
+        if (numberofSector < _numberOfSectorRead)
+          Array.Resize(ref SourceBuffer, (int) numberofSector*512);
       }
       else
       {
@@ -1383,7 +1387,7 @@ namespace PellaVan
     /// Checks the trial limit, publishes the current positions for the screen and for resume, reads
     /// the block and then writes it or records it as bad. It returns true after a write or when the
     /// limit stops the run; the callers then leave through the _isDemoLimitOver flag. It returns
-    /// false for a bad read or a failed write, and true after any exception.
+    /// false for a bad read or a failed write, and after any exception.
     /// </summary>
     private bool PerformNormalHeadCloning(long sourceSectorNumber, uint numberofSector, long destinationSectorNumber,
                                           int currentDelay)
@@ -1452,7 +1456,7 @@ namespace PellaVan
       {
         Debug.Write(ex.Message);
       }
-      return true;
+      return false;
     }
 
     /// <summary>

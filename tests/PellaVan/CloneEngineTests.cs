@@ -105,13 +105,15 @@ namespace Tests.PellaVan
             return state;
         }
 
-        private PerformCloning DriveToDrive(long sectors)
+        private PerformCloning DriveToDrive(long sectors, Action<CloningProcessState> settings = null)
         {
             CloningProcessState state = NewJob(CurrentCloningAction.DriveToDrive);
             WizardState.CProgress.SourceDriveInfo = (FullDriveInfo)Initiate.AlHardDrives[0];
             WizardState.CProgress.DestinationDriveInfo = (FullDriveInfo)Initiate.AlHardDrives[1];
             state.Source.Ending = sectors;
             state.Destination.Ending = sectors;
+            if (settings != null)
+                settings(state);
             PerformCloning engine = new PerformCloning();
             engine.PerformDriveCloning("0", "1");
             engine.Dispose(true);
@@ -197,6 +199,34 @@ namespace Tests.PellaVan
             }
             Assert.Equal(3, WizardState.CProgress.State.NumberOfSectorNotClone);
             Assert.Equal(bad, CloningInformation.BadSectorInfo.Cast<GetBadSectorInformation>().Select(b => b.SourceSectorNumber).OrderBy(s => s));
+        }
+
+        /// <summary>
+        /// Bypass: 8 sectors read, 24 zero, in 32-sector blocks; the 4 sectors left at the range
+        /// end are the start of one more.
+        /// </summary>
+        [Fact]
+        public void BypassCopiesTheReadPartOfEachBlockUpToTheRangeEnd()
+        {
+            MakeDrive(0, 200);
+            MakeDrive(1, 200);
+            byte[] before = System.IO.File.ReadAllBytes(DrivePath(1));
+            System.IO.File.WriteAllText(_badSectorFile, "2");
+
+            DriveToDrive(100, state =>
+            {
+                state.CNormalCloneType = state.MainCloneType = new CloneType { CurrentMode = CMode.Forward, CurrentType = CType.ByPass };
+                state.NumberOfSectorNotClone = 8;
+                state.NumberOfSectorSkip = 24;
+            });
+
+            byte[] source = System.IO.File.ReadAllBytes(DrivePath(0));
+            byte[] destination = System.IO.File.ReadAllBytes(DrivePath(1));
+            for (long s = 0; s < 200; s++)
+            {
+                byte[] expected = s >= 100 ? Sectors(before, s, 1) : s % 32 < 8 && s != 2 ? Sectors(source, s, 1) : new byte[Sector];
+                Assert.True(expected.SequenceEqual(Sectors(destination, s, 1)), "sector " + s);
+            }
         }
 
         [Fact]
