@@ -313,11 +313,12 @@ namespace PellaVan
         }
         /// <summary>
         /// Loads a chosen image. Any exception in this block, such as a read or parse failure, is
-        /// caught and reported only by the message box. Any state already changed before the
-        /// failure stays changed.
+        /// caught and reported only by the message box, after the image file is closed. Any state
+        /// already changed before the failure stays changed.
         /// </summary>
         public void bt_OpenImageFile_Click(object sender, EventArgs e)
         {
+            SectorReader sctrRdr = null;
             try
             {
                 if (Dlg_OpenImgFile.ShowDialog() == DialogResult.OK)
@@ -329,7 +330,7 @@ namespace PellaVan
                     tb_SelectedRestorImageFileLocation.Text = "";
                     tb_SelectedRestorImageFileLocation.Text = Dlg_OpenImgFile.FileName;
                     ImageFilePath = Dlg_OpenImgFile.FileName;
-                    SectorReader sctrRdr = new SectorReader(ImageFilePath);
+                    sctrRdr = new SectorReader(ImageFilePath);
                     // The header comes from the first 512 bytes at sector 0. Its SourceStructSize
                     // then sets how much to read from sector 1 for the saved drive and partition
                     // description.
@@ -379,6 +380,8 @@ namespace PellaVan
             }
             catch
             {
+                if (sctrRdr != null)
+                    sctrRdr.Dispose();
                 MessageBox.Show("Zalrenix Drive Clone is unable to open Image file ");
             }
 

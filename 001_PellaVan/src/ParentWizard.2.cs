@@ -86,7 +86,7 @@ namespace PellaVan
                             this.Controls.Add(panel_Conformation);
                             return true;
                         case CurrentSourceType.HardDrive:
-                            if ( CloneState.CProgress.State.CCloningAction == CurrentCloningAction.DriveToDrive || CloneState.CProgress.State.CCloningAction == CurrentCloningAction.PartitionToFile)
+                            if ( CloneState.CProgress.State.CCloningAction == CurrentCloningAction.DriveToDrive || CloneState.CProgress.State.CCloningAction == CurrentCloningAction.DriveToFile)
                                 label_Step3Inforation.Text = "Drive clone information review. Verify the information given below to proceed. If you want to change the drive then click on Step Back button to make changes.";
                             this.Controls.Add(panel_Conformation);
                             // For DriveToDrive the destination disk's size is shown. For every
@@ -131,7 +131,7 @@ namespace PellaVan
                     // three times with integer division. For example, a source range of 2,000,000
                     // sectors is 1,024,000,000 bytes, which truncates to 0 GB, so the GB unit
                     // option is hidden.
-                    if (((FixSEnding - FixSString) * 512) / 1024 / 1024 / 1024 <= 0 || ((FixDEnding-FixDString)*512)/1024/1024/1024 <0)
+                    if (((FixSEnding - FixSString) * 512) / 1024 / 1024 / 1024 <= 0 || ((FixDEnding-FixDString)*512)/1024/1024/1024 <=0)
                         rb_EditGB.Visible = false;
                     btnNext.Enabled = true;
                     this.Controls.Add(panel_EditSector);

@@ -411,10 +411,10 @@ namespace PellaVan
                     else
                     {
                         DefaultCounterOpen.Close();
-                        StreamWriter DefaultCounterWrite = new StreamWriter(GetShortPathValue(Application.ExecutablePath) + "Report\\GekRpt.dat");
                         // A first line that is not a whole number makes int.Parse throw. The catch
                         // below then shows the message, and the counter stays as it was.
                         int tempCounterValue = int.Parse(tempCounter);
+                        StreamWriter DefaultCounterWrite = new StreamWriter(GetShortPathValue(Application.ExecutablePath) + "Report\\GekRpt.dat");
                         tempCounterValue++;
                         DefaultCounterWrite.WriteLine(tempCounterValue.ToString());
                         DefaultCounterWrite.Close();
