@@ -771,7 +771,7 @@ namespace App.Imaging
         public bool CheckDiskSpace(double size)
         {
             DiskSpaceChecker checker = new DiskSpaceChecker(System.IO.Path.GetPathRoot(targetFolder), size);
-            if (checker.HasEnoughSpace())
+            if (!checker.HasEnoughSpace())
             {
                 lowDiskSpaceForm = new LowDiskSpace(GetCurrentFileName(), targetFolder, checker);
                 lowDiskSpaceForm.ShowDialog(progressForm);

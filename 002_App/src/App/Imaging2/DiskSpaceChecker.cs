@@ -11,29 +11,28 @@ namespace App.Imaging2
 		public DiskSpaceChecker(string targetPath, double required)
 		{
 			this.requiredBytes = (ulong)required;
-			// Backslashes are removed from the path before it is passed to GetDiskFreeSpaceEx.
-			this.path = targetPath.Replace("\\", "");
+			this.path = targetPath;
 			this.freeBytes = this.GetFreeBytes();
 		}
 
 		/// <summary>
-		/// Returns true only when free bytes are strictly below the required bytes; equal values
-		/// give false.
+		/// Returns false only when free bytes are strictly below the required bytes; equal values
+		/// give true.
 		/// </summary>
 		public bool HasEnoughSpace()
 		{
 			bool result;
 			if (this.freeBytes > this.requiredBytes)
 			{
-				result = false;
+				result = true;
 			}
 			else if (this.freeBytes < this.requiredBytes)
 			{
-				result = true;
+				result = false;
 			}
 			else
 			{
-				result = false;
+				result = true;
 			}
 			return result;
 		}
