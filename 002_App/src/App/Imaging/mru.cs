@@ -408,7 +408,7 @@ namespace App.Imaging
                 {
                     for (int j = 0; j < this.header.MinHeight; j++)
                     {
-                        this.DecodeRow(this.channels[i], j * this.header.MinWidth, num);
+                        this.DecodeRow(this.channels[i], j * num, num);
                     }
                 }
                 else
@@ -493,6 +493,8 @@ namespace App.Imaging
         private System.Drawing.Color GetPixel(int index)
         {
             System.Drawing.Color result = default(System.Drawing.Color);
+            // A sample of 16 bits takes two bytes, the high one first.
+            index *= this.header.Quality == 16 ? 2 : 1;
             if (this.header.Phase == ScanPhase.Sort)
             {
                 result = System.Drawing.Color.FromArgb((int)this.channels[0][index], (int)this.channels[1][index], (int)this.channels[2][index]);
