@@ -40,6 +40,7 @@ namespace App.Imaging
             sourceStream.Read(imageData, 4, imageData.Length - startMarker.Length);
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(imageData, 0, imageData.Length);
+            memoryStream.Position = 0;
             return Image.FromStream(memoryStream);
             }
             catch (Exception)

@@ -238,6 +238,7 @@ namespace App.Imaging
                     this.stream.Read(array2, 0, array2.Length);
                     MemoryStream memoryStream = new MemoryStream();
                     memoryStream.Write(array2, 0, array2.Length);
+                    memoryStream.Position = 0L;
                     return System.Drawing.Image.FromStream(memoryStream);
                 }
                 this.stream.Position -= (long)(this.signature.Length - 1);
@@ -287,6 +288,7 @@ namespace App.Imaging
             this.stream.Read(array, 0, num2);
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(array, 0, array.Length);
+            memoryStream.Position = 0L;
             return System.Drawing.Image.FromStream(memoryStream);
         }
 
