@@ -41,6 +41,7 @@ namespace App.Imaging
 
             previewLoader = new PreviewLoader();
             body = new byte[lbuffer];
+            pos = 0;
             Segments = new List<Segment>();
             path = Path.GetTempPath() + "//" + tempPath;
             StoreFile = File.Open(path, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
