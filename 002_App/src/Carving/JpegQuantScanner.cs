@@ -32,6 +32,7 @@ namespace Carving
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
 					imageStream.Write(data, 0, data.Length);
+					imageStream.Position = 0L;
 					return Image.FromStream(imageStream);
 				}
 				// Steps back three bytes so a marker split across two blocks is still found.

@@ -33,6 +33,7 @@ namespace Carving
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
 					imageStream.Write(data, 0, data.Length);
+					imageStream.Position = 0L;
 					return Image.FromStream(imageStream);
 				}
 				// Steps back two bytes so that a signature split across two blocks is still found
