@@ -86,6 +86,8 @@ namespace Carving
 							// length still matches count.
 							memoryStream = new MemoryStream(data);
 							item = Image.FromStream(memoryStream);
+							// The image keeps reading its stream; only one that failed is closed below.
+							memoryStream = null;
 						}
 						catch (Exception ex)
 						{
@@ -137,6 +139,8 @@ namespace Carving
 							byte[] data = reader.ReadBytes(length);
 							memoryStream = new MemoryStream(data);
 							item = Image.FromStream(memoryStream);
+							// The image keeps reading its stream; only one that failed is closed below.
+							memoryStream = null;
 						}
 						catch (Exception ex)
 						{
