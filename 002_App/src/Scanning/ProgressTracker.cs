@@ -102,9 +102,11 @@ namespace Scanning
                     if (image != null)
                     {
                         Image image1 = ImageResizer.CreateThumbnail(image);
+                        image.Dispose();
                         if (image1 != null)
                         {
                             TempStore.Append(ImageEncoder.ToJpegBytes(image1));
+                            image1.Dispose();
                             carvedFile.IsSaved = true;
                         }
                         else
@@ -124,7 +126,9 @@ namespace Scanning
                 // Runs for every item, including early returns and caught exceptions, so Processed
                 // reaches items.Count when the loop ends.
                 ++this.Processed;
-                this.dataSource.Close();
+                if (this.dataSource != null)
+                    this.dataSource.Close();
+                this.dataSource = null;
             }
         }
         public int GetProgress()
@@ -133,7 +137,7 @@ namespace Scanning
             {
                 if (this.items.Count > 0)
                 {
-                    int index = this.Processed / this.items.Count;
+                    int index = this.Processed * 100 / this.items.Count;
                     if (index >= 0 && index <= 100)
                         return index;
                 }
