@@ -164,6 +164,21 @@ namespace Tests.App
             Assert.Equal("notes.txt", scanner.progress.FindEntries(8, true).Cast<ScanBase.FileRecord>().Single().fileName);
         }
 
+        /// <summary>
+        /// notes.txt's name in its record begun with two Korean letters: the name is read as it stands.
+        /// </summary>
+        [Fact]
+        public void KoreanNameIsReadAsItStands()
+        {
+            FileList files;
+            MftRecoveryScanner scanner = Scan(Damaged("korean.img", (image, mft, size) =>
+            {
+                int name = Attributes(image, (int) mft + 67 * size).Single(at => image[at] == 0x30);
+                System.Text.Encoding.Unicode.GetBytes("\uB178\uD2B8").CopyTo(image, name + BitConverter.ToUInt16(image, name + 20) + 66);
+            }), out files);
+            Assert.Contains("\uB178\uD2B8tes.txt", scanner.progress.FindEntries(5, true).Cast<ScanBase.FileRecord>().Select(r => r.fileName));
+        }
+
         private static List<int> Attributes(byte[] image, int record)
         {
             List<int> attributes = new List<int>();

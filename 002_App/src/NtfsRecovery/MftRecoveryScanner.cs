@@ -873,7 +873,7 @@ namespace NtfsRecovery
 			{
 				char ch = (char)(*(ushort*)data);
 				char letter = Convert.ToChar(ch);
-				if (ch >= '\u7fff')
+				if (ch >= '\uffff')
 				{
 					name += "x";
 				}
