@@ -54,9 +54,7 @@ namespace App.Recovery
         /// </summary>
         public byte[] ReadNextChunk(ref int status)
         {
-            // The check is strictly greater-than, so a read starting at totalSectors is still
-            // attempted once before -1 is returned.
-            if (this.position > this.totalSectors)
+            if (this.position >= this.totalSectors)
             {
                 status = -1;
                 this.position = this.totalSectors;
@@ -76,7 +74,7 @@ namespace App.Recovery
 
         public byte[] ReadChunkAt(long sector, uint count, ref int status)
         {
-            if (sector > this.totalSectors)
+            if (sector >= this.totalSectors)
             {
                 status = -1;
                 return null;

@@ -63,9 +63,9 @@ namespace App.Recovery
                 {
                     candidate = record.fileName + " [" + suffix++ + "]";
                 }
-                while (entries.Contains(candidate));
+                while (entries.Contains(candidate.ToLower()));
                 record.fileName = candidate;
-                entries.Add(candidate, record);
+                entries.Add(candidate.ToLower(), record);
             }
             return 0;
         }

@@ -273,7 +273,7 @@ namespace App.Recovery
 
         protected byte[] ReadRawBytesWithStatus(long offset, uint length, TextBox statusBox)
         {
-            return this.diskSource.ReadSectors(offset, length, nameBox);
+            return this.diskSource.ReadSectors(offset, length, statusBox);
         }
 
         public int GetRecordIndex()

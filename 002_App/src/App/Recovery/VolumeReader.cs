@@ -61,7 +61,7 @@ namespace App.Recovery
         {
             // status is -1 past the end, 0 for a failed read and 1 for data; failed chunks are
             // still skipped.
-            if (this.position > this.totalSectors)
+            if (this.position >= this.totalSectors)
             {
                 status = -1;
                 this.position = this.totalSectors;
@@ -81,7 +81,7 @@ namespace App.Recovery
 
         public byte[] ReadChunkAt(long sector, uint count, ref int status)
         {
-            if (sector > this.totalSectors)
+            if (sector >= this.totalSectors)
             {
                 status = -1;
                 return null;
