@@ -53,6 +53,7 @@ namespace Layout
             // The walk starts at the scanner's first folder and runs to the end of the tree before
             // this call returns.
             ExportFolder(scanner.firstFolderId, true, rootPath);
+            timer.Stop();
         }
 
         public void ExportFolder(uint folderId, bool includeChildren, string path)

@@ -25,102 +25,106 @@ namespace Layout
 
         public void WriteReport(string drive, string imagePath, string targetPath, bool option, string reportPath)
         {
-            // The writer is not wrapped in using, so an exception before Close leaves the report
-            // file open and partly written.
             StreamWriter writer = new StreamWriter(reportPath);
-            string driveModel = PhysicalDrive.smethod_14(drive);
-            writer.WriteLine(driveModel);
-            string driveSerial = PhysicalDrive.smethod_13(drive);
-            writer.WriteLine(driveSerial);
-            DiskImage.ImageHeader header = DiskImage.smethod_5(imagePath, drive);
-            // Written as "long_2:long_0", in that order.
-            writer.WriteLine(string.Concat((object)header.long_2, (object)":", (object)header.long_0));
-            // The settings line has four fields: drive, image path, target path and the option
-            // flag as "True" or "False".
-            writer.WriteLine(string.Concat(new object[]
+            try
             {
-                drive,
-                separator,
-                imagePath,
-                separator,
-                targetPath,
-                separator,
-                option
-            }));
-            for (int index = 0; index < frmBrowser.list_1.Count; index++)
-            {
-                CarvedFile file = frmBrowser.list_1[index];
-                string line = null;
-                // Entries with no source options get the six carved fields. The other branch adds
-                // the thirteen record fields after them.
-                if (file.SourceOptions == null)
+                string driveModel = PhysicalDrive.smethod_14(drive);
+                writer.WriteLine(driveModel);
+                string driveSerial = PhysicalDrive.smethod_13(drive);
+                writer.WriteLine(driveSerial);
+                DiskImage.ImageHeader header = DiskImage.smethod_5(imagePath, drive);
+                // Written as "long_2:long_0", in that order.
+                writer.WriteLine(string.Concat((object)header.long_2, (object)":", (object)header.long_0));
+                // The settings line has four fields: drive, image path, target path and the option
+                // flag as "True" or "False".
+                writer.WriteLine(string.Concat(new object[]
                 {
-                    line = string.Concat(new object[]
-                    {
-                        file.IsValid.ToString(),
-                        separator,
-                        file.Extension,
-                        separator,
-                        file.FileName,
-                        separator,
-                        file.SizeText,
-                        separator,
-                        file.StartOffset,
-                        separator,
-                        file.EndOffset
-                    });
-                }
-                else if (file.SourceOptions != null)
+                    drive,
+                    separator,
+                    imagePath,
+                    separator,
+                    targetPath,
+                    separator,
+                    option
+                }));
+                for (int index = 0; index < frmBrowser.list_1.Count; index++)
                 {
-                    // This cast assumes Source always holds a ScanBase.FileRecord. Any other
-                    // type throws InvalidCastException and stops the report.
-                    ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceOptions.Source;
-                    line = string.Concat(new object[]
+                    CarvedFile file = frmBrowser.list_1[index];
+                    string line = null;
+                    // Entries with no source options get the six carved fields. The other branch adds
+                    // the thirteen record fields after them.
+                    if (file.SourceOptions == null)
                     {
-                        file.IsValid.ToString(),
-                        separator,
-                        file.Extension,
-                        separator,
-                        file.FileName,
-                        separator,
-                        file.SizeText,
-                        separator,
-                        file.StartOffset,
-                        separator,
-                        file.EndOffset,
-                        separator,
-                        record.fileName,
-                        separator,
-                        record.itemType,
-                        separator,
-                        record.recordFlags,
-                        separator,
-                        record.created,
-                        separator,
-                        record.accessed,
-                        separator,
-                        record.modified,
-                        separator,
-                        record.attributes,
-                        separator,
-                        record.recordId,
-                        separator,
-                        record.parentId,
-                        separator,
-                        record.size,
-                        separator,
-                        record.hasStream,
-                        separator,
-                        record.runOffset,
-                        separator,
-                        record.isResident
-                    });
+                        line = string.Concat(new object[]
+                        {
+                            file.IsValid.ToString(),
+                            separator,
+                            file.Extension,
+                            separator,
+                            file.FileName,
+                            separator,
+                            file.SizeText,
+                            separator,
+                            file.StartOffset,
+                            separator,
+                            file.EndOffset
+                        });
+                    }
+                    else if (file.SourceOptions != null)
+                    {
+                        // This cast assumes Source always holds a ScanBase.FileRecord. Any other
+                        // type throws InvalidCastException and stops the report.
+                        ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceOptions.Source;
+                        line = string.Concat(new object[]
+                        {
+                            file.IsValid.ToString(),
+                            separator,
+                            file.Extension,
+                            separator,
+                            file.FileName,
+                            separator,
+                            file.SizeText,
+                            separator,
+                            file.StartOffset,
+                            separator,
+                            file.EndOffset,
+                            separator,
+                            record.fileName,
+                            separator,
+                            record.itemType,
+                            separator,
+                            record.recordFlags,
+                            separator,
+                            record.created,
+                            separator,
+                            record.accessed,
+                            separator,
+                            record.modified,
+                            separator,
+                            record.attributes,
+                            separator,
+                            record.recordId,
+                            separator,
+                            record.parentId,
+                            separator,
+                            record.size,
+                            separator,
+                            record.hasStream,
+                            separator,
+                            record.runOffset,
+                            separator,
+                            record.isResident
+                        });
+                    }
+                    writer.WriteLine(line);
                 }
-                writer.WriteLine(line);
+                // Close also flushes, so the explicit Flush only makes the order plain.
+                writer.Flush();
             }
-            // Close also flushes, so the explicit Flush only makes the order plain.
-            writer.Flush();
-            writer.Close();
+            finally
+            {
+                writer.Close();
+            }
         }
     }
 }

@@ -131,9 +131,15 @@ namespace Scanning
 					if (file.SourceOptions != null)
 					{
 						Layout.DataSource source = new Layout.DataSource(this.browser.class18_0, file.SourceOptions.Source);
-						if (source.Length() < 52428800L)
+						try
 						{
-							memoryStream = new MemoryStream(source.ReadBytes((int)source.Length()));
+							if (source.Length() < 52428800L)
+							{
+								memoryStream = new MemoryStream(source.ReadBytes((int)source.Length()));
+							}
+						}
+						finally
+						{
 							source.Close();
 						}
 					}

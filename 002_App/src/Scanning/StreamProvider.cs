@@ -16,7 +16,7 @@ namespace Scanning
 
 			uint sectorCount = (uint)(lastSector - sector) + 1U;
 
-			double byteCount = sectorCount * 512U;
+			double byteCount = (double)sectorCount * 512U;
 
 			int readStatus = 1;
 
@@ -91,7 +91,7 @@ namespace Scanning
 
 			uint sectorCount = (uint)(lastSector - sector) + 1U;
 
-			double byteCount = sectorCount * 512U;
+			double byteCount = (double)sectorCount * 512U;
 
 			int readStatus = 1;
 

@@ -44,9 +44,14 @@ namespace GallaLor.FileHeaders
 
 			FileStream fileStream = new FileStream(App.Imaging.frmBrowser.string_3, FileMode.Open, FileAccess.Read);
 
-			result = (SortedDictionary<int, HeadersStorageManager>)binaryFormatter.Deserialize(fileStream);
-
-			fileStream.Close();
+			try
+			{
+				result = (SortedDictionary<int, HeadersStorageManager>)binaryFormatter.Deserialize(fileStream);
+			}
+			finally
+			{
+				fileStream.Close();
+			}
 
 			return result;
 		}
@@ -65,14 +70,19 @@ namespace GallaLor.FileHeaders
 			StreamReader reader = new StreamReader(RawRecoveryWizard.RecoveryWizard.header_storage_manager_file);
 
 			string line;
-			while ((line = reader.ReadLine()) != null)
+			try
 			{
-				string[] components = decoder.HeaderDecoder(line).Split('~');
-				result.Add(new HeadersStorageManager(Convert.ToInt32(components[0]), Convert.ToInt32(components[1]), components[2], components[3].ToCharArray(),
-					Array.ConvertAll(components[4].Split(' '), Convert.ToByte), components[5] == string.Empty ? null : Array.ConvertAll(components[5].Split(' '), Convert.ToByte), null));
+				while ((line = reader.ReadLine()) != null)
+				{
+					string[] components = decoder.HeaderDecoder(line).Split('~');
+					result.Add(new HeadersStorageManager(Convert.ToInt32(components[0]), Convert.ToInt32(components[1]), components[2], components[3].ToCharArray(),
+						Array.ConvertAll(components[4].Split(' '), Convert.ToByte), components[5] == string.Empty ? null : Array.ConvertAll(components[5].Split(' '), Convert.ToByte), null));
+				}
 			}
-
-			reader.Close();
+			finally
+			{
+				reader.Close();
+			}
 
 			return result;
 		}
