@@ -360,19 +360,17 @@ namespace RawRecoveryWizard
         }
 
         /// <summary>
-        /// Matches f[0] and then only every second byte from index 2 (2, 4, ...); odd positions
-        /// other than 0 are ignored, so a footer of length 1 or 2 matches on its first byte alone.
-        /// The scan stops f.Length bytes before the end, so a footer at the very end is missed.
+        /// Full byte-by-byte search of the whole sector, up to a footer that ends on its last byte.
         /// </summary>
         private bool Compare_Footer(byte[] f)
         {
             int i = 0, j = 0;
-            for (i = 0; i < (buffer.Length - f.Length); i++)
+            for (i = 0; i <= (buffer.Length - f.Length); i++)
             {
                 if (f[0] == buffer[i])
                 {
                     bool isFooterMatched = true;
-                    for (j = 2; j < f.Length; j+=2)
+                    for (j = 1; j < f.Length; j++)
                     {
                         if (f[j] != buffer[i + j])
                         {
@@ -384,8 +382,6 @@ namespace RawRecoveryWizard
                     {                       
                         return true;
                     }
-                    else
-                        i += j;
                 }
             }
             return false;
@@ -393,13 +389,13 @@ namespace RawRecoveryWizard
 
         /// <summary>
         /// Full byte-by-byte search that starts at offset 20 so the header area is not searched;
-        /// the range ends f.Length bytes before the buffer end.
+        /// the range ends with a footer that ends on the buffer's last byte.
         /// </summary>
         private bool Camera_Files_Footers(byte[] f)
         {
             int i = 0;
 
-            for (i = 20; i < (buffer.Length - f.Length); i++)
+            for (i = 20; i <= (buffer.Length - f.Length); i++)
             {
                 if (f[0] == buffer[i])
                 {

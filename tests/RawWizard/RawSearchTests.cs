@@ -113,6 +113,28 @@ namespace Tests.RawWizard
         }
 
         [Fact]
+        public void AnOfficeDocumentIsTypedOnlyByItsWholeFooterWhereverItEndsInTheSector()
+        {
+            new FutureResultsManager();
+            ChooseTypes("OLE", "DOC", "XLS");
+            byte[] ole = { 208, 207, 17, 224, 161, 177, 26, 225 };
+            byte[][] sectors = { ole, Encoding.ASCII.GetBytes("W1o1r1d1D1o1c1u1m1e1n1t1"), ole, Encoding.Unicode.GetBytes("W" + "Workbook") };
+            ProgressClass.writer = new StreamWriter(this.results);
+            FileHeaderSearcher searcher = new FileHeaderSearcher();
+            for (int sector = 0; sector < sectors.Length; sector++)
+            {
+                // The last sector ends on "W" and then the whole footer "Workbook".
+                searcher.buffer = new byte[512];
+                sectors[sector].CopyTo(searcher.buffer, sector == 3 ? 512 - sectors[sector].Length : 0);
+                searcher.Headers_Footers_Comparison(sector);
+            }
+            searcher.SaveLastRecord(4);
+            ProgressClass.writer.Close();
+
+            Assert.Equal(new[] { "113?OLE?0?1", "115?XLS?2?3" }, File.ReadAllLines(this.results));
+        }
+
+        [Fact]
         public void TreeShowsThePhotosUnderImageTypesWithTheirCountsAndSizes()
         {
             long jpg = Sectors("photo1.jpg");
