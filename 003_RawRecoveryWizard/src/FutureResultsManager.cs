@@ -65,8 +65,8 @@ namespace RawRecoveryWizard
             
             try
             {
-                // The old file is deleted first because OpenOrCreate does not truncate. A shorter
-                // write would otherwise leave stale bytes at the end.
+                // The old file is deleted first; Create below truncates it as well, should the
+                // delete fail.
                 if (System.IO.File.Exists(res_file_name))
                 {
                     System.IO.File.Delete(res_file_name);
@@ -82,18 +82,19 @@ namespace RawRecoveryWizard
            
             try
             {
-                // If the delete failed, this may still write over the start of the old file.
-                StreamWriter writer = new StreamWriter(File.Open(res_file_name, FileMode.OpenOrCreate, FileAccess.Write));
-                writer.Write(str);                
-                writer.Flush();
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(File.Open(res_file_name, FileMode.Create, FileAccess.Write)))
+                {
+                    writer.Write(str);                
+                    writer.Flush();
+                }
             }
             catch (Exception ex) {
                 if (RecoveryWizard.exception_flag)
                 {
                     MessageBox.Show(ex.StackTrace);
                 }
-
+                // The caller would otherwise show the old res.dat as the loaded results.
+                throw;
             }
         }
 

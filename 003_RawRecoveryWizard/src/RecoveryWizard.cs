@@ -337,7 +337,15 @@ namespace RawRecoveryWizard
             openDialog.Filter = "Results files (*.dat)|*.dat|All files (*.*)|*.*";
             if (openDialog.ShowDialog(this) == DialogResult.OK)
             {
-                Load_Results(openDialog.FileName);
+                try
+                {
+                    Load_Results(openDialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("The results could not be loaded: " + ex.Message, "Load Results", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 SetGUIValues();
             }
         }
@@ -367,13 +375,15 @@ namespace RawRecoveryWizard
 
         /// <summary>
         /// Copies a results file to res.dat and shows it in the tree. On the first step the wizard
-        /// then asks for the source the results were found on.
+        /// then asks for the source the results were found on. Throws, leaving the tree as it was,
+        /// when res.dat cannot be written.
         /// </summary>
         public void Load_Results(string file)
         {
-            StreamReader reader = new StreamReader(file);
-            new FutureResultsManager().Load_Scan_Results(reader);
-            reader.Close();
+            using (StreamReader reader = new StreamReader(file))
+            {
+                new FutureResultsManager().Load_Scan_Results(reader);
+            }
             new LoadResults().PopulateStructure(results_file);
             Build_Results_Tree();
             if (CWizardStep == WizardSteps.Welcome)

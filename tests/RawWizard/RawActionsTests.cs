@@ -147,6 +147,22 @@ namespace Tests.RawWizard
         }
 
         [Fact]
+        public void ALoadThatCannotWriteTheResultsFileFailsInsteadOfLeavingTheOldResults()
+        {
+            // A folder in res.dat's place cannot be written as a file.
+            string results = Path.Combine(Application.StartupPath, "res.dat");
+            Directory.CreateDirectory(results);
+            try
+            {
+                Assert.Throws<UnauthorizedAccessException>(() => new FutureResultsManager().Load_Scan_Results(new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes("2?JPG?16?20\r\n")))));
+            }
+            finally
+            {
+                Directory.Delete(results);
+            }
+        }
+
+        [Fact]
         public void ACustomTypeAddedInTheDialogIsFoundByTheNextSearch()
         {
             // The second sector of photo2.png starts with bytes that no seed type has as a header.
