@@ -192,10 +192,7 @@ namespace RawRecoveryWizard
             }
             catch (Exception) {
 
-                if (RecoveryWizard.exception_flag)
-                {
-                    MessageBox.Show("File is in use or file does not exist");
-                }
+                MessageBox.Show("File is in use or file does not exist");
                 
             }
         }

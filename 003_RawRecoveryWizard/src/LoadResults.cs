@@ -74,11 +74,15 @@ namespace RawRecoveryWizard
                 // Results are published to the wizard only when the whole file parses; a bad line
                 // stops the loop and leaves the previous results in place.
                 RecoveryWizard.Scan_Results_List = filesList;
-                strreader.Close();
             }
             catch (Exception exp)
             {
                 MessageBox.Show(exp.StackTrace);
+            }
+            finally
+            {
+                if (strreader != null)
+                    strreader.Close();
             }
         }
         public string PopulateFutureSavedResults(StreamReader reader)

@@ -15,7 +15,7 @@ namespace RawRecoveryWizard
 
         /// <summary>
         /// Here File_Types_List and iconList are never assigned, so Load_Tree falls into its catch
-        /// on the null list and the form shows no file types.
+        /// on the null list, shows the exception and the form shows no file types.
         /// </summary>
         public SelectionForm()
         {
@@ -97,12 +97,7 @@ namespace RawRecoveryWizard
             }
             catch (Exception exp)
             {
-                // Errors are shown only when exception_flag is set, which it never is in this
-                // class, so failures here pass silently.
-                if (exception_flag == true)
-                {
-                    MessageBox.Show("Form1.LoadTree() Exception Details" + exp);
-                }
+                MessageBox.Show("Form1.LoadTree() Exception Details" + exp);
             }
         }
 
