@@ -1598,7 +1598,10 @@ namespace PellaVan
             -1)
           {
             if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
+            {
+              IsWritingRequest = false;
               return false;
+            }
             _isDestinationDead = true;
             return WriteFailTask(destinationSectorNumber, numberofSector, sourceSectorNumber);
           }
@@ -1769,6 +1772,8 @@ namespace PellaVan
         }
       }
 
+      // The write is over, so a cancel's Do nothing no longer waits for it.
+      IsWritingRequest = false;
       return false;
     }
 
