@@ -119,7 +119,7 @@ namespace App.Imaging
                             StoreFile.Read(result, 0, bcount);
 
                             int count1 = count - bcount;
-                            if (count1 < pos)
+                            if (count1 <= pos)
                                 Buffer.BlockCopy(body, 0, result, bcount, count1);
                         }
                         else
