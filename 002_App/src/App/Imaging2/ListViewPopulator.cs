@@ -27,8 +27,8 @@ namespace App.Imaging2
 		internal delegate void AddItemsHandler(ref ListView details_listview, ListViewItem[] items);
 
 		/// <summary>
-		/// Progress stays at its last value while itemsPerPercent is 0, which is the case for fewer
-		/// than 100 files. Example: 250 files gives 2 items per percent, so index 100 reports 50.
+		/// Progress stays at its last value while itemsPerPercent is 0, which is the case for an empty
+		/// list. Example: 250 files gives 2.5 items per percent, so index 100 reports 40.
 		/// </summary>
 		public int Progress()
 		{
@@ -141,13 +141,11 @@ namespace App.Imaging2
 				this.finished = false;
 				int count = listView.Items.Count;
 				this.totalCount = App.Imaging.frmBrowser.list_1.Count;
-				// Integer division happens before the conversion to double, so the ratio is
-				// whole-numbered; 250 files gives 2.0, not 2.5.
-				this.itemsPerPercent = (double)checked(this.totalCount / 100);
+				// Divided as doubles, so 250 files gives 2.5 and the last index reports no more than 100.
+				this.itemsPerPercent = (double)this.totalCount / 100.0;
 				this.BeginListUpdate(listView);
-				// The array is sized to the total count and indexed by i, so slots below count
-				// stay null when the list already has items.
-				ListViewItem[] array = new ListViewItem[this.totalCount];
+				// Only the items after those already in the list are added, as in PopulateListView.
+				ListViewItem[] array = new ListViewItem[this.totalCount - count];
 				for (int i = count; i < this.totalCount; i++)
 				{
 					if (i >= listView.Items.Count)
@@ -165,12 +163,11 @@ namespace App.Imaging2
 							listViewItem.Checked = file.IsValid;
 							listViewItem.Tag = i;
 							this.currentIndex = i;
-							array[i] = listViewItem;
+							array[i - count] = listViewItem;
 						}
 					}
 				}
 				this.AddItems(ref listView, array);
-				this.EndListUpdate(listView);
 				this.finished = true;
 			}
 			catch (Exception ex)
@@ -179,7 +176,9 @@ namespace App.Imaging2
 			}
 			finally
 			{
-				// Set in finally so that a poller waiting on IsFinished stops even after an error.
+				// Set in finally so that a poller waiting on IsFinished stops, and the list repaints,
+				// even after an error.
+				this.EndListUpdate(listView);
 				this.finished = true;
 			}
 		}
