@@ -52,9 +52,10 @@ namespace App.Imaging2
 				else
 				{
 					// Reached when both sides reach or pass the box, or when one side equals the
-					// box size exactly; the longer side decides the scale.
+					// box size exactly; the side that is longer against the 142 by 100 box decides
+					// the scale.
 					double scale = 0.0;
-					if (source.Size.Width < source.Size.Height)
+					if (source.Size.Width * 100 < source.Size.Height * 142)
 					{
 						scale = 100.0 / (double)source.Size.Height;
 						int scaledWidth = (int)((double)source.Size.Width * scale);
@@ -64,7 +65,7 @@ namespace App.Imaging2
 						}
 						image = ImageResizer.ResizeHighQuality(source, scaledWidth, 100);
 					}
-					else if (source.Size.Width > source.Size.Height)
+					else if (source.Size.Width * 100 > source.Size.Height * 142)
 					{
 						scale = 142.0 / (double)source.Size.Width;
 						int scaledHeight = (int)((double)source.Size.Height * scale);
@@ -74,9 +75,9 @@ namespace App.Imaging2
 						}
 						image = ImageResizer.ResizeHighQuality(source, 142, scaledHeight);
 					}
-					else if (source.Size.Width == source.Size.Height)
+					else if (source.Size.Width * 100 == source.Size.Height * 142)
 					{
-						// Square sources are stretched to 142x100.
+						// Sources with the box's own aspect ratio fill it exactly.
 						image = ImageResizer.ResizeHighQuality(source, 142, 100);
 					}
 				}
@@ -113,6 +114,7 @@ namespace App.Imaging2
 			Bitmap copy = (Bitmap)source.Clone();
 			Size size = new Size(width, height);
 			Bitmap resized = new Bitmap(copy, size);
+			copy.Dispose();
 			return resized;
 		}
 
@@ -143,7 +145,7 @@ namespace App.Imaging2
 				else
 				{
 					scale = 0.0;
-					if (source.Size.Width < source.Size.Height)
+					if (source.Size.Width * pictureBox.Height < source.Size.Height * pictureBox.Width)
 					{
 						scale = (double)pictureBox.Height / (double)source.Size.Height;
 						result = ImageResizer.CreateSizedBitmap((int)((double)source.Size.Width * scale), pictureBox.Height, source);
