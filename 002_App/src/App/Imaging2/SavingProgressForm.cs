@@ -354,7 +354,8 @@ namespace App.Imaging2
 
 		/// <summary>
 		/// Starts the save on its own STA thread as soon as the form is built, so the worker may
-		/// run before the form is shown. RunSave then writes control text from that thread.
+		/// run before the form is shown. The handle is made first, so that RunSave and FinishSave
+		/// hand their control updates to this form's thread, which runs them once it is shown.
 		/// </summary>
 		public SavingProgressForm(string sourceName, string targetName, string totalSizeText, bool showProgress, int fileCount, double totalSize, List<CarvedFile> files, string folder, frmBrowser owner)
 		{
@@ -375,6 +376,7 @@ namespace App.Imaging2
 			};
 			this.saveThread = new Thread(threadStart);
 			this.saveThread.SetApartmentState(ApartmentState.STA);
+			this.CreateHandle();
 			this.saveThread.Start();
 		}
 
@@ -401,6 +403,7 @@ namespace App.Imaging2
 			};
 			this.saveThread = new Thread(threadStart);
 			this.saveThread.SetApartmentState(ApartmentState.STA);
+			this.CreateHandle();
 			this.saveThread.Start();
 		}
 
@@ -457,10 +460,13 @@ namespace App.Imaging2
 		{
 			try
 			{
-				this.source_partition.Text = this.saveJob.GetTargetName();
-				this.source_drive.Text = this.saveJob.GetSourceName();
-				this.files_size.Text = this.saveJob.GetTotalSizeText();
-				this.number_of_files.Text = this.saveJob.GetTotalCount().ToString();
+				base.BeginInvoke(new MethodInvoker(delegate
+				{
+					this.source_partition.Text = this.saveJob.GetTargetName();
+					this.source_drive.Text = this.saveJob.GetSourceName();
+					this.files_size.Text = this.saveJob.GetTotalSizeText();
+					this.number_of_files.Text = this.saveJob.GetTotalCount().ToString();
+				}));
 				// showProgress selects the drive-reading path. Otherwise the files are saved
 				// directly.
 				if (!this.saveJob.showProgress)
@@ -486,10 +492,13 @@ namespace App.Imaging2
 		{
 			try
 			{
-				this.source_partition.Text = this.saveJob.GetTargetName();
-				this.source_drive.Text = this.saveJob.GetSourceName();
-				this.files_size.Text = this.saveJob.GetTotalSizeText();
-				this.number_of_files.Text = this.saveJob.GetTotalCount().ToString();
+				base.BeginInvoke(new MethodInvoker(delegate
+				{
+					this.source_partition.Text = this.saveJob.GetTargetName();
+					this.source_drive.Text = this.saveJob.GetSourceName();
+					this.files_size.Text = this.saveJob.GetTotalSizeText();
+					this.number_of_files.Text = this.saveJob.GetTotalCount().ToString();
+				}));
 				if (this.saveJob.showProgress)
 				{
 					this.saveJob.SaveSingleFileFromDrive(file, this.destinationFolder);
@@ -510,9 +519,10 @@ namespace App.Imaging2
 		}
 
 		/// <summary>
-		/// Closing without closeConfirmed asks the user first. Yes resumes and then aborts the
-		/// worker; a suspended thread has to be resumed before Abort can take effect. No undoes any
-		/// pause and keeps the form open.
+		/// Closing without closeConfirmed asks the user first. Yes resumes a suspended worker, which
+		/// has to run before Abort can take effect, aborts it and waits for it to end, so its last
+		/// update reaches the form before the form closes. No undoes any pause and keeps the form
+		/// open.
 		/// </summary>
 		private void SavingProgressForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -524,8 +534,12 @@ namespace App.Imaging2
 					if (dialogResult == DialogResult.Yes)
 					{
 						e.Cancel = false;
-						this.saveThread.Resume();
+						if ((this.saveThread.ThreadState & System.Threading.ThreadState.Suspended) != 0)
+						{
+							this.saveThread.Resume();
+						}
 						this.saveThread.Abort();
+						this.saveThread.Join();
 					}
 					else if (dialogResult == DialogResult.No)
 					{
@@ -640,11 +654,16 @@ namespace App.Imaging2
 		}
 
 		/// <summary>
-		/// Called from the worker thread. With auto-close checked, closeConfirmed is set first so
-		/// that FormClosing skips the stop prompt.
+		/// Called from the worker thread, and runs again on the form's thread. With auto-close
+		/// checked, closeConfirmed is set first so that FormClosing skips the stop prompt.
 		/// </summary>
 		public void FinishSave()
 		{
+			if (base.InvokeRequired)
+			{
+				base.BeginInvoke(new MethodInvoker(this.FinishSave));
+				return;
+			}
 			this.saveFinished = true;
 			this.progressTimer.Stop();
 			if (this.closingBox.Checked)
