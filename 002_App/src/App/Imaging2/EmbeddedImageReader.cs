@@ -29,6 +29,8 @@ namespace App.Imaging2
 				this.stream.Read(data, 0, data.Length);
 				MemoryStream imageStream = new MemoryStream();
 				imageStream.Write(data, 0, data.Length);
+				// Rewinds after the write; otherwise the decoder would begin reading at the end.
+				imageStream.Position = 0L;
 				return new Bitmap(imageStream);
 			}
 			this.stream.Position = 712L;
@@ -44,6 +46,7 @@ namespace App.Imaging2
 			this.stream.Read(data2, 0, data2.Length);
 			MemoryStream imageStream2 = new MemoryStream();
 			imageStream2.Write(data2, 0, data2.Length);
+			imageStream2.Position = 0L;
 			// Everything from the offset to the end of the stream is handed to the decoder.
 			return Image.FromStream(imageStream2);
 		}

@@ -119,10 +119,9 @@ namespace App.Imaging2
 								{
 									stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 								}
+								// The stream stays open, as in the secondary path below: the image
+								// reads from it for as long as it is used.
 								Image image2 = Image.FromStream(stream);
-								// The stream is closed right after loading, while the secondary
-								// path below leaves it open.
-								stream.Close();
 								result = image2;
 								return result;
 							}
@@ -377,7 +376,6 @@ namespace App.Imaging2
 								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
 							Image image2 = Image.FromStream(stream);
-							stream.Close();
 							result = image2;
 							return result;
 						}
