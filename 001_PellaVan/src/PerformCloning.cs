@@ -1455,6 +1455,7 @@ namespace PellaVan
       catch (Exception ex)
       {
         Debug.Write(ex.Message);
+        IsWritingRequest = false;
       }
       return false;
     }

@@ -35,6 +35,8 @@ namespace Tests.PellaVan
         /// <summary>
         /// An image of the partition in row row of the partition wizard's source list.
         /// </summary>
+        private long _heldSectors;
+
         private string PartitionImage(int row, bool compress = false, bool cancel = false)
         {
             string image = Path.Combine(Drives, "partition" + row + ".img");
@@ -51,8 +53,17 @@ namespace Tests.PellaVan
             SaveReportHereAndGoOn(wizard);
             if (cancel)
             {
-                CancelDuringCopy(wizard);
+                // The image as Do nothing leaves it, its table saved after the blocks written so
+                // far; taken while the job is held, so no block written after it can overlap it.
+                string held = image + ".held";
+                CancelDuringCopy(wizard, () =>
+                {
+                    ((PerformCloning)typeof(ParentWizard).GetField("PCloning", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).SaveFileData();
+                    System.IO.File.Copy(image, held);
+                    _heldSectors = State.Source.SectorClone;
+                });
                 RunUntil(() => wizard.IsDisposed);
+                return held;
             }
             else
                 RunToSummary(wizard);
@@ -222,7 +233,7 @@ namespace Tests.PellaVan
         /// The copy of a few blocks is quicker than a click, so it is held, as the cancel holds
         /// it, the instant its first block is written, and the user clicks Cancel then.
         /// </summary>
-        private static void CancelDuringCopy(ParentWizard wizard)
+        private static void CancelDuringCopy(ParentWizard wizard, Action whileHeld = null)
         {
             Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
             bool held = false;
@@ -235,6 +246,8 @@ namespace Tests.PellaVan
             }).Start();
             RunUntil(() => held);
             Assert.InRange(State.Source.SectorClone, 1, 16383);
+            if (whileHeld != null)
+                whileHeld();
             Find<Button>(wizard, "btnCancel").PerformClick();
         }
 
@@ -328,7 +341,7 @@ namespace Tests.PellaVan
         {
             byte[] from = MakeDrives();
             string image = PartitionImage(0, false, true);
-            long copied = State.Source.SectorClone;
+            long copied = _heldSectors;
 
             RecoverImage read = new RecoverImage();
             Assert.True(read.OpenFile(image));
