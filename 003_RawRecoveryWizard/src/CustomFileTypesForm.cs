@@ -60,9 +60,11 @@ namespace RawRecoveryWizard
             {
                 new FileExtensionManager().Add_User_Custom_Header(textBox_Offset.Text, textBox_Extension.Text, textBox_Description.Text, textBox_Header.Text);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Show_Refusal();
+                // A store that could not be written was shown by the save.
+                if (!(ex is IOException || ex is UnauthorizedAccessException))
+                    Show_Refusal();
                 return;
             }
             Load_Types();
@@ -74,9 +76,11 @@ namespace RawRecoveryWizard
             {
                 new FileExtensionManager().Edit_User_Custom_Header((HeadersStorageManager)listView_Types.SelectedItems[0].Tag, textBox_Offset.Text, textBox_Extension.Text, textBox_Description.Text, textBox_Header.Text);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Show_Refusal();
+                // A store that could not be written was shown by the save.
+                if (!(ex is IOException || ex is UnauthorizedAccessException))
+                    Show_Refusal();
                 return;
             }
             Load_Types();
@@ -84,7 +88,14 @@ namespace RawRecoveryWizard
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            new FileExtensionManager().Delete_User_Custom_Header((HeadersStorageManager)listView_Types.SelectedItems[0].Tag);
+            try
+            {
+                new FileExtensionManager().Delete_User_Custom_Header((HeadersStorageManager)listView_Types.SelectedItems[0].Tag);
+            }
+            catch (Exception)
+            {
+                return;
+            }
             Load_Types();
         }
 

@@ -85,6 +85,7 @@ namespace RawRecoveryWizard
                     MessageBox.Show(ex.StackTrace);
                     
                 }            
+                throw;
             }
         }
 
@@ -135,7 +136,15 @@ namespace RawRecoveryWizard
                
             }
             
-            Serialize_Basic_Header_Info(file_types);
+            try
+            {
+                Serialize_Basic_Header_Info(file_types);
+            }
+            catch (Exception)
+            {
+                // The save has shown why the store could not be written; nothing was saved.
+                return;
+            }
 
             MessageBox.Show("Information saved in class");
         }
@@ -166,34 +175,38 @@ namespace RawRecoveryWizard
         /// </summary>
         private void Serialize_Basic_Header_Info(List<HeadersStorageManager> obj)
         {
-            StreamWriter out_file_text_writer;
-
             string encoder_boundary="~";
+            string temp_file = RecoveryWizard.header_storage_manager_file + ".tmp";
 
             try
             {
-                // This truncates the storage file. An exception partway through can leave only
-                // some entries written.
-                out_file_text_writer = new StreamWriter(RecoveryWizard.header_storage_manager_file);
-
-                string temp = "";
-                for (int i = 0; i < obj.Count; i++)
+                // The list is written beside the store first and then takes its place, so a write
+                // that fails partway leaves the store as it was.
+                using (StreamWriter out_file_text_writer = new StreamWriter(temp_file))
                 {
+                    string temp = "";
+                    for (int i = 0; i < obj.Count; i++)
+                    {
 
-                    temp = obj[i].index + encoder_boundary + obj[i].offset + encoder_boundary + obj[i].extension + encoder_boundary 
-                        + new string(obj[i].description) + encoder_boundary + ConvertArrayToString(obj[i].header) + encoder_boundary 
-                        + ConvertArrayToString(obj[i].footer);
-                    string line = HeaderEncoder(temp);
-                    out_file_text_writer.WriteLine(line);
+                        temp = obj[i].index + encoder_boundary + obj[i].offset + encoder_boundary + obj[i].extension + encoder_boundary 
+                            + new string(obj[i].description) + encoder_boundary + ConvertArrayToString(obj[i].header) + encoder_boundary 
+                            + ConvertArrayToString(obj[i].footer);
+                        string line = HeaderEncoder(temp);
+                        out_file_text_writer.WriteLine(line);
+                    }
+
+                    out_file_text_writer.Flush();
                 }
-
-                out_file_text_writer.Flush();
-                out_file_text_writer.Close();
+                if (File.Exists(RecoveryWizard.header_storage_manager_file))
+                    File.Replace(temp_file, RecoveryWizard.header_storage_manager_file, null);
+                else
+                    File.Move(temp_file, RecoveryWizard.header_storage_manager_file);
             }
             catch (Exception) {
 
                 MessageBox.Show("File is in use or file does not exist");
-                
+                // The caller would otherwise go on as if the list were saved.
+                throw;
             }
         }
 

@@ -194,6 +194,28 @@ namespace Tests.RawWizard
         }
 
         [Fact]
+        public void AStoreThatCannotBeMadeAtTheFirstStartIsNotReportedAsSaved()
+        {
+            // The store's folder is missing, so the store cannot be written.
+            RecoveryWizard.header_storage_manager_file = Path.Combine(this.folder, "missing", "HeadersStorage.dat");
+            var shown = new System.Collections.Generic.List<Form>();
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name == "MessageBoxForm" && !shown.Contains(open)).ToList())
+                {
+                    shown.Add(box);
+                    box.Close();
+                }
+            };
+            closer.Start();
+            new FileExtensionManager().Basic_File_Types_Serialization();
+            closer.Stop();
+
+            Assert.Single(shown);
+        }
+
+        [Fact]
         public void EditKeepsATypeInPlaceAndDeleteThenAddKeepEveryIndexAtItsPosition()
         {
             FileExtensionManager manager = new FileExtensionManager();
