@@ -8,14 +8,14 @@ namespace RawRecoveryWizard
         private System.ComponentModel.IContainer components = null;
 
         private System.Windows.Forms.ListView listView;
-        private System.Windows.Forms.Panel ok_btn;
+        private System.Windows.Forms.Panel pnlBackground;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.Button select_all_btn;
         private System.Windows.Forms.Button unselect_all_btn;
         private System.Windows.Forms.Button cancel_btn;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button ok_btn;
         private System.Windows.Forms.GroupBox gbFileTypes;
         private System.Windows.Forms.Panel pnlMain;
         /// <summary>
@@ -43,15 +43,15 @@ namespace RawRecoveryWizard
             this.listView = new System.Windows.Forms.ListView();
             this.columnHeader1 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader2 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-            this.ok_btn = new System.Windows.Forms.Panel();
+            this.pnlBackground = new System.Windows.Forms.Panel();
             this.pnlMain = new System.Windows.Forms.Panel();
             this.gbFileTypes = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.unselect_all_btn = new System.Windows.Forms.Button();
             this.select_all_btn = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.ok_btn = new System.Windows.Forms.Button();
             this.cancel_btn = new System.Windows.Forms.Button();
-            this.ok_btn.SuspendLayout();
+            this.pnlBackground.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.gbFileTypes.SuspendLayout();
             this.SuspendLayout();
@@ -81,21 +81,21 @@ namespace RawRecoveryWizard
             this.columnHeader2.Text = "Description";
             this.columnHeader2.Width = 411;
             //
-            // ok_btn
+            // pnlBackground
             //
-            this.ok_btn.BackColor = System.Drawing.Color.White;
-            this.ok_btn.Controls.Add(this.pnlMain);
-            this.ok_btn.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ok_btn.Location = new System.Drawing.Point(0, 0);
-            this.ok_btn.Name = "ok_btn";
-            this.ok_btn.Size = new System.Drawing.Size(351, 502);
-            this.ok_btn.TabIndex = 1;
+            this.pnlBackground.BackColor = System.Drawing.Color.White;
+            this.pnlBackground.Controls.Add(this.pnlMain);
+            this.pnlBackground.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlBackground.Location = new System.Drawing.Point(0, 0);
+            this.pnlBackground.Name = "pnlBackground";
+            this.pnlBackground.Size = new System.Drawing.Size(351, 502);
+            this.pnlBackground.TabIndex = 1;
             //
             // pnlMain
             //
             this.pnlMain.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlMain.Controls.Add(this.gbFileTypes);
-            this.pnlMain.Controls.Add(this.button3);
+            this.pnlMain.Controls.Add(this.ok_btn);
             this.pnlMain.Controls.Add(this.cancel_btn);
             this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlMain.Location = new System.Drawing.Point(0, 0);
@@ -149,17 +149,17 @@ namespace RawRecoveryWizard
             this.select_all_btn.UseVisualStyleBackColor = true;
             this.select_all_btn.Click += new System.EventHandler(this.select_all_btn_Click);
             //
-            // button3
+            // ok_btn
             //
-            this.button3.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("button3.BackgroundImage")));
-            this.button3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.button3.Location = new System.Drawing.Point(204, 465);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(64, 25);
-            this.button3.TabIndex = 4;
-            this.button3.Text = "OK";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.ok_btn.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("ok_btn.BackgroundImage")));
+            this.ok_btn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.ok_btn.Location = new System.Drawing.Point(204, 465);
+            this.ok_btn.Name = "ok_btn";
+            this.ok_btn.Size = new System.Drawing.Size(64, 25);
+            this.ok_btn.TabIndex = 4;
+            this.ok_btn.Text = "OK";
+            this.ok_btn.UseVisualStyleBackColor = true;
+            this.ok_btn.Click += new System.EventHandler(this.ok_btn_Click);
             //
             // cancel_btn
             //
@@ -178,7 +178,7 @@ namespace RawRecoveryWizard
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(351, 502);
-            this.Controls.Add(this.ok_btn);
+            this.Controls.Add(this.pnlBackground);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -188,7 +188,7 @@ namespace RawRecoveryWizard
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Raw File Types";
             this.Load += new System.EventHandler(this.SelectionForm_Load);
-            this.ok_btn.ResumeLayout(false);
+            this.pnlBackground.ResumeLayout(false);
             this.pnlMain.ResumeLayout(false);
             this.gbFileTypes.ResumeLayout(false);
             this.ResumeLayout(false);

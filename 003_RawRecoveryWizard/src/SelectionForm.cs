@@ -65,7 +65,7 @@ namespace RawRecoveryWizard
                             listViewItem.ImageKey = stItem;
 
                         listViewItem.Checked = true;
-                        // The item Name carries the header index as text, so button3_Click can
+                        // The item Name carries the header index as text, so ok_btn_Click can
                         // turn it back into a number.
                         listViewItem.Name = lis.index + "";
                         listView.Items.Add(listViewItem);
@@ -121,7 +121,7 @@ namespace RawRecoveryWizard
             select_all_btn.Enabled = false;
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void ok_btn_Click(object sender, EventArgs e)
         {
             // Collect all the checked file types
             RecoveryWizard.Selected_File_Types_List = new List<int>();

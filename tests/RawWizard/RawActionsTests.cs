@@ -43,7 +43,7 @@ namespace Tests.RawWizard
             {
                 item.Checked = extensions.Contains(item.Text);
             }
-            ((Button)form.Controls.Find("button3", true)[0]).PerformClick();
+            ((Button)form.Controls.Find("ok_btn", true)[0]).PerformClick();
         }
 
         private static T Part<T>(Form form, string name)
