@@ -96,9 +96,7 @@ namespace RawRecoveryWizard
         private byte[] Convert_Hex_To_Int(string hexadecimal_header)
         {
            //Convert space-separated hexadecimal values to bytes
-            string value = hexadecimal_header;
-
-            byte[] bytes = new byte[value.Split(' ').Length];
+            byte[] bytes = new byte[hexadecimal_header.Split(' ').Length];
             for (int i = 0; i<bytes.Length; i++)
             {
                 // Convert.ToInt32 accepts values above 255, and the cast keeps only the low byte,
@@ -236,8 +234,7 @@ namespace RawRecoveryWizard
 
         string HeaderEncoder(string encoderstring)
         {
-        string encoderbase64string = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(encoderstring)); 
-         return encoderbase64string;
+         return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(encoderstring));
         }
         public string HeaderDecoder(string decoderstring)
         {
@@ -249,8 +246,7 @@ namespace RawRecoveryWizard
                 int charCount = utf8Decode.GetCharCount(todecode_byte, 0, todecode_byte.Length);
                 char[] decoded_char = new char[charCount];
                 utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
-                string result = new String(decoded_char);
-                return result;
+                return new String(decoded_char);
         }
 
         public FileExtensionManager()

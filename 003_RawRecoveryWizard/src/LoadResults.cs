@@ -87,8 +87,7 @@ namespace RawRecoveryWizard
         }
         public string PopulateFutureSavedResults(StreamReader reader)
         {
-            string result = reader.ReadToEnd();
-            return result;
+            return reader.ReadToEnd();
         }
         private void AddNodeToList(FileSystemItem nodeObj, string ext)
         {
