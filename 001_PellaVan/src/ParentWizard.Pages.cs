@@ -605,10 +605,10 @@ namespace PellaVan
                 try
                 {
                     ES = EditSector.Sector;
-                    num_DestinatonStart.Minimum = (decimal)FixDString;
-                    num_SourceStart.Minimum = (decimal)FixSString;
-                    num_SoruceEnd.Maximum = (decimal)FixSEnding;
-                    num_DestinationEnd.Maximum = (decimal)FixDEnding;
+                    num_DestinatonStart.Minimum = FixDString;
+                    num_SourceStart.Minimum = FixSString;
+                    num_SoruceEnd.Maximum = FixSEnding;
+                    num_DestinationEnd.Maximum = FixDEnding;
                     // Keeping the source end at least one above the source start, and the start at
                     // least one below the end, means the source range always spans at least one
                     // unit.
@@ -746,7 +746,7 @@ namespace PellaVan
             }
             // Each call resets the destination start's maximum to FixDEnding in raw sector units,
             // whichever unit is selected.
-            num_DestinatonStart.Maximum = (decimal)FixDEnding;
+            num_DestinatonStart.Maximum = FixDEnding;
         }
 
         /// <summary>

@@ -268,7 +268,7 @@ namespace PellaVan
                 this.PCloning.StopAllCloningTaskNow = true;
                 if (PCloning.IsWritingRequest == true)
                 {
-                    if (((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite) || ((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite))
+                    if ((CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite) || (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite))
                     {
                         while (PCloning.IsWritingRequest)
                         {
@@ -279,7 +279,7 @@ namespace PellaVan
                 {
                     // Image targets first get SaveFileData and a 100 ms pause, so the image file's
                     // data is written before the thread is aborted.
-                    if (((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite) || ((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite))
+                    if ((CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite) || (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite))
                     {
                         PCloning.SaveFileData();
                         Thread.Sleep(100);
@@ -316,7 +316,7 @@ namespace PellaVan
             if (e.Button == MouseButtons.Left)
             {
                 ReleaseCapture();
-                SendMessage(this.Handle, WmNclbuttondown, 2, 0);
+                SendMessage(this.Handle, WmNclbuttondown, Initiate.HtCaption, 0);
             }
         }
         private void btnNext_Click(object sender, System.EventArgs e)
@@ -334,8 +334,8 @@ namespace PellaVan
             label_Step6_StartTimeTxt.Text = DateTime.Now.ToString();
             ProgerssBarDelegate.AssigneMaximumToProgerssBar(this.progressBar1, CloneState.CProgress.State.Source.Starting + CloneState.CProgress.State.Source.Ending, CloneState.CProgress.State.Source.Starting);
             CloneState.CProgress.State.TempInex = CloneState.CProgress.State.Source.Starting;
-            label_TextSourceSectorRang.Text = CloneState.CProgress.State.Source.Starting.ToString() + " - " + long.Parse((CloneState.CProgress.State.Source.Starting + CloneState.CProgress.State.Source.Ending).ToString());
-            label_TextDestinationSectorRang.Text = CloneState.CProgress.State.Destination.Starting.ToString() + " - " + long.Parse((CloneState.CProgress.State.Destination.Starting + CloneState.CProgress.State.Source.Ending).ToString());
+            label_TextSourceSectorRang.Text = CloneState.CProgress.State.Source.Starting.ToString() + " - " + (CloneState.CProgress.State.Source.Starting + CloneState.CProgress.State.Source.Ending);
+            label_TextDestinationSectorRang.Text = CloneState.CProgress.State.Destination.Starting.ToString() + " - " + (CloneState.CProgress.State.Destination.Starting + CloneState.CProgress.State.Source.Ending);
             // WriteThread is a background thread, so it cannot keep the process alive after the
             // wizard closes.
             WriteThread = new Thread(new ThreadStart(RunCloneNow));
@@ -534,7 +534,7 @@ namespace PellaVan
                 // is still offered a restart through RestartMessage.
                 if (CloneState.CProgress.State.IsPowerOptionPress)
                 {
-                    switch ((PowerOption)CloneState.CProgress.State.CPowerOption)
+                    switch (CloneState.CProgress.State.CPowerOption)
                     {
 
                         case PowerOption.ShutDown:
@@ -601,7 +601,7 @@ namespace PellaVan
         /// </summary>
         void RestartMessage()
         {
-            if ((CurrentCloningAction)CloneState.CProgress.State.CCloningAction != CurrentCloningAction.LocalAsImageWrite && (CurrentCloningAction)CloneState.CProgress.State.CCloningAction != CurrentCloningAction.RemoteAsImageWrite)
+            if (CloneState.CProgress.State.CCloningAction != CurrentCloningAction.LocalAsImageWrite && CloneState.CProgress.State.CCloningAction != CurrentCloningAction.RemoteAsImageWrite)
                 if (MessageBox.Show(this, "To Complete Cloning Process you must restart your System \n\rDo you want to restart it now?", "Zalrenix Drive Clone 2.0.0", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     PerformPowerTask.RunPowerTaskNow(PowerOption.Restart);
@@ -777,7 +777,7 @@ namespace PellaVan
                                         {
 
                                         }
-                                        if ((CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite || (CurrentCloningAction)CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite)
+                                        if (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.LocalAsImageWrite || CloneState.CProgress.State.CCloningAction == CurrentCloningAction.RemoteAsImageWrite)
                                         {
                                             try
                                             {
