@@ -335,38 +335,38 @@ namespace PellaVan
                     // then sets how much to read from sector 1 for the saved drive and partition
                     // description.
                     PerformCloning.ObjImageFileStr = ByteArrayToStructure(sctrRdr.ReadSector(0, 512));
-                    byte[] iobj = sctrRdr.ReadSector(1, PerformCloning.ObjImageFileStr.SourceStructSize);
-                    GetFullDriveInfoForFile iobj1 = GetFullDriveInfoForFile(iobj);
+                    byte[] driveInfoBuffer = sctrRdr.ReadSector(1, PerformCloning.ObjImageFileStr.SourceStructSize);
+                    GetFullDriveInfoForFile imageDriveInfo = GetFullDriveInfoForFile(driveInfoBuffer);
                     sctrRdr.Dispose();
                     TreeNode parent = new TreeNode("Zalrenix Drive Image");
                     // The tree has three levels: a root node, one node for the source drive shown
                     // as model[serial], and one node per saved partition using image index 2.
-                    parent.Nodes.Add(iobj1.SaveDriveInfo.SelectedDriveInfo.Model + "[" + iobj1.SaveDriveInfo.SelectedDriveInfo.SerialNumber + "]");
+                    parent.Nodes.Add(imageDriveInfo.SaveDriveInfo.SelectedDriveInfo.Model + "[" + imageDriveInfo.SaveDriveInfo.SelectedDriveInfo.SerialNumber + "]");
 
-                    for (int ICounter = 0; ICounter < iobj1.LogicalDrive.Length; ICounter++)
-                        parent.Nodes[0].Nodes.Add(iobj1.LogicalDrive[ICounter].CureentPartitionName, iobj1.LogicalDrive[ICounter].CureentPartitionName, 2);
+                    for (int ICounter = 0; ICounter < imageDriveInfo.LogicalDrive.Length; ICounter++)
+                        parent.Nodes[0].Nodes.Add(imageDriveInfo.LogicalDrive[ICounter].CureentPartitionName, imageDriveInfo.LogicalDrive[ICounter].CureentPartitionName, 2);
 
                     tree.Nodes.Add(parent);
                     // The action that made the image picks the restore action. A drive image
                     // becomes ImageToImage. A partition image becomes ImageToPartition, with its
                     // first saved partition as the source. For any other saved action the tree is
                     // filled but the action is not changed.
-                    if (iobj1.SaveDriveInfo.CCloningAction == CurrentCloningAction.DriveToImage)
+                    if (imageDriveInfo.SaveDriveInfo.CCloningAction == CurrentCloningAction.DriveToImage)
                     {
-                        CloneState.CProgress.SourceDriveInfo = iobj1.SaveDriveInfo.SelectedDriveInfo;
+                        CloneState.CProgress.SourceDriveInfo = imageDriveInfo.SaveDriveInfo.SelectedDriveInfo;
                         CurretnSouceType = CurrentSourceType.File;
 
                         CloneState.CProgress.State.CCloningAction = CurrentCloningAction.ImageToImage;
-                        LastCloingAction = iobj1.SaveDriveInfo.CCloningAction;
+                        LastCloingAction = imageDriveInfo.SaveDriveInfo.CCloningAction;
                         FillDriveList(PerformCloning.ObjImageFileStr.SourceTotalSector);
                     }
-                    else if (iobj1.SaveDriveInfo.CCloningAction == CurrentCloningAction.PartitionToImage)
+                    else if (imageDriveInfo.SaveDriveInfo.CCloningAction == CurrentCloningAction.PartitionToImage)
                     {
-                        CloneState.CProgress.SourcePartitionInformation = iobj1.LogicalDrive[0];
-                        CloneState.CProgress.SourceDriveInfo = iobj1.SaveDriveInfo.SelectedDriveInfo;
+                        CloneState.CProgress.SourcePartitionInformation = imageDriveInfo.LogicalDrive[0];
+                        CloneState.CProgress.SourceDriveInfo = imageDriveInfo.SaveDriveInfo.SelectedDriveInfo;
                         CurretnSouceType = CurrentSourceType.File;
                         CloneState.CProgress.State.CCloningAction = CurrentCloningAction.ImageToPartition;
-                        LastCloingAction = iobj1.SaveDriveInfo.CCloningAction;
+                        LastCloingAction = imageDriveInfo.SaveDriveInfo.CCloningAction;
                         // rb_FiletoPartition starts checked, and CheckedChanged fires only when
                         // the value changes. So this line re-runs the partition handler only if
                         // the user had picked drive restore earlier.

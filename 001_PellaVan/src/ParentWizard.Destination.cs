@@ -189,17 +189,17 @@ namespace PellaVan
 		/// </summary>
 		private void lvDestination_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			ListView.SelectedListViewItemCollection slvic = this.lvDestination.SelectedItems;
-			if (slvic == null || slvic.Count == 0)
+			ListView.SelectedListViewItemCollection selectedItems = this.lvDestination.SelectedItems;
+			if (selectedItems == null || selectedItems.Count == 0)
 			{
 				// When nothing is selected, Next is disabled so the wizard can't go on without a
 				// target.
 				this.btnNext.Enabled = false;
 				return;
 			}
-			System.Collections.IEnumerator myEnumerator = slvic.GetEnumerator();
+			System.Collections.IEnumerator myEnumerator = selectedItems.GetEnumerator();
 			myEnumerator.MoveNext();
-			ListViewItem ts = (ListViewItem)myEnumerator.Current;
+			ListViewItem selectedItem = (ListViewItem)myEnumerator.Current;
 			this.btnNext.ForeColor = Color.Black;
 
 			if (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.DriveToDrive || CloneState.CProgress.State.CCloningAction == CurrentCloningAction.NormalCoping && LastCloingAction == CurrentCloningAction.DriveToImage)
@@ -207,7 +207,7 @@ namespace PellaVan
 				for (int i = 0; i < Initiate.AlHardDrives.Count; i++)
 				{
 					FullDriveInfo f = (FullDriveInfo)Initiate.AlHardDrives[i];
-					if (f.Model + " (" + f.SerialNumber + ")" == ts.SubItems[1].Text + " (" + ts.SubItems[2].Text + ")")
+					if (f.Model + " (" + f.SerialNumber + ")" == selectedItem.SubItems[1].Text + " (" + selectedItem.SubItems[2].Text + ")")
 					{
 						CloneState.CProgress.DestinationDriveInfo = f;
 						break;
@@ -219,12 +219,12 @@ namespace PellaVan
 			{
 				// Reads back the tooltip written in FillPartitionList. A malformed tooltip makes
 				// the parse calls throw.
-				string[] detail = ts.ToolTipText.Split(',');
+				string[] detail = selectedItem.ToolTipText.Split(',');
 				long sectornumber = Int64.Parse(detail[0]);
-				int pn = Int32.Parse(detail[1]);
+				int parentDrive = Int32.Parse(detail[1]);
 				int index = Int32.Parse(detail[2]);
-				bool inomg = false;
-				PartitionInfo pi = ObjInitiate.GetCurrentPartition(sectornumber, ref index, pn, ref inomg);
+				bool found = false;
+				PartitionInfo pi = ObjInitiate.GetCurrentPartition(sectornumber, ref index, parentDrive, ref found);
 				CloneState.CProgress.DestinationPartitionInformation = pi;
 				// The destination range is the partition's start sector and its sector count, not
 				// an absolute end sector.
@@ -239,7 +239,7 @@ namespace PellaVan
 				for (int i = 0; i < Initiate.AlHardDrives.Count; i++)
 				{
 					FullDriveInfo f = (FullDriveInfo)Initiate.AlHardDrives[i];
-					if (f.Model == ts.SubItems[1].Text && f.SerialNumber == ts.SubItems[2].Text && ts.SubItems[0].Text.IndexOf(f.Index.ToString()) !=-1)
+					if (f.Model == selectedItem.SubItems[1].Text && f.SerialNumber == selectedItem.SubItems[2].Text && selectedItem.SubItems[0].Text.IndexOf(f.Index.ToString()) !=-1)
 					{
 						CloneState.CProgress.DestinationDriveInfo = f;
 						// Drive targets start at sector 63. The end is the byte size divided by
@@ -321,11 +321,11 @@ namespace PellaVan
 					break;
 			}
 			// Ending holds a sector count, so the fixed end is start plus count. Example: Starting
-			// 63 and Ending 1000 give FixSString 63 and FixSEnding 1063.
-			FixSString = CloneState.CProgress.State.Source.Starting;
+			// 63 and Ending 1000 give FixSStarting 63 and FixSEnding 1063.
+			FixSStarting = CloneState.CProgress.State.Source.Starting;
 			FixSEnding = CloneState.CProgress.State.Source.Starting + CloneState.CProgress.State.Source.Ending;
 
-			FixDString = CloneState.CProgress.State.Destination.Starting;
+			FixDStarting = CloneState.CProgress.State.Destination.Starting;
 			FixDEnding = CloneState.CProgress.State.Destination.Starting + CloneState.CProgress.State.Destination.Ending;
 
 			// Sector mode uses the fixed values directly. With the example above, the source start
@@ -342,9 +342,9 @@ namespace PellaVan
 					if (CloneState.CProgress.State.CCloningAction == CurrentCloningAction.ImageToDrive || CloneState.CProgress.State.CCloningAction == CurrentCloningAction.PartitionToDrive)
 						this.num_DestinatonStart.Minimum = 0;
 					else
-						this.num_DestinatonStart.Minimum = FixDString;
+						this.num_DestinatonStart.Minimum = FixDStarting;
 
-					this.num_SourceStart.Minimum = FixSString;
+					this.num_SourceStart.Minimum = FixSStarting;
 					
 					this.num_SoruceEnd.Maximum = FixSEnding;
 					this.num_DestinationEnd.Maximum = FixDEnding;
@@ -379,8 +379,8 @@ namespace PellaVan
 					// Converts sectors to MB as sectors × 512 / 1,048,576, so 2048 sectors become
 					// 1 MB. The product is computed in the field's own type before the cast to
 					// decimal.
-					this.num_DestinatonStart.Minimum = ((decimal)(FixDString * 512) / (1024 * 1024));
-					this.num_SourceStart.Minimum = ((decimal)(FixSString * 512) / (1024 * 1024));
+					this.num_DestinatonStart.Minimum = ((decimal)(FixDStarting * 512) / (1024 * 1024));
+					this.num_SourceStart.Minimum = ((decimal)(FixSStarting * 512) / (1024 * 1024));
 					this.num_SoruceEnd.Maximum =  ((decimal)(FixSEnding * 512) / (1024 * 1024));
 					this.num_DestinationEnd.Maximum = ((decimal)(FixDEnding * 512) / (1024 * 1024));
 
@@ -409,8 +409,8 @@ namespace PellaVan
 					this.rb_EditGB.Checked = true;
 					ES = EditSector.GB;
 					// GB uses a divisor of 1,073,741,824, so 2,097,152 sectors become 1 GB.
-					this.num_DestinatonStart.Minimum = ((decimal)(FixDString * 512) / (1024 * 1024 * 1024));
-					this.num_SourceStart.Minimum = ((decimal)(FixSString * 512) / (1024 * 1024 * 1024));
+					this.num_DestinatonStart.Minimum = ((decimal)(FixDStarting * 512) / (1024 * 1024 * 1024));
+					this.num_SourceStart.Minimum = ((decimal)(FixSStarting * 512) / (1024 * 1024 * 1024));
 					this.num_SoruceEnd.Maximum =  ((decimal)(FixSEnding * 512) / (1024 * 1024 * 1024));
 					this.num_DestinationEnd.Maximum = ((decimal)(FixDEnding * 512) / (1024 * 1024 * 1024));
 
@@ -621,8 +621,8 @@ namespace PellaVan
 		{
 			try
 			{
-				ListViewItem ts = this.lvDestination.GetItemAt(e.X, e.Y);
-				if (ts == null)
+				ListViewItem clickedItem = this.lvDestination.GetItemAt(e.X, e.Y);
+				if (clickedItem == null)
 				{
 					this.btnNext.Enabled = false;
 				}

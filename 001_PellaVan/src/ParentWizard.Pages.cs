@@ -131,7 +131,7 @@ namespace PellaVan
                     // three times with integer division. For example, a source range of 2,000,000
                     // sectors is 1,024,000,000 bytes, which truncates to 0 GB, so the GB unit
                     // option is hidden.
-                    if (((FixSEnding - FixSString) * 512) / 1024 / 1024 / 1024 <= 0 || ((FixDEnding-FixDString)*512)/1024/1024/1024 <=0)
+                    if (((FixSEnding - FixSStarting) * 512) / 1024 / 1024 / 1024 <= 0 || ((FixDEnding-FixDStarting)*512)/1024/1024/1024 <=0)
                         rb_EditGB.Visible = false;
                     btnNext.Enabled = true;
                     this.Controls.Add(panel_EditSector);
@@ -452,16 +452,16 @@ namespace PellaVan
         /// </summary>
         public ArrayList GetFullPartitionInfoOfDrive(int dirveNumber)
         {
-            ArrayList j = new ArrayList();
+            ArrayList partitions = new ArrayList();
             for (int i = 0; i < Initiate.PartitionList.Count; i++)
             {
                 PartitionInfo info = (PartitionInfo)Initiate.PartitionList[i];
                 if (info.ParentDrive == dirveNumber)
                 {
-                    j.Add(info);
+                    partitions.Add(info);
                 }
             }
-            return j;
+            return partitions;
         }
 
         public void FillDriveListForPartitionClon()
@@ -605,8 +605,8 @@ namespace PellaVan
                 try
                 {
                     ES = EditSector.Sector;
-                    num_DestinatonStart.Minimum = FixDString;
-                    num_SourceStart.Minimum = FixSString;
+                    num_DestinatonStart.Minimum = FixDStarting;
+                    num_SourceStart.Minimum = FixSStarting;
                     num_SoruceEnd.Maximum = FixSEnding;
                     num_DestinationEnd.Maximum = FixDEnding;
                     // Keeping the source end at least one above the source start, and the start at
@@ -642,8 +642,8 @@ namespace PellaVan
                 try
                 {
                     ES = EditSector.MB;
-                    num_DestinatonStart.Minimum = FixDString * 512 / (1024 * 1024);
-                    num_SourceStart.Minimum = FixSString * 512 / (1024 * 1024);
+                    num_DestinatonStart.Minimum = FixDStarting * 512 / (1024 * 1024);
+                    num_SourceStart.Minimum = FixSStarting * 512 / (1024 * 1024);
                     num_SoruceEnd.Maximum = FixSEnding * 512 / (1024 * 1024);
                     num_DestinationEnd.Maximum = FixDEnding * 512 / (1024 * 1024);
                     num_SoruceEnd.Minimum = num_SourceStart.Minimum + 1;
@@ -674,8 +674,8 @@ namespace PellaVan
                 {
 
                     ES = EditSector.GB;
-                    num_DestinatonStart.Minimum = FixDString * 512 / (1024 * 1024 * 1024);
-                    num_SourceStart.Minimum = FixSString * 512 / (1024 * 1024 * 1024);
+                    num_DestinatonStart.Minimum = FixDStarting * 512 / (1024 * 1024 * 1024);
+                    num_SourceStart.Minimum = FixSStarting * 512 / (1024 * 1024 * 1024);
                     num_SoruceEnd.Maximum = FixSEnding * 512 / (1024 * 1024 * 1024);
                     num_DestinationEnd.Maximum = FixDEnding * 512 / (1024 * 1024 * 1024);
                     num_SoruceEnd.Minimum = num_SourceStart.Minimum + 1;
