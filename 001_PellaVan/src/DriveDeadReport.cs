@@ -14,7 +14,7 @@ namespace PellaVan
 {
     public partial class DriveDeadReport : Form
     {
-        readonly bool _tempVal;
+        readonly bool _fromCancel;
         /// <summary>
         /// Defaults to DoNothing, so a form closed without any button press reports the same as the
         /// Do Nothing button.
@@ -22,9 +22,9 @@ namespace PellaVan
         public DeadDriveAction CurrentAction = DeadDriveAction.DoNothing;
         public long CurrentSector;
 
-        public bool TempVal
+        public bool FromCancel
         {
-            get { return _tempVal; }
+            get { return _fromCancel; }
         }
 
         public DriveDeadReport()
@@ -32,10 +32,10 @@ namespace PellaVan
             InitializeComponent();
         }
 
-        /// <param name="tempVal"></param>
-        public DriveDeadReport(bool tempVal)
+        /// <param name="fromCancel"></param>
+        public DriveDeadReport(bool fromCancel)
         {
-            this._tempVal = tempVal;
+            this._fromCancel = fromCancel;
             InitializeComponent();
 
             // These override the designer texts; the parameterless constructor keeps the designer

@@ -1495,7 +1495,7 @@ namespace PellaVan
     /// <returns>return sorted list of the entries keyed by sector number</returns>
     public static SortedList GetSortedArrayListofGivenObject(byte[] driveArray, CompressFileInformation tempObject)
     {
-      var tempArrayList = new SortedList();
+      var lookupTable = new SortedList();
       int structSize = Marshal.SizeOf(tempObject);
       var tempPtr = Marshal.AllocHGlobal(structSize);
       var ptrBuffer = new byte[structSize];
@@ -1508,22 +1508,20 @@ namespace PellaVan
           Marshal.Copy(ptrBuffer, 0, tempPtr, ptrBuffer.Length);
           StructToBuffer.ByteArrayToStructure(ptrBuffer, ref obj);
           tempObject = (CompressFileInformation) obj;
-          tempArrayList.Add(tempObject.SectorNumber, tempObject);
+          lookupTable.Add(tempObject.SectorNumber, tempObject);
         }
         catch
         {
           try
           {
-            if (tempArrayList.Contains(tempObject.SectorNumber))
+            if (lookupTable.Contains(tempObject.SectorNumber))
             {
-              int numberfindAt = tempArrayList.IndexOfKey(tempObject.SectorNumber);
-              var tempOb = (CompressFileInformation) tempArrayList.GetByIndex(numberfindAt);
-              bool tempBool = false;
-              tempBool = tempObject.NumberOfSector >= tempOb.NumberOfSector;
-              if (tempBool)
+              int numberfindAt = lookupTable.IndexOfKey(tempObject.SectorNumber);
+              var storedEntry = (CompressFileInformation) lookupTable.GetByIndex(numberfindAt);
+              if (tempObject.NumberOfSector >= storedEntry.NumberOfSector)
               {
-                tempArrayList.RemoveAt(numberfindAt);
-                tempArrayList.Add(tempObject.SectorNumber, tempObject);
+                lookupTable.RemoveAt(numberfindAt);
+                lookupTable.Add(tempObject.SectorNumber, tempObject);
               }
             }
           }
@@ -1532,7 +1530,7 @@ namespace PellaVan
           }
         }
       }
-      return tempArrayList;
+      return lookupTable;
     }
 
     /// <summary>
@@ -2024,15 +2022,15 @@ namespace PellaVan
       bool isRunForloop = true;
       long tempDestinationCout = 0;
       var tempCompressFileInformantion = (CompressFileInformation) _compressImageInfo.GetByIndex(0);
-      long tempDistanVariable = tempCompressFileInformantion.SectorNumber;
+      long firstSectorNumber = tempCompressFileInformantion.SectorNumber;
       for (int forloop = 0; forloop < _compressImageInfo.Values.Count; forloop++)
       {
-        var tempTempCompressFileInformantion = (CompressFileInformation) _compressImageInfo.GetByIndex(forloop);
+        var currentEntry = (CompressFileInformation) _compressImageInfo.GetByIndex(forloop);
         // On resume, entries before the saved source position are skipped. The index still
         // advances so that it keeps matching the loop.
         if (CProgress.State.CCloningType == CurrentCloningType.Resume)
         {
-          if (tempTempCompressFileInformantion.SectorNumber < CProgress.State.Source.Current)
+          if (currentEntry.SectorNumber < CProgress.State.Source.Current)
           {
             _compressDataIndex++;
             continue;
@@ -2071,7 +2069,7 @@ namespace PellaVan
             if (CProgress.State.CNormalCloneType.CurrentMode ==CMode.Backward)
             {
               tempDestination = CProgress.State.Destination.Starting + CProgress.State.Source.Ending;
-              tempDestination -= tempTempCompressFileInformantion.NumberOfSector;
+              tempDestination -= currentEntry.NumberOfSector;
               if (ObjImageFileStr.ImageCloneMode == CMode.Backward) tempDestination++;
             }
             else tempDestination = destinationStarting;
@@ -2086,26 +2084,26 @@ namespace PellaVan
             if ((_compressDataIndex - 1) >= 0)
             {
               tempCompFileInfoLast = (CompressFileInformation) _compressImageInfo.GetByIndex(_compressDataIndex - 1);
-              if (tempTempCompressFileInformantion.NumberOfSector != tempCompFileInfoLast.NumberOfSector)
+              if (currentEntry.NumberOfSector != tempCompFileInfoLast.NumberOfSector)
               {
                 // When sizes differ, the destination is reset to the base plus the entry's offset
                 // from the first entry. This is the same mapping as the forward case, worked out
                 // from the other side.
-                tempDestination -= tempDistanVariable - tempTempCompressFileInformantion.SectorNumber -
+                tempDestination -= firstSectorNumber - currentEntry.SectorNumber -
                                    (tempDestinationCout - tempDestination);
 
               }
               else
               {
-                tempDestination -= tempTempCompressFileInformantion.NumberOfSector;
+                tempDestination -= currentEntry.NumberOfSector;
               }
             }
-            else tempDestination -= tempTempCompressFileInformantion.NumberOfSector;
+            else tempDestination -= currentEntry.NumberOfSector;
           }
 
         }
-        _isWriteSucessfull = Cloning(tempTempCompressFileInformantion.SectorNumber,
-                                    (uint) tempTempCompressFileInformantion.NumberOfSector, tempDestination, 500);
+        _isWriteSucessfull = Cloning(currentEntry.SectorNumber,
+                                    (uint) currentEntry.NumberOfSector, tempDestination, 500);
         if (StopAllCloningTaskNow)
           return;
         // A failed entry is tried once more with probing turned on, so a write failure now gets
@@ -2115,7 +2113,7 @@ namespace PellaVan
           if (StopAllCloningTaskNow)
             return;
           _isBadArarCloinginProgress = true;
-          Cloning(tempTempCompressFileInformantion.SectorNumber, (uint) tempTempCompressFileInformantion.NumberOfSector,
+          Cloning(currentEntry.SectorNumber, (uint) currentEntry.NumberOfSector,
                   tempDestination, 500);
           if (StopAllCloningTaskNow)
             return;
@@ -2129,20 +2127,20 @@ namespace PellaVan
           if ((_compressDataIndex + 1) < _compressImageInfo.Count)
           {
             tempCompFileInfoLast = (CompressFileInformation) _compressImageInfo.GetByIndex(_compressDataIndex + 1);
-            if (tempTempCompressFileInformantion.SectorNumber == tempCompFileInfoLast.SectorNumber)
+            if (currentEntry.SectorNumber == tempCompFileInfoLast.SectorNumber)
               continue;
-            if (tempTempCompressFileInformantion.NumberOfSector != tempCompFileInfoLast.NumberOfSector)
+            if (currentEntry.NumberOfSector != tempCompFileInfoLast.NumberOfSector)
             {
-              tempDestination += tempCompFileInfoLast.SectorNumber - tempDistanVariable -
+              tempDestination += tempCompFileInfoLast.SectorNumber - firstSectorNumber -
                                  (tempDestination - tempDestinationCout);
 
             }
             else
             {
-              tempDestination += tempTempCompressFileInformantion.NumberOfSector;
+              tempDestination += currentEntry.NumberOfSector;
             }
           }
-          else tempDestination += tempTempCompressFileInformantion.NumberOfSector;
+          else tempDestination += currentEntry.NumberOfSector;
         }
         if (_isDemoLimitOver)
           return;
@@ -2505,17 +2503,17 @@ namespace PellaVan
       _tempSectorCheck = 0;
       _isLastCloneBadArea = true;
       long startingBadArea = 0;
-      long destinationDestination = currentDestinationSectorNumber;
+      long destinationSector = currentDestinationSectorNumber;
 
-      long tempjunpVariable;
+      long probeEndSector;
       // Example: a probe from 10,751 with 512-sector blocks goes down to 10,151, and the next
       // block then starts at 9,639.
       if (currentSourceSectorNumber - (_numberOfSectorRead + 88) < soruceEndSector)
-        tempjunpVariable = soruceEndSector;
-      else tempjunpVariable = currentSourceSectorNumber - (_numberOfSectorRead + 88);
+        probeEndSector = soruceEndSector;
+      else probeEndSector = currentSourceSectorNumber - (_numberOfSectorRead + 88);
 
       for (long bsector = currentSourceSectorNumber;
-           (bsector >= tempjunpVariable); bsector--)
+           (bsector >= probeEndSector); bsector--)
       {
         // The counters are reset every 100 probed sectors, so only bad sectors close together
         // trigger a jump.
@@ -2531,7 +2529,7 @@ namespace PellaVan
              soruceStartingSector > currentSourceSectorNumber - jumpSize) &&
             !_driveDeadFound)
         {
-          if (!Cloning(bsector, 1, destinationDestination, 500))
+          if (!Cloning(bsector, 1, destinationSector, 500))
           {
             if (StopAllCloningTaskNow)
               return false;
@@ -2583,14 +2581,14 @@ namespace PellaVan
             if ( jumpSize > 5)
             {
               currentDestinationSectorNumber = TakeJump(out currentSourceSectorNumber, bsector, jumpSize,
-                                                        destinationDestination,
+                                                        destinationSector,
                                                         CProgress.State.CCloneCycle, CMode.Backward);
               isPerformJump = true;
               return true;
             }
             _tempSectorCheck = 0;
           }
-          destinationDestination--;
+          destinationSector--;
         }
         else
         {
@@ -2614,7 +2612,7 @@ namespace PellaVan
       }
       else
       {
-        currentSourceSectorNumber = tempjunpVariable;
+        currentSourceSectorNumber = probeEndSector;
         currentDestinationSectorNumber = currentDestinationSectorNumber - (_numberOfSectorRead + 88);
       }
       currentSourceSectorNumber = currentSourceSectorNumber - _numberOfSectorRead;
@@ -2912,14 +2910,14 @@ namespace PellaVan
       int successfulClone = 0;
       long startingBadArea = 0;
       _isBadArarCloinginProgress = true;
-      long destinationDestination = currentDestinationSectorNumber;
+      long destinationSector = currentDestinationSectorNumber;
 
-      long tempjunpVariable;
+      long probeEndSector;
       if (currentSourceSectorNumber + (_numberOfSectorRead + 88) < soruceEndSector)
-        tempjunpVariable = currentSourceSectorNumber + _numberOfSectorRead + 88;
-      else tempjunpVariable = currentSourceSectorNumber + (soruceEndSector - currentSourceSectorNumber);
+        probeEndSector = currentSourceSectorNumber + _numberOfSectorRead + 88;
+      else probeEndSector = currentSourceSectorNumber + (soruceEndSector - currentSourceSectorNumber);
 
-      for (long bsector = currentSourceSectorNumber; bsector <= (tempjunpVariable); bsector++)
+      for (long bsector = currentSourceSectorNumber; bsector <= (probeEndSector); bsector++)
       {
         if (readSectorCount % 100 == 0)
         {
@@ -2934,7 +2932,7 @@ namespace PellaVan
                 return false;
             if (_isDemoLimitOver)
                 return false;
-            if (!Cloning(bsector, 1, destinationDestination, 500))
+            if (!Cloning(bsector, 1, destinationSector, 500))
           {
             if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
               return false;
@@ -2980,14 +2978,14 @@ namespace PellaVan
             if (jumpSize > 5)
             {
               currentDestinationSectorNumber = TakeJump(out currentSourceSectorNumber, bsector, jumpSize,
-                                                   destinationDestination,
+                                                   destinationSector,
                                                    CProgress.State.CCloneCycle, CMode.Forward);
               isPerformJump = true;
               return true;
             }
             _tempSectorCheck = 0;
           }
-          destinationDestination++;
+          destinationSector++;
         }
         else
         {
@@ -3813,34 +3811,34 @@ namespace PellaVan
         _gui.Start();
       }
       _isSaveReportFile = true;
-      var secoundArrayList = new string[4];
-      var tempString = new Reportstruct();
-      secoundArrayList[0] = sourceSectorNumber.ToString();
-      tempString.SourceSectorNumber = secoundArrayList[0];
-      secoundArrayList[1] = destinationSectorNumber.ToString();
-      tempString.DestinationSectorNumber = secoundArrayList[1];
-      secoundArrayList[2] = action;
-      tempString.Action = secoundArrayList[2];
+      var row = new string[4];
+      var reportEntry = new Reportstruct();
+      row[0] = sourceSectorNumber.ToString();
+      reportEntry.SourceSectorNumber = row[0];
+      row[1] = destinationSectorNumber.ToString();
+      reportEntry.DestinationSectorNumber = row[1];
+      row[2] = action;
+      reportEntry.Action = row[2];
       if (!_isJumpCloningStart)
       {
-        secoundArrayList[3] = currentNormalCloneType == CMode.Forward ? "Forward Cloning" : "Backward Cloning";
+        row[3] = currentNormalCloneType == CMode.Forward ? "Forward Cloning" : "Backward Cloning";
       }
       else
       {
-        secoundArrayList[3] = currentNormalCloneType == CMode.Forward ? "Backward Cloning" : "Forward Cloning";
+        row[3] = currentNormalCloneType == CMode.Forward ? "Backward Cloning" : "Forward Cloning";
       }
 
-      tempString.CloneMode = secoundArrayList[3];
+      reportEntry.CloneMode = row[3];
       var tempObjectSave = new SaveLongReportVal
                              {
-                               soruceSectorNumber = secoundArrayList[0],
-                               destinationSectorNumber = secoundArrayList[1],
-                               dislayMessage = secoundArrayList[2],
-                               currentCloningMode = secoundArrayList[3]
+                               soruceSectorNumber = row[0],
+                               destinationSectorNumber = row[1],
+                               dislayMessage = row[2],
+                               currentCloningMode = row[3]
                              };
 
 
-      ListViewDelegate.FillList(CProgress.LvShowCloneReprot, secoundArrayList);
+      ListViewDelegate.FillList(CProgress.LvShowCloneReprot, row);
 
       CloningInformation.LogInfo.Add(tempObjectSave);
       _isSaveReportFile = false;
