@@ -80,7 +80,7 @@ namespace PellaVan
     /// watch the stop flags, and CurrentBadSectorMove leaves the area untouched.
     /// </summary>
     private bool _driveDeadFound;
-    private Thread _gui;
+    private Thread _refreshThread;
     private bool _isAbrotPressInDestinationCloning;
     /// <summary>
     /// True while a failing block is being probed one sector at a time. BadSectorFoundWhileCloning
@@ -132,9 +132,9 @@ namespace PellaVan
     /// marking anything complete.
     /// </summary>
     public bool StopAllCloningTaskNow;
-    private SectorReader[] _tempDestPart;
+    private SectorReader[] _destinationVolumes;
     private byte[] _tempImageInfo;
-    private SectorReader _tempPartitionInfo;
+    private SectorReader _destinationVolume;
     /// <summary>
     /// Newly recorded bad sectors within the current probe window. It is reset every 100 probed
     /// sectors. Reaching badSectorJumpRange triggers a jump when jumps are enabled.
@@ -290,8 +290,8 @@ namespace PellaVan
       _firstTimeSpan = new TimeSpan(StartTime.Day, StartTime.Hour, StartTime.Minute, StartTime.Second);
       // A background thread, so it does not keep the process alive. Several loops restart it if
       // they find it aborted.
-      _gui = new Thread(UpdateGui) { IsBackground = true };
-      _gui.Start();
+      _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+      _refreshThread.Start();
 
       // Kept so the final "complete" log line uses the mode the run started with, even though the
       // skipped-area phase reverses the global mode.
@@ -840,10 +840,10 @@ namespace PellaVan
             return;
           // The refresh thread is restarted if it was aborted, so long retry loops keep updating
           // the screen.
-          if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+          if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
           {
-            _gui = new Thread(UpdateGui) { IsBackground = true };
-            _gui.Start();
+            _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+            _refreshThread.Start();
           }
           CProgress.State.Index = strartingIndex;
           var tempObject = (GetBadSectorInformation) CloningInformation.BadSectorInfo[strartingIndex];
@@ -934,10 +934,10 @@ namespace PellaVan
         for (; index + _numberOfSectorRead <= sourceEnding; index += _numberOfSectorRead)
         {
           
-          if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+          if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
           {
-            _gui = new Thread(UpdateGui) { IsBackground = true };
-            _gui.Start();
+            _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+            _refreshThread.Start();
           }
           // The main form's stop request is honoured here as well as the local stop flag, since
           // zero-fill can take long.
@@ -1430,10 +1430,10 @@ namespace PellaVan
         // even if the read hangs.
         CProgress.State.Source.Current = sourceSectorNumber;
         CProgress.State.Destination.Current = destinationSectorNumber;
-        if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+        if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
         {
-          _gui = new Thread(UpdateGui) { IsBackground = true };
-          _gui.Start();
+          _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+          _refreshThread.Start();
         }
         // Image sources are read by lookup index, not by sector, so _compressDataIndex must match
         // sourceSectorNumber here.
@@ -1794,13 +1794,13 @@ namespace PellaVan
         if (CProgress.State.CCloningAction == CurrentCloningAction.PartitionToPartition ||
             CProgress.State.CCloningAction == CurrentCloningAction.FileToPartition)
         {
-          _tempPartitionInfo.Dispose();
+          _destinationVolume.Dispose();
           // The letter is the first character of the partition name. Example: "E (Data)" becomes
           // "E:".
-          _tempPartitionInfo = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.
+          _destinationVolume = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.
                                                   Substring(0, 1).TrimEnd() + ":");
             _writeDestination.UnmountDevice(_writeDestination.HDevice);
-          _tempPartitionInfo.UnmountDevice(_tempPartitionInfo.HDevice);
+          _destinationVolume.UnmountDevice(_destinationVolume.HDevice);
         }
         else if (CProgress.State.CCloningAction == CurrentCloningAction.DriveToDrive ||
                  CProgress.State.CCloningAction == CurrentCloningAction.FileToFile ||
@@ -1810,11 +1810,11 @@ namespace PellaVan
           ArrayList driveAllPartition = ParentWizard.MirrorImage.GetPartitionOfDrive(CProgress.DestinationDriveInfo.Index);
           if (driveAllPartition.Count > 0)
           {
-            _tempDestPart = new SectorReader[driveAllPartition.Count];
-            for (int index = 0; index < _tempDestPart.Length; index++)
+            _destinationVolumes = new SectorReader[driveAllPartition.Count];
+            for (int index = 0; index < _destinationVolumes.Length; index++)
             {
-                _tempDestPart[index] = new SectorReader(driveAllPartition[index] + ":");
-                _tempDestPart[index].UnmountDevice(_tempDestPart[index].HDevice);
+                _destinationVolumes[index] = new SectorReader(driveAllPartition[index] + ":");
+                _destinationVolumes[index].UnmountDevice(_destinationVolumes[index].HDevice);
             }
           }
         }
@@ -2036,10 +2036,10 @@ namespace PellaVan
             continue;
           }
         }
-        if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+        if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
         {
-          _gui = new Thread(UpdateGui) { IsBackground = true };
-          _gui.Start();
+          _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+          _refreshThread.Start();
         }
         CompressFileInformation tempCompFileInfoLast;
         // Only the first processed entry fixes the starting destination. Backward runs count down
@@ -2318,10 +2318,10 @@ namespace PellaVan
       while (tempCount - _numberOfSectorRead > sourceEnding)
       {
         isWriteZeroCalled = true;
-        if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+        if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
         {
-          _gui = new Thread(UpdateGui) { IsBackground = true };
-          _gui.Start();
+          _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+          _refreshThread.Start();
         }
         if (_isDemoLimitOver)
           return true;
@@ -2799,14 +2799,14 @@ namespace PellaVan
       // the range end.
       while (tempCount + _numberOfSectorRead <= sourceEnding)
       {
-        if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+        if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
         {
-          _gui = new Thread(UpdateGui) { IsBackground = true };
-            _gui.Start();
+          _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+            _refreshThread.Start();
         }
-        else if (_gui.ThreadState == System.Threading.ThreadState.Stopped)
+        else if (_refreshThread.ThreadState == System.Threading.ThreadState.Stopped)
         {
-          _gui.Start();
+          _refreshThread.Start();
         }
         if (_isDemoLimitOver) return true;
         if (StopAllCloningTaskNow || IsWriteZeroRequest || _isDemoLimitOver)
@@ -3158,11 +3158,11 @@ namespace PellaVan
       }
       if (CProgress.State.CCloningAction == CurrentCloningAction.DriveToDrive)
       {
-        _tempPartitionInfo = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.Substring(0, 1).TrimEnd() + ":");
-        _tempPartitionInfo.UnmountDevice(_tempPartitionInfo.HDevice);
+        _destinationVolume = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.Substring(0, 1).TrimEnd() + ":");
+        _destinationVolume.UnmountDevice(_destinationVolume.HDevice);
       }
-      _tempPartitionInfo = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.Substring(0, 1).TrimEnd() + ":");
-      _tempPartitionInfo.UnmountDevice(_tempPartitionInfo.HDevice);
+      _destinationVolume = new SectorReader(CProgress.DestinationPartitionInformation.CureentPartitionName.Substring(0, 1).TrimEnd() + ":");
+      _destinationVolume.UnmountDevice(_destinationVolume.HDevice);
       CurrentNormalCloneType();
       if (StopAllCloningTaskNow)
         return;
@@ -3187,7 +3187,7 @@ namespace PellaVan
       }
       // Both handles are released before the final log, so the volume is no longer held when
       // chkdsk starts.
-      _tempPartitionInfo.Dispose();
+      _destinationVolume.Dispose();
       _writeDestination.Dispose();
       if (!_isDemoLimitOver)
       {
@@ -3611,7 +3611,7 @@ namespace PellaVan
             }
             try
             {
-              _gui.Abort();
+              _refreshThread.Abort();
             }
             catch (Exception)
             {
@@ -3805,10 +3805,10 @@ namespace PellaVan
     private void ShowLogReport(long sourceSectorNumber, long destinationSectorNumber, string action,
                                CMode currentNormalCloneType)
     {
-      if (_gui.ThreadState == System.Threading.ThreadState.Aborted)
+      if (_refreshThread.ThreadState == System.Threading.ThreadState.Aborted)
       {
-        _gui = new Thread(UpdateGui) { IsBackground = true };
-        _gui.Start();
+        _refreshThread = new Thread(UpdateGui) { IsBackground = true };
+        _refreshThread.Start();
       }
       _isSaveReportFile = true;
       var row = new string[4];
