@@ -13,7 +13,7 @@ namespace App.Recovery
 		protected string DevicePath;
 		protected Socket Socket;
 		protected RemoteSession DeviceStream;
-		protected Class34 Host;
+		protected LocalDrive Host;
 		public DiskReader2.DiskReadState ReadState;
 		[DllImport("kernel32", EntryPoint="CreateFile", SetLastError=true)]
 		public static extern int CreateFile(string fileName, uint desiredAccess, uint shareMode, uint securityAttributes, uint creationDisposition, uint flagsAndAttributes, uint templateFile);
@@ -39,14 +39,14 @@ namespace App.Recovery
         public string OsVersion = "Win98";
         #endregion
         #region Constructors
-        public DiskReader2(string devicePath, Class34 host)
+        public DiskReader2(string devicePath, LocalDrive host)
 		{
 			Host = host;
 			this.imageHeader = default(DiskImage.ImageHeader);
 			this.imageHeader.long_2 = 0L;
 			this.Open(devicePath, this.imageHeader);
 		}
-		public DiskReader2(string devicePath, Class34 host, DiskImage.ImageHeader header)
+		public DiskReader2(string devicePath, LocalDrive host, DiskImage.ImageHeader header)
 		{
 			Host = host;
 			this.Open(devicePath, header);

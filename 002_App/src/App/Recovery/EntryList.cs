@@ -14,7 +14,7 @@ namespace App.Recovery
             return this.entries.Count;
         }
 
-        public void method_1(Struct63 key, NodeEntry entry)
+        public void method_1(ObjectKey key, NodeEntry entry)
         {
             this.entries[key] = entry;
         }
@@ -24,7 +24,7 @@ namespace App.Recovery
             this.entries.SetByIndex(index, entry);
         }
 
-        public int method_4(Struct63 key)
+        public int method_4(ObjectKey key)
         {
             return this.entries.IndexOfKey(key);
         }

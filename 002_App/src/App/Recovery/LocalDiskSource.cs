@@ -8,11 +8,11 @@ namespace App.Recovery
     /// </summary>
     internal class LocalDiskSource : DiskReader2
     {
-        public LocalDiskSource(string device, Class34 host) : base(device, host)
+        public LocalDiskSource(string device, LocalDrive host) : base(device, host)
         {
         }
 
-        public LocalDiskSource(string device, Class34 host, DiskImage.ImageHeader header) : base(device, host, header)
+        public LocalDiskSource(string device, LocalDrive host, DiskImage.ImageHeader header) : base(device, host, header)
         {
         }
 

@@ -20,8 +20,8 @@ namespace App.Recovery
         public DateTime dateTime_0;
         public DateTime dateTime_1;
         public DateTime dateTime_2;
-        public Struct63 struct63_0;
-        public Struct63 struct63_1;
+        public ObjectKey struct63_0;
+        public ObjectKey struct63_1;
         public SortedList sortedList_0;
         public ArrayList arrayList_0;
     }

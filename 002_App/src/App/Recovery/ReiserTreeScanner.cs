@@ -232,9 +232,9 @@ namespace App.Recovery
                         inode.Blocks = (*oldStat).NextAttributeId;
                         inode.Extension.Value = (*oldStat).Reference.Value;
                     }
-                    entry.dateTime_0 = Class35.smethod_0(inode.Blocks);
-                    entry.dateTime_1 = Class35.smethod_0(inode.ModifyTime);
-                    entry.dateTime_2 = Class35.smethod_0(inode.ChangeTime);
+                    entry.dateTime_0 = UnixTime.ToDateTime(inode.Blocks);
+                    entry.dateTime_1 = UnixTime.ToDateTime(inode.ModifyTime);
+                    entry.dateTime_2 = UnixTime.ToDateTime(inode.ChangeTime);
                     entry.long_0 = (long)inode.Size;
                     entry.enum3_0 = (UnixFileType)(61440 & (int)inode.Mode);
                     if (entry.enum3_0 == UnixFileType.Directory)
@@ -266,7 +266,7 @@ namespace App.Recovery
             entry.ulong_1 = key.uint_1;
             int offset = 0;
             int end = (int)head.ushort_0;
-            Struct63 entryKey = default(Struct63);
+            ObjectKey entryKey = default(ObjectKey);
             entryKey.ulong_0 = entry.ulong_1;
             entryKey.ulong_1 = (ulong)blockNumber;
             byte* start = itemBody;
@@ -280,7 +280,7 @@ namespace App.Recovery
                         break;
                     }
                     IndexHeader* header = (IndexHeader*)(headers + offset);
-                    Struct13 child = default(Struct13);
+                    DirectoryEntry child = default(DirectoryEntry);
                     int nameLength = end - (int)(*header).Level;
                     if (nameLength < 0)
                     {
@@ -364,7 +364,7 @@ namespace App.Recovery
 
         private void LinkToParent(NodeEntry entry)
         {
-            Struct17 link = default(Struct17);
+            ParentLink link = default(ParentLink);
             link.struct63_0 = entry.struct63_1;					// Parent's Object Info
             link.struct63_1 = entry.struct63_0;					// This File's Object Info
             if (link.struct63_0.ulong_0 != 0UL && link.struct63_0.ulong_1 != 0UL && link.struct63_1.ulong_0 != 0UL && link.struct63_1.ulong_1 != 0UL)

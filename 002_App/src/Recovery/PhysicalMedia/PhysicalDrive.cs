@@ -97,9 +97,9 @@ namespace Recovery.PhysicalMedia
             return smethod_4(device) && Headers.ObjectStore.smethod_0(SessionKey(device)) is RemoteSession;
         }
 
-        public static Class34 smethod_1(string device)
+        public static LocalDrive smethod_1(string device)
         {
-            return new Class34();
+            return new LocalDrive();
         }
 
         public static long smethod_7(string device)

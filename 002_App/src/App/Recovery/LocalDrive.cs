@@ -3,7 +3,7 @@ namespace App.Recovery
     /// <summary>
     /// The local physical drive that PhysicalDrive.smethod_1 hands to a LocalDiskSource.
     /// </summary>
-    internal class Class34
+    internal class LocalDrive
     {
     }
 }

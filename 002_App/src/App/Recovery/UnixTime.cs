@@ -5,9 +5,9 @@ namespace App.Recovery
     /// <summary>
     /// Times as ReiserFS keeps them: seconds since 1970-01-01 (UTC).
     /// </summary>
-    internal class Class35
+    internal class UnixTime
     {
-        public static DateTime smethod_0(uint seconds)
+        public static DateTime ToDateTime(uint seconds)
         {
             return new DateTime(1970, 1, 1).AddSeconds(seconds);
         }
