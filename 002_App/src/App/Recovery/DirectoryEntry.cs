@@ -5,8 +5,8 @@ namespace App.Recovery
     /// </summary>
     internal struct DirectoryEntry
     {
-        public string string_0;
-        public ulong ulong_0;
-        public ulong ulong_1;
+        public string Name;
+        public ulong ObjectId;
+        public ulong ParentId;
     }
 }

@@ -9,27 +9,27 @@ namespace App.Recovery
     {
         private SortedList entries = new SortedList();
 
-        public int method_0()
+        public int Count()
         {
             return this.entries.Count;
         }
 
-        public void method_1(ObjectKey key, NodeEntry entry)
+        public void Set(ObjectKey key, NodeEntry entry)
         {
             this.entries[key] = entry;
         }
 
-        public void method_3(int index, NodeEntry entry)
+        public void SetAt(int index, NodeEntry entry)
         {
             this.entries.SetByIndex(index, entry);
         }
 
-        public int method_4(ObjectKey key)
+        public int IndexOf(ObjectKey key)
         {
             return this.entries.IndexOfKey(key);
         }
 
-        public object method_5(int index)
+        public object GetAt(int index)
         {
             return this.entries.GetByIndex(index);
         }

@@ -9,11 +9,11 @@ namespace App.Recovery
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct ItemHead
     {
-        public ItemKey itemKey_0;
-        public short short_0;
-        public ushort ushort_0;
-        public ushort ushort_1;
-        public ushort ushort_2;
+        public ItemKey Key;
+        public short EntryCount;
+        public ushort Length;
+        public ushort Location;
+        public ushort Format;
 
         public unsafe ItemHead(byte* head)
         {

@@ -10,9 +10,9 @@ namespace App.Recovery
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct ItemKey
     {
-        public uint uint_0;
-        public uint uint_1;
-        public uint uint_2;
-        public int int_0;
+        public uint ParentId;
+        public uint ObjectId;
+        public uint Offset;
+        public int Uniqueness;
     }
 }

@@ -11,18 +11,18 @@ namespace App.Recovery
     /// </summary>
     internal struct NodeEntry
     {
-        public string string_0;
-        public UnixFileType enum3_0;
-        public ulong ulong_0;
-        public ulong ulong_1;
-        public long long_0;
-        public long long_1;
-        public DateTime dateTime_0;
-        public DateTime dateTime_1;
-        public DateTime dateTime_2;
-        public ObjectKey struct63_0;
-        public ObjectKey struct63_1;
-        public SortedList sortedList_0;
-        public ArrayList arrayList_0;
+        public string Name;
+        public UnixFileType FileType;
+        public ulong ParentId;
+        public ulong ObjectId;
+        public long Size;
+        public long StatOffset;
+        public DateTime Changed;
+        public DateTime Accessed;
+        public DateTime Modified;
+        public ObjectKey Key;
+        public ObjectKey ParentKey;
+        public SortedList Children;
+        public ArrayList Blocks;
     }
 }

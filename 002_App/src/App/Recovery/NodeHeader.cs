@@ -9,11 +9,11 @@ namespace App.Recovery
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct NodeHeader
     {
-        public ushort ushort_0;
-        public ushort ushort_1;
-        public ushort ushort_2;
-        public ushort ushort_3;
-        public ItemKey itemKey_0;
+        public ushort Level;
+        public ushort ItemCount;
+        public ushort FreeSpace;
+        public ushort Reserved;
+        public ItemKey RightKey;
 
         public unsafe NodeHeader(byte* block)
         {

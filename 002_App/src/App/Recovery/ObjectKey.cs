@@ -7,14 +7,14 @@ namespace App.Recovery
     /// </summary>
     internal struct ObjectKey : IComparable
     {
-        public ulong ulong_0;
-        public ulong ulong_1;
+        public ulong ObjectId;
+        public ulong Block;
 
         public int CompareTo(object other)
         {
             ObjectKey key = (ObjectKey) other;
-            int result = this.ulong_0.CompareTo(key.ulong_0);
-            return result != 0 ? result : this.ulong_1.CompareTo(key.ulong_1);
+            int result = this.ObjectId.CompareTo(key.ObjectId);
+            return result != 0 ? result : this.Block.CompareTo(key.Block);
         }
     }
 }

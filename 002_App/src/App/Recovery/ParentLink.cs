@@ -7,14 +7,14 @@ namespace App.Recovery
     /// </summary>
     internal struct ParentLink : IComparable
     {
-        public ObjectKey struct63_0;
-        public ObjectKey struct63_1;
+        public ObjectKey ParentKey;
+        public ObjectKey Key;
 
         public int CompareTo(object other)
         {
             ParentLink link = (ParentLink) other;
-            int result = this.struct63_0.CompareTo(link.struct63_0);
-            return result != 0 ? result : this.struct63_1.CompareTo(link.struct63_1);
+            int result = this.ParentKey.CompareTo(link.ParentKey);
+            return result != 0 ? result : this.Key.CompareTo(link.Key);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace App.Recovery
             {
                 superBlock = *(SuperBlockInfo*)start;
             }
-            return superBlock.ushort_0 >= 512 && superBlock.ushort_0 % 512 == 0;
+            return superBlock.BlockSize >= 512 && superBlock.BlockSize % 512 == 0;
         }
 
         // *** Read The Tree From Its Root, Then Every Other Block ***
@@ -31,16 +31,16 @@ namespace App.Recovery
         {
             treeIntact = false;
             nextBlock = 0;
-            if (superBlock.ushort_0 == 0)
+            if (superBlock.BlockSize == 0)
                 return;
-            ReadNode(superBlock.uint_2, 0);
+            ReadNode(superBlock.RootBlock, 0);
             ContinueScan(imageHeader.long_0);
         }
 
         // A block of the tree: the items of a leaf are the live files, an internal node leads on.
         private unsafe void ReadNode(long blockNumber, int depth)
         {
-            if (blockNumber >= superBlock.uint_0 || depth > 5 || blockTable.Contains(blockNumber))
+            if (blockNumber >= superBlock.BlockCount || depth > 5 || blockTable.Contains(blockNumber))
                 return;
             byte[] blockData = null;
             ReadBlock(blockNumber, ref blockData);
@@ -56,7 +56,7 @@ namespace App.Recovery
                 }
                 else if (IsInternalNode(block, blockData.Length))
                 {
-                    int count = new NodeHeader(block).ushort_1;
+                    int count = new NodeHeader(block).ItemCount;
                     for (int child = 0; child <= count; child++)
                         ReadNode(*(uint*)(block + 24 + 16 * count + 8 * child), depth + 1);
                 }
@@ -66,10 +66,10 @@ namespace App.Recovery
         // *** Walk The Blocks Left Up To This Sector Count: Leaves Outside The Tree ***
         private unsafe void ContinueScan(long sectorCount)
         {
-            int blockSize = superBlock.ushort_0;
+            int blockSize = superBlock.BlockSize;
             if (blockSize == 0)
                 return;
-            long count = Math.Min(superBlock.uint_0, sectorCount / (blockSize / 512));
+            long count = Math.Min(superBlock.BlockCount, sectorCount / (blockSize / 512));
             for (; nextBlock < count; nextBlock++)
             {
                 bytesScanned += blockSize;
@@ -98,13 +98,13 @@ namespace App.Recovery
             Hashtable entries = primary ? primaryEntries : secondaryEntries;
             fixed (byte* block = blockData)
             {
-                int itemCount = new NodeHeader(block).ushort_1;
+                int itemCount = new NodeHeader(block).ItemCount;
                 for (int item = 0; item < itemCount; item++)
                 {
                     ItemHead head = new ItemHead(block + 24 + 24 * item);
-                    ItemKey key = head.itemKey_0;
-                    ulong objectId = key.uint_1;
-                    if (head.ushort_1 + head.ushort_0 > blockData.Length || (!primary && key.int_0 != 500 && primaryEntries.Contains(objectId)))
+                    ItemKey key = head.Key;
+                    ulong objectId = key.ObjectId;
+                    if (head.Location + head.Length > blockData.Length || (!primary && key.Uniqueness != 500 && primaryEntries.Contains(objectId)))
                         continue;
                     NodeEntry entry;
                     if (entries.Contains(objectId))
@@ -114,12 +114,12 @@ namespace App.Recovery
                     else
                     {
                         entry = default(NodeEntry);
-                        entry.ulong_1 = objectId;
-                        entry.sortedList_0 = new SortedList();
-                        entry.arrayList_0 = new ArrayList();
+                        entry.ObjectId = objectId;
+                        entry.Children = new SortedList();
+                        entry.Blocks = new ArrayList();
                     }
-                    if (key.int_0 == 0)
-                        entry.long_1 = blockNumber * blockData.Length + 24 + 24 * item;
+                    if (key.Uniqueness == 0)
+                        entry.StatOffset = blockNumber * blockData.Length + 24 + 24 * item;
                     ParseItem(blockNumber, ref blockData, primary, block, head, key, ref entry);
                     entries[objectId] = entry;
                 }
@@ -135,7 +135,7 @@ namespace App.Recovery
             ArrayList pieces = ReadPieces(offset);
             if (pieces.Count == 0)
                 return runs;
-            int blockSize = superBlock.ushort_0;
+            int blockSize = superBlock.BlockSize;
             long count = (length + blockSize - 1) / blockSize;
             foreach (SortableBlock piece in pieces)
             {
@@ -168,7 +168,7 @@ namespace App.Recovery
         // order, so the next one writes over what ran past the item.
         public override byte[] ReadBytesAt(long offset, uint length)
         {
-            int blockSize = superBlock.ushort_0;
+            int blockSize = superBlock.BlockSize;
             byte[] data = new byte[length];
             foreach (SortableBlock piece in ReadPieces(offset))
             {
@@ -190,17 +190,17 @@ namespace App.Recovery
         {
             ArrayList pieces = new ArrayList();
             byte[] blockData = null;
-            if (superBlock.ushort_0 != 0)
-                ReadBlock(offset / superBlock.ushort_0, ref blockData);
+            if (superBlock.BlockSize != 0)
+                ReadBlock(offset / superBlock.BlockSize, ref blockData);
             if (blockData == null)
                 return pieces;
             ItemKey key;
             fixed (byte* block = blockData)
             {
-                key = new ItemHead(block + offset % blockData.Length).itemKey_0;
+                key = new ItemHead(block + offset % blockData.Length).Key;
             }
             AddPieces(offset / blockData.Length, blockData, key, pieces);
-            FindPieces(superBlock.uint_2, key, pieces, 0);
+            FindPieces(superBlock.RootBlock, key, pieces, 0);
             return pieces;
         }
 
@@ -208,7 +208,7 @@ namespace App.Recovery
         private unsafe void FindPieces(long blockNumber, ItemKey key, ArrayList pieces, int depth)
         {
             byte[] blockData = null;
-            if (blockNumber < superBlock.uint_0 && depth <= 5)
+            if (blockNumber < superBlock.BlockCount && depth <= 5)
                 ReadBlock(blockNumber, ref blockData);
             if (blockData == null)
                 return;
@@ -221,7 +221,7 @@ namespace App.Recovery
                 }
                 else if (IsInternalNode(block, blockData.Length))
                 {
-                    int count = new NodeHeader(block).ushort_1;
+                    int count = new NodeHeader(block).ItemCount;
                     ItemKey* keys = (ItemKey*)(block + 24);
                     for (int child = 0; child <= count; child++)
                     {
@@ -234,8 +234,8 @@ namespace App.Recovery
 
         private static int CompareObject(ItemKey first, ItemKey second)
         {
-            int result = first.uint_0.CompareTo(second.uint_0);
-            return result != 0 ? result : first.uint_1.CompareTo(second.uint_1);
+            int result = first.ParentId.CompareTo(second.ParentId);
+            return result != 0 ? result : first.ObjectId.CompareTo(second.ObjectId);
         }
 
         // The object's indirect items (block numbers, 0 for a hole) and direct items (data kept in
@@ -244,26 +244,26 @@ namespace App.Recovery
         {
             fixed (byte* block = blockData)
             {
-                int itemCount = new NodeHeader(block).ushort_1;
+                int itemCount = new NodeHeader(block).ItemCount;
                 for (int item = 0; item < itemCount; item++)
                 {
                     ItemHead head = new ItemHead(block + 24 + 24 * item);
                     long offset;
                     int type = GetBodyType(head, out offset);
-                    if (CompareObject(head.itemKey_0, key) != 0 || type == 0 || head.ushort_1 + head.ushort_0 > blockData.Length)
+                    if (CompareObject(head.Key, key) != 0 || type == 0 || head.Location + head.Length > blockData.Length)
                         continue;
-                    for (int pointer = 0; type == 1 && pointer + 4 <= head.ushort_0; pointer += 4)
+                    for (int pointer = 0; type == 1 && pointer + 4 <= head.Length; pointer += 4)
                     {
                         SortableBlock piece = new SortableBlock();
                         piece.Key = offset + (long)(pointer / 4) * blockData.Length;
-                        piece.Offset = *(uint*)(block + head.ushort_1 + pointer);
+                        piece.Offset = *(uint*)(block + head.Location + pointer);
                         pieces.Add(piece);
                     }
                     if (type == 2)
                     {
                         SortableBlock piece = new SortableBlock();
                         piece.Key = offset;
-                        piece.Offset = blockNumber * blockData.Length + head.ushort_1;
+                        piece.Offset = blockNumber * blockData.Length + head.Location;
                         piece.Flags = 1;
                         pieces.Add(piece);
                     }
@@ -275,16 +275,16 @@ namespace App.Recovery
         // the file.
         private static int GetBodyType(ItemHead head, out long offset)
         {
-            ItemKey key = head.itemKey_0;
-            if ((head.ushort_2 & 0x0FFF) == 1)
+            ItemKey key = head.Key;
+            if ((head.Format & 0x0FFF) == 1)
             {
-                ulong value = ((ulong)(uint)key.int_0 << 32) | key.uint_2;
+                ulong value = ((ulong)(uint)key.Uniqueness << 32) | key.Offset;
                 offset = (long)(value & 0x0FFFFFFFFFFFFFFFUL) - 1;
                 int type = (int)(value >> 60);
                 return type == 1 || type == 2 ? type : 0;
             }
-            offset = (long)key.uint_2 - 1;
-            return key.int_0 == -2 ? 1 : (key.int_0 == -1 ? 2 : 0);
+            offset = (long)key.Offset - 1;
+            return key.Uniqueness == -2 ? 1 : (key.Uniqueness == -1 ? 2 : 0);
         }
         #endregion
     }

@@ -52,10 +52,10 @@ namespace App.Recovery
                 folderCount = 0;
                 fileCount = 0;
                 FileRecord record = new FileRecord();
-                int total = recoveryContext.method_0();
+                int total = recoveryContext.Count();
                 for (int index = 0; index < total; index++)
                 {
-                    NodeEntry entry = (NodeEntry)recoveryContext.method_5(index);
+                    NodeEntry entry = (NodeEntry)recoveryContext.GetAt(index);
                     record = new FileRecord();
                     if (ToFileRecord(entry, ref record))
                     {
@@ -87,30 +87,30 @@ namespace App.Recovery
         // *** Convert Raw File Entry To FileRecord ***
         private bool ToFileRecord(NodeEntry entry, ref FileRecord record)
         {
-            if (string.IsNullOrEmpty(entry.string_0))
+            if (string.IsNullOrEmpty(entry.Name))
             {
                 record.fileName = "";
                 return false;
             }
-            record.fileName = entry.string_0;
+            record.fileName = entry.Name;
             record.hasStream = false;
-            record.itemType = (entry.enum3_0 == UnixFileType.Directory) ? "Folder" : GetExtension(record.fileName);
-            record.parentId = (uint)entry.ulong_0;
-            record.recordId = (uint)entry.ulong_1;
-            record.size = (ulong)entry.long_0;
+            record.itemType = (entry.FileType == UnixFileType.Directory) ? "Folder" : GetExtension(record.fileName);
+            record.parentId = (uint)entry.ParentId;
+            record.recordId = (uint)entry.ObjectId;
+            record.size = (ulong)entry.Size;
             try
             {
-                record.created = entry.dateTime_0;
-                record.accessed = entry.dateTime_1;
-                record.modified = entry.dateTime_2;
+                record.created = entry.Changed;
+                record.accessed = entry.Accessed;
+                record.modified = entry.Modified;
                 record.attributes = (byte)(FlagBit0 | FlagBit6);
             }
             catch
             {
             }
 
-            record.nameType = (byte)entry.enum3_0;
-            record.runOffset = entry.long_1;
+            record.nameType = (byte)entry.FileType;
+            record.runOffset = entry.StatOffset;
             return true;
         }
 
@@ -125,7 +125,7 @@ namespace App.Recovery
             if (!ReadSuperBlock(lastOffset))
                 superBlock = default(SuperBlockInfo);
             ResetLists();
-            firstOffset = superBlock.uint_11;
+            firstOffset = superBlock.HashFunction;
         }
 
         // *** Test For Valid Directory Entry Header Block ***
@@ -134,15 +134,15 @@ namespace App.Recovery
             try
             {
                 NodeHeader header = new NodeHeader(block);
-                if (header.ushort_0 <= 1 || header.ushort_0 > 5)
+                if (header.Level <= 1 || header.Level > 5)
                     return false;
 
-                int itemCount = header.ushort_1;
+                int itemCount = header.ItemCount;
                 if (itemCount > (blockSize - 24 - 8) / sizeof(ItemKey) + 8)
                     return false;
 
                 int expected = 24 + 16 * itemCount + 8 * (itemCount + 1);
-                return expected == blockSize - header.ushort_2;
+                return expected == blockSize - header.FreeSpace;
             }
             catch (AccessViolationException)
             {
@@ -159,16 +159,16 @@ namespace App.Recovery
             try
             {
                 NodeHeader header = new NodeHeader(block);
-                if (header.ushort_0 != 1)
+                if (header.Level != 1)
                     return false;
 
-                int itemCount = header.ushort_1;
+                int itemCount = header.ItemCount;
                 if (itemCount < 1 || itemCount > (blockSize - 24) / 25)
                     return false;
 
                 ItemHead lastItem = new ItemHead(block + 24 + 24 * (itemCount - 1));
-                int expected = 24 + 24 * itemCount + (blockSize - lastItem.ushort_1);
-                return expected == blockSize - header.ushort_2;
+                int expected = 24 + 24 * itemCount + (blockSize - lastItem.Location);
+                return expected == blockSize - header.FreeSpace;
             }
             catch
             {
@@ -201,20 +201,20 @@ namespace App.Recovery
         private void ReadBlock(long blockNumber, ref byte[] blockData)
         {
             if (blockNumber != 0L)
-                blockData = ReadRawBytes(blockNumber * (superBlock.ushort_0 / 512), (uint)(superBlock.ushort_0 / 512));
+                blockData = ReadRawBytes(blockNumber * (superBlock.BlockSize / 512), (uint)(superBlock.BlockSize / 512));
         }
         // *** Convert Raw File Entry To NodeEntry ***
         private unsafe NodeEntry ParseItem(long blockNumber, ref byte[] blockData, bool primary, byte* itemBody, ItemHead head, ItemKey key, ref NodeEntry entry)
         {
-            switch (key.int_0)
+            switch (key.Uniqueness)
             {
                 case 0:
-                    entry.struct63_0.ulong_1 = (ulong)blockNumber;
-                    entry.struct63_0.ulong_0 = key.uint_1;
-                    int length = (int)head.ushort_0;
-                    byte* statData = itemBody + (int)head.ushort_1;
+                    entry.Key.Block = (ulong)blockNumber;
+                    entry.Key.ObjectId = key.ObjectId;
+                    int length = (int)head.Length;
+                    byte* statData = itemBody + (int)head.Location;
                     InodeRecord inode = default(InodeRecord);
-                    bool statInBlock = blockData != null && (int)head.ushort_1 + length <= blockData.Length;
+                    bool statInBlock = blockData != null && (int)head.Location + length <= blockData.Length;
                     if (statInBlock && length == sizeof(InodeRecord))
                     {
                         inode = *(InodeRecord*)statData;
@@ -232,21 +232,21 @@ namespace App.Recovery
                         inode.Blocks = (*oldStat).NextAttributeId;
                         inode.Extension.Value = (*oldStat).Reference.Value;
                     }
-                    entry.dateTime_0 = UnixTime.ToDateTime(inode.Blocks);
-                    entry.dateTime_1 = UnixTime.ToDateTime(inode.ModifyTime);
-                    entry.dateTime_2 = UnixTime.ToDateTime(inode.ChangeTime);
-                    entry.long_0 = (long)inode.Size;
-                    entry.enum3_0 = (UnixFileType)(61440 & (int)inode.Mode);
-                    if (entry.enum3_0 == UnixFileType.Directory)
+                    entry.Changed = UnixTime.ToDateTime(inode.Blocks);
+                    entry.Accessed = UnixTime.ToDateTime(inode.ModifyTime);
+                    entry.Modified = UnixTime.ToDateTime(inode.ChangeTime);
+                    entry.Size = (long)inode.Size;
+                    entry.FileType = (UnixFileType)(61440 & (int)inode.Mode);
+                    if (entry.FileType == UnixFileType.Directory)
                     {
                         this.folderCount++;
                     }
-                    if (entry.enum3_0 == UnixFileType.Regular)
+                    if (entry.FileType == UnixFileType.Regular)
                     {
                         this.fileCount++;
                     }
-                    this.childLists.Add(entry.struct63_0, entry.arrayList_0);
-                    this.recoveryContext.method_1(entry.struct63_0, entry);
+                    this.childLists.Add(entry.Key, entry.Blocks);
+                    this.recoveryContext.Set(entry.Key, entry);
                     this.LinkToParent(entry);
                     break;
                 case 500:
@@ -254,7 +254,7 @@ namespace App.Recovery
                     this.ReadDirectoryItem(ref blockData, itemBody, head, key, ref entry, blockNumber, primary);
                     break;
                 default:
-                    entry.ulong_1 = (ulong)key.uint_1;
+                    entry.ObjectId = (ulong)key.ObjectId;
                     break;
             }
             return entry;
@@ -263,19 +263,19 @@ namespace App.Recovery
         // *** Fill Entry's Sorted List ***
         private unsafe void ReadDirectoryItem(ref byte[] blockData, byte* itemBody, ItemHead head, ItemKey key, ref NodeEntry entry, long blockNumber, bool primary)
         {
-            entry.ulong_1 = key.uint_1;
+            entry.ObjectId = key.ObjectId;
             int offset = 0;
-            int end = (int)head.ushort_0;
+            int end = (int)head.Length;
             ObjectKey entryKey = default(ObjectKey);
-            entryKey.ulong_0 = entry.ulong_1;
-            entryKey.ulong_1 = (ulong)blockNumber;
+            entryKey.ObjectId = entry.ObjectId;
+            entryKey.Block = (ulong)blockNumber;
             byte* start = itemBody;
-            byte* headers = start + head.ushort_1;
+            byte* headers = start + head.Location;
             while (offset < end)
             {
                 try
                 {
-                    if (blockData == null || (long)head.ushort_1 + offset + sizeof(IndexHeader) > blockData.Length)
+                    if (blockData == null || (long)head.Location + offset + sizeof(IndexHeader) > blockData.Length)
                     {
                         break;
                     }
@@ -291,65 +291,65 @@ namespace App.Recovery
                     {
                         break;
                     }
-                    Buffer.BlockCopy(blockData, (int)head.ushort_1 + (int)(*header).Level, nameBytes, 0, nameLength);
-                    child.string_0 = Encoding.UTF8.GetString(nameBytes, 0, nameLength);
-                    child.string_0 = child.string_0.Replace("\0", "");
-                    child.string_0 = SanitizePath(child.string_0);
-                    this.currentName = child.string_0;
+                    Buffer.BlockCopy(blockData, (int)head.Location + (int)(*header).Level, nameBytes, 0, nameLength);
+                    child.Name = Encoding.UTF8.GetString(nameBytes, 0, nameLength);
+                    child.Name = child.Name.Replace("\0", "");
+                    child.Name = SanitizePath(child.Name);
+                    this.currentName = child.Name;
 
-                    child.ulong_0 = (*header).TotalNodes;
+                    child.ObjectId = (*header).TotalNodes;
                     end = (int)(*header).Level;	// next object is located here	
                     offset += sizeof(IndexHeader);
-                    child.ulong_1 = entry.ulong_1;
-                    int position = entry.sortedList_0.IndexOfKey(child.ulong_0);
+                    child.ParentId = entry.ObjectId;
+                    int position = entry.Children.IndexOfKey(child.ObjectId);
                     if (position == -1)
                     {
-                        if (child.string_0 != "." && child.string_0 != "..")
+                        if (child.Name != "." && child.Name != "..")
                         {
                             NodeEntry childEntry;
-                            if (primary ? this.primaryEntries.Contains(child.ulong_0) : this.secondaryEntries.Contains(child.ulong_0))
+                            if (primary ? this.primaryEntries.Contains(child.ObjectId) : this.secondaryEntries.Contains(child.ObjectId))
                             {
                                 childEntry = (primary
-                                    ? (NodeEntry)this.primaryEntries[child.ulong_0]
-                                    : (NodeEntry)this.secondaryEntries[child.ulong_0]);
-                                childEntry.string_0 = child.string_0;
-                                childEntry.ulong_0 = entry.ulong_1;				// Parent Object ID
-                                childEntry.struct63_1 = entry.struct63_0;
-                                childEntry.ulong_1 = child.ulong_0;				// This File's Object ID
+                                    ? (NodeEntry)this.primaryEntries[child.ObjectId]
+                                    : (NodeEntry)this.secondaryEntries[child.ObjectId]);
+                                childEntry.Name = child.Name;
+                                childEntry.ParentId = entry.ObjectId;				// Parent Object ID
+                                childEntry.ParentKey = entry.Key;
+                                childEntry.ObjectId = child.ObjectId;				// This File's Object ID
                                 if (primary)
                                 {
-                                    this.primaryEntries[child.ulong_0] = childEntry;
+                                    this.primaryEntries[child.ObjectId] = childEntry;
                                 }
                                 else
                                 {
-                                    this.secondaryEntries[child.ulong_0] = childEntry;
+                                    this.secondaryEntries[child.ObjectId] = childEntry;
                                 }
-                                int listIndex = this.recoveryContext.method_4(childEntry.struct63_0);
+                                int listIndex = this.recoveryContext.IndexOf(childEntry.Key);
                                 if (listIndex != -1)
-                                    this.recoveryContext.method_3(listIndex, childEntry);
+                                    this.recoveryContext.SetAt(listIndex, childEntry);
                                 LinkToParent(childEntry);
                             }
                             else
                             {
                                 childEntry = default(NodeEntry);
-                                childEntry.ulong_0 = entry.ulong_1;				// Parent Object ID
-                                childEntry.ulong_1 = child.ulong_0;				// This File's Object ID
-                                childEntry.string_0 = child.string_0;
-                                childEntry.sortedList_0 = new SortedList();
-                                childEntry.arrayList_0 = new ArrayList();
-                                childEntry.struct63_1.ulong_0 = entry.ulong_1;
-                                childEntry.struct63_1.ulong_1 = (ulong)blockNumber;
+                                childEntry.ParentId = entry.ObjectId;				// Parent Object ID
+                                childEntry.ObjectId = child.ObjectId;				// This File's Object ID
+                                childEntry.Name = child.Name;
+                                childEntry.Children = new SortedList();
+                                childEntry.Blocks = new ArrayList();
+                                childEntry.ParentKey.ObjectId = entry.ObjectId;
+                                childEntry.ParentKey.Block = (ulong)blockNumber;
                                 if (primary)
                                 {
-                                    this.primaryEntries.Add(childEntry.ulong_1, childEntry);
+                                    this.primaryEntries.Add(childEntry.ObjectId, childEntry);
                                 }
                                 else
                                 {
-                                    this.secondaryEntries.Add(childEntry.ulong_1, childEntry);
+                                    this.secondaryEntries.Add(childEntry.ObjectId, childEntry);
                                 }
                             }
                         }
-                        entry.sortedList_0.Add(child.ulong_0, child);
+                        entry.Children.Add(child.ObjectId, child);
                     }
                 }
                 catch (AccessViolationException)
@@ -365,31 +365,31 @@ namespace App.Recovery
         private void LinkToParent(NodeEntry entry)
         {
             ParentLink link = default(ParentLink);
-            link.struct63_0 = entry.struct63_1;					// Parent's Object Info
-            link.struct63_1 = entry.struct63_0;					// This File's Object Info
-            if (link.struct63_0.ulong_0 != 0UL && link.struct63_0.ulong_1 != 0UL && link.struct63_1.ulong_0 != 0UL && link.struct63_1.ulong_1 != 0UL)
+            link.ParentKey = entry.ParentKey;					// Parent's Object Info
+            link.Key = entry.Key;					// This File's Object Info
+            if (link.ParentKey.ObjectId != 0UL && link.ParentKey.Block != 0UL && link.Key.ObjectId != 0UL && link.Key.Block != 0UL)
             {
                 SortedList links;
-                if (!ParentIndex.Contains(entry.ulong_1))
+                if (!ParentIndex.Contains(entry.ObjectId))
                 {
                     links = new SortedList();
                     links.Add(link, link);
-                    ParentIndex.Add(entry.ulong_1, links);
+                    ParentIndex.Add(entry.ObjectId, links);
                 }
                 else
                 {
-                    links = (SortedList)ParentIndex[entry.ulong_1];
+                    links = (SortedList)ParentIndex[entry.ObjectId];
                     int position = links.IndexOfKey(link);
                     if (position == -1)
                         links.Add(link, link);
-                    ParentIndex[entry.ulong_1] = links;
+                    ParentIndex[entry.ObjectId] = links;
                 }
             }
         }
         #region Recovery: Raw File Recovery
         public override byte[] ReadClusterData(uint cluster)
         {
-            byte[] data = ReadRawBytes(cluster * (superBlock.ushort_0 / 512), (uint)(superBlock.ushort_0 / 512));
+            byte[] data = ReadRawBytes(cluster * (superBlock.BlockSize / 512), (uint)(superBlock.BlockSize / 512));
             return data;
         }
         #endregion

@@ -11,27 +11,27 @@ namespace App.Recovery
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal unsafe struct SuperBlockInfo
     {
-        public uint uint_0;
-        public uint uint_1;
-        public uint uint_2;
-        public uint uint_3;
-        public uint uint_4;
-        public uint uint_5;
-        public uint uint_6;
-        public uint uint_7;
-        public uint uint_8;
-        public uint uint_9;
-        public uint uint_10;
-        public ushort ushort_0;
-        public ushort ushort_1;
-        public ushort ushort_2;
-        public ushort ushort_3;
-        public fixed byte byte_0[10];
-        public ushort ushort_4;
-        public uint uint_11;
-        public ushort ushort_5;
-        public ushort ushort_6;
-        public ushort ushort_7;
-        public ushort ushort_8;
+        public uint BlockCount;
+        public uint FreeBlocks;
+        public uint RootBlock;
+        public uint JournalFirstBlock;
+        public uint JournalDevice;
+        public uint JournalSize;
+        public uint JournalMaxTransaction;
+        public uint JournalMagic;
+        public uint JournalMaxBatch;
+        public uint JournalMaxCommitAge;
+        public uint JournalMaxTransactionAge;
+        public ushort BlockSize;
+        public ushort ObjectIdMaxSize;
+        public ushort ObjectIdSize;
+        public ushort UnmountState;
+        public fixed byte Magic[10];
+        public ushort State;
+        public uint HashFunction;
+        public ushort TreeHeight;
+        public ushort BitmapCount;
+        public ushort Version;
+        public ushort JournalReserved;
     }
 }
