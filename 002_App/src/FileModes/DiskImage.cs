@@ -33,7 +33,7 @@ namespace FileModes
 
         public static void AddDevice(string device)
         {
-            DiskReader2 source;
+            DiskSource source;
             if (PhysicalDrive.smethod_6(device))
             {
                 source = new LocalDiskSource(device, PhysicalDrive.smethod_1(device));

@@ -6,7 +6,7 @@ namespace FileModes
     /// <summary>
     /// Reads the sectors of a drive of another machine through a connected socket.
     /// </summary>
-    internal class SocketDiskSource : DiskReader2
+    internal class SocketDiskSource : DiskSource
     {
         public SocketDiskSource(string key, Socket socket, string device) : base(key, socket, device)
         {

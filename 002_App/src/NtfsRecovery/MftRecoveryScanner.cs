@@ -396,7 +396,7 @@ namespace NtfsRecovery
 			data[1] = 78;
 			data[2] = 68;
 			data[3] = 82;
-			this.diskSource.method_3(sector, data);
+			this.diskSource.WriteSectors(sector, data);
 			return 0;
 		}
 

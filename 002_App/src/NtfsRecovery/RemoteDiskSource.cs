@@ -7,7 +7,7 @@ namespace NtfsRecovery
     /// <summary>
     /// Reads the sectors of a drive of another machine through a RemoteSession.
     /// </summary>
-    internal class RemoteDiskSource : DiskReader2
+    internal class RemoteDiskSource : DiskSource
     {
         public RemoteDiskSource(string key, RemoteSession session, string device) : base(key, session, device)
         {

@@ -4,7 +4,7 @@ namespace App.Recovery
 
     internal class DiskReader
     {
-        private DiskReader2 source;
+        private DiskSource source;
         private long totalSectors = 0L;
         private int state = 0;
         private long position = 0L;

@@ -6,7 +6,7 @@ namespace App.Recovery
     /// Reads sectors of a local drive through kernel32; a sector number counts from the first
     /// sector of the volume that the header describes (0 for a whole drive).
     /// </summary>
-    internal class LocalDiskSource : DiskReader2
+    internal class LocalDiskSource : DiskSource
     {
         public LocalDiskSource(string device, LocalDrive host) : base(device, host)
         {
@@ -25,10 +25,10 @@ namespace App.Recovery
             long offset = (this.imageHeader.long_2 + sector) * 512L;
             int high = (int)(offset >> 32);
             int read = 0;
-            DiskReader2.SetFilePointer(this.Handle, (uint)offset, &high, 0);
+            DiskSource.SetFilePointer(this.Handle, (uint)offset, &high, 0);
             fixed (byte* data = buffer)
             {
-                if (!DiskReader2.ReadFile(this.Handle, data, (uint)buffer.Length, &read, 0) || read == 0)
+                if (!DiskSource.ReadFile(this.Handle, data, (uint)buffer.Length, &read, 0) || read == 0)
                 {
                     return null;
                 }

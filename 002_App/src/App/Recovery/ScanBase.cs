@@ -24,7 +24,7 @@ namespace App.Recovery
         public EntryProcessor progress;
         protected long firstOffset;
         protected long lastOffset;
-        protected DiskReader2 diskSource;
+        protected DiskSource diskSource;
         protected string volumeName;
         protected string imagePath;
         protected EntryList recoveryContext;
@@ -568,7 +568,7 @@ namespace App.Recovery
             return str;
         }
 
-        public DiskReader2 GetDiskSource()
+        public DiskSource GetDiskSource()
         {
             return this.diskSource;
         }

@@ -31,7 +31,7 @@ namespace App.Recovery
             string path = this.storePath;
             // 0xc0000000 asks for read and write access, and share mode 3 lets other handles read
             // and write too.
-            this.handle = DiskReader2.CreateFile(path, 0xc0000000, 3, 0, 3, 0, 0);
+            this.handle = DiskSource.CreateFile(path, 0xc0000000, 3, 0, 3, 0, 0);
         }
 
         private void StructToBytes(object value, ref byte[] buffer)
@@ -61,10 +61,10 @@ namespace App.Recovery
             long offset = (long)index * this.recordSize;
             int high = (int)(offset >> 32);
             int written = 0;
-            DiskReader2.SetFilePointer(this.handle, (uint)offset, &high, 0);
+            DiskSource.SetFilePointer(this.handle, (uint)offset, &high, 0);
             fixed (byte* data = buffer)
             {
-                DiskReader2.WriteFile(this.handle, data, this.recordSize, &written, 0);
+                DiskSource.WriteFile(this.handle, data, this.recordSize, &written, 0);
             }
         }
 
@@ -74,10 +74,10 @@ namespace App.Recovery
             long offset = (long)index * this.recordSize;
             int high = (int)(offset >> 32);
             int read = 0;
-            DiskReader2.SetFilePointer(this.handle, (uint)offset, &high, 0);
+            DiskSource.SetFilePointer(this.handle, (uint)offset, &high, 0);
             fixed (byte* data = buffer)
             {
-                DiskReader2.ReadFile(this.handle, data, (uint)this.recordSize, &read, 0);
+                DiskSource.ReadFile(this.handle, data, (uint)this.recordSize, &read, 0);
             }
             object value = record;
             this.BytesToStruct(buffer, ref value);

@@ -5,7 +5,7 @@ namespace App.Recovery
 
     internal class VolumeReader
     {
-        private DiskReader2 source;
+        private DiskSource source;
         private long totalSectors = 0L;
         private int state = 0;
         private long position = 0L;

@@ -24,12 +24,12 @@ namespace Recovery.PhysicalMedia
             for (int number = 0; ; number++)
             {
                 string device = "PhysicalDrive" + number;
-                int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+                int handle = DiskSource.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
                 if (handle == -1)
                 {
                     break;
                 }
-                DiskReader2.CloseHandle(handle);
+                DiskSource.CloseHandle(handle);
                 PhysicalDrive.AddDrive(device);
             }
         }
@@ -163,7 +163,7 @@ namespace Recovery.PhysicalMedia
 
         private static unsafe byte[] Query(string device, int code, byte[] input, int size)
         {
-            int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+            int handle = DiskSource.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
             if (handle == -1)
             {
                 return null;
@@ -173,9 +173,9 @@ namespace Recovery.PhysicalMedia
             bool done;
             fixed (byte* inBuffer = input, outBuffer = output)
             {
-                done = DiskReader2.DeviceIoControl(handle, code, inBuffer, input.Length, outBuffer, size, &returned, null);
+                done = DiskSource.DeviceIoControl(handle, code, inBuffer, input.Length, outBuffer, size, &returned, null);
             }
-            DiskReader2.CloseHandle(handle);
+            DiskSource.CloseHandle(handle);
             return done ? output : null;
         }
     }

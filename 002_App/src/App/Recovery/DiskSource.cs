@@ -7,14 +7,14 @@ using FileModes;
 
 namespace App.Recovery
 {
-	internal class DiskReader2
+	internal class DiskSource
 	{
 		protected DiskImage.ImageHeader imageHeader;
 		protected string DevicePath;
 		protected Socket Socket;
 		protected RemoteSession DeviceStream;
 		protected LocalDrive Host;
-		public DiskReader2.DiskReadState ReadState;
+		public DiskSource.DiskReadState ReadState;
 		[DllImport("kernel32", EntryPoint="CreateFile", SetLastError=true)]
 		public static extern int CreateFile(string fileName, uint desiredAccess, uint shareMode, uint securityAttributes, uint creationDisposition, uint flagsAndAttributes, uint templateFile);
 		[DllImport("kernel32", EntryPoint="ReadFile", SetLastError=true)]
@@ -39,35 +39,35 @@ namespace App.Recovery
         public string OsVersion = "Win98";
         #endregion
         #region Constructors
-        public DiskReader2(string devicePath, LocalDrive host)
+        public DiskSource(string devicePath, LocalDrive host)
 		{
 			Host = host;
 			this.imageHeader = default(DiskImage.ImageHeader);
 			this.imageHeader.long_2 = 0L;
 			this.Open(devicePath, this.imageHeader);
 		}
-		public DiskReader2(string devicePath, LocalDrive host, DiskImage.ImageHeader header)
+		public DiskSource(string devicePath, LocalDrive host, DiskImage.ImageHeader header)
 		{
 			Host = host;
 			this.Open(devicePath, header);
 		}
-		public DiskReader2(string devicePath)
+		public DiskSource(string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
 			this.imageHeader.long_2 = 0L;
 			this.Open(devicePath, this.imageHeader);
 		}
-        public DiskReader2(string devicePath, DiskImage.ImageHeader header)
+        public DiskSource(string devicePath, DiskImage.ImageHeader header)
         {
             Open(devicePath, header);
         }
-		public DiskReader2(string host, Socket socket, string devicePath, DiskImage.ImageHeader header)
+		public DiskSource(string host, Socket socket, string devicePath, DiskImage.ImageHeader header)
 		{
 			this.Open(devicePath, header);
 			this.remoteHost = host;
 			this.Socket = socket;
 		}
-		public DiskReader2(string host, Socket socket, string devicePath)
+		public DiskSource(string host, Socket socket, string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
 			this.imageHeader.long_2 = 0L;
@@ -75,13 +75,13 @@ namespace App.Recovery
 			this.remoteHost = host;
 			this.Socket = socket;
 		}
-		public DiskReader2(string host, RemoteSession session, string devicePath, DiskImage.ImageHeader header)
+		public DiskSource(string host, RemoteSession session, string devicePath, DiskImage.ImageHeader header)
 		{
 			this.Open(devicePath, header);
 			this.remoteHost = host;
 			this.DeviceStream = session;
 		}
-		public DiskReader2(string host, RemoteSession session, string devicePath)
+		public DiskSource(string host, RemoteSession session, string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
 			this.imageHeader.long_2 = 0L;
@@ -94,7 +94,7 @@ namespace App.Recovery
         private void Open(string devicePath, DiskImage.ImageHeader header)
 		{
 			this.DevicePath = devicePath;
-			int probe = DiskReader2.CreateFile("\\\\.\\vwin32", 0u, 0u, 0u, 0u, 67108864u, 0u);
+			int probe = DiskSource.CreateFile("\\\\.\\vwin32", 0u, 0u, 0u, 0u, 67108864u, 0u);
 			string path = "";
 			if (devicePath.Length <= 2)
 			{
@@ -109,7 +109,7 @@ namespace App.Recovery
 			if (probe == -1)
 			{
 				this.OsVersion = "WinXP";
-				this.Handle = DiskReader2.CreateFile(path, 3221225472u, 3u, 0u, 3u, 0u, 0u);
+				this.Handle = DiskSource.CreateFile(path, 3221225472u, 3u, 0u, 3u, 0u, 0u);
             }
             this.imageHeader = header;
         }
@@ -160,7 +160,7 @@ namespace App.Recovery
                     Buffer.BlockCopy(data, 0, result, index * 512, 512);
                 }
             }
-            this.ReadState = DiskReader2.DiskReadState.Completed;
+            this.ReadState = DiskSource.DiskReadState.Completed;
             return result;
         }
         public byte[] ReadSectorsWithLabel(long sector, uint count, Label statusLabel)
@@ -196,21 +196,21 @@ namespace App.Recovery
                     Buffer.BlockCopy(data, 0, result, index * 512, 512);
                 }
             }
-            this.ReadState = DiskReader2.DiskReadState.Completed;
+            this.ReadState = DiskSource.DiskReadState.Completed;
             return result;
         }
         /// <summary>
         /// Writes data over the sectors from sector on; -1 when the write fails.
         /// </summary>
-        public unsafe int method_3(long sector, byte[] data)
+        public unsafe int WriteSectors(long sector, byte[] data)
         {
             long offset = (this.imageHeader.long_2 + sector) * 512L;
             int high = (int)(offset >> 32);
             int written = 0;
-            DiskReader2.SetFilePointer(this.Handle, (uint)offset, &high, 0);
+            DiskSource.SetFilePointer(this.Handle, (uint)offset, &high, 0);
             fixed (byte* buffer = data)
             {
-                if (!DiskReader2.WriteFile(this.Handle, buffer, data.Length, &written, 0))
+                if (!DiskSource.WriteFile(this.Handle, buffer, data.Length, &written, 0))
                 {
                     return -1;
                 }
