@@ -73,13 +73,13 @@ namespace RawRecoveryWizard
             treeView_Source.Nodes.Clear();
             foreach (string drive in PhysicalDrive.Drives)
             {
-                TreeNode driveNode = treeView_Source.Nodes.Add(drive, drive + "   " + PhysicalDrive.smethod_14(drive) + "   " + SizeConversion.GB_MB_KB_String(PhysicalDrive.smethod_11(drive) * 512.0));
-                SortedList volumes = (SortedList)DiskImage.sortedList_1[drive];
+                TreeNode driveNode = treeView_Source.Nodes.Add(drive, drive + "   " + PhysicalDrive.GetModel(drive) + "   " + SizeConversion.GB_MB_KB_String(PhysicalDrive.GetSectorCount(drive) * 512.0));
+                SortedList volumes = (SortedList)DiskImage.Volumes[drive];
                 for (int i = 0; i < volumes.Count; i++)
                 {
                     string volume = (string)volumes.GetKey(i);
                     DiskImage.ImageHeader header = (DiskImage.ImageHeader)volumes.GetByIndex(i);
-                    driveNode.Nodes.Add(volume, volume + "   " + header.string_2 + "   " + header.string_1 + "   " + SizeConversion.GB_MB_KB_String(header.long_0 * 512.0));
+                    driveNode.Nodes.Add(volume, volume + "   " + header.fileSystem + "   " + header.label + "   " + SizeConversion.GB_MB_KB_String(header.sectorCount * 512.0));
                 }
             }
             treeView_Source.ExpandAll();

@@ -29,8 +29,8 @@ namespace Tests.App
             TestImages.Folder.ToString();
             new PhysicalDrive();
             PhysicalDrive.AddDrive(device);
-            SortedList volumes = (SortedList) DiskImage.sortedList_1[device];
-            return (string) volumes.GetKey(volumes.IndexOfValue(volumes.Values.Cast<DiskImage.ImageHeader>().First(header => header.string_2 == fileSystem)));
+            SortedList volumes = (SortedList) DiskImage.Volumes[device];
+            return (string) volumes.GetKey(volumes.IndexOfValue(volumes.Values.Cast<DiskImage.ImageHeader>().First(header => header.fileSystem == fileSystem)));
         }
 
         private static Dictionary<string, ScanBase.FileRecord> Scan(ScanBase scanner)

@@ -31,8 +31,8 @@ namespace Tests.App
 
         private static string VolumeOf(string device)
         {
-            SortedList volumes = (SortedList) DiskImage.sortedList_1[device];
-            return (string) volumes.GetKey(volumes.IndexOfValue(volumes.Values.Cast<DiskImage.ImageHeader>().First(v => v.long_2 == NtfsStart)));
+            SortedList volumes = (SortedList) DiskImage.Volumes[device];
+            return (string) volumes.GetKey(volumes.IndexOfValue(volumes.Values.Cast<DiskImage.ImageHeader>().First(v => v.firstSector == NtfsStart)));
         }
 
         /// <summary>
@@ -126,8 +126,8 @@ namespace Tests.App
                 Array.Clear(image, (int) mft, 4);
             });
             AssertFound(path);
-            DiskImage.ImageHeader header = DiskImage.smethod_5(VolumeOf(path), path);
-            Assert.Equal(new object[] { true, 4UL, (byte) 8 }, new object[] { header.struct9_0.isValid, header.struct9_0.mftStartCluster, header.struct9_0.sectorsPerCluster });
+            DiskImage.ImageHeader header = DiskImage.GetHeader(VolumeOf(path), path);
+            Assert.Equal(new object[] { true, 4UL, (byte) 8 }, new object[] { header.bootSector.isValid, header.bootSector.mftStartCluster, header.bootSector.sectorsPerCluster });
         }
 
         /// <summary>

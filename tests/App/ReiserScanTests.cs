@@ -112,8 +112,8 @@ namespace Tests.App
             TestImages.Folder.ToString();
             new PhysicalDrive();
             PhysicalDrive.AddDrive(path);
-            string volume = this.Volume = (string) ((SortedList) DiskImage.sortedList_1[path]).GetKey(0);
-            Assert.Equal("REISERFS", DiskImage.smethod_5(volume, path).string_2);
+            string volume = this.Volume = (string) ((SortedList) DiskImage.Volumes[path]).GetKey(0);
+            Assert.Equal("REISERFS", DiskImage.GetHeader(volume, path).fileSystem);
             this.Scanner = new ReiserTreeScanner(volume, path, false);
             this.Scanner.ConfigureProgress(false, "");
             this.Scanner.SetStage(ScanBase.ScanStage.Idle);
@@ -140,7 +140,7 @@ namespace Tests.App
         public void Dispose()
         {
             PhysicalDrive.Drives.Remove(this.Device);
-            DiskImage.sortedList_1.Remove(this.Device);
+            DiskImage.Volumes.Remove(this.Device);
             Directory.Delete(this.Folder, true);
         }
 

@@ -89,8 +89,8 @@ namespace Tests.App
         {
             Assert.True(this.Connect());
             Assert.Equal(new[] { "PhysicalDrive0", "PhysicalDrive1", "127.0.0.1\\PhysicalDrive0", "127.0.0.1\\PhysicalDrive1" }, PhysicalDrive.Drives.Where(d => d.Contains("PhysicalDrive")));
-            Assert.Equal(PhysicalDrive.smethod_11("PhysicalDrive1"), PhysicalDrive.smethod_11("127.0.0.1\\PhysicalDrive1"));
-            Assert.Equal("STUB DISK 1", PhysicalDrive.smethod_14("127.0.0.1\\PhysicalDrive1"));
+            Assert.Equal(PhysicalDrive.GetSectorCount("PhysicalDrive1"), PhysicalDrive.GetSectorCount("127.0.0.1\\PhysicalDrive1"));
+            Assert.Equal("STUB DISK 1", PhysicalDrive.GetModel("127.0.0.1\\PhysicalDrive1"));
             Assert.True(CarvingTests.ChooseTypes("JPG", "PNG", "BMP"));
 
             List<string> local = Carve("PhysicalDrive1", "");
@@ -99,8 +99,8 @@ namespace Tests.App
 
             // The machine's partitions are read from its partition table; a scan of one counts from
             // the partition's first sector, as on this machine.
-            SortedList volumes = (SortedList) DiskImage.sortedList_1["127.0.0.1\\PhysicalDrive0"];
-            Assert.Equal(new[] { "FAT16", "NTFS" }, volumes.Values.Cast<DiskImage.ImageHeader>().Select(h => h.string_2));
+            SortedList volumes = (SortedList) DiskImage.Volumes["127.0.0.1\\PhysicalDrive0"];
+            Assert.Equal(new[] { "FAT16", "NTFS" }, volumes.Values.Cast<DiskImage.ImageHeader>().Select(h => h.fileSystem));
             Assert.Equal(Carve("PhysicalDrive0", "C:"), Carve("127.0.0.1\\PhysicalDrive0", (string) volumes.GetKey(0)));
         }
 
@@ -108,9 +108,9 @@ namespace Tests.App
         public void ASessionHeldAsAPlainSocketIsReadThroughIt()
         {
             Assert.True(this.Connect());
-            Assert.True(PhysicalDrive.smethod_5("127.0.0.1\\PhysicalDrive1"));
-            Headers.ObjectStore.Add("127.0.0.1", ((FileSystemStructs.RemoteSession) Headers.ObjectStore.smethod_0("127.0.0.1")).Socket);
-            Assert.False(PhysicalDrive.smethod_5("127.0.0.1\\PhysicalDrive1"));
+            Assert.True(PhysicalDrive.HasRemoteSession("127.0.0.1\\PhysicalDrive1"));
+            Headers.ObjectStore.Add("127.0.0.1", ((FileSystemStructs.RemoteSession) Headers.ObjectStore.Get("127.0.0.1")).Socket);
+            Assert.False(PhysicalDrive.HasRemoteSession("127.0.0.1\\PhysicalDrive1"));
             Assert.True(CarvingTests.ChooseTypes("PNG"));
             Assert.Equal(Carve("PhysicalDrive1", ""), Carve("127.0.0.1\\PhysicalDrive1", ""));
         }

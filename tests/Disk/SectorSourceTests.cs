@@ -18,7 +18,7 @@ namespace Tests.Disk
             byte[] mbr = drive.ReadSector(0L, 1u);
             Assert.Equal(new byte[] { 0x55, 0xAA }, mbr.Skip(510).ToArray());
 
-            DiskImage.ImageHeader fat = new DiskImage.ImageHeader { long_2 = 2048L, long_0 = 8192L };
+            DiskImage.ImageHeader fat = new DiskImage.ImageHeader { firstSector = 2048L, sectorCount = 8192L };
             byte[] boot = new LocalDiskSource("PhysicalDrive0", new LocalDrive(), fat).ReadSector(0L, 2u);
             Assert.Equal(1024, boot.Length);
             Assert.Equal("FAT16", Encoding.ASCII.GetString(boot, 54, 5));

@@ -21,7 +21,7 @@ namespace Carving
 			{
 				// The call may change imagePath, and the changed path is what the scanners
 				// receive.
-				string fileSystemName = FileModes.DiskImage.smethod_4(volume, ref imagePath);
+				string fileSystemName = FileModes.DiskImage.GetFileSystem(volume, ref imagePath);
 				if (fileSystemName == "")
 				{
 					result = null;

@@ -15,8 +15,8 @@ namespace Carving
 			this.scanner = scanBase;
 			this.fileList = files;
 			this.exportTracker = new Layout.ProgressTracker(this.scanner, this.fileList, volume);
-			this.imageHeader = FileModes.DiskImage.smethod_5(volume, path);
-			FileModes.DiskImage.smethod_3(this.imageHeader.long_0);
+			this.imageHeader = FileModes.DiskImage.GetHeader(volume, path);
+			FileModes.DiskImage.SetScanSectorCount(this.imageHeader.sectorCount);
 			this.isScanning = false;
 			// An empty volume name is shown as "NO NAME".
 			if (volume == "")
@@ -24,8 +24,8 @@ namespace Carving
 				volume = "NO NAME";
 			}
 			this.volumeName = volume;
-			this.fileSystem = this.imageHeader.string_2;
-			this.volumeLabel = this.imageHeader.string_1;
+			this.fileSystem = this.imageHeader.fileSystem;
+			this.volumeLabel = this.imageHeader.label;
 			this.imagePath = path;
 			this.skipScan = skip;
 			this.browser = browserForm;

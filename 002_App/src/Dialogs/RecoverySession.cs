@@ -78,16 +78,16 @@ namespace Dialogs
                 string str5 = null;
                 if (!string.IsNullOrEmpty(frmBrowser.string_5))
                 {
-                    DiskImage.ImageHeader header = DiskImage.smethod_6(frmBrowser.string_5, ref pPath);
-                    // Partition key as "long_2:long_0", compared with the third line of the file.
-                    str5 = header.long_2 + ":" + header.long_0;
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.string_5, ref pPath);
+                    // Partition key as "firstSector:sectorCount", compared with the third line of the file.
+                    str5 = header.firstSector + ":" + header.sectorCount;
                 }
                 if (string.IsNullOrEmpty(pPath))
                 {
                     pPath = frmBrowser.string_4;
                 }
-                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.smethod_14(pPath);
-                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.smethod_13(pPath);
+                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
+                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
                 string str6 = reader.ReadLine();
                 // A fourth line with other than four fields, or a fourth field other than "True",
                 // leaves flag3 false and so fails the whole-drive check below.
@@ -172,15 +172,15 @@ namespace Dialogs
                 string str5 = null;
                 if (!string.IsNullOrEmpty(frmBrowser.string_5))
                 {
-                    DiskImage.ImageHeader header = DiskImage.smethod_6(frmBrowser.string_5, ref pPath);
-                    str5 = header.long_2 + ":" + header.long_0;
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.string_5, ref pPath);
+                    str5 = header.firstSector + ":" + header.sectorCount;
                 }
                 if (string.IsNullOrEmpty(pPath))
                 {
                     pPath = frmBrowser.string_4;
                 }
-                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.smethod_14(pPath);
-                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.smethod_13(pPath);
+                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
+                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
                 string str6 = reader.ReadLine();
                 char[] separator = new char[1];
                 separator[0] = this.separatorChar;

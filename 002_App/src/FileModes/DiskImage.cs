@@ -14,40 +14,41 @@ namespace FileModes
     /// </summary>
     internal class DiskImage
     {
-        public static SortedList sortedList_1 = new SortedList();
+        public static SortedList Volumes = new SortedList();
         private static char nextLetter = 'C';
 
         /// <summary>
-        /// A volume: long_0 its number of sectors, long_2 its first sector on the device, long_5 the
-        /// sector in the volume of a ReiserFS superblock, string_1 its label, string_2 its file-system name.
+        /// A volume: sectorCount its number of sectors, firstSector its first sector on the device,
+        /// superBlockSector the sector in the volume of a ReiserFS superblock, label its label,
+        /// fileSystem its file-system name.
         /// </summary>
         public struct ImageHeader
         {
-            public long long_0;
-            public long long_2;
-            public long long_5;
-            public string string_1;
-            public string string_2;
-            public App.Recovery.ScanBase.BootSector struct9_0;
+            public long sectorCount;
+            public long firstSector;
+            public long superBlockSector;
+            public string label;
+            public string fileSystem;
+            public App.Recovery.ScanBase.BootSector bootSector;
         }
 
         public static void AddDevice(string device)
         {
             DiskSource source;
-            if (PhysicalDrive.smethod_6(device))
+            if (PhysicalDrive.IsPhysicalDrive(device))
             {
-                source = new LocalDiskSource(device, PhysicalDrive.smethod_1(device));
+                source = new LocalDiskSource(device, PhysicalDrive.GetLocalDrive(device));
             }
-            else if (PhysicalDrive.smethod_4(device))
+            else if (PhysicalDrive.IsRemote(device))
             {
-                source = new NtfsRecovery.RemoteDiskSource(PhysicalDrive.SessionKey(device), (RemoteSession) Headers.ObjectStore.smethod_0(PhysicalDrive.SessionKey(device)), device);
+                source = new NtfsRecovery.RemoteDiskSource(PhysicalDrive.SessionKey(device), (RemoteSession) Headers.ObjectStore.Get(PhysicalDrive.SessionKey(device)), device);
             }
             else
             {
                 source = new FileImageSource(device);
             }
             SortedList volumes = new SortedList();
-            sortedList_1[device] = volumes;
+            Volumes[device] = volumes;
             byte[] mbr = source.ReadSector(0L, 1u);
             if (mbr == null || mbr[510] != 0x55 || mbr[511] != 0xAA)
             {
@@ -56,17 +57,17 @@ namespace FileModes
             for (int entry = 0x1BE; entry < 0x1FE; entry += 16)
             {
                 ImageHeader header = new ImageHeader();
-                header.long_2 = BitConverter.ToUInt32(mbr, entry + 8);
-                header.long_0 = BitConverter.ToUInt32(mbr, entry + 12);
-                if (mbr[entry + 4] == 0 || header.long_0 == 0L)
+                header.firstSector = BitConverter.ToUInt32(mbr, entry + 8);
+                header.sectorCount = BitConverter.ToUInt32(mbr, entry + 12);
+                if (mbr[entry + 4] == 0 || header.sectorCount == 0L)
                 {
                     continue;
                 }
-                header.long_5 = 128L;
-                byte[] boot = source.ReadSector(header.long_2, 1u);
-                byte[] super = source.ReadSector(header.long_2 + header.long_5, 1u);
-                header.string_2 = FileSystemName(boot, super);
-                header.string_1 = header.string_2.StartsWith("FAT") ? Encoding.ASCII.GetString(boot, header.string_2 == "FAT32" ? 71 : 43, 11).Trim() : "";
+                header.superBlockSector = 128L;
+                byte[] boot = source.ReadSector(header.firstSector, 1u);
+                byte[] super = source.ReadSector(header.firstSector + header.superBlockSector, 1u);
+                header.fileSystem = FileSystemName(boot, super);
+                header.label = header.fileSystem.StartsWith("FAT") ? Encoding.ASCII.GetString(boot, header.fileSystem == "FAT32" ? 71 : 43, 11).Trim() : "";
                 volumes[nextLetter++ + ":"] = header;
             }
         }
@@ -99,21 +100,21 @@ namespace FileModes
         /// <summary>
         /// The number of sectors of the volume being scanned.
         /// </summary>
-        public static long long_0;
+        public static long ScanSectorCount;
 
-        public static void smethod_3(long sectors)
+        public static void SetScanSectorCount(long sectors)
         {
-            long_0 = sectors;
+            ScanSectorCount = sectors;
         }
 
-        public static string smethod_4(string volume, ref string imagePath)
+        public static string GetFileSystem(string volume, ref string imagePath)
         {
-            return smethod_5(volume, imagePath).string_2 ?? "";
+            return GetHeader(volume, imagePath).fileSystem ?? "";
         }
 
-        public static ImageHeader smethod_5(string volume, string device)
+        public static ImageHeader GetHeader(string volume, string device)
         {
-            SortedList volumes = (SortedList) sortedList_1[device];
+            SortedList volumes = (SortedList) Volumes[device];
             if (volumes == null || !volumes.ContainsKey(volume))
             {
                 return new ImageHeader();
@@ -124,9 +125,9 @@ namespace FileModes
         /// <summary>
         /// The volume's header, and in device the drive that holds it.
         /// </summary>
-        public static ImageHeader smethod_6(string volume, ref string device)
+        public static ImageHeader FindHeader(string volume, ref string device)
         {
-            foreach (DictionaryEntry drive in sortedList_1)
+            foreach (DictionaryEntry drive in Volumes)
             {
                 if (((SortedList) drive.Value).ContainsKey(volume))
                 {
@@ -137,9 +138,9 @@ namespace FileModes
             return new ImageHeader();
         }
 
-        public static void smethod_7(ImageHeader header, string volume, string device)
+        public static void SetHeader(ImageHeader header, string volume, string device)
         {
-            ((SortedList) sortedList_1[device])[volume] = header;
+            ((SortedList) Volumes[device])[volume] = header;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace FileModes
         /// </summary>
         public override byte[] ReadSector(long sector, uint count)
         {
-            return FileSystemStructs.RemoteSession.Read(this.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.long_2 + sector, count);
+            return FileSystemStructs.RemoteSession.Read(this.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.firstSector + sector, count);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Headers
     {
         private static Hashtable objects = new Hashtable();
 
-        public static object smethod_0(string key)
+        public static object Get(string key)
         {
             return objects[key];
         }

@@ -28,13 +28,13 @@ namespace Layout
             StreamWriter writer = new StreamWriter(reportPath);
             try
             {
-                string driveModel = PhysicalDrive.smethod_14(drive);
+                string driveModel = PhysicalDrive.GetModel(drive);
                 writer.WriteLine(driveModel);
-                string driveSerial = PhysicalDrive.smethod_13(drive);
+                string driveSerial = PhysicalDrive.GetSerialNumber(drive);
                 writer.WriteLine(driveSerial);
-                DiskImage.ImageHeader header = DiskImage.smethod_5(imagePath, drive);
-                // Written as "long_2:long_0", in that order.
-                writer.WriteLine(string.Concat((object)header.long_2, (object)":", (object)header.long_0));
+                DiskImage.ImageHeader header = DiskImage.GetHeader(imagePath, drive);
+                // Written as "firstSector:sectorCount", in that order.
+                writer.WriteLine(string.Concat((object)header.firstSector, (object)":", (object)header.sectorCount));
                 // The settings line has four fields: drive, image path, target path and the option
                 // flag as "True" or "False".
                 writer.WriteLine(string.Concat(new object[]

@@ -73,7 +73,7 @@ namespace NtfsRecovery
 			this.bootSector.bytesPerSector = (ushort)this.bytesPerSector;
 			this.CalculateRecordSize();
 			uint chunk = 64U;
-			for (long sector = 0L; sector < this.imageHeader.long_0 && !this.bootSector.isValid; sector += (long)chunk)
+			for (long sector = 0L; sector < this.imageHeader.sectorCount && !this.bootSector.isValid; sector += (long)chunk)
 			{
 				byte[] data = this.diskSource.ReadSector(sector, chunk);
 				for (int i = 0; data != null && i < (int)chunk && !this.bootSector.isValid; i++)

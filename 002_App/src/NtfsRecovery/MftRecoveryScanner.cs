@@ -77,9 +77,9 @@ namespace NtfsRecovery
 
 		public override unsafe int GetKind()
 		{
-			if (this.imageHeader.struct9_0.bytesPerSector != 0)
+			if (this.imageHeader.bootSector.bytesPerSector != 0)
 			{
-				this.bootSector = this.imageHeader.struct9_0;
+				this.bootSector = this.imageHeader.bootSector;
 				this.CalculateRecordSize();
 				return 0;
 			}
@@ -92,7 +92,7 @@ namespace NtfsRecovery
 				this.method_27(primaryRecord);
 				return 0;
 			}
-			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.long_0 - 1L, 1U);
+			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.sectorCount - 1L, 1U);
 			VolumeStructs.VolumeRecord* mirrorRecord = this.method_29(mirror);
 			mirrorValid = this.IsValidRecord(mirror);
 			this.CompareBuffers(primary, mirror);
@@ -105,8 +105,8 @@ namespace NtfsRecovery
 			{
 				this.method_30();
 			}
-			this.imageHeader.struct9_0 = this.bootSector;
-			FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+			this.imageHeader.bootSector = this.bootSector;
+			FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
 			return 0;
 		}
 
@@ -360,8 +360,8 @@ namespace NtfsRecovery
 				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
 				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
 				this.bootSector.isValid = true;
-				this.imageHeader.struct9_0 = this.bootSector;
-				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+				this.imageHeader.bootSector = this.bootSector;
+				FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
 				this.CountItems();
 			}
 			return 0;
@@ -381,8 +381,8 @@ namespace NtfsRecovery
 				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
 				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
 				this.bootSector.isValid = true;
-				this.imageHeader.struct9_0 = this.bootSector;
-				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+				this.imageHeader.bootSector = this.bootSector;
+				FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
 				this.mftRunList = this.method_58((uint)this.mftSector);
 				value = this.GetRunListBytes(this.mftRunList);
 			}

@@ -93,13 +93,13 @@ namespace App.Imaging
             this.tvDrives.Nodes.Clear();
             foreach (string device in PhysicalDrive.Drives)
             {
-                TreeNode drive = this.tvDrives.Nodes.Add(PhysicalDrive.smethod_14(device) + " - " + device + " (" + global::Layout.SizeConverter.FormatSize(PhysicalDrive.smethod_11(device) * 512.0) + ")");
+                TreeNode drive = this.tvDrives.Nodes.Add(PhysicalDrive.GetModel(device) + " - " + device + " (" + global::Layout.SizeConverter.FormatSize(PhysicalDrive.GetSectorCount(device) * 512.0) + ")");
                 drive.Tag = device;
-                SortedList volumes = (SortedList) DiskImage.sortedList_1[device];
+                SortedList volumes = (SortedList) DiskImage.Volumes[device];
                 foreach (DictionaryEntry volume in volumes)
                 {
                     DiskImage.ImageHeader header = (DiskImage.ImageHeader) volume.Value;
-                    TreeNode node = drive.Nodes.Add(volume.Key + " " + header.string_1 + " [" + (header.string_2 == "" ? "Unknown" : header.string_2) + "] (" + global::Layout.SizeConverter.FormatSize(header.long_0 * 512.0) + ")");
+                    TreeNode node = drive.Nodes.Add(volume.Key + " " + header.label + " [" + (header.fileSystem == "" ? "Unknown" : header.fileSystem) + "] (" + global::Layout.SizeConverter.FormatSize(header.sectorCount * 512.0) + ")");
                     node.Tag = volume.Key;
                 }
                 drive.Expand();

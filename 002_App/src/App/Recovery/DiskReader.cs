@@ -15,23 +15,23 @@ namespace App.Recovery
 
         public DiskReader(string drivePath, string sessionKey)
         {
-            bool flag = PhysicalDrive.smethod_6(drivePath);
+            bool flag = PhysicalDrive.IsPhysicalDrive(drivePath);
             this.sessionKey = sessionKey;
             if (flag)
             {
-                this.source = new LocalDiskSource(drivePath, PhysicalDrive.smethod_1(drivePath));
+                this.source = new LocalDiskSource(drivePath, PhysicalDrive.GetLocalDrive(drivePath));
             }
-            else if (PhysicalDrive.smethod_4(drivePath))
+            else if (PhysicalDrive.IsRemote(drivePath))
             {
                 object session;
-                if (PhysicalDrive.smethod_5(drivePath))
+                if (PhysicalDrive.HasRemoteSession(drivePath))
                 {
-                    session = Headers.ObjectStore.smethod_0(this.sessionKey);
+                    session = Headers.ObjectStore.Get(this.sessionKey);
                     this.source = new NtfsRecovery.RemoteDiskSource(this.sessionKey, (FileSystemStructs.RemoteSession) session, drivePath);
                 }
                 else
                 {
-                    session = Headers.ObjectStore.smethod_0(this.sessionKey);
+                    session = Headers.ObjectStore.Get(this.sessionKey);
                     this.source = new FileModes.SocketDiskSource(this.sessionKey, (System.Net.Sockets.Socket) session, drivePath);
                 }
                 // Remote sources read 0x800 sectors per chunk (1 MiB at 512 bytes) instead of
@@ -42,8 +42,8 @@ namespace App.Recovery
             {
                 this.source = new FileSystemStructs.FileImageSource(drivePath);
             }
-            this.position = PhysicalDrive.smethod_7(drivePath);
-            this.totalSectors = PhysicalDrive.smethod_11(drivePath);
+            this.position = PhysicalDrive.GetFirstSector(drivePath);
+            this.totalSectors = PhysicalDrive.GetSectorCount(drivePath);
             // Assumes 512-byte sectors; for example 1,000,000 sectors give 512,000,000 bytes.
             this.totalBytes = this.totalSectors * 0x200L;
         }

@@ -43,7 +43,7 @@ namespace App.Recovery
 		{
 			Host = host;
 			this.imageHeader = default(DiskImage.ImageHeader);
-			this.imageHeader.long_2 = 0L;
+			this.imageHeader.firstSector = 0L;
 			this.Open(devicePath, this.imageHeader);
 		}
 		public DiskSource(string devicePath, LocalDrive host, DiskImage.ImageHeader header)
@@ -54,7 +54,7 @@ namespace App.Recovery
 		public DiskSource(string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
-			this.imageHeader.long_2 = 0L;
+			this.imageHeader.firstSector = 0L;
 			this.Open(devicePath, this.imageHeader);
 		}
         public DiskSource(string devicePath, DiskImage.ImageHeader header)
@@ -70,7 +70,7 @@ namespace App.Recovery
 		public DiskSource(string host, Socket socket, string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
-			this.imageHeader.long_2 = 0L;
+			this.imageHeader.firstSector = 0L;
 			this.Open(devicePath, this.imageHeader);
 			this.remoteHost = host;
 			this.Socket = socket;
@@ -84,7 +84,7 @@ namespace App.Recovery
 		public DiskSource(string host, RemoteSession session, string devicePath)
 		{
 			this.imageHeader = default(DiskImage.ImageHeader);
-			this.imageHeader.long_2 = 0L;
+			this.imageHeader.firstSector = 0L;
 			this.Open(devicePath, this.imageHeader);
 			this.remoteHost = host;
 			this.DeviceStream = session;
@@ -99,12 +99,12 @@ namespace App.Recovery
 			if (devicePath.Length <= 2)
 			{
 				path = "\\\\?\\" + devicePath;
-				this.DeviceLength = header.long_0;
+				this.DeviceLength = header.sectorCount;
 			}
 			else
 			{
 				path = "\\\\.\\" + devicePath;
-				this.DeviceLength = global::Recovery.PhysicalMedia.PhysicalDrive.smethod_11(devicePath);
+				this.DeviceLength = global::Recovery.PhysicalMedia.PhysicalDrive.GetSectorCount(devicePath);
 			}
 			if (probe == -1)
 			{
@@ -204,7 +204,7 @@ namespace App.Recovery
         /// </summary>
         public unsafe int WriteSectors(long sector, byte[] data)
         {
-            long offset = (this.imageHeader.long_2 + sector) * 512L;
+            long offset = (this.imageHeader.firstSector + sector) * 512L;
             int high = (int)(offset >> 32);
             int written = 0;
             DiskSource.SetFilePointer(this.Handle, (uint)offset, &high, 0);

@@ -22,7 +22,7 @@ namespace App.Recovery
         public override unsafe byte[] ReadSector(long sector, uint count)
         {
             byte[] buffer = new byte[count * 512u];
-            long offset = (this.imageHeader.long_2 + sector) * 512L;
+            long offset = (this.imageHeader.firstSector + sector) * 512L;
             int high = (int)(offset >> 32);
             int read = 0;
             DiskSource.SetFilePointer(this.Handle, (uint)offset, &high, 0);

@@ -34,7 +34,7 @@ namespace App.Recovery
             if (superBlock.BlockSize == 0)
                 return;
             ReadNode(superBlock.RootBlock, 0);
-            ContinueScan(imageHeader.long_0);
+            ContinueScan(imageHeader.sectorCount);
         }
 
         // A block of the tree: the items of a leaf are the live files, an internal node leads on.

@@ -44,7 +44,7 @@ namespace App.Recovery
                 RebuildTree();									// *** Rebuild Directory Tree ***
             }
             else
-                ContinueScan(imageHeader.long_0);
+                ContinueScan(imageHeader.sectorCount);
 
             if (treeIntact)
             {
@@ -121,7 +121,7 @@ namespace App.Recovery
             AddKnownFolder(firstFolderId);
             recoveryContext = new EntryList();
             fileSystem = "REISERFS";
-            lastOffset = imageHeader.long_5;
+            lastOffset = imageHeader.superBlockSector;
             if (!ReadSuperBlock(lastOffset))
                 superBlock = default(SuperBlockInfo);
             ResetLists();

@@ -91,15 +91,15 @@ namespace App.Recovery
             {
                 text = device;
             }
-            SortedList list = (SortedList) DiskImage.sortedList_1[device];
+            SortedList list = (SortedList) DiskImage.Volumes[device];
             DiskImage.ImageHeader header = new DiskImage.ImageHeader();
             if (list != null)
             {
                 header = (DiskImage.ImageHeader) list[volume];
             }
-            if (PhysicalDrive.smethod_6(device))
+            if (PhysicalDrive.IsPhysicalDrive(device))
             {
-                this.diskSource = new LocalDiskSource(device, PhysicalDrive.smethod_1(device), header);
+                this.diskSource = new LocalDiskSource(device, PhysicalDrive.GetLocalDrive(device), header);
             }
             else
             {
@@ -110,7 +110,7 @@ namespace App.Recovery
             this.volumeName = volume;
             this.imagePath = device;
             this.childrenByParent = new SortedList<uint, List<int>>();
-            this.volumeBytes = this.imageHeader.long_0;
+            this.volumeBytes = this.imageHeader.sectorCount;
             defaultBufferSize = 0x2000;
             this.Initialize();
         }
@@ -152,7 +152,7 @@ namespace App.Recovery
 
         public long ToSectorNumber(long offset)
         {
-            return (long)(offset / PhysicalDrive.int_0);
+            return (long)(offset / PhysicalDrive.SectorSize);
         }
 
         public virtual ArrayList GetRunList(long offset, uint length, ref int status, int index)

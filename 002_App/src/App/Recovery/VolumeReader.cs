@@ -26,23 +26,23 @@ namespace App.Recovery
             {
                 devicePath = device;
             }
-            FileModes.DiskImage.ImageHeader header = FileModes.DiskImage.smethod_5(volume, device);
+            FileModes.DiskImage.ImageHeader header = FileModes.DiskImage.GetHeader(volume, device);
             string key = sessionName;
-            if (PhysicalDrive.smethod_6(devicePath))
+            if (PhysicalDrive.IsPhysicalDrive(devicePath))
             {
-                this.source = new LocalDiskSource(devicePath, PhysicalDrive.smethod_1(devicePath), header);
+                this.source = new LocalDiskSource(devicePath, PhysicalDrive.GetLocalDrive(devicePath), header);
             }
-            else if (PhysicalDrive.smethod_4(devicePath))
+            else if (PhysicalDrive.IsRemote(devicePath))
             {
                 object session;
-                if (PhysicalDrive.smethod_5(devicePath))
+                if (PhysicalDrive.HasRemoteSession(devicePath))
                 {
-                    session = Headers.ObjectStore.smethod_0(key);
+                    session = Headers.ObjectStore.Get(key);
                     this.source = new NtfsRecovery.RemoteDiskSource(key, (FileSystemStructs.RemoteSession) session, devicePath, header);
                 }
-                else if (PhysicalDrive.smethod_4(devicePath))
+                else if (PhysicalDrive.IsRemote(devicePath))
                 {
-                    session = Headers.ObjectStore.smethod_0(key);
+                    session = Headers.ObjectStore.Get(key);
                     this.source = new FileModes.SocketDiskSource(key, (System.Net.Sockets.Socket) session, devicePath, header);
                 }
                 this.chunkSectors = 0x800;
@@ -53,7 +53,7 @@ namespace App.Recovery
             }
             // The sector count comes from the header, so position starts at 0 relative to the
             // volume rather than the drive.
-            this.totalSectors = header.long_0;
+            this.totalSectors = header.sectorCount;
             this.totalBytes = this.totalSectors * 0x200L;
         }
 

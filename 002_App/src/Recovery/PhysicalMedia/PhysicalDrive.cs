@@ -15,7 +15,7 @@ namespace Recovery.PhysicalMedia
     /// </summary>
     internal class PhysicalDrive
     {
-        public static int int_0 = 512;
+        public static int SectorSize = 512;
         public static List<string> Drives = new List<string>();
         private static Dictionary<string, string[]> remote = new Dictionary<string, string[]>();
 
@@ -79,30 +79,30 @@ namespace Recovery.PhysicalMedia
         /// </summary>
         public static string SessionKey(string device)
         {
-            return smethod_4(device) ? device.Substring(0, device.LastIndexOf('\\')) : "";
+            return IsRemote(device) ? device.Substring(0, device.LastIndexOf('\\')) : "";
         }
 
-        public static bool smethod_6(string device)
+        public static bool IsPhysicalDrive(string device)
         {
             return device.StartsWith("PhysicalDrive", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool smethod_4(string device)
+        public static bool IsRemote(string device)
         {
             return remote.ContainsKey(device);
         }
 
-        public static bool smethod_5(string device)
+        public static bool HasRemoteSession(string device)
         {
-            return smethod_4(device) && Headers.ObjectStore.smethod_0(SessionKey(device)) is RemoteSession;
+            return IsRemote(device) && Headers.ObjectStore.Get(SessionKey(device)) is RemoteSession;
         }
 
-        public static LocalDrive smethod_1(string device)
+        public static LocalDrive GetLocalDrive(string device)
         {
             return new LocalDrive();
         }
 
-        public static long smethod_7(string device)
+        public static long GetFirstSector(string device)
         {
             return 0L;
         }
@@ -110,28 +110,28 @@ namespace Recovery.PhysicalMedia
         /// <summary>
         /// The number of sectors of a drive or an image file.
         /// </summary>
-        public static long smethod_11(string device)
+        public static long GetSectorCount(string device)
         {
-            if (smethod_4(device))
+            if (IsRemote(device))
             {
                 return long.Parse(remote[device][1]);
             }
-            if (!smethod_6(device))
+            if (!IsPhysicalDrive(device))
             {
-                return new FileInfo(device).Length / int_0;
+                return new FileInfo(device).Length / SectorSize;
             }
             byte[] length = Query(device, 0x7405C, new byte[0], 8);
-            return length == null ? 0L : BitConverter.ToInt64(length, 0) / int_0;
+            return length == null ? 0L : BitConverter.ToInt64(length, 0) / SectorSize;
         }
 
-        public static string smethod_13(string device)
+        public static string GetSerialNumber(string device)
         {
-            return smethod_4(device) ? remote[device][2] : smethod_6(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
+            return IsRemote(device) ? remote[device][2] : IsPhysicalDrive(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
         }
 
-        public static string smethod_14(string device)
+        public static string GetModel(string device)
         {
-            return smethod_4(device) ? remote[device][3] : smethod_6(device) ? DescriptorString(device, 16) : "Disk Image";
+            return IsRemote(device) ? remote[device][3] : IsPhysicalDrive(device) ? DescriptorString(device, 16) : "Disk Image";
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Recovery.PhysicalMedia
         /// </summary>
         public static string smethod_15()
         {
-            return smethod_13("PhysicalDrive0");
+            return GetSerialNumber("PhysicalDrive0");
         }
 
         /// <summary>
