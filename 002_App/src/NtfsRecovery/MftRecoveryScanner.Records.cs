@@ -24,7 +24,7 @@ namespace NtfsRecovery
 		/// The sector as a boot sector. The pointer must outlive the call, so the bytes are copied to
 		/// unmanaged memory that is never freed (one sector a check); null for a missing sector.
 		/// </summary>
-		private unsafe VolumeStructs.VolumeRecord* method_29(byte[] sector)
+		private unsafe VolumeStructs.VolumeRecord* ToVolumeRecord(byte[] sector)
 		{
 			int size = sizeof(VolumeStructs.VolumeRecord);
 			if (sector == null || sector.Length < size)
@@ -40,7 +40,7 @@ namespace NtfsRecovery
 		/// An NTFS boot sector: OEM name "NTFS    ", the end mark 0xAA55, 256 to 4096 bytes a
 		/// sector (a power of two) and a power of two sectors a cluster.
 		/// </summary>
-		private unsafe bool method_25(VolumeStructs.VolumeRecord* record)
+		private unsafe bool IsNtfsBootSector(VolumeStructs.VolumeRecord* record)
 		{
 			if (record == null || ScanBase.PointerToString((byte*)&record->SignatureBytes, 8) != "NTFS    " || record->Tail != 0xAA55)
 			{
@@ -54,7 +54,7 @@ namespace NtfsRecovery
 		/// Takes the volume's geometry from a valid boot sector: bytes a sector (offset 11), sectors
 		/// a cluster (13), the MFT's first cluster (48) and the clusters a record (64).
 		/// </summary>
-		private unsafe void method_27(VolumeStructs.VolumeRecord* record)
+		private unsafe void ReadGeometry(VolumeStructs.VolumeRecord* record)
 		{
 			this.bootSector.bytesPerSector = record->Version;
 			this.bootSector.sectorsPerCluster = record->Kind;
@@ -68,7 +68,7 @@ namespace NtfsRecovery
 		/// With neither boot sector valid: looks through the volume for MFT records numbered 0 ($MFT)
 		/// and 1 ($MFTMirr) until one of them places the MFT.
 		/// </summary>
-		private void method_30()
+		private void SearchMft()
 		{
 			this.bootSector.bytesPerSector = (ushort)this.bytesPerSector;
 			this.CalculateRecordSize();
@@ -103,7 +103,7 @@ namespace NtfsRecovery
 		/// From the $MFT record at sector: value the bytes allocated to its data, count its clusters,
 		/// clusterBytes their size and mftCluster the first; all left 0 without data runs.
 		/// </summary>
-		private void method_59(long sector, ref ulong value, ref int count, ref int clusterBytes, ref int mftCluster)
+		private void ReadMftExtent(long sector, ref ulong value, ref int count, ref int clusterBytes, ref int mftCluster)
 		{
 			this.ReadDataExtent(sector, ref value, ref count, ref mftCluster);
 			if (count != 0)
@@ -117,7 +117,7 @@ namespace NtfsRecovery
 		/// then mftCluster from the copy of the $MFT record at the mirror's start, whose sector
 		/// becomes mftSector.
 		/// </summary>
-		private void method_60(long sector, ref ulong value, ref int count, ref int clusterBytes, ref int mftCluster)
+		private void ReadMirrorExtent(long sector, ref ulong value, ref int count, ref int clusterBytes, ref int mftCluster)
 		{
 			int mirrorCluster = 0;
 			this.ReadDataExtent(sector, ref value, ref count, ref mirrorCluster);
@@ -136,7 +136,7 @@ namespace NtfsRecovery
 		/// The runs of the MFT, from the $DATA of the $MFT record at mftSector; empty when no record
 		/// is there.
 		/// </summary>
-		private ArrayList method_58(uint mftSector)
+		private ArrayList ReadMftRuns(uint mftSector)
 		{
 			SortedList<long, ArrayList> extents = new SortedList<long, ArrayList>();
 			byte[] record = this.ReadRecord((long)mftSector);
@@ -150,13 +150,13 @@ namespace NtfsRecovery
 		/// <summary>
 		/// A new scan: the MFT's runs, then every MFT record from the first.
 		/// </summary>
-		private int method_32()
+		private int StartScan()
 		{
 			this.SetStage(ScanBase.ScanStage.Starting);
 			this.nextRecord = 0U;
 			this.CountItems();
 			this.recordTotal = (uint)(this.GetRunListBytes(this.mftRunList) / (ulong)this.recordSize);
-			return this.method_33();
+			return this.ScanRecords();
 		}
 
 		/// <summary>
@@ -164,7 +164,7 @@ namespace NtfsRecovery
 		/// (held in unplacedRecords until Finish places it), an extension record is noted under its
 		/// base record, and a folder's index entries give its children's names and numbers.
 		/// </summary>
-		private int method_33()
+		private int ScanRecords()
 		{
 			this.SetStage(ScanBase.ScanStage.Running);
 			for (; this.nextRecord < this.recordTotal; this.nextRecord++)
@@ -301,7 +301,7 @@ namespace NtfsRecovery
 		/// The MFT numbers of the records that hold the $DATA of the base record at recordSector, as
 		/// its $ATTRIBUTE_LIST names them.
 		/// </summary>
-		private unsafe ArrayList method_49(long recordSector)
+		private unsafe ArrayList ReadDataRecordNumbers(long recordSector)
 		{
 			byte[] record = this.ReadRecord(recordSector);
 			if (record == null)
@@ -319,7 +319,7 @@ namespace NtfsRecovery
 		/// A non-resident $ATTRIBUTE_LIST: its clusters read, then its entries as ReadResidentEntries
 		/// takes them (type at 0, length at 4, MFT number at 16).
 		/// </summary>
-		private unsafe void method_52(byte* attr, ref ArrayList entries)
+		private unsafe void ReadNonResidentEntries(byte* attr, ref ArrayList entries)
 		{
 			ArrayList runs = new ArrayList();
 			this.ParseDataRuns(attr + *(ushort*)(attr + 32), attr, *(uint*)(attr + 4), ref runs);
@@ -343,7 +343,7 @@ namespace NtfsRecovery
 		/// The real size of the unnamed $DATA in a record (as read, fix-ups not yet applied) when the
 		/// record holds its start; else 0.
 		/// </summary>
-		private unsafe ulong method_55(byte[] record)
+		private unsafe ulong ReadDataSize(byte[] record)
 		{
 			if (!this.ApplyFixups(record))
 			{

@@ -55,7 +55,7 @@ namespace NtfsRecovery
 
 		public int RunRecovery()
 		{
-			return this.GetKind();
+			return this.FindBootSector();
 		}
 
 		private bool IsPowerOfTwo(byte value)
@@ -75,7 +75,7 @@ namespace NtfsRecovery
 			return false;
 		}
 
-		public override unsafe int GetKind()
+		public override unsafe int FindBootSector()
 		{
 			if (this.imageHeader.bootSector.bytesPerSector != 0)
 			{
@@ -86,24 +86,24 @@ namespace NtfsRecovery
 			bool primaryValid = true;
 			bool mirrorValid = true;
 			byte[] primary = this.diskSource.ReadSector(0L, 1U);
-			VolumeStructs.VolumeRecord* primaryRecord = this.method_29(primary);
-			if ((primaryValid = this.method_25(primaryRecord)))
+			VolumeStructs.VolumeRecord* primaryRecord = this.ToVolumeRecord(primary);
+			if ((primaryValid = this.IsNtfsBootSector(primaryRecord)))
 			{
-				this.method_27(primaryRecord);
+				this.ReadGeometry(primaryRecord);
 				return 0;
 			}
 			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.sectorCount - 1L, 1U);
-			VolumeStructs.VolumeRecord* mirrorRecord = this.method_29(mirror);
+			VolumeStructs.VolumeRecord* mirrorRecord = this.ToVolumeRecord(mirror);
 			mirrorValid = this.IsValidRecord(mirror);
 			this.CompareBuffers(primary, mirror);
 			if (mirrorValid)
 			{
-				this.method_27(mirrorRecord);
+				this.ReadGeometry(mirrorRecord);
 				return 0;
 			}
 			if (!(primaryValid || mirrorValid))
 			{
-				this.method_30();
+				this.SearchMft();
 			}
 			this.imageHeader.bootSector = this.bootSector;
 			FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
@@ -112,8 +112,8 @@ namespace NtfsRecovery
 
 		public unsafe bool IsValidRecord(byte[] data)
 		{
-			VolumeStructs.VolumeRecord* record = this.method_29(data);
-			return this.method_25(record);
+			VolumeStructs.VolumeRecord* record = this.ToVolumeRecord(data);
+			return this.IsNtfsBootSector(record);
 		}
 
 		private int CompareBuffers(byte[] first, byte[] second)
@@ -176,13 +176,13 @@ namespace NtfsRecovery
 			this.scanProgressBar = bar;
 			if (this.GetStage() == ScanBase.ScanStage.Running || this.GetStage() == ScanBase.ScanStage.Starting)
 			{
-				return this.method_33();
+				return this.ScanRecords();
 			}
 			if (this.GetStage() != ScanBase.ScanStage.Idle && this.GetStage() != ScanBase.ScanStage.Complete)
 			{
 				return 0;
 			}
-			return this.method_32();
+			return this.StartScan();
 		}
 
 		public override void Finish()
@@ -253,7 +253,7 @@ namespace NtfsRecovery
 						int position = (int)positionObject;
 						ScanBase.FileRecord record = default(ScanBase.FileRecord);
 						this.progress.Finish(ref record, position);
-						ArrayList clusters = this.method_49(record.runOffset);
+						ArrayList clusters = this.ReadDataRecordNumbers(record.runOffset);
 						SortedList<long, uint> extensions = (SortedList<long, uint>)this.extensionRecords[key];
 						if (extensions.Count > 0)
 						{
@@ -271,7 +271,7 @@ namespace NtfsRecovery
 										{
 											continue;
 										}
-										ulong size = this.method_55(data);
+										ulong size = this.ReadDataSize(data);
 										if (size != 0UL)
 										{
 											record.size = size;
@@ -299,7 +299,7 @@ namespace NtfsRecovery
 											{
 												continue;
 											}
-											ulong size = this.method_55(data);
+											ulong size = this.ReadDataSize(data);
 											if (size != 0UL)
 											{
 												record.size = size;
@@ -348,7 +348,7 @@ namespace NtfsRecovery
 			int count = 0;
 			int clusterBytes = 0;
 			int mftCluster = 0;
-			this.method_59(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
+			this.ReadMftExtent(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
 			if (value == 0UL || count == 0 || clusterBytes == 0 || mftCluster == 0)
 			{
 				return -1;
@@ -373,7 +373,7 @@ namespace NtfsRecovery
 			int count = 0;
 			int clusterBytes = 0;
 			int mftCluster = 0;
-			this.method_60(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
+			this.ReadMirrorExtent(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
 			int sectorsPerCluster = clusterBytes / this.bytesPerSector;
 			long position = (long)sectorsPerCluster * mftCluster;
 			if (position == sector - (long)((ulong)this.sectorsPerRecord))
@@ -383,7 +383,7 @@ namespace NtfsRecovery
 				this.bootSector.isValid = true;
 				this.imageHeader.bootSector = this.bootSector;
 				FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
-				this.mftRunList = this.method_58((uint)this.mftSector);
+				this.mftRunList = this.ReadMftRuns((uint)this.mftSector);
 				value = this.GetRunListBytes(this.mftRunList);
 			}
 			return 0;
@@ -623,7 +623,7 @@ namespace NtfsRecovery
 			VolumeStructs.ClusterRun* header = (VolumeStructs.ClusterRun*)data;
 			if (header->RunFlags == 1)
 			{
-				this.method_52(data, ref entries);
+				this.ReadNonResidentEntries(data, ref entries);
 			}
 			else
 			{
@@ -719,7 +719,7 @@ namespace NtfsRecovery
 		public ArrayList BuildDataRunList()
 		{
 			uint sector = (uint)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster);
-			return this.method_58(sector);
+			return this.ReadMftRuns(sector);
 		}
 
 		private ulong GetRunListBytes(ArrayList runs)

@@ -32,11 +32,11 @@ namespace App.Recovery
             }
             // With no runs at all the data is taken straight from the record, which suits resident
             // content; status is left unchanged on this path.
-            if ((this.runList.arrayList_0 == null) && (this.runList.arrayList_1.Count == 0))
+            if ((this.runList.clusters == null) && (this.runList.runs.Count == 0))
             {
-                return this.runList.method_1(this.record);
+                return this.runList.ReadResident(this.record);
             }
-            byte[] buffer = this.runList.method_0(this.offset, (int) length);
+            byte[] buffer = this.runList.Read(this.offset, (int) length);
             // The offset moves forward even when the read fails, so a bad region is skipped rather
             // than retried.
             this.offset += length;

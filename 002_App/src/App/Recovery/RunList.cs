@@ -4,14 +4,14 @@ namespace App.Recovery
     using System.Collections;
 
     /// <summary>
-    /// The data of a found file, read through its runs: arrayList_1 holds the runs that the scanner
-    /// gives for the record, arrayList_0 the clusters they cover in file order (null when there are
+    /// The data of a found file, read through its runs: runs holds the runs that the scanner
+    /// gives for the record, clusters the clusters they cover in file order (null when there are
     /// no runs, as for data kept in the record itself). Cluster 0 stands for a sparse cluster.
     /// </summary>
     internal class RunList
     {
-        public ArrayList arrayList_0;
-        public ArrayList arrayList_1;
+        public ArrayList clusters;
+        public ArrayList runs;
         private ScanBase scanner;
         private long fileSize;
         private int clusterSize;
@@ -21,15 +21,15 @@ namespace App.Recovery
             int status = 0;
             this.scanner = scanner;
             this.fileSize = (long) record.size;
-            this.arrayList_1 = scanner.GetRunList(record.runOffset, (uint) record.size, ref status, 0);
-            if (this.arrayList_1.Count > 0)
+            this.runs = scanner.GetRunList(record.runOffset, (uint) record.size, ref status, 0);
+            if (this.runs.Count > 0)
             {
-                this.arrayList_0 = new ArrayList();
-                foreach (ScanBase.ClusterRange run in this.arrayList_1)
+                this.clusters = new ArrayList();
+                foreach (ScanBase.ClusterRange run in this.runs)
                 {
                     for (int i = 0; i < run.clusterCount; i++)
                     {
-                        this.arrayList_0.Add(run.startCluster == 0 ? 0u : (uint) (run.startCluster + i));
+                        this.clusters.Add(run.startCluster == 0 ? 0u : (uint) (run.startCluster + i));
                     }
                 }
             }
@@ -38,7 +38,7 @@ namespace App.Recovery
         /// <summary>
         /// The data kept in the record itself.
         /// </summary>
-        public byte[] method_1(ScanBase.FileRecord record)
+        public byte[] ReadResident(ScanBase.FileRecord record)
         {
             return this.scanner.ReadBytesAt(record.runOffset, (uint) record.size);
         }
@@ -47,16 +47,16 @@ namespace App.Recovery
         /// Up to length bytes of the file from fileOffset, cut at the file's end; null when a cluster
         /// cannot be read or the offset is past the end.
         /// </summary>
-        public byte[] method_0(long fileOffset, int length)
+        public byte[] Read(long fileOffset, int length)
         {
             length = (int) Math.Min((long) length, this.fileSize - fileOffset);
-            if (length <= 0 || this.arrayList_0 == null)
+            if (length <= 0 || this.clusters == null)
             {
                 return null;
             }
             if (this.clusterSize == 0)
             {
-                byte[] first = this.scanner.ReadClusterData((uint) this.arrayList_0[0]);
+                byte[] first = this.scanner.ReadClusterData((uint) this.clusters[0]);
                 if (first == null)
                 {
                     return null;
@@ -68,11 +68,11 @@ namespace App.Recovery
             {
                 long position = fileOffset + done;
                 int index = (int) (position / this.clusterSize);
-                if (index >= this.arrayList_0.Count)
+                if (index >= this.clusters.Count)
                 {
                     return null;
                 }
-                uint cluster = (uint) this.arrayList_0[index];
+                uint cluster = (uint) this.clusters[index];
                 byte[] data = this.scanner.ReadClusterData(cluster);
                 if (data == null)
                 {

@@ -583,7 +583,7 @@ namespace App.Recovery
             this.isActive = active;
         }
 
-        public virtual int GetKind()
+        public virtual int FindBootSector()
         {
             return 0;
         }
