@@ -15,17 +15,17 @@ namespace FileModes
             this.store = new TempStore(logPath);
         }
 
-        public override void Prepare(ref ScanBase.FileRecord record, int index)
+        public override void Replace(ref ScanBase.FileRecord record, int index)
         {
             this.store.Write(record, index);
         }
 
-        public override void Process(ref ScanBase.FileRecord record, int index)
+        public override void Append(ref ScanBase.FileRecord record, int index)
         {
             this.store.Write(record, index);
         }
 
-        public override void Finish(ref ScanBase.FileRecord record, int index)
+        public override void Read(ref ScanBase.FileRecord record, int index)
         {
             this.store.Read(ref record, index);
         }

@@ -252,7 +252,7 @@ namespace NtfsRecovery
 					{
 						int position = (int)positionObject;
 						ScanBase.FileRecord record = default(ScanBase.FileRecord);
-						this.progress.Finish(ref record, position);
+						this.progress.Read(ref record, position);
 						ArrayList clusters = this.ReadDataRecordNumbers(record.runOffset);
 						SortedList<long, uint> extensions = (SortedList<long, uint>)this.extensionRecords[key];
 						if (extensions.Count > 0)
@@ -276,7 +276,7 @@ namespace NtfsRecovery
 										{
 											record.size = size;
 											this.fileBytes += (long)size;
-											this.progress.Prepare(ref record, position);
+											this.progress.Replace(ref record, position);
 											sizeFound = true;
 										}
 									}
@@ -304,7 +304,7 @@ namespace NtfsRecovery
 											{
 												record.size = size;
 												this.fileBytes += (long)size;
-												this.progress.Prepare(ref record, position);
+												this.progress.Replace(ref record, position);
 												sizeFound = true;
 											}
 										}

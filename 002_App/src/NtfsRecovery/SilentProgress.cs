@@ -28,7 +28,7 @@ namespace NtfsRecovery
                 foreach (int index in children)
                 {
                     ScanBase.FileRecord record = new ScanBase.FileRecord();
-                    this.Finish(ref record, index);
+                    this.Read(ref record, index);
                     if (record.recordId == parentId)
                     {
                         continue;
@@ -51,17 +51,17 @@ namespace NtfsRecovery
             return entries;
         }
 
-        public override void Prepare(ref ScanBase.FileRecord record, int index)
+        public override void Replace(ref ScanBase.FileRecord record, int index)
         {
             this.Scanner.records[index] = record;
         }
 
-        public override void Process(ref ScanBase.FileRecord record, int index)
+        public override void Append(ref ScanBase.FileRecord record, int index)
         {
             this.Scanner.records.Add(record);
         }
 
-        public override void Finish(ref ScanBase.FileRecord record, int index)
+        public override void Read(ref ScanBase.FileRecord record, int index)
         {
             record = this.Scanner.records[index];
         }

@@ -28,15 +28,15 @@ namespace App.Recovery
             return null;
         }
 
-        public virtual void Prepare(ref ScanBase.FileRecord record, int index)
+        public virtual void Replace(ref ScanBase.FileRecord record, int index)
 		{
 		}
 
-        public virtual void Process(ref ScanBase.FileRecord record, int index)
+        public virtual void Append(ref ScanBase.FileRecord record, int index)
 		{
 		}
 
-        public virtual void Finish(ref ScanBase.FileRecord record, int index)
+        public virtual void Read(ref ScanBase.FileRecord record, int index)
 		{
 		}
         #endregion

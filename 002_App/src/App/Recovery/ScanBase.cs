@@ -362,7 +362,7 @@ namespace App.Recovery
             // The list holds record indexes, not ids, so progress indexes must match the order
             // records are processed.
             list.Add(this.recordIndex);
-            this.progress.Process(ref record, this.recordIndex);
+            this.progress.Append(ref record, this.recordIndex);
             this.recordIndex++;
             if (isFolder)
             {
@@ -386,7 +386,7 @@ namespace App.Recovery
             {
                 FileRecord existing = new FileRecord();
                 int index = this.recordIndexById[record.recordId];
-                this.progress.Finish(ref existing, index);
+                this.progress.Read(ref existing, index);
                 bool sameParent = false;
                 if (existing.parentId == record.parentId)
                 {
@@ -402,7 +402,7 @@ namespace App.Recovery
                 {
                     if (sameParent)
                     {
-                        this.progress.Prepare(ref record, index);
+                        this.progress.Replace(ref record, index);
                     }
                     return 1;
                 }
@@ -419,11 +419,11 @@ namespace App.Recovery
                 {
                     if (sameParent)
                     {
-                        this.progress.Prepare(ref record, index);
+                        this.progress.Replace(ref record, index);
                         return -1;
                     }
                     existing.attributes = (short) (existing.attributes | FlagSuperseded);
-                    this.progress.Prepare(ref existing, index);
+                    this.progress.Replace(ref existing, index);
                     return 1;
                 }
                 if (sameParent)
