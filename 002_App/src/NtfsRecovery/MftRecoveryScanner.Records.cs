@@ -46,8 +46,8 @@ namespace NtfsRecovery
 			{
 				return false;
 			}
-			int bytes = record->Version;
-			return bytes >= 256 && bytes <= 4096 && (bytes & (bytes - 1)) == 0 && this.IsPowerOfTwo(record->Kind);
+			int bytes = record->BytesPerSector;
+			return bytes >= 256 && bytes <= 4096 && (bytes & (bytes - 1)) == 0 && this.IsPowerOfTwo(record->SectorsPerCluster);
 		}
 
 		/// <summary>
@@ -56,10 +56,10 @@ namespace NtfsRecovery
 		/// </summary>
 		private unsafe void ReadGeometry(VolumeStructs.VolumeRecord* record)
 		{
-			this.bootSector.bytesPerSector = record->Version;
-			this.bootSector.sectorsPerCluster = record->Kind;
-			this.bootSector.mftStartCluster = record->FreeBytes;
-			this.bootSector.clustersPerRecord = record->Delta;
+			this.bootSector.bytesPerSector = record->BytesPerSector;
+			this.bootSector.sectorsPerCluster = record->SectorsPerCluster;
+			this.bootSector.mftStartCluster = record->MftStartCluster;
+			this.bootSector.clustersPerRecord = record->ClustersPerRecord;
 			this.bootSector.isValid = true;
 			this.CalculateRecordSize();
 		}

@@ -460,13 +460,13 @@ namespace NtfsRecovery
 		private unsafe int ParseIndexRoot(byte* data)
 		{
 			VolumeStructs.ExtentHeader* header = (VolumeStructs.ExtentHeader*)data;
-			if (header->Run.StartCluster != 144U)
+			if (header->Attribute.Type != 144U)
 			{
 				return -1;
 			}
 			byte* start = data;
-			int length = (int)header->Run.ClusterCount;
-			data += (int)header->Run.RunType * 2 + 24;
+			int length = (int)header->Attribute.Length;
+			data += (int)header->Attribute.NameLength * 2 + 24;
 			data += 16;
 			data += 16;
 			this.ParseIndexEntries(data, start, length);
@@ -477,15 +477,15 @@ namespace NtfsRecovery
 		{
 			byte* start = data;
 			VolumeStructs.LogRecord* header = (VolumeStructs.LogRecord*)data;
-			int length = (int)header->Flags;
-			int fixupBytes = (int)(header->Size * 2 - 2);
-			int fixupOffset = (int)(header->Kind + 2);
+			int length = (int)header->EntriesSize;
+			int fixupBytes = (int)(header->UpdateSequenceCount * 2 - 2);
+			int fixupOffset = (int)(header->UpdateSequenceOffset + 2);
 			int sectorSize = 512;
 			for (int i = 0; i < fixupBytes / 2; i++)
 			{
 				*(ushort*)(data + (sectorSize * (i + 1) - 2)) = *(ushort*)(data + fixupOffset + i * 2);
 			}
-			data += header->TransactionId + 24U;
+			data += header->EntriesOffset + 24U;
 			this.ParseIndexEntries(data, start, length);
 			return 0;
 		}
@@ -495,11 +495,11 @@ namespace NtfsRecovery
 			for (;;)
 			{
 				VolumeStructs.Superblock* entry = (VolumeStructs.Superblock*)data;
-				if (entry->BlockSize <= 0 || entry->BlockSize > this.maxEntrySize || entry->BlockSize % 8 != 0)
+				if (entry->EntryLength <= 0 || entry->EntryLength > this.maxEntrySize || entry->EntryLength % 8 != 0)
 				{
 					break;
 				}
-				if (entry->Errors == 0 || entry->Errors == 1 || entry->Errors == 3)
+				if (entry->NameSpace == 0 || entry->NameSpace == 1 || entry->NameSpace == 3)
 				{
 					bool valid = true;
 					ScanBase.FileRecord folder = this.ReadFolderEntry(entry, data, ref valid);
@@ -507,18 +507,18 @@ namespace NtfsRecovery
 					{
 						this.pendingFolders.Add(folder.recordId, folder);
 					}
-					string name = this.ReadUnicodeName(data + 82, (int)entry->State);
-					data += (int)entry->BlockSize;
-					string key = entry->InodeCount + "?" + name;
+					string name = this.ReadUnicodeName(data + 82, (int)entry->NameLength);
+					data += (int)entry->EntryLength;
+					string key = entry->ParentRecord + "?" + name;
 					if (this.unresolvedEntries.Contains(key))
 					{
 						uint index = (uint)this.unresolvedEntries[key];
 						if ((ulong)index < (ulong)((long)this.unplacedRecords.Count))
 						{
 							ScanBase.FileRecord record = this.unplacedRecords[(int)index];
-							if (record.recordId != entry->Magic)
+							if (record.recordId != entry->RecordNumber)
 							{
-								record.recordId = entry->Magic;
+								record.recordId = entry->RecordNumber;
 								this.unplacedRecords.RemoveAt((int)index);
 								this.unplacedRecords.Insert((int)index, record);
 								this.unresolvedEntries.Remove(key);
@@ -527,12 +527,12 @@ namespace NtfsRecovery
 					}
 					else if (!this.knownIndexEntries.Contains(key))
 					{
-						this.knownIndexEntries.Add(key, entry->Magic);
+						this.knownIndexEntries.Add(key, entry->RecordNumber);
 					}
 				}
 				else
 				{
-					data += (int)entry->BlockSize;
+					data += (int)entry->EntryLength;
 				}
 				if (data - start >= length)
 				{
@@ -548,24 +548,24 @@ namespace NtfsRecovery
 			try
 			{
 				data += 82;
-				string name = this.ReadUnicodeName(data, (int)entry->State);
-				if ((entry->Capacity & 0x10000000UL) == 0UL)
+				string name = this.ReadUnicodeName(data, (int)entry->NameLength);
+				if ((entry->FileAttributes & 0x10000000UL) == 0UL)
 				{
 					valid = false;
 					return result;
 				}
-				result.recordId = entry->Magic;
-				result.parentId = entry->InodeCount;
+				result.recordId = entry->RecordNumber;
+				result.parentId = entry->ParentRecord;
 				result.fileName = name;
 				result.hasStream = false;
 				result.itemType = "Folder";
 				result.size = 0UL;
 				try
 				{
-					result.created = new DateTime((long)entry->FreeBlocks).AddYears(1600);
-					result.accessed = new DateTime((long)entry->LastCheck).AddYears(1600);
-					result.modified = new DateTime((long)entry->FreeInodes).AddYears(1600);
-					result.attributes |= this.ConvertAttributes((uint)entry->Capacity);
+					result.created = new DateTime((long)entry->CreatedTime).AddYears(1600);
+					result.accessed = new DateTime((long)entry->AccessedTime).AddYears(1600);
+					result.modified = new DateTime((long)entry->ModifiedTime).AddYears(1600);
+					result.attributes |= this.ConvertAttributes((uint)entry->FileAttributes);
 				}
 				catch
 				{
@@ -621,7 +621,7 @@ namespace NtfsRecovery
 		{
 			ArrayList entries = new ArrayList();
 			VolumeStructs.ClusterRun* header = (VolumeStructs.ClusterRun*)data;
-			if (header->RunFlags == 1)
+			if (header->NonResident == 1)
 			{
 				this.ReadNonResidentEntries(data, ref entries);
 			}
@@ -645,11 +645,11 @@ namespace NtfsRecovery
 				{
 					break;
 				}
-				if (entry->Id == 128U)
+				if (entry->Type == 128U)
 				{
-					entries.Add(entry->Sequence);
+					entries.Add(entry->RecordNumber);
 				}
-				if ((ulong)(data - start) > (ulong)header->ClusterCount)
+				if ((ulong)(data - start) > (ulong)header->Length)
 				{
 					return 0;
 				}

@@ -38,27 +38,27 @@ namespace VolumeStructs
     {
         public VolumeRecord.HeaderBlock HeaderBytes;
         public VolumeRecord.SignatureBlock SignatureBytes;
-        public ushort Version;
-        public byte Kind;
-        public ushort Count;
+        public ushort BytesPerSector;
+        public byte SectorsPerCluster;
+        public ushort ReservedSectors;
         public VolumeRecord.TrailerBlock TrailerBytes;
-        public ushort Checksum;
-        public byte Mode;
-        public ushort Width;
-        public ushort Height;
-        public ushort Depth;
-        public uint Offset;
-        public uint Length;
+        public ushort SmallSectorCount;
+        public byte MediaDescriptor;
+        public ushort SectorsPerFat;
+        public ushort SectorsPerTrack;
+        public ushort HeadCount;
+        public uint HiddenSectors;
+        public uint LargeSectorCount;
         public uint Mask;
-        public ulong TotalBytes;
-        public ulong FreeBytes;
-        public ulong ReservedBytes;
-        public sbyte Delta;
+        public ulong TotalSectors;
+        public ulong MftStartCluster;
+        public ulong MftMirrorCluster;
+        public sbyte ClustersPerRecord;
         public VolumeRecord.FooterBlock FooterBytes;
-        public byte Extra;
+        public byte ClustersPerIndexBlock;
         public VolumeRecord.PaddingBlock PaddingBytes;
-        public ulong Serial;
-        public uint Crc;
+        public ulong SerialNumber;
+        public uint Checksum;
         public VolumeRecord.BodyBlock BodyBytes;
         public ushort Tail;
 
@@ -111,13 +111,13 @@ namespace VolumeStructs
 
     internal struct ClusterRun
     {
-        public uint StartCluster;
-        public uint ClusterCount;
-        public byte RunFlags;
-        public byte RunType;
-        public ushort Group;
-        public ushort Index;
-        public ushort Tag;
+        public uint Type;
+        public uint Length;
+        public byte NonResident;
+        public byte NameLength;
+        public ushort NameOffset;
+        public ushort Flags;
+        public ushort AttributeId;
     }
 
     internal struct ExtentMap
@@ -135,31 +135,31 @@ namespace VolumeStructs
 
     internal struct IndexEntry
     {
-        public uint Id;
+        public uint Type;
         public ushort Length;
-        public byte KeyLength;
-        public byte EntryFlags;
-        public ulong Offset;
-        public uint Sequence;
+        public byte NameLength;
+        public byte NameOffset;
+        public ulong StartVcn;
+        public uint RecordNumber;
     }
 
     /// <summary>
-    /// Pack = 1, so the single Version byte leaves the fields after it unaligned.
+    /// Pack = 1, so the single IndexFlags byte leaves the fields after it unaligned.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct LogRecord
     {
-        public uint Lsn;
-        public ushort Kind;
-        public ushort Size;
-        public ulong PreviousLsn;
-        public ulong UndoLsn;
-        public uint TransactionId;
-        public uint Flags;
-        public uint Reserved;
-        public byte Version;
+        public uint Magic;
+        public ushort UpdateSequenceOffset;
+        public ushort UpdateSequenceCount;
+        public ulong LogSequenceNumber;
+        public ulong Vcn;
+        public uint EntriesOffset;
+        public uint EntriesSize;
+        public uint AllocatedSize;
+        public byte IndexFlags;
         public LogRecord.LogPayload Payload;
-        public ushort Crc;
+        public ushort UpdateSequence;
 
         /// <summary>
         /// Three bytes reserved, and only the first is named.
@@ -173,31 +173,31 @@ namespace VolumeStructs
 
     internal struct Superblock
     {
-        public uint Magic;
-        public uint FormatVersion;
-        public ushort BlockSize;
-        public ushort GroupCount;
-        public ushort InodeSize;
-        public ushort MountCount;
-        public uint InodeCount;
-        public uint BlockCount;
-        public ulong FreeBlocks;
-        public ulong FreeInodes;
-        public ulong FirstDataBlock;
-        public ulong LastCheck;
-        public ulong MountTime;
-        public ulong WriteTime;
-        public ulong Capacity;
-        public byte State;
-        public byte Errors;
+        public uint RecordNumber;
+        public uint ReferenceHigh;
+        public ushort EntryLength;
+        public ushort KeyLength;
+        public ushort EntryFlags;
+        public ushort Padding;
+        public uint ParentRecord;
+        public uint ParentReferenceHigh;
+        public ulong CreatedTime;
+        public ulong ModifiedTime;
+        public ulong RecordChangedTime;
+        public ulong AccessedTime;
+        public ulong AllocatedSize;
+        public ulong RealSize;
+        public ulong FileAttributes;
+        public byte NameLength;
+        public byte NameSpace;
     }
 
     internal struct ExtentHeader
     {
-        public ClusterRun Run;
-        public uint Generation;
-        public ushort Depth;
-        public byte Format;
+        public ClusterRun Attribute;
+        public uint ValueLength;
+        public ushort ValueOffset;
+        public byte IndexedFlag;
         public byte Reserved;
     }
 
