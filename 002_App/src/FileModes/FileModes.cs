@@ -26,15 +26,15 @@ namespace FileModes
     {
         public ushort Mode;
         private ushort padding;
-        public uint Uid;
+        public uint LinkCount;
         public ulong Size;
+        public uint Uid;
         public uint Gid;
         public uint AccessTime;
         public uint ModifyTime;
         public uint ChangeTime;
-        public uint Blocks;
-        private uint reserved;
-        public InodeRecord.InodeExtension Extension;
+        private uint blocks;
+        public InodeRecord.InodeExtension Device;
 
         /// <summary>
         /// Value and raw overlay the same four bytes.

@@ -8,16 +8,16 @@ namespace FileSystemStructs
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct MftHeader
     {
-        public ushort UpdateOffset;
-        public ushort UpdateCount;
-        public ushort AttributeOffset;
-        public ushort RecordFlags;
-        public uint UsedSize;
-        public uint AllocatedSize;
-        public uint BaseRecord;
-        public uint NextAttributeId;
-        public MftHeader.RecordReference Reference;
-        private uint reserved;
+        public ushort Mode;
+        public ushort LinkCount;
+        public ushort Uid;
+        public ushort Gid;
+        public uint Size;
+        public uint AccessTime;
+        public uint ModifyTime;
+        public uint ChangeTime;
+        public MftHeader.RecordReference Device;
+        private uint firstDirectByte;
 
         /// <summary>
         /// Value and raw share offset 0, so writing either one changes both.

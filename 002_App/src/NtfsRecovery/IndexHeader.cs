@@ -1,14 +1,15 @@
 namespace NtfsRecovery
 {
     /// <summary>
-    /// Node counts and the level for an index.
+    /// The head of a ReiserFS directory entry: its hash offset, the parent's and its own object
+    /// id, where its name lies in the item, and its state.
     /// </summary>
     internal struct IndexHeader
     {
-        public uint RootNode;
-        public uint LeafNode;
-        public uint TotalNodes;
-        public ushort Level;
-        public ushort HeaderFlags;
+        public uint Offset;
+        public uint DirectoryId;
+        public uint ObjectId;
+        public ushort Location;
+        public ushort State;
     }
 }

@@ -222,19 +222,19 @@ namespace App.Recovery
                     else if (statInBlock && length == sizeof(MftHeader))
                     {
                         MftHeader* oldStat = (MftHeader*)statData;
-                        inode.Mode = (*oldStat).UpdateOffset;
-                        inode.Uid = (*oldStat).UpdateCount;
-                        inode.Gid = (*oldStat).AttributeOffset;
-                        inode.AccessTime = (*oldStat).RecordFlags;
-                        inode.Size = (*oldStat).UsedSize;
-                        inode.ModifyTime = (*oldStat).AllocatedSize;
-                        inode.ChangeTime = (*oldStat).BaseRecord;
-                        inode.Blocks = (*oldStat).NextAttributeId;
-                        inode.Extension.Value = (*oldStat).Reference.Value;
+                        inode.Mode = (*oldStat).Mode;
+                        inode.LinkCount = (*oldStat).LinkCount;
+                        inode.Uid = (*oldStat).Uid;
+                        inode.Gid = (*oldStat).Gid;
+                        inode.Size = (*oldStat).Size;
+                        inode.AccessTime = (*oldStat).AccessTime;
+                        inode.ModifyTime = (*oldStat).ModifyTime;
+                        inode.ChangeTime = (*oldStat).ChangeTime;
+                        inode.Device.Value = (*oldStat).Device.Value;
                     }
-                    entry.Changed = UnixTime.ToDateTime(inode.Blocks);
-                    entry.Accessed = UnixTime.ToDateTime(inode.ModifyTime);
-                    entry.Modified = UnixTime.ToDateTime(inode.ChangeTime);
+                    entry.Changed = UnixTime.ToDateTime(inode.ChangeTime);
+                    entry.Accessed = UnixTime.ToDateTime(inode.AccessTime);
+                    entry.Modified = UnixTime.ToDateTime(inode.ModifyTime);
                     entry.Size = (long)inode.Size;
                     entry.FileType = (UnixFileType)(61440 & (int)inode.Mode);
                     if (entry.FileType == UnixFileType.Directory)
@@ -281,7 +281,7 @@ namespace App.Recovery
                     }
                     IndexHeader* header = (IndexHeader*)(headers + offset);
                     DirectoryEntry child = default(DirectoryEntry);
-                    int nameLength = end - (int)(*header).Level;
+                    int nameLength = end - (int)(*header).Location;
                     if (nameLength < 0)
                     {
                         break;
@@ -291,14 +291,14 @@ namespace App.Recovery
                     {
                         break;
                     }
-                    Buffer.BlockCopy(blockData, (int)head.Location + (int)(*header).Level, nameBytes, 0, nameLength);
+                    Buffer.BlockCopy(blockData, (int)head.Location + (int)(*header).Location, nameBytes, 0, nameLength);
                     child.Name = Encoding.UTF8.GetString(nameBytes, 0, nameLength);
                     child.Name = child.Name.Replace("\0", "");
                     child.Name = SanitizePath(child.Name);
                     this.currentName = child.Name;
 
-                    child.ObjectId = (*header).TotalNodes;
-                    end = (int)(*header).Level;	// next object is located here	
+                    child.ObjectId = (*header).ObjectId;
+                    end = (int)(*header).Location;	// next object is located here	
                     offset += sizeof(IndexHeader);
                     child.ParentId = entry.ObjectId;
                     int position = entry.Children.IndexOfKey(child.ObjectId);
