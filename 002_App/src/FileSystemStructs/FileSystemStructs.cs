@@ -47,21 +47,21 @@ namespace FileSystemStructs
     {
         public string Name;
         public short Rank;
-        public ushort Priority;
-        public uint Flags;
-        public uint Attributes;
-        public long Size;
+        public ushort RecordFlags;
+        public uint RecordNumber;
+        public uint ParentRecord;
+        public long ModificationTicks;
         public long CreatedTicks;
-        public long ModifiedTicks;
-        public long AccessedTicks;
+        public long AccessTicks;
+        public long CreationTicks;
         public ulong Capacity;
         public ulong FreeSpace;
-        public uint Checksum;
+        public uint FileAttributes;
         public byte Category;
         public byte Status;
-        public string Description;
-        public ulong Identifier;
-        public bool IsHidden;
+        public string FileName;
+        public ulong DataSize;
+        public bool IsDeleted;
     }
 
     /// <summary>

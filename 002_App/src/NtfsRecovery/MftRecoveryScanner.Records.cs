@@ -179,8 +179,8 @@ namespace NtfsRecovery
 
 		/// <summary>
 		/// One MFT record. Flags (offset 22): 1 in use, 2 folder; a base reference (32) marks an
-		/// extension record. The times go where ToFileRecord reads them: AccessedTicks the creation,
-		/// ModifiedTicks the last access and Size the last change; IsHidden marks a deleted record.
+		/// extension record. The times go where ToFileRecord reads them: CreationTicks the creation,
+		/// AccessTicks the last access and ModificationTicks the last change; IsDeleted marks a deleted record.
 		/// </summary>
 		private unsafe void ReadFileRecord(uint number, long sector)
 		{
@@ -207,9 +207,9 @@ namespace NtfsRecovery
 					extensions[sector] = number;
 					return;
 				}
-				entry.Priority = flags;
-				entry.IsHidden = (flags & 1) == 0;
-				entry.Flags = number;
+				entry.RecordFlags = flags;
+				entry.IsDeleted = (flags & 1) == 0;
+				entry.RecordNumber = number;
 				byte* end = data + record.Length;
 				for (byte* attr = data + *(ushort*)(data + 20); attr + 24 <= end; attr += *(uint*)(attr + 4))
 				{
@@ -222,32 +222,32 @@ namespace NtfsRecovery
 					byte* value = attr + *(ushort*)(attr + 20);
 					if (type == 0x10U && attr[8] == 0)
 					{
-						entry.AccessedTicks = *(long*)value;
-						entry.Size = *(long*)(value + 8);
-						entry.ModifiedTicks = *(long*)(value + 24);
-						entry.Checksum = *(uint*)(value + 32);
+						entry.CreationTicks = *(long*)value;
+						entry.ModificationTicks = *(long*)(value + 8);
+						entry.AccessTicks = *(long*)(value + 24);
+						entry.FileAttributes = *(uint*)(value + 32);
 					}
 					else if (type == 0x20U)
 					{
 						hasList = true;
 					}
-					else if (type == 0x30U && attr[8] == 0 && (entry.Description == null || nameSpace == 2))
+					else if (type == 0x30U && attr[8] == 0 && (entry.FileName == null || nameSpace == 2))
 					{
 						// A DOS name (name space 2) gives way to the long name of the same file.
-						entry.Attributes = *(uint*)value;
+						entry.ParentRecord = *(uint*)value;
 						nameSpace = value[65];
-						entry.Description = this.ReadUnicodeName(value + 66, (int)value[64]);
+						entry.FileName = this.ReadUnicodeName(value + 66, (int)value[64]);
 					}
 					else if (type == 0x80U && attr[9] == 0)
 					{
 						resident = attr[8] == 0;
 						if (resident)
 						{
-							entry.Identifier = (ulong)(*(uint*)(attr + 16));
+							entry.DataSize = (ulong)(*(uint*)(attr + 16));
 						}
 						else if (*(long*)(attr + 16) == 0L)
 						{
-							entry.Identifier = *(ulong*)(attr + 48);
+							entry.DataSize = *(ulong*)(attr + 48);
 						}
 					}
 					else if (type == 0x90U && (flags & 2) != 0)
@@ -260,7 +260,7 @@ namespace NtfsRecovery
 					}
 				}
 			}
-			if (entry.Description == null)
+			if (entry.FileName == null)
 			{
 				return;
 			}

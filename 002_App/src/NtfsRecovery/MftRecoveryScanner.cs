@@ -403,22 +403,22 @@ namespace NtfsRecovery
 		private ScanBase.FileRecord ToFileRecord(FileSystemStructs.FileRecord entry)
 		{
 			ScanBase.FileRecord result = default(ScanBase.FileRecord);
-			result.fileName = entry.Description;
-			if (entry.IsHidden)
+			result.fileName = entry.FileName;
+			if (entry.IsDeleted)
 			{
 				result.attributes |= ScanBase.FlagBit4;
 				result.hasStream = true;
 			}
-			result.itemType = ((entry.Priority == 3 || entry.Priority == 2) ? "Folder" : ScanBase.GetExtension(entry.Description));
-			result.parentId = entry.Attributes;
-			result.recordId = entry.Flags;
-			result.size = entry.Identifier;
+			result.itemType = ((entry.RecordFlags == 3 || entry.RecordFlags == 2) ? "Folder" : ScanBase.GetExtension(entry.FileName));
+			result.parentId = entry.ParentRecord;
+			result.recordId = entry.RecordNumber;
+			result.size = entry.DataSize;
 			try
 			{
-				result.created = new DateTime(entry.AccessedTicks).AddYears(1600);
-				result.accessed = new DateTime(entry.ModifiedTicks).AddYears(1600);
-				result.modified = new DateTime(entry.Size).AddYears(1600);
-				result.attributes |= this.ConvertAttributes(entry.Checksum);
+				result.created = new DateTime(entry.CreationTicks).AddYears(1600);
+				result.accessed = new DateTime(entry.AccessTicks).AddYears(1600);
+				result.modified = new DateTime(entry.ModificationTicks).AddYears(1600);
+				result.attributes |= this.ConvertAttributes(entry.FileAttributes);
 			}
 			catch
 			{
@@ -580,13 +580,13 @@ namespace NtfsRecovery
 
 		private int MatchIndexEntry(ref FileSystemStructs.FileRecord entry)
 		{
-			string key = entry.Attributes + "?" + entry.Description;
+			string key = entry.ParentRecord + "?" + entry.FileName;
 			if (this.knownIndexEntries.Contains(key))
 			{
 				uint recordId = (uint)this.knownIndexEntries[key];
-				if (entry.Flags != recordId)
+				if (entry.RecordNumber != recordId)
 				{
-					entry.Flags = recordId;
+					entry.RecordNumber = recordId;
 					return 1;
 				}
 			}
