@@ -137,12 +137,12 @@ namespace NtfsRecovery
 		{
 			if (this.bootSector.clustersPerRecord < 0)
 			{
-				int exponent = Math.Abs((int)this.bootSector.clustersPerRecord);
-				this.recordSize = (ushort)Math.Pow(2.0, (double)exponent);
+				int exponent = Math.Abs(this.bootSector.clustersPerRecord);
+				this.recordSize = (ushort)Math.Pow(2.0, exponent);
 			}
 			else
 			{
-				this.recordSize = (ushort)((long)this.bootSector.clustersPerRecord * (long)((ulong)this.bootSector.sectorsPerCluster) * (long)((ulong)this.bootSector.bytesPerSector));
+				this.recordSize = (ushort)((long)this.bootSector.clustersPerRecord * this.bootSector.sectorsPerCluster * this.bootSector.bytesPerSector);
 			}
 			if (!this.IsValidRecordSize(this.recordSize))
 			{
@@ -187,21 +187,11 @@ namespace NtfsRecovery
 
 		public override void Finish()
 		{
-			Label label = this.statusLabel;
-			TextBox textBox = this.recordBox;
-			string message;
-			textBox.Text = (message = "Moving from unknown cluster space to known spcace");
-			label.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Moving from unknown cluster space to known spcace";
 			this.PlaceUnknownRecords();
-			Label extractLabel = this.statusLabel;
-			textBox = this.recordBox;
-			textBox.Text = (message = "Extracting From Secondry MFTs");
-			extractLabel.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Extracting From Secondry MFTs";
 			this.ResolveExtensionRecords();
-			Label indexLabel = this.statusLabel;
-			textBox = this.recordBox;
-			textBox.Text = (message = "Allocating indexes to missing entries...");
-			indexLabel.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Allocating indexes to missing entries...";
 			this.ScanFolders();
 			if (this.logWriter != null)
 			{

@@ -129,7 +129,7 @@ namespace App.Recovery
 
         public byte[] ReadSectors(long sector, uint count, TextBox statusBox)
         {
-            byte[] result = new byte[(long)((ulong)(count * 512u))];
+            byte[] result = new byte[count * 512u];
             byte[] data = new byte[512];
             DialogResult answer = DialogResult.Ignore;
             for (int index = 0; index < count; index++, sector++)
@@ -165,7 +165,7 @@ namespace App.Recovery
         }
         public byte[] ReadSectorsWithLabel(long sector, uint count, Label statusLabel)
         {
-            byte[] result = new byte[(long)((ulong)(count * 512u))];
+            byte[] result = new byte[count * 512u];
             byte[] data = new byte[512];
             DialogResult answer = DialogResult.Ignore;
             for (int index = 0; index < count; index++, sector++)

@@ -62,7 +62,7 @@ namespace App.Recovery
                         AddRecord(ref record);
                     }
                     if (index % 1000 == 0)
-                        percentDone = (int)((float)((float)index / (float)total) * 100f);
+                        percentDone = (int)((float)index / (float)total * 100f);
                 }
             }
             return 0;
@@ -211,10 +211,10 @@ namespace App.Recovery
                 case 0:
                     entry.Key.Block = (ulong)blockNumber;
                     entry.Key.ObjectId = key.ObjectId;
-                    int length = (int)head.Length;
-                    byte* statData = itemBody + (int)head.Location;
+                    int length = head.Length;
+                    byte* statData = itemBody + head.Location;
                     InodeRecord inode = default(InodeRecord);
-                    bool statInBlock = blockData != null && (int)head.Location + length <= blockData.Length;
+                    bool statInBlock = blockData != null && head.Location + length <= blockData.Length;
                     if (statInBlock && length == sizeof(InodeRecord))
                     {
                         inode = *(InodeRecord*)statData;
@@ -236,7 +236,7 @@ namespace App.Recovery
                     entry.Accessed = UnixTime.ToDateTime(inode.AccessTime);
                     entry.Modified = UnixTime.ToDateTime(inode.ModifyTime);
                     entry.Size = (long)inode.Size;
-                    entry.FileType = (UnixFileType)(61440 & (int)inode.Mode);
+                    entry.FileType = (UnixFileType)inode.Mode & UnixFileType.Mask;
                     if (entry.FileType == UnixFileType.Directory)
                     {
                         this.folderCount++;
@@ -254,7 +254,7 @@ namespace App.Recovery
                     this.ReadDirectoryItem(ref blockData, itemBody, head, key, ref entry, blockNumber, primary);
                     break;
                 default:
-                    entry.ObjectId = (ulong)key.ObjectId;
+                    entry.ObjectId = key.ObjectId;
                     break;
             }
             return entry;
@@ -265,7 +265,7 @@ namespace App.Recovery
         {
             entry.ObjectId = key.ObjectId;
             int offset = 0;
-            int end = (int)head.Length;
+            int end = head.Length;
             ObjectKey entryKey = default(ObjectKey);
             entryKey.ObjectId = entry.ObjectId;
             entryKey.Block = (ulong)blockNumber;
@@ -281,7 +281,7 @@ namespace App.Recovery
                     }
                     IndexHeader* header = (IndexHeader*)(headers + offset);
                     DirectoryEntry child = default(DirectoryEntry);
-                    int nameLength = end - (int)(*header).Location;
+                    int nameLength = end - (*header).Location;
                     if (nameLength < 0)
                     {
                         break;
@@ -291,14 +291,14 @@ namespace App.Recovery
                     {
                         break;
                     }
-                    Buffer.BlockCopy(blockData, (int)head.Location + (int)(*header).Location, nameBytes, 0, nameLength);
+                    Buffer.BlockCopy(blockData, head.Location + (*header).Location, nameBytes, 0, nameLength);
                     child.Name = Encoding.UTF8.GetString(nameBytes, 0, nameLength);
                     child.Name = child.Name.Replace("\0", "");
                     child.Name = SanitizePath(child.Name);
                     this.currentName = child.Name;
 
                     child.ObjectId = (*header).ObjectId;
-                    end = (int)(*header).Location;	// next object is located here	
+                    end = (*header).Location;	// next object is located here	
                     offset += sizeof(IndexHeader);
                     child.ParentId = entry.ObjectId;
                     int position = entry.Children.IndexOfKey(child.ObjectId);
@@ -389,8 +389,7 @@ namespace App.Recovery
         #region Recovery: Raw File Recovery
         public override byte[] ReadClusterData(uint cluster)
         {
-            byte[] data = ReadRawBytes(cluster * (superBlock.BlockSize / 512), (uint)(superBlock.BlockSize / 512));
-            return data;
+            return ReadRawBytes(cluster * (superBlock.BlockSize / 512), (uint)(superBlock.BlockSize / 512));
         }
         #endregion
         #endregion

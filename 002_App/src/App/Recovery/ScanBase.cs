@@ -147,12 +147,12 @@ namespace App.Recovery
         {
             // Divides by bootSector.signature, so that field must be non-zero before this is
             // called.
-            return (uint) (((long)(offset / ((long) this.bootSector.signature))));
+            return (uint) (offset / this.bootSector.signature);
         }
 
         public long ToSectorNumber(long offset)
         {
-            return (long)(offset / PhysicalDrive.SectorSize);
+            return offset / PhysicalDrive.SectorSize;
         }
 
         public virtual ArrayList GetRunList(long offset, uint length, ref int status, int index)
