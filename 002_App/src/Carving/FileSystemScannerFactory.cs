@@ -12,7 +12,7 @@ namespace Carving
 		{
 			App.Recovery.ScanBase result;
 			// Null or empty volume, an empty file system name, or a name rejected by
-			// IsReservedName all give null.
+			// IsSupportedFileSystem all give null.
 			if (string.IsNullOrEmpty(volume))
 			{
 				result = null;
@@ -26,7 +26,7 @@ namespace Carving
 				{
 					result = null;
 				}
-				else if (!App.Recovery.ScanBase.IsReservedName(fileSystemName))
+				else if (!App.Recovery.ScanBase.IsSupportedFileSystem(fileSystemName))
 				{
 					result = null;
 				}

@@ -79,8 +79,8 @@ namespace App.Imaging
             bool_0 = new LicenseManager().method_2() == LicenseManager.Enum11.const_1;
             this.tsbRegister.Visible = this.tsmiRegister.Visible = !bool_0;
             this.Text = string_0 + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
-            ScanBase.reservedNames.Clear();
-            ScanBase.reservedNames.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
+            ScanBase.supportedFileSystems.Clear();
+            ScanBase.supportedFileSystems.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
             TempStore.Open();
             this.FillDrives();
         }
@@ -238,7 +238,7 @@ namespace App.Imaging
             ScanBase scanner = string_5 == "" ? null : new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
             if (scanner == null)
             {
-                MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.reservedNames.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.supportedFileSystems.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             SelectionForm form = new SelectionForm(string_6, string_7, false, sortedDictionary_0, this.fileTypeImages);

@@ -17,7 +17,7 @@ namespace App.Recovery
     internal class ScanBase
     {
         public static bool traceEnabled = false;
-        public static ArrayList reservedNames = new ArrayList();
+        public static ArrayList supportedFileSystems = new ArrayList();
         public BootSector bootSector;
         public string fileSystem;
         public DiskImage.ImageHeader imageHeader;
@@ -320,9 +320,9 @@ namespace App.Recovery
             return path;
         }
 
-        public static bool IsReservedName(string name)
+        public static bool IsSupportedFileSystem(string name)
         {
-            if (reservedNames.Contains(name))
+            if (supportedFileSystems.Contains(name))
             {
                 return true;
             }
