@@ -23,7 +23,7 @@ namespace NtfsRecovery
         /// </summary>
         public override byte[] ReadSector(long sector, uint count)
         {
-            return RemoteSession.Read(this.DeviceStream.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.firstSector + sector, count);
+            return RemoteSession.Read(this.Session.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.firstSector + sector, count);
         }
     }
 }

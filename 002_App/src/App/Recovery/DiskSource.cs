@@ -12,7 +12,7 @@ namespace App.Recovery
 		protected DiskImage.ImageHeader imageHeader;
 		protected string DevicePath;
 		protected Socket Socket;
-		protected RemoteSession DeviceStream;
+		protected RemoteSession Session;
 		protected LocalDrive Host;
 		public DiskSource.DiskReadState ReadState;
 		[DllImport("kernel32", EntryPoint="CreateFile", SetLastError=true)]
@@ -79,7 +79,7 @@ namespace App.Recovery
 		{
 			this.Open(devicePath, header);
 			this.remoteHost = host;
-			this.DeviceStream = session;
+			this.Session = session;
 		}
 		public DiskSource(string host, RemoteSession session, string devicePath)
 		{
@@ -87,7 +87,7 @@ namespace App.Recovery
 			this.imageHeader.firstSector = 0L;
 			this.Open(devicePath, this.imageHeader);
 			this.remoteHost = host;
-			this.DeviceStream = session;
+			this.Session = session;
 		}
         #endregion
         #region Methods
