@@ -11,7 +11,7 @@ namespace NtfsRecovery
 	{
 		private uint rootCluster;
 
-		public Fat32Scanner(string volume, string image, bool option) : base(volume, image, option)
+		public Fat32Scanner(string volume, string image, bool active) : base(volume, image, active)
 		{
 		}
 

@@ -36,7 +36,7 @@ namespace NtfsRecovery
 
 		protected Hashtable readFolders = new Hashtable();
 
-		public FatScanner(string volume, string image, bool option) : base(volume, image, option)
+		public FatScanner(string volume, string image, bool active) : base(volume, image, active)
 		{
 		}
 

@@ -43,7 +43,7 @@ namespace NtfsRecovery
 
 		private SortedList sortedOffsets = new SortedList();
 
-		public MftRecoveryScanner(string volume, string image, bool option) : base(volume, image, option)
+		public MftRecoveryScanner(string volume, string image, bool active) : base(volume, image, active)
 		{
 			if (this.bootSector.bytesPerSector == 0)
 			{

@@ -23,7 +23,7 @@ namespace App.Recovery
         }
         #endregion
         #region Virtual, Abstract and Interface Routines
-        public virtual ArrayList FindEntries(uint parentId, bool option)
+        public virtual ArrayList FindEntries(uint parentId, bool unique)
         {
             return null;
         }
