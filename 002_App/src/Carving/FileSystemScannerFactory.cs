@@ -12,7 +12,7 @@ namespace Carving
 		{
 			App.Recovery.ScanBase result;
 			// Null or empty volume, an empty file system name, or a name rejected by
-			// IsReservedName all give null.
+			// IsSupportedFileSystem all give null.
 			if (string.IsNullOrEmpty(volume))
 			{
 				result = null;
@@ -21,12 +21,12 @@ namespace Carving
 			{
 				// The call may change imagePath, and the changed path is what the scanners
 				// receive.
-				string fileSystemName = FileModes.DiskImage.smethod_4(volume, ref imagePath);
+				string fileSystemName = FileModes.DiskImage.GetFileSystem(volume, ref imagePath);
 				if (fileSystemName == "")
 				{
 					result = null;
 				}
-				else if (!App.Recovery.ScanBase.IsReservedName(fileSystemName))
+				else if (!App.Recovery.ScanBase.IsSupportedFileSystem(fileSystemName))
 				{
 					result = null;
 				}

@@ -6,7 +6,7 @@ namespace FileModes
     /// <summary>
     /// Reads the sectors of a drive of another machine through a connected socket.
     /// </summary>
-    internal class SocketDiskSource : DiskReader2
+    internal class SocketDiskSource : DiskSource
     {
         public SocketDiskSource(string key, Socket socket, string device) : base(key, socket, device)
         {
@@ -22,7 +22,7 @@ namespace FileModes
         /// </summary>
         public override byte[] ReadSector(long sector, uint count)
         {
-            return FileSystemStructs.RemoteSession.Read(this.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.long_2 + sector, count);
+            return FileSystemStructs.RemoteSession.Read(this.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.firstSector + sector, count);
         }
     }
 }

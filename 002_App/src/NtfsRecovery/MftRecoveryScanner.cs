@@ -43,7 +43,7 @@ namespace NtfsRecovery
 
 		private SortedList sortedOffsets = new SortedList();
 
-		public MftRecoveryScanner(string volume, string image, bool option) : base(volume, image, option)
+		public MftRecoveryScanner(string volume, string image, bool active) : base(volume, image, active)
 		{
 			if (this.bootSector.bytesPerSector == 0)
 			{
@@ -55,7 +55,7 @@ namespace NtfsRecovery
 
 		public int RunRecovery()
 		{
-			return this.GetKind();
+			return this.FindBootSector();
 		}
 
 		private bool IsPowerOfTwo(byte value)
@@ -75,45 +75,45 @@ namespace NtfsRecovery
 			return false;
 		}
 
-		public override unsafe int GetKind()
+		public override unsafe int FindBootSector()
 		{
-			if (this.imageHeader.struct9_0.bytesPerSector != 0)
+			if (this.imageHeader.bootSector.bytesPerSector != 0)
 			{
-				this.bootSector = this.imageHeader.struct9_0;
+				this.bootSector = this.imageHeader.bootSector;
 				this.CalculateRecordSize();
 				return 0;
 			}
 			bool primaryValid = true;
 			bool mirrorValid = true;
 			byte[] primary = this.diskSource.ReadSector(0L, 1U);
-			VolumeStructs.VolumeRecord* primaryRecord = this.method_29(primary);
-			if ((primaryValid = this.method_25(primaryRecord)))
+			VolumeStructs.VolumeRecord* primaryRecord = this.ToVolumeRecord(primary);
+			if ((primaryValid = this.IsNtfsBootSector(primaryRecord)))
 			{
-				this.method_27(primaryRecord);
+				this.ReadGeometry(primaryRecord);
 				return 0;
 			}
-			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.long_0 - 1L, 1U);
-			VolumeStructs.VolumeRecord* mirrorRecord = this.method_29(mirror);
+			byte[] mirror = this.diskSource.ReadSector(this.imageHeader.sectorCount - 1L, 1U);
+			VolumeStructs.VolumeRecord* mirrorRecord = this.ToVolumeRecord(mirror);
 			mirrorValid = this.IsValidRecord(mirror);
 			this.CompareBuffers(primary, mirror);
 			if (mirrorValid)
 			{
-				this.method_27(mirrorRecord);
+				this.ReadGeometry(mirrorRecord);
 				return 0;
 			}
 			if (!(primaryValid || mirrorValid))
 			{
-				this.method_30();
+				this.SearchMft();
 			}
-			this.imageHeader.struct9_0 = this.bootSector;
-			FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+			this.imageHeader.bootSector = this.bootSector;
+			FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
 			return 0;
 		}
 
 		public unsafe bool IsValidRecord(byte[] data)
 		{
-			VolumeStructs.VolumeRecord* record = this.method_29(data);
-			return this.method_25(record);
+			VolumeStructs.VolumeRecord* record = this.ToVolumeRecord(data);
+			return this.IsNtfsBootSector(record);
 		}
 
 		private int CompareBuffers(byte[] first, byte[] second)
@@ -137,12 +137,12 @@ namespace NtfsRecovery
 		{
 			if (this.bootSector.clustersPerRecord < 0)
 			{
-				int exponent = Math.Abs((int)this.bootSector.clustersPerRecord);
-				this.recordSize = (ushort)Math.Pow(2.0, (double)exponent);
+				int exponent = Math.Abs(this.bootSector.clustersPerRecord);
+				this.recordSize = (ushort)Math.Pow(2.0, exponent);
 			}
 			else
 			{
-				this.recordSize = (ushort)((long)this.bootSector.clustersPerRecord * (long)((ulong)this.bootSector.sectorsPerCluster) * (long)((ulong)this.bootSector.bytesPerSector));
+				this.recordSize = (ushort)((long)this.bootSector.clustersPerRecord * this.bootSector.sectorsPerCluster * this.bootSector.bytesPerSector);
 			}
 			if (!this.IsValidRecordSize(this.recordSize))
 			{
@@ -176,32 +176,22 @@ namespace NtfsRecovery
 			this.scanProgressBar = bar;
 			if (this.GetStage() == ScanBase.ScanStage.Running || this.GetStage() == ScanBase.ScanStage.Starting)
 			{
-				return this.method_33();
+				return this.ScanRecords();
 			}
 			if (this.GetStage() != ScanBase.ScanStage.Idle && this.GetStage() != ScanBase.ScanStage.Complete)
 			{
 				return 0;
 			}
-			return this.method_32();
+			return this.StartScan();
 		}
 
 		public override void Finish()
 		{
-			Label label = this.statusLabel;
-			TextBox textBox = this.recordBox;
-			string message;
-			textBox.Text = (message = "Moving from unknown cluster space to known spcace");
-			label.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Moving from unknown cluster space to known spcace";
 			this.PlaceUnknownRecords();
-			Label extractLabel = this.statusLabel;
-			textBox = this.recordBox;
-			textBox.Text = (message = "Extracting From Secondry MFTs");
-			extractLabel.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Extracting From Secondry MFTs";
 			this.ResolveExtensionRecords();
-			Label indexLabel = this.statusLabel;
-			textBox = this.recordBox;
-			textBox.Text = (message = "Allocating indexes to missing entries...");
-			indexLabel.Text = message;
+			this.statusLabel.Text = this.recordBox.Text = "Allocating indexes to missing entries...";
 			this.ScanFolders();
 			if (this.logWriter != null)
 			{
@@ -252,8 +242,8 @@ namespace NtfsRecovery
 					{
 						int position = (int)positionObject;
 						ScanBase.FileRecord record = default(ScanBase.FileRecord);
-						this.progress.Finish(ref record, position);
-						ArrayList clusters = this.method_49(record.runOffset);
+						this.progress.Read(ref record, position);
+						ArrayList clusters = this.ReadDataRecordNumbers(record.runOffset);
 						SortedList<long, uint> extensions = (SortedList<long, uint>)this.extensionRecords[key];
 						if (extensions.Count > 0)
 						{
@@ -271,12 +261,12 @@ namespace NtfsRecovery
 										{
 											continue;
 										}
-										ulong size = this.method_55(data);
+										ulong size = this.ReadDataSize(data);
 										if (size != 0UL)
 										{
 											record.size = size;
 											this.fileBytes += (long)size;
-											this.progress.Prepare(ref record, position);
+											this.progress.Replace(ref record, position);
 											sizeFound = true;
 										}
 									}
@@ -299,12 +289,12 @@ namespace NtfsRecovery
 											{
 												continue;
 											}
-											ulong size = this.method_55(data);
+											ulong size = this.ReadDataSize(data);
 											if (size != 0UL)
 											{
 												record.size = size;
 												this.fileBytes += (long)size;
-												this.progress.Prepare(ref record, position);
+												this.progress.Replace(ref record, position);
 												sizeFound = true;
 											}
 										}
@@ -348,7 +338,7 @@ namespace NtfsRecovery
 			int count = 0;
 			int clusterBytes = 0;
 			int mftCluster = 0;
-			this.method_59(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
+			this.ReadMftExtent(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
 			if (value == 0UL || count == 0 || clusterBytes == 0 || mftCluster == 0)
 			{
 				return -1;
@@ -360,8 +350,8 @@ namespace NtfsRecovery
 				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
 				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
 				this.bootSector.isValid = true;
-				this.imageHeader.struct9_0 = this.bootSector;
-				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
+				this.imageHeader.bootSector = this.bootSector;
+				FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
 				this.CountItems();
 			}
 			return 0;
@@ -373,7 +363,7 @@ namespace NtfsRecovery
 			int count = 0;
 			int clusterBytes = 0;
 			int mftCluster = 0;
-			this.method_60(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
+			this.ReadMirrorExtent(sector, ref value, ref count, ref clusterBytes, ref mftCluster);
 			int sectorsPerCluster = clusterBytes / this.bytesPerSector;
 			long position = (long)sectorsPerCluster * mftCluster;
 			if (position == sector - (long)((ulong)this.sectorsPerRecord))
@@ -381,9 +371,9 @@ namespace NtfsRecovery
 				this.bootSector.mftStartCluster = (ulong)((long)mftCluster);
 				this.bootSector.sectorsPerCluster = (byte)(clusterBytes / this.bytesPerSector);
 				this.bootSector.isValid = true;
-				this.imageHeader.struct9_0 = this.bootSector;
-				FileModes.DiskImage.smethod_7(this.imageHeader, this.volumeName, this.imagePath);
-				this.mftRunList = this.method_58((uint)this.mftSector);
+				this.imageHeader.bootSector = this.bootSector;
+				FileModes.DiskImage.SetHeader(this.imageHeader, this.volumeName, this.imagePath);
+				this.mftRunList = this.ReadMftRuns((uint)this.mftSector);
 				value = this.GetRunListBytes(this.mftRunList);
 			}
 			return 0;
@@ -396,29 +386,29 @@ namespace NtfsRecovery
 			data[1] = 78;
 			data[2] = 68;
 			data[3] = 82;
-			this.diskSource.method_3(sector, data);
+			this.diskSource.WriteSectors(sector, data);
 			return 0;
 		}
 
 		private ScanBase.FileRecord ToFileRecord(FileSystemStructs.FileRecord entry)
 		{
 			ScanBase.FileRecord result = default(ScanBase.FileRecord);
-			result.fileName = entry.Description;
-			if (entry.IsHidden)
+			result.fileName = entry.FileName;
+			if (entry.IsDeleted)
 			{
 				result.attributes |= ScanBase.FlagBit4;
 				result.hasStream = true;
 			}
-			result.itemType = ((entry.Priority == 3 || entry.Priority == 2) ? "Folder" : ScanBase.GetExtension(entry.Description));
-			result.parentId = entry.Attributes;
-			result.recordId = entry.Flags;
-			result.size = entry.Identifier;
+			result.itemType = ((entry.RecordFlags == 3 || entry.RecordFlags == 2) ? "Folder" : ScanBase.GetExtension(entry.FileName));
+			result.parentId = entry.ParentRecord;
+			result.recordId = entry.RecordNumber;
+			result.size = entry.DataSize;
 			try
 			{
-				result.created = new DateTime(entry.AccessedTicks).AddYears(1600);
-				result.accessed = new DateTime(entry.ModifiedTicks).AddYears(1600);
-				result.modified = new DateTime(entry.Size).AddYears(1600);
-				result.attributes |= this.ConvertAttributes(entry.Checksum);
+				result.created = new DateTime(entry.CreationTicks).AddYears(1600);
+				result.accessed = new DateTime(entry.AccessTicks).AddYears(1600);
+				result.modified = new DateTime(entry.ModificationTicks).AddYears(1600);
+				result.attributes |= this.ConvertAttributes(entry.FileAttributes);
 			}
 			catch
 			{
@@ -460,13 +450,13 @@ namespace NtfsRecovery
 		private unsafe int ParseIndexRoot(byte* data)
 		{
 			VolumeStructs.ExtentHeader* header = (VolumeStructs.ExtentHeader*)data;
-			if (header->Run.StartCluster != 144U)
+			if (header->Attribute.Type != 144U)
 			{
 				return -1;
 			}
 			byte* start = data;
-			int length = (int)header->Run.ClusterCount;
-			data += (int)header->Run.RunType * 2 + 24;
+			int length = (int)header->Attribute.Length;
+			data += (int)header->Attribute.NameLength * 2 + 24;
 			data += 16;
 			data += 16;
 			this.ParseIndexEntries(data, start, length);
@@ -477,15 +467,15 @@ namespace NtfsRecovery
 		{
 			byte* start = data;
 			VolumeStructs.LogRecord* header = (VolumeStructs.LogRecord*)data;
-			int length = (int)header->Flags;
-			int fixupBytes = (int)(header->Size * 2 - 2);
-			int fixupOffset = (int)(header->Kind + 2);
+			int length = (int)header->EntriesSize;
+			int fixupBytes = (int)(header->UpdateSequenceCount * 2 - 2);
+			int fixupOffset = (int)(header->UpdateSequenceOffset + 2);
 			int sectorSize = 512;
 			for (int i = 0; i < fixupBytes / 2; i++)
 			{
 				*(ushort*)(data + (sectorSize * (i + 1) - 2)) = *(ushort*)(data + fixupOffset + i * 2);
 			}
-			data += header->TransactionId + 24U;
+			data += header->EntriesOffset + 24U;
 			this.ParseIndexEntries(data, start, length);
 			return 0;
 		}
@@ -495,11 +485,11 @@ namespace NtfsRecovery
 			for (;;)
 			{
 				VolumeStructs.Superblock* entry = (VolumeStructs.Superblock*)data;
-				if (entry->BlockSize <= 0 || entry->BlockSize > this.maxEntrySize || entry->BlockSize % 8 != 0)
+				if (entry->EntryLength <= 0 || entry->EntryLength > this.maxEntrySize || entry->EntryLength % 8 != 0)
 				{
 					break;
 				}
-				if (entry->Errors == 0 || entry->Errors == 1 || entry->Errors == 3)
+				if (entry->NameSpace == 0 || entry->NameSpace == 1 || entry->NameSpace == 3)
 				{
 					bool valid = true;
 					ScanBase.FileRecord folder = this.ReadFolderEntry(entry, data, ref valid);
@@ -507,18 +497,18 @@ namespace NtfsRecovery
 					{
 						this.pendingFolders.Add(folder.recordId, folder);
 					}
-					string name = this.ReadUnicodeName(data + 82, (int)entry->State);
-					data += (int)entry->BlockSize;
-					string key = entry->InodeCount + "?" + name;
+					string name = this.ReadUnicodeName(data + 82, (int)entry->NameLength);
+					data += (int)entry->EntryLength;
+					string key = entry->ParentRecord + "?" + name;
 					if (this.unresolvedEntries.Contains(key))
 					{
 						uint index = (uint)this.unresolvedEntries[key];
 						if ((ulong)index < (ulong)((long)this.unplacedRecords.Count))
 						{
 							ScanBase.FileRecord record = this.unplacedRecords[(int)index];
-							if (record.recordId != entry->Magic)
+							if (record.recordId != entry->RecordNumber)
 							{
-								record.recordId = entry->Magic;
+								record.recordId = entry->RecordNumber;
 								this.unplacedRecords.RemoveAt((int)index);
 								this.unplacedRecords.Insert((int)index, record);
 								this.unresolvedEntries.Remove(key);
@@ -527,12 +517,12 @@ namespace NtfsRecovery
 					}
 					else if (!this.knownIndexEntries.Contains(key))
 					{
-						this.knownIndexEntries.Add(key, entry->Magic);
+						this.knownIndexEntries.Add(key, entry->RecordNumber);
 					}
 				}
 				else
 				{
-					data += (int)entry->BlockSize;
+					data += (int)entry->EntryLength;
 				}
 				if (data - start >= length)
 				{
@@ -548,24 +538,24 @@ namespace NtfsRecovery
 			try
 			{
 				data += 82;
-				string name = this.ReadUnicodeName(data, (int)entry->State);
-				if ((entry->Capacity & 0x10000000UL) == 0UL)
+				string name = this.ReadUnicodeName(data, (int)entry->NameLength);
+				if ((entry->FileAttributes & 0x10000000UL) == 0UL)
 				{
 					valid = false;
 					return result;
 				}
-				result.recordId = entry->Magic;
-				result.parentId = entry->InodeCount;
+				result.recordId = entry->RecordNumber;
+				result.parentId = entry->ParentRecord;
 				result.fileName = name;
 				result.hasStream = false;
 				result.itemType = "Folder";
 				result.size = 0UL;
 				try
 				{
-					result.created = new DateTime((long)entry->FreeBlocks).AddYears(1600);
-					result.accessed = new DateTime((long)entry->LastCheck).AddYears(1600);
-					result.modified = new DateTime((long)entry->FreeInodes).AddYears(1600);
-					result.attributes |= this.ConvertAttributes((uint)entry->Capacity);
+					result.created = new DateTime((long)entry->CreatedTime).AddYears(1600);
+					result.accessed = new DateTime((long)entry->AccessedTime).AddYears(1600);
+					result.modified = new DateTime((long)entry->ModifiedTime).AddYears(1600);
+					result.attributes |= this.ConvertAttributes((uint)entry->FileAttributes);
 				}
 				catch
 				{
@@ -580,13 +570,13 @@ namespace NtfsRecovery
 
 		private int MatchIndexEntry(ref FileSystemStructs.FileRecord entry)
 		{
-			string key = entry.Attributes + "?" + entry.Description;
+			string key = entry.ParentRecord + "?" + entry.FileName;
 			if (this.knownIndexEntries.Contains(key))
 			{
 				uint recordId = (uint)this.knownIndexEntries[key];
-				if (entry.Flags != recordId)
+				if (entry.RecordNumber != recordId)
 				{
-					entry.Flags = recordId;
+					entry.RecordNumber = recordId;
 					return 1;
 				}
 			}
@@ -621,9 +611,9 @@ namespace NtfsRecovery
 		{
 			ArrayList entries = new ArrayList();
 			VolumeStructs.ClusterRun* header = (VolumeStructs.ClusterRun*)data;
-			if (header->RunFlags == 1)
+			if (header->NonResident == 1)
 			{
-				this.method_52(data, ref entries);
+				this.ReadNonResidentEntries(data, ref entries);
 			}
 			else
 			{
@@ -645,11 +635,11 @@ namespace NtfsRecovery
 				{
 					break;
 				}
-				if (entry->Id == 128U)
+				if (entry->Type == 128U)
 				{
-					entries.Add(entry->Sequence);
+					entries.Add(entry->RecordNumber);
 				}
-				if ((ulong)(data - start) > (ulong)header->ClusterCount)
+				if ((ulong)(data - start) > (ulong)header->Length)
 				{
 					return 0;
 				}
@@ -719,7 +709,7 @@ namespace NtfsRecovery
 		public ArrayList BuildDataRunList()
 		{
 			uint sector = (uint)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster);
-			return this.method_58(sector);
+			return this.ReadMftRuns(sector);
 		}
 
 		private ulong GetRunListBytes(ArrayList runs)

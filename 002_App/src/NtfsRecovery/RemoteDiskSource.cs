@@ -7,7 +7,7 @@ namespace NtfsRecovery
     /// <summary>
     /// Reads the sectors of a drive of another machine through a RemoteSession.
     /// </summary>
-    internal class RemoteDiskSource : DiskReader2
+    internal class RemoteDiskSource : DiskSource
     {
         public RemoteDiskSource(string key, RemoteSession session, string device) : base(key, session, device)
         {
@@ -23,7 +23,7 @@ namespace NtfsRecovery
         /// </summary>
         public override byte[] ReadSector(long sector, uint count)
         {
-            return RemoteSession.Read(this.DeviceStream.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.long_2 + sector, count);
+            return RemoteSession.Read(this.Session.Socket, this.DevicePath.Substring(this.DevicePath.LastIndexOf('\\') + 1), this.imageHeader.firstSector + sector, count);
         }
     }
 }

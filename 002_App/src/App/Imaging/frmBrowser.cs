@@ -79,8 +79,8 @@ namespace App.Imaging
             bool_0 = new LicenseManager().method_2() == LicenseManager.Enum11.const_1;
             this.tsbRegister.Visible = this.tsmiRegister.Visible = !bool_0;
             this.Text = string_0 + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
-            ScanBase.reservedNames.Clear();
-            ScanBase.reservedNames.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
+            ScanBase.supportedFileSystems.Clear();
+            ScanBase.supportedFileSystems.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
             TempStore.Open();
             this.FillDrives();
         }
@@ -93,13 +93,13 @@ namespace App.Imaging
             this.tvDrives.Nodes.Clear();
             foreach (string device in PhysicalDrive.Drives)
             {
-                TreeNode drive = this.tvDrives.Nodes.Add(PhysicalDrive.smethod_14(device) + " - " + device + " (" + global::Layout.SizeConverter.FormatSize(PhysicalDrive.smethod_11(device) * 512.0) + ")");
+                TreeNode drive = this.tvDrives.Nodes.Add(PhysicalDrive.GetModel(device) + " - " + device + " (" + global::Layout.SizeConverter.FormatSize(PhysicalDrive.GetSectorCount(device) * 512.0) + ")");
                 drive.Tag = device;
-                SortedList volumes = (SortedList) DiskImage.sortedList_1[device];
+                SortedList volumes = (SortedList) DiskImage.Volumes[device];
                 foreach (DictionaryEntry volume in volumes)
                 {
                     DiskImage.ImageHeader header = (DiskImage.ImageHeader) volume.Value;
-                    TreeNode node = drive.Nodes.Add(volume.Key + " " + header.string_1 + " [" + (header.string_2 == "" ? "Unknown" : header.string_2) + "] (" + global::Layout.SizeConverter.FormatSize(header.long_0 * 512.0) + ")");
+                    TreeNode node = drive.Nodes.Add(volume.Key + " " + header.label + " [" + (header.fileSystem == "" ? "Unknown" : header.fileSystem) + "] (" + global::Layout.SizeConverter.FormatSize(header.sectorCount * 512.0) + ")");
                     node.Tag = volume.Key;
                 }
                 drive.Expand();
@@ -238,7 +238,7 @@ namespace App.Imaging
             ScanBase scanner = string_5 == "" ? null : new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
             if (scanner == null)
             {
-                MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.reservedNames.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.supportedFileSystems.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             SelectionForm form = new SelectionForm(string_6, string_7, false, sortedDictionary_0, this.fileTypeImages);

@@ -23,20 +23,20 @@ namespace App.Recovery
         }
         #endregion
         #region Virtual, Abstract and Interface Routines
-        public virtual ArrayList FindEntries(uint parentId, bool option)
+        public virtual ArrayList FindEntries(uint parentId, bool unique)
         {
             return null;
         }
 
-        public virtual void Prepare(ref ScanBase.FileRecord record, int index)
+        public virtual void Replace(ref ScanBase.FileRecord record, int index)
 		{
 		}
 
-        public virtual void Process(ref ScanBase.FileRecord record, int index)
+        public virtual void Append(ref ScanBase.FileRecord record, int index)
 		{
 		}
 
-        public virtual void Finish(ref ScanBase.FileRecord record, int index)
+        public virtual void Read(ref ScanBase.FileRecord record, int index)
 		{
 		}
         #endregion

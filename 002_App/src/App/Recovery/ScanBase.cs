@@ -17,14 +17,14 @@ namespace App.Recovery
     internal class ScanBase
     {
         public static bool traceEnabled = false;
-        public static ArrayList reservedNames = new ArrayList();
+        public static ArrayList supportedFileSystems = new ArrayList();
         public BootSector bootSector;
         public string fileSystem;
         public DiskImage.ImageHeader imageHeader;
         public EntryProcessor progress;
         protected long firstOffset;
         protected long lastOffset;
-        protected DiskReader2 diskSource;
+        protected DiskSource diskSource;
         protected string volumeName;
         protected string imagePath;
         protected EntryList recoveryContext;
@@ -91,15 +91,15 @@ namespace App.Recovery
             {
                 text = device;
             }
-            SortedList list = (SortedList) DiskImage.sortedList_1[device];
+            SortedList list = (SortedList) DiskImage.Volumes[device];
             DiskImage.ImageHeader header = new DiskImage.ImageHeader();
             if (list != null)
             {
                 header = (DiskImage.ImageHeader) list[volume];
             }
-            if (PhysicalDrive.smethod_6(device))
+            if (PhysicalDrive.IsPhysicalDrive(device))
             {
-                this.diskSource = new LocalDiskSource(device, PhysicalDrive.smethod_1(device), header);
+                this.diskSource = new LocalDiskSource(device, PhysicalDrive.GetLocalDrive(device), header);
             }
             else
             {
@@ -110,7 +110,7 @@ namespace App.Recovery
             this.volumeName = volume;
             this.imagePath = device;
             this.childrenByParent = new SortedList<uint, List<int>>();
-            this.volumeBytes = this.imageHeader.long_0;
+            this.volumeBytes = this.imageHeader.sectorCount;
             defaultBufferSize = 0x2000;
             this.Initialize();
         }
@@ -147,12 +147,12 @@ namespace App.Recovery
         {
             // Divides by bootSector.signature, so that field must be non-zero before this is
             // called.
-            return (uint) (((long)(offset / ((long) this.bootSector.signature))));
+            return (uint) (offset / this.bootSector.signature);
         }
 
         public long ToSectorNumber(long offset)
         {
-            return (long)(offset / PhysicalDrive.int_0);
+            return offset / PhysicalDrive.SectorSize;
         }
 
         public virtual ArrayList GetRunList(long offset, uint length, ref int status, int index)
@@ -320,9 +320,9 @@ namespace App.Recovery
             return path;
         }
 
-        public static bool IsReservedName(string name)
+        public static bool IsSupportedFileSystem(string name)
         {
-            if (reservedNames.Contains(name))
+            if (supportedFileSystems.Contains(name))
             {
                 return true;
             }
@@ -362,7 +362,7 @@ namespace App.Recovery
             // The list holds record indexes, not ids, so progress indexes must match the order
             // records are processed.
             list.Add(this.recordIndex);
-            this.progress.Process(ref record, this.recordIndex);
+            this.progress.Append(ref record, this.recordIndex);
             this.recordIndex++;
             if (isFolder)
             {
@@ -386,7 +386,7 @@ namespace App.Recovery
             {
                 FileRecord existing = new FileRecord();
                 int index = this.recordIndexById[record.recordId];
-                this.progress.Finish(ref existing, index);
+                this.progress.Read(ref existing, index);
                 bool sameParent = false;
                 if (existing.parentId == record.parentId)
                 {
@@ -402,7 +402,7 @@ namespace App.Recovery
                 {
                     if (sameParent)
                     {
-                        this.progress.Prepare(ref record, index);
+                        this.progress.Replace(ref record, index);
                     }
                     return 1;
                 }
@@ -419,11 +419,11 @@ namespace App.Recovery
                 {
                     if (sameParent)
                     {
-                        this.progress.Prepare(ref record, index);
+                        this.progress.Replace(ref record, index);
                         return -1;
                     }
                     existing.attributes = (short) (existing.attributes | FlagSuperseded);
-                    this.progress.Prepare(ref existing, index);
+                    this.progress.Replace(ref existing, index);
                     return 1;
                 }
                 if (sameParent)
@@ -568,7 +568,7 @@ namespace App.Recovery
             return str;
         }
 
-        public DiskReader2 GetDiskSource()
+        public DiskSource GetDiskSource()
         {
             return this.diskSource;
         }
@@ -583,7 +583,7 @@ namespace App.Recovery
             this.isActive = active;
         }
 
-        public virtual int GetKind()
+        public virtual int FindBootSector()
         {
             return 0;
         }

@@ -15,7 +15,7 @@ namespace Recovery.PhysicalMedia
     /// </summary>
     internal class PhysicalDrive
     {
-        public static int int_0 = 512;
+        public static int SectorSize = 512;
         public static List<string> Drives = new List<string>();
         private static Dictionary<string, string[]> remote = new Dictionary<string, string[]>();
 
@@ -24,12 +24,12 @@ namespace Recovery.PhysicalMedia
             for (int number = 0; ; number++)
             {
                 string device = "PhysicalDrive" + number;
-                int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+                int handle = DiskSource.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
                 if (handle == -1)
                 {
                     break;
                 }
-                DiskReader2.CloseHandle(handle);
+                DiskSource.CloseHandle(handle);
                 PhysicalDrive.AddDrive(device);
             }
         }
@@ -79,30 +79,30 @@ namespace Recovery.PhysicalMedia
         /// </summary>
         public static string SessionKey(string device)
         {
-            return smethod_4(device) ? device.Substring(0, device.LastIndexOf('\\')) : "";
+            return IsRemote(device) ? device.Substring(0, device.LastIndexOf('\\')) : "";
         }
 
-        public static bool smethod_6(string device)
+        public static bool IsPhysicalDrive(string device)
         {
             return device.StartsWith("PhysicalDrive", StringComparison.OrdinalIgnoreCase);
         }
 
-        public static bool smethod_4(string device)
+        public static bool IsRemote(string device)
         {
             return remote.ContainsKey(device);
         }
 
-        public static bool smethod_5(string device)
+        public static bool HasRemoteSession(string device)
         {
-            return smethod_4(device) && Headers.ObjectStore.smethod_0(SessionKey(device)) is RemoteSession;
+            return IsRemote(device) && Headers.ObjectStore.Get(SessionKey(device)) is RemoteSession;
         }
 
-        public static Class34 smethod_1(string device)
+        public static LocalDrive GetLocalDrive(string device)
         {
-            return new Class34();
+            return new LocalDrive();
         }
 
-        public static long smethod_7(string device)
+        public static long GetFirstSector(string device)
         {
             return 0L;
         }
@@ -110,28 +110,28 @@ namespace Recovery.PhysicalMedia
         /// <summary>
         /// The number of sectors of a drive or an image file.
         /// </summary>
-        public static long smethod_11(string device)
+        public static long GetSectorCount(string device)
         {
-            if (smethod_4(device))
+            if (IsRemote(device))
             {
                 return long.Parse(remote[device][1]);
             }
-            if (!smethod_6(device))
+            if (!IsPhysicalDrive(device))
             {
-                return new FileInfo(device).Length / int_0;
+                return new FileInfo(device).Length / SectorSize;
             }
             byte[] length = Query(device, 0x7405C, new byte[0], 8);
-            return length == null ? 0L : BitConverter.ToInt64(length, 0) / int_0;
+            return length == null ? 0L : BitConverter.ToInt64(length, 0) / SectorSize;
         }
 
-        public static string smethod_13(string device)
+        public static string GetSerialNumber(string device)
         {
-            return smethod_4(device) ? remote[device][2] : smethod_6(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
+            return IsRemote(device) ? remote[device][2] : IsPhysicalDrive(device) ? DescriptorString(device, 24) : Path.GetFileName(device);
         }
 
-        public static string smethod_14(string device)
+        public static string GetModel(string device)
         {
-            return smethod_4(device) ? remote[device][3] : smethod_6(device) ? DescriptorString(device, 16) : "Disk Image";
+            return IsRemote(device) ? remote[device][3] : IsPhysicalDrive(device) ? DescriptorString(device, 16) : "Disk Image";
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Recovery.PhysicalMedia
         /// </summary>
         public static string smethod_15()
         {
-            return smethod_13("PhysicalDrive0");
+            return GetSerialNumber("PhysicalDrive0");
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace Recovery.PhysicalMedia
 
         private static unsafe byte[] Query(string device, int code, byte[] input, int size)
         {
-            int handle = DiskReader2.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
+            int handle = DiskSource.CreateFile("\\\\.\\" + device, 0x80000000u, 3u, 0u, 3u, 0u, 0u);
             if (handle == -1)
             {
                 return null;
@@ -173,9 +173,9 @@ namespace Recovery.PhysicalMedia
             bool done;
             fixed (byte* inBuffer = input, outBuffer = output)
             {
-                done = DiskReader2.DeviceIoControl(handle, code, inBuffer, input.Length, outBuffer, size, &returned, null);
+                done = DiskSource.DeviceIoControl(handle, code, inBuffer, input.Length, outBuffer, size, &returned, null);
             }
-            DiskReader2.CloseHandle(handle);
+            DiskSource.CloseHandle(handle);
             return done ? output : null;
         }
     }

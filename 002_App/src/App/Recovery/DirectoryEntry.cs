@@ -3,10 +3,10 @@ namespace App.Recovery
     /// <summary>
     /// One entry of a ReiserFS directory: its name, the child's object id and the parent's.
     /// </summary>
-    internal struct Struct13
+    internal struct DirectoryEntry
     {
-        public string string_0;
-        public ulong ulong_0;
-        public ulong ulong_1;
+        public string Name;
+        public ulong ObjectId;
+        public ulong ParentId;
     }
 }
