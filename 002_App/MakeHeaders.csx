@@ -1,4 +1,4 @@
-// Makes the file-types database that HeadersStorageManager.LoadHeaders reads (frmBrowser.string_3):
+// Makes the file-types database that HeadersStorageManager.LoadHeaders reads (frmBrowser.HeadersFile):
 // the BinaryFormatter SortedDictionary<int, HeadersStorageManager> of the plain table
 // 003_RawRecoveryWizard/OriginalHeaders.txt (index~offset~ext~description~header~footer).
 // Run by the build: csharp -r:App.exe MakeHeaders.csx, with SEED and OUT set.

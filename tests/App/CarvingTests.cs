@@ -21,7 +21,7 @@ namespace Tests.App
         {
             TestImages.Folder.ToString();
             new PhysicalDrive();
-            frmBrowser.string_3 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "headers.dat");
+            frmBrowser.HeadersFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "headers.dat");
         }
 
         /// <summary>
@@ -54,19 +54,19 @@ namespace Tests.App
 
         internal static List<CarvedFile> Carve(string device, string volume)
         {
-            frmBrowser.bool_2 = volume == "";
-            if (frmBrowser.bool_2)
+            frmBrowser.IsDriveSelected = volume == "";
+            if (frmBrowser.IsDriveSelected)
             {
-                frmBrowser.class14_0 = new global::App.Recovery.DiskReader(device, "");
+                frmBrowser.DriveReader = new global::App.Recovery.DiskReader(device, "");
             }
             else
             {
-                frmBrowser.class16_0 = new global::App.Recovery.VolumeReader(volume, device, "");
+                frmBrowser.PartitionReader = new global::App.Recovery.VolumeReader(volume, device, "");
             }
-            frmBrowser.list_1 = new List<CarvedFile>();
+            frmBrowser.FoundFiles = new List<CarvedFile>();
             global::App.Imaging.TempStore.Open();
-            new DriveImageReader("drive", "partition", "", frmBrowser.bool_2).ReadDrive();
-            return frmBrowser.list_1;
+            new DriveImageReader("drive", "partition", "", frmBrowser.IsDriveSelected).ReadDrive();
+            return frmBrowser.FoundFiles;
         }
 
         private static long Sectors(string name)
@@ -111,7 +111,7 @@ namespace Tests.App
             Assert.Equal(16 + Sectors("photo1.jpg") + Sectors("photo2.png"), png.EndOffset);
 
             Assert.False(ChooseTypes());
-            Assert.Empty(frmBrowser.list_0);
+            Assert.Empty(frmBrowser.SelectedTypes);
         }
 
         [Fact]

@@ -69,19 +69,19 @@ namespace Tests.App
         private static List<string> Carve(string device, string volume)
         {
             string key = PhysicalDrive.SessionKey(device);
-            frmBrowser.bool_2 = volume == "";
-            if (frmBrowser.bool_2)
+            frmBrowser.IsDriveSelected = volume == "";
+            if (frmBrowser.IsDriveSelected)
             {
-                frmBrowser.class14_0 = new global::App.Recovery.DiskReader(device, key);
+                frmBrowser.DriveReader = new global::App.Recovery.DiskReader(device, key);
             }
             else
             {
-                frmBrowser.class16_0 = new global::App.Recovery.VolumeReader(volume, device, key);
+                frmBrowser.PartitionReader = new global::App.Recovery.VolumeReader(volume, device, key);
             }
-            frmBrowser.list_1 = new List<CarvedFile>();
+            frmBrowser.FoundFiles = new List<CarvedFile>();
             global::App.Imaging.TempStore.Open();
-            new DriveImageReader("drive", "partition", "", frmBrowser.bool_2).ReadDrive();
-            return frmBrowser.list_1.Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset + " " + f.SizeText + " " + f.IsSaved).ToList();
+            new DriveImageReader("drive", "partition", "", frmBrowser.IsDriveSelected).ReadDrive();
+            return frmBrowser.FoundFiles.Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset + " " + f.SizeText + " " + f.IsSaved).ToList();
         }
 
         [Fact]

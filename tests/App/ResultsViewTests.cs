@@ -34,14 +34,14 @@ namespace Tests.App
         [Fact]
         public void NewFilesAreAppendedToTheListWithProgressUpToAHundred()
         {
-            frmBrowser.list_1 = Enumerable.Range(0, 150).Select(i => new CarvedFile(i, true, "JPG", "JPG " + i + ".jpg", "1 KB", 0, 0, null)).ToList();
+            frmBrowser.FoundFiles = Enumerable.Range(0, 150).Select(i => new CarvedFile(i, true, "JPG", "JPG " + i + ".jpg", "1 KB", 0, 0, null)).ToList();
             ListView details = new ListView();
-            details.Items.AddRange(frmBrowser.list_1.Take(50).Select(file => new ListViewItem(file.FileName)).ToArray());
+            details.Items.AddRange(frmBrowser.FoundFiles.Take(50).Select(file => new ListViewItem(file.FileName)).ToArray());
             ListViewPopulator populator = new ListViewPopulator();
 
             populator.PopulateListViewWithProgress(details);
 
-            Assert.Equal(frmBrowser.list_1.Select(file => file.FileName), details.Items.Cast<ListViewItem>().Select(item => item.Text));
+            Assert.Equal(frmBrowser.FoundFiles.Select(file => file.FileName), details.Items.Cast<ListViewItem>().Select(item => item.Text));
             Assert.InRange(populator.Progress(), 99, 100);
         }
 
@@ -62,7 +62,7 @@ namespace Tests.App
             {
                 CarvingTests.ChooseTypes("JPG", "PNG", "BMP");
                 List<CarvedFile> found = CarvingTests.Carve("PhysicalDrive1", "");
-                SavingProgressForm form = new SavingProgressForm("drive", "partition", "", frmBrowser.bool_2, found.Count, 0, found, this.folder, null);
+                SavingProgressForm form = new SavingProgressForm("drive", "partition", "", frmBrowser.IsDriveSelected, found.Count, 0, found, this.folder, null);
                 string shown = null;
                 Timer closer = new Timer { Interval = 100 };
                 closer.Tick += delegate
@@ -82,7 +82,7 @@ namespace Tests.App
 
                 // A long save, closed by keyboard while it runs, is stopped.
                 CarvedFile photo = found[0];
-                form = new SavingProgressForm("drive", "partition", "", frmBrowser.bool_2, 3000, 0, Enumerable.Range(0, 3000).Select(i => new CarvedFile(i, true, photo.Extension, "copy " + i + ".jpg", photo.SizeText, photo.StartOffset, photo.EndOffset, null)).ToList(), this.folder, null);
+                form = new SavingProgressForm("drive", "partition", "", frmBrowser.IsDriveSelected, 3000, 0, Enumerable.Range(0, 3000).Select(i => new CarvedFile(i, true, photo.Extension, "copy " + i + ".jpg", photo.SizeText, photo.StartOffset, photo.EndOffset, null)).ToList(), this.folder, null);
                 closer = new Timer { Interval = 100 };
                 closer.Tick += delegate
                 {

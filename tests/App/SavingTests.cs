@@ -37,7 +37,7 @@ namespace Tests.App
         /// </summary>
         private void Save(List<CarvedFile> files, Func<SaveOptionsForm, Button> answer)
         {
-            SavingProgressForm form = new SavingProgressForm("drive", "partition", "", frmBrowser.bool_2, files.Count, 0, files, this.folder, null);
+            SavingProgressForm form = new SavingProgressForm("drive", "partition", "", frmBrowser.IsDriveSelected, files.Count, 0, files, this.folder, null);
             while (!form.saveThread.Join(100))
             {
                 foreach (SaveOptionsForm question in Application.OpenForms.OfType<SaveOptionsForm>().ToList())
@@ -94,7 +94,7 @@ namespace Tests.App
                 new ListViewChecker().UpdateCheckAll(wait, command, true, details);
                 bool checkedAll = command == "Check All";
                 Assert.False(wait.bool_0);
-                Assert.True(frmBrowser.list_1.All(file => file.IsValid == checkedAll));
+                Assert.True(frmBrowser.FoundFiles.All(file => file.IsValid == checkedAll));
                 Assert.True(details.Items.Cast<ListViewItem>().All(item => item.Checked == checkedAll));
             }
         }

@@ -14,12 +14,12 @@ namespace Tests.App
         [Fact]
         public void EveryItemIsCountedAndProgressReachesAHundred()
         {
-            bool drive = frmBrowser.bool_2;
-            frmBrowser.bool_2 = true;
+            bool drive = frmBrowser.IsDriveSelected;
+            frmBrowser.IsDriveSelected = true;
             ProgressTracker tracker = new ProgressTracker(0, null, new List<RecoveredItem> { new RecoveredItem(), new RecoveredItem() });
             tracker.Run();
             int progress = tracker.GetProgress();
-            frmBrowser.bool_2 = drive;
+            frmBrowser.IsDriveSelected = drive;
             Assert.Equal(new[] { 2, 100 }, new[] { tracker.Processed, progress });
         }
     }

@@ -33,18 +33,18 @@ namespace Tests.App
 
         private static void Select(string device, string volume)
         {
-            frmBrowser.string_4 = device;
-            frmBrowser.string_5 = volume;
-            frmBrowser.bool_2 = volume == "";
+            frmBrowser.SelectedDevice = device;
+            frmBrowser.SelectedVolume = volume;
+            frmBrowser.IsDriveSelected = volume == "";
         }
 
         /// <summary>
-        /// Writes the session of list_1, then loads it into a new main window; null when refused.
+        /// Writes the session of FoundFiles, then loads it into a new main window; null when refused.
         /// </summary>
         private frmBrowser SaveAndLoad(string device, string volume)
         {
             string session = Path.Combine(this.folder, "session.rcs");
-            new ReportWriter().WriteReport(frmBrowser.string_4, frmBrowser.string_5, "target", frmBrowser.bool_2, session);
+            new ReportWriter().WriteReport(frmBrowser.SelectedDevice, frmBrowser.SelectedVolume, "target", frmBrowser.IsDriveSelected, session);
             Select(device, volume);
             LoadProgress progress = new LoadProgress();
             Timer closer = new Timer { Interval = 200 };
@@ -74,9 +74,9 @@ namespace Tests.App
         private void AssertSameAndSavedIdentical(List<CarvedFile> found, frmBrowser browser, params string[] originals)
         {
             Func<CarvedFile, string> key = f => f.Extension + " " + f.FileName + " " + f.SizeText + " " + f.StartOffset + " " + f.EndOffset + " " + f.IsValid;
-            Assert.Equal(found.Select(key), frmBrowser.list_1.Select(key));
-            Assert.True(frmBrowser.list_1.All(f => f.IsSaved));
-            SavingProgressForm saving = new SavingProgressForm("drive", "partition", "", frmBrowser.bool_2, frmBrowser.list_1.Count, 0, frmBrowser.list_1, this.folder, browser);
+            Assert.Equal(found.Select(key), frmBrowser.FoundFiles.Select(key));
+            Assert.True(frmBrowser.FoundFiles.All(f => f.IsSaved));
+            SavingProgressForm saving = new SavingProgressForm("drive", "partition", "", frmBrowser.IsDriveSelected, frmBrowser.FoundFiles.Count, 0, frmBrowser.FoundFiles, this.folder, browser);
             saving.saveThread.Join();
             foreach (string name in originals)
             {
@@ -99,15 +99,15 @@ namespace Tests.App
             CarvingTests.ChooseTypes("JPG", "PNG", "BMP");
             Select("PhysicalDrive0", "D:");
             frmBrowser scanning = new frmBrowser(null);
-            frmBrowser.list_1 = new List<CarvedFile>();
-            scanning.class18_0 = new FileSystemScannerFactory().CreateRecovery("D:", "PhysicalDrive0");
+            frmBrowser.FoundFiles = new List<CarvedFile>();
+            scanning.FileSystemScanner = new FileSystemScannerFactory().CreateRecovery("D:", "PhysicalDrive0");
             FileList files = new FileList();
             frmPleaseWait wait = new frmPleaseWait();
-            NormalFilesScanner filesScanner = new NormalFilesScanner(scanning.class18_0, ref files, "D:", "PhysicalDrive0", scanning, false, ref wait);
+            NormalFilesScanner filesScanner = new NormalFilesScanner(scanning.FileSystemScanner, ref files, "D:", "PhysicalDrive0", scanning, false, ref wait);
             wait.SetScanState(ref filesScanner);
             filesScanner.Run();
             wait.Dispose();
-            List<CarvedFile> found = frmBrowser.list_1.ToList();
+            List<CarvedFile> found = frmBrowser.FoundFiles.ToList();
             Assert.Equal(3, found.Count);
 
             AssertSameAndSavedIdentical(found, this.SaveAndLoad("PhysicalDrive0", "D:"), "photo1.jpg", "photo2.png", "photo3.bmp");

@@ -187,7 +187,7 @@ namespace Carving
                         for (int i = 0; i < zipSubtypes.Length; i++)
                         {
 
-                            HeadersStorageManager manager = frmBrowser.sortedDictionary_0[zipSubtypes[i]];
+                            HeadersStorageManager manager = frmBrowser.FileTypes[zipSubtypes[i]];
                             if (this.ContainsFooter(manager.footer))
                             {
                                 this.currentExtension = manager.@extension;
@@ -203,7 +203,7 @@ namespace Carving
                         for (int i = 0; i < officeSubtypes.Length; i++)
                         {
 
-                            HeadersStorageManager manager = frmBrowser.sortedDictionary_0[officeSubtypes[i]];
+                            HeadersStorageManager manager = frmBrowser.FileTypes[officeSubtypes[i]];
                             if (this.ContainsFooter(manager.footer))
                             {
                                 this.currentExtension = manager.@extension;
@@ -216,7 +216,7 @@ namespace Carving
                     }
                     else if (currentIndex == jpegIndex)
                     {
-                        HeadersStorageManager manager = frmBrowser.sortedDictionary_0[jpegIndex];
+                        HeadersStorageManager manager = frmBrowser.FileTypes[jpegIndex];
                     
                         if (this.ContainsFooter(manager.footer))
                         {
@@ -243,15 +243,15 @@ namespace Carving
                     inFile = false;
                     return;
                 }
-                // int_0 holds each signature's first byte, int_1 the position of that byte in the
-                // block, and sortedDictionary_0 is keyed by the same index i. The cheap
+                // HeaderFirstBytes holds each signature's first byte, HeaderOffsets the position of that byte in the
+                // block, and FileTypes is keyed by the same index i. The cheap
                 // single-byte test runs before MatchesHeader, which checks only from the second
                 // byte on.
-                for (int i = 0; i < frmBrowser.int_0.Length; i++)
+                for (int i = 0; i < frmBrowser.HeaderFirstBytes.Length; i++)
                 {
-                    if (frmBrowser.int_0[i] == Data[frmBrowser.int_1[i]])
+                    if (frmBrowser.HeaderFirstBytes[i] == Data[frmBrowser.HeaderOffsets[i]])
                     {
-                        HeadersStorageManager manager = frmBrowser.sortedDictionary_0[i];
+                        HeadersStorageManager manager = frmBrowser.FileTypes[i];
                         if (!this.MatchesHeader(manager.header, manager.offset))
                         {
                             continue;
@@ -287,7 +287,7 @@ namespace Carving
                                 for (int j = 0; j < embeddedTypesA.Length; j++)
                                 {
 
-                                    var innerManager = frmBrowser.sortedDictionary_0[embeddedTypesA[j]];
+                                    var innerManager = frmBrowser.FileTypes[embeddedTypesA[j]];
                                     if (this.ContainsEmbeddedFooter(innerManager.footer))
                                     {
                                         this.BeginEmbeddedCandidate(innerManager, offset);
@@ -306,7 +306,7 @@ namespace Carving
                                 bool flag3 = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
-                                    HeadersStorageManager manager2 = frmBrowser.sortedDictionary_0[embeddedTypesB[j]];
+                                    HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
                                     if (this.ContainsEmbeddedFooter(manager2.footer))
                                     {
                                         this.BeginEmbeddedCandidate(manager2, offset);
@@ -356,11 +356,11 @@ namespace Carving
             }
             else
             {
-                for (int i = 0; i < frmBrowser.int_0.Length; i++)
+                for (int i = 0; i < frmBrowser.HeaderFirstBytes.Length; i++)
                 {
-                    if (frmBrowser.int_0[i] == Data[frmBrowser.int_1[i]])
+                    if (frmBrowser.HeaderFirstBytes[i] == Data[frmBrowser.HeaderOffsets[i]])
                     {
-                        HeadersStorageManager manager = frmBrowser.sortedDictionary_0[i];
+                        HeadersStorageManager manager = frmBrowser.FileTypes[i];
                         if (!this.MatchesHeader(manager.header, manager.offset))
                         {
                             continue;
@@ -411,7 +411,7 @@ namespace Carving
                                 for (int j = 0; j < embeddedTypesA.Length; j++)
                                 {
 
-                                    var innerManager2 = frmBrowser.sortedDictionary_0[embeddedTypesA[j]];
+                                    var innerManager2 = frmBrowser.FileTypes[embeddedTypesA[j]];
                                     if (this.ContainsEmbeddedFooter(innerManager2.footer))
                                     {
                                         this.startOffset = offset;
@@ -436,7 +436,7 @@ namespace Carving
                                 bool flag3 = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
-                                    HeadersStorageManager manager2 = frmBrowser.sortedDictionary_0[embeddedTypesB[j]];
+                                    HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
                                     if (this.ContainsEmbeddedFooter(manager2.footer))
                                     {
                                         this.startOffset = offset;
@@ -576,7 +576,7 @@ namespace Carving
 		}
 
 		/// <summary>
-		/// Byte 0 is skipped on purpose; the caller's int_0/int_1 test has already checked it.
+		/// Byte 0 is skipped on purpose; the caller's HeaderFirstBytes/HeaderOffsets test has already checked it.
 		/// headerOffset is where the signature starts within the block.
 		/// </summary>
 		private bool MatchesHeader(byte[] pattern, int headerOffset)
@@ -702,13 +702,13 @@ namespace Carving
 
 		/// <summary>
 		/// Turns the span from startOffset to offset (in sectors) into a CarvedFile, but only for
-		/// types listed in list_0. The span is capped at 102400 sectors, or at 40960 for the final
+		/// types listed in SelectedTypes. The span is capped at 102400 sectors, or at 40960 for the final
 		/// call, and spans of one sector or less are dropped. For example, start 100 and offset 300
 		/// give 200 sectors, which is 102400 bytes.
 		/// </summary>
 		public void SaveCarvedFile(long offset, bool isFinal)
 		{
-            if (frmBrowser.list_0.Contains(currentIndex))
+            if (frmBrowser.SelectedTypes.Contains(currentIndex))
 			{
 				double num = offset - startOffset;
 				if (isFinal)
@@ -733,17 +733,17 @@ namespace Carving
 				}
 				if (num * 512.0 > 512.0)
 				{
-					// The result's position in list_1 is used both as its index and as the number
+					// The result's position in FoundFiles is used both as its index and as the number
 					// in its name, such as "JPG 5.jpg".
-					CarvedFile carved = new CarvedFile(frmBrowser.list_1.Count, (true), currentExtension, currentExtension + " " + frmBrowser.list_1.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(num * 512.0), startOffset, offset, null);
-					System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(frmBrowser.bool_2, carved, null);
+					CarvedFile carved = new CarvedFile(frmBrowser.FoundFiles.Count, (true), currentExtension, currentExtension + " " + frmBrowser.FoundFiles.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(num * 512.0), startOffset, offset, null);
+					System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carved, null);
 					if (image != null)
 					{
 						System.Drawing.Image image2 = App.Imaging2.ImageResizer.CreateThumbnail(image);
 						if (image2 != null)
 						{
 							// One segment is appended for every kept result, either a thumbnail or
-							// an empty segment, so that TempStore stays aligned with list_1 by
+							// an empty segment, so that TempStore stays aligned with FoundFiles by
 							// position.
 							App.Imaging.TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(image2));
 							carved.IsSaved = true;
@@ -756,14 +756,14 @@ namespace Carving
 					else
 					{
 						// Excluded types whose preview failed are dropped completely; nothing is
-						// added to TempStore or list_1, so both stay aligned.
+						// added to TempStore or FoundFiles, so both stay aligned.
 						if (image == null && CarvingEngine.IsExcludedIndex(currentIndex))
                         {
                             return;
                         }
 						App.Imaging.TempStore.AppendEmptySegment();
 					}
-					frmBrowser.list_1.Add(carved);
+					frmBrowser.FoundFiles.Add(carved);
 				}
 			}
 		}

@@ -38,13 +38,13 @@ namespace Carving
 			this.uncheckedCount = 0;
 			if (!apply)
 			{
-				for (int i = 0; i < frmBrowser.list_1.Count; i++)
+				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
-					if (frmBrowser.list_1[i].IsValid)
+					if (frmBrowser.FoundFiles[i].IsValid)
 					{
 						this.checkedCount++;
 					}
-					else if (!frmBrowser.list_1[i].IsValid)
+					else if (!frmBrowser.FoundFiles[i].IsValid)
 					{
 						this.uncheckedCount++;
 					}
@@ -52,29 +52,29 @@ namespace Carving
 			}
 			else if (apply && command == "Check All")
 			{
-				for (int i = 0; i < frmBrowser.list_1.Count; i++)
+				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
 					// The entry is read, changed and written back so the change is kept in the
 					// list.
-					CarvedFile file = frmBrowser.list_1[i];
+					CarvedFile file = frmBrowser.FoundFiles[i];
 					file.IsValid = true;
-					frmBrowser.list_1[i] = file;
+					frmBrowser.FoundFiles[i] = file;
 					this.SetItemChecked(i, true);
 				}
-				this.checkedCount = frmBrowser.list_1.Count;
+				this.checkedCount = frmBrowser.FoundFiles.Count;
 				// Clearing this flag lets the waiting form know the work is done.
 				waitingForm.bool_0 = false;
 			}
 			else if (apply && command == "Uncheck All")
 			{
-				for (int i = 0; i < frmBrowser.list_1.Count; i++)
+				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
-					CarvedFile file2 = frmBrowser.list_1[i];
+					CarvedFile file2 = frmBrowser.FoundFiles[i];
 					file2.IsValid = false;
-					frmBrowser.list_1[i] = file2;
+					frmBrowser.FoundFiles[i] = file2;
 					this.SetItemChecked(i, false);
 				}
-				this.uncheckedCount = frmBrowser.list_1.Count;
+				this.uncheckedCount = frmBrowser.FoundFiles.Count;
 				waitingForm.bool_0 = false;
 			}
 		}
@@ -84,13 +84,13 @@ namespace Carving
 		/// </summary>
 		public void CountChecked()
 		{
-			for (int i = 0; i < frmBrowser.list_1.Count; i++)
+			for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 			{
-				if (frmBrowser.list_1[i].IsValid)
+				if (frmBrowser.FoundFiles[i].IsValid)
 				{
 					this.checkedCount++;
 				}
-				else if (!frmBrowser.list_1[i].IsValid)
+				else if (!frmBrowser.FoundFiles[i].IsValid)
 				{
 					this.uncheckedCount++;
 				}

@@ -50,7 +50,7 @@ namespace Carving
 			{
 				// The browser state is reset in the finally block so it is updated even after a
 				// failure.
-				this.browser.enum16_0 = App.Imaging.frmBrowser.BrowserState.const_1;
+				this.browser.State = App.Imaging.frmBrowser.BrowserState.ScanDone;
 			}
 		}
 
@@ -67,8 +67,8 @@ namespace Carving
 			this.scanner.ConfigureProgress(false, "");
 			this.scanner.SetStage(App.Recovery.ScanBase.ScanStage.Idle);
 			ResourceManager resourceManager = new ResourceManager("GallaLor.GUI.NormalFilesScannerResources.resxNormalFilesScann", typeof(NormalFilesScanner).Assembly);
-			string advanceText = resourceManager.GetString("advanceText", this.browser.cultureInfo_0);
-			string rawFileText = resourceManager.GetString("rawFileText", this.browser.cultureInfo_0);
+			string advanceText = resourceManager.GetString("advanceText", this.browser.Culture);
+			string rawFileText = resourceManager.GetString("rawFileText", this.browser.Culture);
 			this.scanner.BindControls(new TextBox(), new TextBox(), new TextBox(), new TextBox(), new TextBox(), new TextBox(), new Label(), new ProgressBar());
 			this.stage = NormalFilesScanner.ScanStage.Starting;
 			try
@@ -92,20 +92,20 @@ namespace Carving
 			// Count of files at the start of list building.
 			this.fileCount = this.fileList.Entries().Count;
 			ResourceManager resourceManager = new ResourceManager("GallaLor.GUI.NormalFilesScannerResources.resxNormalFilesScann", typeof(NormalFilesScanner).Assembly);
-			string scanDoneText = resourceManager.GetString("fileScanDoneText", this.browser.cultureInfo_0);
+			string scanDoneText = resourceManager.GetString("fileScanDoneText", this.browser.Culture);
 			// The tracker is created here and driven by RunProgress; it must exist before
 			// CheckAllocation runs.
-			this.progressTracker = new Scanning.ProgressTracker(0, this.browser.class18_0, this.fileList.ToEntryList());
+			this.progressTracker = new Scanning.ProgressTracker(0, this.browser.FileSystemScanner, this.fileList.ToEntryList());
 			this.step = NormalFilesScanner.ScanStep.Working;
-			string fileScanText = resourceManager.GetString("fileSystemFileScanText", this.browser.cultureInfo_0);
-			string fileSystemDoneText = resourceManager.GetString("fileSystemScanDone", this.browser.cultureInfo_0);
+			string fileScanText = resourceManager.GetString("fileSystemFileScanText", this.browser.Culture);
+			string fileSystemDoneText = resourceManager.GetString("fileSystemScanDone", this.browser.Culture);
 			this.step = NormalFilesScanner.ScanStep.Working;
 			this.CheckAllocation();
 		}
 
 		private void CheckAllocation()
 		{
-			string allocationText = new ResourceManager("GallaLor.GUI.NormalFilesScannerResources.resxNormalFilesScann", typeof(NormalFilesScanner).Assembly).GetString("allocationText", this.browser.cultureInfo_0);
+			string allocationText = new ResourceManager("GallaLor.GUI.NormalFilesScannerResources.resxNormalFilesScann", typeof(NormalFilesScanner).Assembly).GetString("allocationText", this.browser.Culture);
 			this.step = NormalFilesScanner.ScanStep.Working;
 			this.RunProgress();
 		}

@@ -72,19 +72,19 @@ namespace Dialogs
                 string str = reader.ReadLine();
                 string str2 = reader.ReadLine();
                 string str3 = reader.ReadLine();
-                // Filled in by the image header read below, and falls back to frmBrowser.string_4
+                // Filled in by the image header read below, and falls back to frmBrowser.SelectedDevice
                 // when it stays empty.
                 string pPath = "";
                 string str5 = null;
-                if (!string.IsNullOrEmpty(frmBrowser.string_5))
+                if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.string_5, ref pPath);
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref pPath);
                     // Partition key as "firstSector:sectorCount", compared with the third line of the file.
                     str5 = header.firstSector + ":" + header.sectorCount;
                 }
                 if (string.IsNullOrEmpty(pPath))
                 {
-                    pPath = frmBrowser.string_4;
+                    pPath = frmBrowser.SelectedDevice;
                 }
                 bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
                 bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
@@ -106,10 +106,10 @@ namespace Dialogs
                         flag3 = true;
                     }
                 }
-                // With frmBrowser.string_5 set, the check needs the disk and the partition key to
+                // With frmBrowser.SelectedVolume set, the check needs the disk and the partition key to
                 // match and ignores flag3. Without it, the disk must match and the fourth field of
                 // the fourth line must be "True".
-                if (!string.IsNullOrEmpty(frmBrowser.string_5))
+                if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
                     if (!(flag && flag2) || (str3 != str5))
                     {
@@ -170,14 +170,14 @@ namespace Dialogs
                 string str3 = reader.ReadLine();
                 string pPath = "";
                 string str5 = null;
-                if (!string.IsNullOrEmpty(frmBrowser.string_5))
+                if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.string_5, ref pPath);
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref pPath);
                     str5 = header.firstSector + ":" + header.sectorCount;
                 }
                 if (string.IsNullOrEmpty(pPath))
                 {
-                    pPath = frmBrowser.string_4;
+                    pPath = frmBrowser.SelectedDevice;
                 }
                 bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
                 bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
@@ -197,7 +197,7 @@ namespace Dialogs
                         flag3 = true;
                     }
                 }
-                if (!string.IsNullOrEmpty(frmBrowser.string_5))
+                if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
                     if (!(flag && flag2) || (str3 != str5))
                     {

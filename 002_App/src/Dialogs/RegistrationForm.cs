@@ -47,7 +47,7 @@ namespace Dialogs
         public RegistrationForm()
         {
             this.InitializeComponent();
-            this.lblProdName2.Text = frmBrowser.string_0;
+            this.lblProdName2.Text = frmBrowser.ProductTitle;
             LicenseManager.LicenseStatus tipo = LicenseManager.enum12_0;
             LicenseManager.LicenseEdition edition = LicenseManager.enum13_0;
             // The Restore button is shown only when status is const_2 and edition is const_3,

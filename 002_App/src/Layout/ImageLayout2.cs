@@ -91,19 +91,19 @@ namespace Layout
 				}
 				int height = listView.Height;
 				int width = listView.Width;
-				// Columns come from the width minus the int_5 margin, divided by cell width int_3.
-				// With width 800, int_5 20 and int_3 130, that gives 6 columns.
-				int num = (width - App.Imaging.frmBrowser.int_5) / App.Imaging.frmBrowser.int_3;
-				int num2 = height / App.Imaging.frmBrowser.int_4;
+				// Columns come from the width minus the margin ThumbnailListMargin, divided by the cell width ThumbnailCellWidth.
+				// With width 800, ThumbnailListMargin 20 and ThumbnailCellWidth 130, that gives 6 columns.
+				int num = (width - App.Imaging.frmBrowser.ThumbnailListMargin) / App.Imaging.frmBrowser.ThumbnailCellWidth;
+				int num2 = height / App.Imaging.frmBrowser.ThumbnailCellHeight;
 				int imageCount = 0;
 				BeginUpdateSafe(listView);
-				int maxY = num2 * App.Imaging.frmBrowser.int_4;
-				int maxX = num * App.Imaging.frmBrowser.int_3;
+				int maxY = num2 * App.Imaging.frmBrowser.ThumbnailCellHeight;
+				int maxX = num * App.Imaging.frmBrowser.ThumbnailCellWidth;
 				// Runs one row beyond the height-based count, so a partly visible row is filled
 				// too. IsArranged stops the loops early when it is set from outside.
-				for (int i = topMargin; i <= maxY + App.Imaging.frmBrowser.int_4 && !IsArranged; i += App.Imaging.frmBrowser.int_4 + topMargin)
+				for (int i = topMargin; i <= maxY + App.Imaging.frmBrowser.ThumbnailCellHeight && !IsArranged; i += App.Imaging.frmBrowser.ThumbnailCellHeight + topMargin)
 				{
-					for (int x = 10; x < maxX && !IsArranged; x += App.Imaging.frmBrowser.int_3)
+					for (int x = 10; x < maxX && !IsArranged; x += App.Imaging.frmBrowser.ThumbnailCellWidth)
 					{
 						// A control that fails to place is reported and skipped, and the rest are
 						// still laid out.

@@ -9,7 +9,7 @@ namespace Layout
 {
     /// <summary>
     /// Writes a plain-text report: drive model, drive serial, two image header values, the run
-    /// settings, then one line per entry in frmBrowser.list_1.
+    /// settings, then one line per entry in frmBrowser.FoundFiles.
     /// </summary>
     internal class ReportWriter
     {
@@ -47,9 +47,9 @@ namespace Layout
                     separator,
                     option
                 }));
-                for (int index = 0; index < frmBrowser.list_1.Count; index++)
+                for (int index = 0; index < frmBrowser.FoundFiles.Count; index++)
                 {
-                    CarvedFile file = frmBrowser.list_1[index];
+                    CarvedFile file = frmBrowser.FoundFiles[index];
                     string line = null;
                     // Entries with no source options get the six carved fields. The other branch adds
                     // the thirteen record fields after them.

@@ -1,7 +1,7 @@
 /*
  * Collects scanned file records keyed by record id and hands them on as RecoveredItem lists for
  * loading. Construction rebuilds the static allowedExtensions from the headers named in
- * frmBrowser.list_0, and IsAllowedExtension checks extensions against it. Because the list is
+ * frmBrowser.SelectedTypes, and IsAllowedExtension checks extensions against it. Because the list is
  * static, every new FileList changes the filter seen by all callers.
  */
 using System;
@@ -54,12 +54,12 @@ namespace Scanning
             FileList.allowedExtensions = new ArrayList();
             // If the header dictionary is null the list stays empty, and IsAllowedExtension then
             // returns false for every extension.
-            if (null != frmBrowser.sortedDictionary_0)
+            if (null != frmBrowser.FileTypes)
             {
-                for (int index = 0; index < frmBrowser.list_0.Count; ++index)
+                for (int index = 0; index < frmBrowser.SelectedTypes.Count; ++index)
                 {
                     HeadersStorageManager headersStorageManager;
-                    frmBrowser.sortedDictionary_0.TryGetValue(frmBrowser.list_0[index], out headersStorageManager);
+                    frmBrowser.FileTypes.TryGetValue(frmBrowser.SelectedTypes[index], out headersStorageManager);
                     FileList.allowedExtensions.Add(headersStorageManager.extension.ToLower());
                 }
             }

@@ -48,7 +48,7 @@ namespace Scanning
 
 		private void check_box_Click(object sender, EventArgs e)
 		{
-			this.browser.method_16(this);
+			this.browser.SetFileChecked(this);
 		}
 
 		private void pictureBox1_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -89,11 +89,11 @@ namespace Scanning
 				}
 			}
 			int index = control.ItemIndex;
-			Carving.CarvedFile file = App.Imaging.frmBrowser.list_1[index];
+			Carving.CarvedFile file = App.Imaging.frmBrowser.FoundFiles[index];
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 			if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				App.Imaging2.SavingProgressForm savingProgressForm = new App.Imaging2.SavingProgressForm(App.Imaging.frmBrowser.string_6, App.Imaging.frmBrowser.string_7, App.Imaging.frmBrowser.string_9, App.Imaging.frmBrowser.bool_2, 1, global::Layout.SizeConverter.ParseSize(file.SizeText), file, folderBrowserDialog.SelectedPath, this.browser);
+				App.Imaging2.SavingProgressForm savingProgressForm = new App.Imaging2.SavingProgressForm(App.Imaging.frmBrowser.SelectedDriveText, App.Imaging.frmBrowser.SelectedVolumeText, App.Imaging.frmBrowser.TotalSizeText, App.Imaging.frmBrowser.IsDriveSelected, 1, global::Layout.SizeConverter.ParseSize(file.SizeText), file, folderBrowserDialog.SelectedPath, this.browser);
 				savingProgressForm.ShowDialog(this);
 			}
 		}
@@ -117,20 +117,20 @@ namespace Scanning
 		{
 			try
 			{
-				this.browser.method_31();
+				this.browser.BeginBusy();
 				int index = control.ItemIndex;
-				Carving.CarvedFile file = App.Imaging.frmBrowser.list_1[index];
+				Carving.CarvedFile file = App.Imaging.frmBrowser.FoundFiles[index];
 				Image image = null;
-				if (App.Imaging.frmBrowser.bool_2)
+				if (App.Imaging.frmBrowser.IsDriveSelected)
 				{
-					image = App.Imaging2.ImageLoader.LoadImageChecked(App.Imaging.frmBrowser.bool_2, file, null);
+					image = App.Imaging2.ImageLoader.LoadImageChecked(App.Imaging.frmBrowser.IsDriveSelected, file, null);
 				}
 				else
 				{
 					MemoryStream memoryStream = null;
 					if (file.SourceOptions != null)
 					{
-						Layout.DataSource source = new Layout.DataSource(this.browser.class18_0, file.SourceOptions.Source);
+						Layout.DataSource source = new Layout.DataSource(this.browser.FileSystemScanner, file.SourceOptions.Source);
 						try
 						{
 							if (source.Length() < 52428800L)
@@ -143,7 +143,7 @@ namespace Scanning
 							source.Close();
 						}
 					}
-					image = App.Imaging2.ImageLoader.LoadImageChecked(App.Imaging.frmBrowser.bool_2, file, memoryStream);
+					image = App.Imaging2.ImageLoader.LoadImageChecked(App.Imaging.frmBrowser.IsDriveSelected, file, memoryStream);
 				}
 				if (Image_Control.previewer != null)
 				{
@@ -159,7 +159,7 @@ namespace Scanning
 			}
 			finally
 			{
-				this.browser.method_36();
+				this.browser.EndBusy();
 			}
 		}
 
@@ -170,9 +170,9 @@ namespace Scanning
 
 		private void check_box_CheckedChanged(object sender, EventArgs e)
 		{
-			if (!App.Imaging.frmBrowser.bool_10)
+			if (!App.Imaging.frmBrowser.IsUpdatingChecks)
 			{
-				this.browser.method_16(this);
+				this.browser.SetFileChecked(this);
 			}
 		}
 

@@ -1,7 +1,7 @@
 /*
  * Works through a list of RecoveredItem entries in order. For each item it reads the bytes from
  * the shared source, builds a CarvedFile and stores a thumbnail for it in TempStore. Results are
- * appended to the shared frmBrowser.list_1, and each item bumps Processed, which GetProgress turns
+ * appended to the shared frmBrowser.FoundFiles, and each item bumps Processed, which GetProgress turns
  * into a percentage for a polling caller. Call Run once; Finished becomes true when the loop ends,
  * including after an exception.
  */
@@ -92,10 +92,10 @@ namespace Scanning
                         else
                             return;
                     }
-                    // The first argument is list_1's count before the Add below, which is the
+                    // The first argument is the count of FoundFiles before the Add below, which is the
                     // index this file will occupy.
-                    CarvedFile carvedFile = new CarvedFile(frmBrowser.list_1.Count, true, item.Extension, item.Path, str1, 0L, 0L, item);
-                    Image image = ImageLoader.LoadImage(frmBrowser.bool_2, carvedFile, memoryStream);
+                    CarvedFile carvedFile = new CarvedFile(frmBrowser.FoundFiles.Count, true, item.Extension, item.Path, str1, 0L, 0L, item);
+                    Image image = ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carvedFile, memoryStream);
                     // On every path that reaches the Add, one TempStore segment is appended,
                     // either the JPEG thumbnail or an empty one, so segment positions line up with
                     // list indexes.
@@ -114,7 +114,7 @@ namespace Scanning
                     }
                     else
                         TempStore.AppendEmptySegment();
-                    frmBrowser.list_1.Add(carvedFile);
+                    frmBrowser.FoundFiles.Add(carvedFile);
                 }
             }
             catch (Exception ex)
@@ -133,7 +133,7 @@ namespace Scanning
         }
         public int GetProgress()
         {
-            if (frmBrowser.bool_2)
+            if (frmBrowser.IsDriveSelected)
             {
                 if (this.items.Count > 0)
                 {

@@ -1,5 +1,5 @@
 /*
- * Totals the count and size of every CarvedFile in frmBrowser.list_1, once for valid (recognized)
+ * Totals the count and size of every CarvedFile in frmBrowser.FoundFiles, once for valid (recognized)
  * files and once for all files. The figures are computed only in the constructor, so an instance
  * is a snapshot; files added later need a new ScanSummary.
  */
@@ -53,9 +53,9 @@ namespace Scanning
             double num4 = 0.0d;
             double num1 = 0.0d;
 
-            for (int index = 0; index < frmBrowser.list_1.Count; ++index)
+            for (int index = 0; index < frmBrowser.FoundFiles.Count; ++index)
             {
-                CarvedFile carvedFile = frmBrowser.list_1[index];
+                CarvedFile carvedFile = frmBrowser.FoundFiles[index];
                 if (carvedFile.IsValid)
                 {
                     double num2 = SizeConverter.ParseSize(carvedFile.SizeText);

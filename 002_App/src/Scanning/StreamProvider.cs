@@ -26,7 +26,7 @@ namespace Scanning
 
 				for (int i = 4096; i <= (long)sectorCount; i += 4096)
 				{
-					byte[] array = App.Imaging.frmBrowser.class14_0.ReadChunkAt(sector, 4096U, ref readStatus);
+					byte[] array = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
 					if (array != null)
 					{
@@ -45,7 +45,7 @@ namespace Scanning
 				}
 				if (remainder != 0U)
 				{
-					byte[] array = App.Imaging.frmBrowser.class14_0.ReadChunkAt(sector, remainder, ref readStatus);
+					byte[] array = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, remainder, ref readStatus);
 
 					if (array != null)
 					{
@@ -63,7 +63,7 @@ namespace Scanning
 				}
 				return memoryStream;
 			}
-			byte[] data = App.Imaging.frmBrowser.class14_0.ReadChunkAt(sector, sectorCount, ref readStatus);
+			byte[] data = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, sectorCount, ref readStatus);
 
 			if (data != null)
 			{
@@ -101,7 +101,7 @@ namespace Scanning
 
 				for (int i = 4096; i <= (long)sectorCount; i += 4096)
 				{
-					byte[] array = App.Imaging.frmBrowser.class16_0.ReadChunkAt(sector, 4096U, ref readStatus);
+					byte[] array = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
 					if (array != null)
 					{
@@ -120,7 +120,7 @@ namespace Scanning
 				}
 				if (remainder != 0U)
 				{
-					byte[] array = App.Imaging.frmBrowser.class16_0.ReadChunkAt(sector, remainder, ref readStatus);
+					byte[] array = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, remainder, ref readStatus);
 
 					if (array != null)
 					{
@@ -138,7 +138,7 @@ namespace Scanning
 				}
 				return memoryStream;
 			}
-			byte[] data = App.Imaging.frmBrowser.class16_0.ReadChunkAt(sector, sectorCount, ref readStatus);
+			byte[] data = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, sectorCount, ref readStatus);
 
 			if (data != null)
 			{

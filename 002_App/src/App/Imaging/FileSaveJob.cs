@@ -257,7 +257,7 @@ namespace App.Imaging
             }
             catch (NullReferenceException)
             {
-                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + frmBrowser.string_7 + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show("The results belong to partition '" + frmBrowser.SelectedVolumeText + "' which does not exist", "Partition Not Found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
@@ -350,7 +350,7 @@ namespace App.Imaging
             }
             catch (NullReferenceException)
             {
-                System.Windows.Forms.MessageBox.Show("The results belong to drive '" + frmBrowser.string_6 + "' which does not exist", "Drive Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show("The results belong to drive '" + frmBrowser.SelectedDriveText + "' which does not exist", "Drive Not Exist", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
@@ -384,7 +384,7 @@ namespace App.Imaging
                         long rest = 0L;
                         for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
                         {
-                            buffer = frmBrowser.class16_0.ReadChunkAt(sector, (uint)chunkSectors, ref status);
+                            buffer = frmBrowser.PartitionReader.ReadChunkAt(sector, (uint)chunkSectors, ref status);
                             // Writing file
                             if (buffer != null)
                             {
@@ -402,7 +402,7 @@ namespace App.Imaging
                         rest = end - sector;
                         if (rest > 0L)
                         {
-                            buffer = frmBrowser.class16_0.ReadChunkAt(sector, (uint)rest, ref status);
+                            buffer = frmBrowser.PartitionReader.ReadChunkAt(sector, (uint)rest, ref status);
                             // Writing file
                             if (buffer != null)
                             {
@@ -421,7 +421,7 @@ namespace App.Imaging
                     }
                     else
                     {
-                        buffer = frmBrowser.class16_0.ReadChunkAt(sector, sectorCount, ref status);
+                        buffer = frmBrowser.PartitionReader.ReadChunkAt(sector, sectorCount, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -451,7 +451,7 @@ namespace App.Imaging
             if (CheckDiskSpace(size))
             {
                 FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
-                DataSource source = new DataSource(progressForm.browserForm.class18_0, file.SourceOptions.Source);
+                DataSource source = new DataSource(progressForm.browserForm.FileSystemScanner, file.SourceOptions.Source);
                 if (size > largeSizeLimit)    
                 {
                     long written = 0L;
@@ -514,7 +514,7 @@ namespace App.Imaging
 
                     for (int i = chunkSectors; i < (sectorCount); i += chunkSectors)
                     {
-                        buffer = frmBrowser.class14_0.ReadChunkAt(sector, (uint)chunkSectors, ref status);
+                        buffer = frmBrowser.DriveReader.ReadChunkAt(sector, (uint)chunkSectors, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -532,7 +532,7 @@ namespace App.Imaging
                     rest = end - sector;
                     if (rest > 0L)
                     {
-                        buffer = frmBrowser.class14_0.ReadChunkAt(sector, (uint)rest, ref status);
+                        buffer = frmBrowser.DriveReader.ReadChunkAt(sector, (uint)rest, ref status);
                         // Writing file
                         if (buffer != null)
                         {
@@ -551,7 +551,7 @@ namespace App.Imaging
                 }
                 else
                 {
-                    buffer = frmBrowser.class14_0.ReadChunkAt(sector, sectorCount, ref status);
+                    buffer = frmBrowser.DriveReader.ReadChunkAt(sector, sectorCount, ref status);
                     // Writing file
                     if (buffer != null)
                     {

@@ -23,33 +23,33 @@ namespace App.Imaging
     /// </summary>
     internal class frmBrowser : Form
     {
-        public static string string_0 = "Zalrenix Photo Recovery";
-        public static string string_1 = "Product Version 2.0.14";
-        public static string string_3 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "headers.dat");
-        public static string string_4 = "";
-        public static string string_5 = "";
-        public static string string_6 = "";
-        public static string string_7 = "";
+        public static string ProductTitle = "Zalrenix Photo Recovery";
+        public static string VersionText = "Product Version 2.0.14";
+        public static string HeadersFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "headers.dat");
+        public static string SelectedDevice = "";
+        public static string SelectedVolume = "";
+        public static string SelectedDriveText = "";
+        public static string SelectedVolumeText = "";
         public static string string_8 = "";
-        public static string string_9 = "";
-        public static int[] int_0;
-        public static int[] int_1;
-        public static int int_3 = 175;
-        public static int int_4 = 170;
-        public static int int_5 = 20;
-        public static int int_6 = 5;
+        public static string TotalSizeText = "";
+        public static int[] HeaderFirstBytes;
+        public static int[] HeaderOffsets;
+        public static int ThumbnailCellWidth = 175;
+        public static int ThumbnailCellHeight = 170;
+        public static int ThumbnailListMargin = 20;
+        public static int ThumbnailRowGap = 5;
         public static bool bool_0;
-        public static bool bool_2;
-        public static bool bool_3;
-        public static bool bool_10;
-        public static List<int> list_0 = new List<int>();
-        public static List<CarvedFile> list_1 = new List<CarvedFile>();
-        public static SortedDictionary<int, HeadersStorageManager> sortedDictionary_0;
-        public static DiskReader class14_0;
-        public static VolumeReader class16_0;
-        public ScanBase class18_0;
-        public BrowserState enum16_0;
-        public CultureInfo cultureInfo_0;
+        public static bool IsDriveSelected;
+        public static bool IsScanDone;
+        public static bool IsUpdatingChecks;
+        public static List<int> SelectedTypes = new List<int>();
+        public static List<CarvedFile> FoundFiles = new List<CarvedFile>();
+        public static SortedDictionary<int, HeadersStorageManager> FileTypes;
+        public static DiskReader DriveReader;
+        public static VolumeReader PartitionReader;
+        public ScanBase FileSystemScanner;
+        public BrowserState State;
+        public CultureInfo Culture;
         internal ToolStripButton tsbRegister;
         internal ToolStripMenuItem tsmiRegister;
         private ToolStripButton tsbNextPage;
@@ -78,7 +78,7 @@ namespace App.Imaging
             this.InitializeComponent();
             bool_0 = new LicenseManager().method_2() == LicenseManager.Enum11.const_1;
             this.tsbRegister.Visible = this.tsmiRegister.Visible = !bool_0;
-            this.Text = string_0 + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
+            this.Text = ProductTitle + (About.EditionName == "" ? " (Demo)" : " " + About.EditionName);
             ScanBase.supportedFileSystems.Clear();
             ScanBase.supportedFileSystems.AddRange(new string[] { "NTFS", "FAT12", "FAT16", "FAT32", "REISERFS" });
             TempStore.Open();
@@ -109,13 +109,13 @@ namespace App.Imaging
 
         private void tvDrives_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            bool_2 = e.Node.Parent == null;
-            TreeNode drive = bool_2 ? e.Node : e.Node.Parent;
-            string_4 = (string) drive.Tag;
-            string_6 = drive.Text;
-            string_5 = bool_2 ? "" : (string) e.Node.Tag;
-            string_7 = bool_2 ? "" : e.Node.Text;
-            this.lblStatus.Text = bool_2 ? string_6 : string_7;
+            IsDriveSelected = e.Node.Parent == null;
+            TreeNode drive = IsDriveSelected ? e.Node : e.Node.Parent;
+            SelectedDevice = (string) drive.Tag;
+            SelectedDriveText = drive.Text;
+            SelectedVolume = IsDriveSelected ? "" : (string) e.Node.Tag;
+            SelectedVolumeText = IsDriveSelected ? "" : e.Node.Text;
+            this.lblStatus.Text = IsDriveSelected ? SelectedDriveText : SelectedVolumeText;
         }
 
         private void tsmiOpenImage_Click(object sender, EventArgs e)
@@ -141,7 +141,7 @@ namespace App.Imaging
         private void tsmiNew_Click(object sender, EventArgs e)
         {
             TempStore.Open();
-            list_1.Clear();
+            FoundFiles.Clear();
             this.lvDetails.Items.Clear();
             this.lvThumbs.Controls.Clear();
             this.lblSummary.Text = "";
@@ -197,34 +197,34 @@ namespace App.Imaging
         /// </summary>
         private void tsbScan_Click(object sender, EventArgs e)
         {
-            if (string_4 == "")
+            if (SelectedDevice == "")
             {
                 MessageBox.Show("Please select a drive or a partition to scan", "Select Drive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            SelectionForm form = new SelectionForm(string_6, string_7, bool_2, sortedDictionary_0, this.fileTypeImages);
+            SelectionForm form = new SelectionForm(SelectedDriveText, SelectedVolumeText, IsDriveSelected, FileTypes, this.fileTypeImages);
             if (form.ShowDialog(this) != DialogResult.OK)
             {
                 return;
             }
             this.tsmiNew_Click(sender, e);
-            foreach (HeadersStorageManager type in sortedDictionary_0.Values)
+            foreach (HeadersStorageManager type in FileTypes.Values)
             {
                 if (!this.detailsImages.Images.ContainsKey(type.extension.ToLower() + ".png"))
                 {
                     this.detailsImages.Images.Add(type.extension.ToLower() + ".png", new System.Drawing.Bitmap(16, 16));
                 }
             }
-            if (bool_2)
+            if (IsDriveSelected)
             {
-                class14_0 = new DiskReader(string_4, PhysicalDrive.SessionKey(string_4));
+                DriveReader = new DiskReader(SelectedDevice, PhysicalDrive.SessionKey(SelectedDevice));
             }
             else
             {
-                class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
+                PartitionReader = new VolumeReader(SelectedVolume, SelectedDevice, PhysicalDrive.SessionKey(SelectedDevice));
             }
-            bool_3 = false;
-            this.imageReader = new App.Imaging2.DriveImageReader(string_6, string_7, "", bool_2);
+            IsScanDone = false;
+            this.imageReader = new App.Imaging2.DriveImageReader(SelectedDriveText, SelectedVolumeText, "", IsDriveSelected);
             new Thread(this.imageReader.ReadDrive).Start();
             this.scanTimer.Start();
         }
@@ -235,28 +235,28 @@ namespace App.Imaging
         /// </summary>
         private void tsbFileSystemScan_Click(object sender, EventArgs e)
         {
-            ScanBase scanner = string_5 == "" ? null : new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
+            ScanBase scanner = SelectedVolume == "" ? null : new FileSystemScannerFactory().CreateRecovery(SelectedVolume, SelectedDevice);
             if (scanner == null)
             {
                 MessageBox.Show("Please select a partition whose file system can be scanned (" + string.Join(", ", (string[]) ScanBase.supportedFileSystems.ToArray(typeof(string))) + ")", "File System Scan", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            SelectionForm form = new SelectionForm(string_6, string_7, false, sortedDictionary_0, this.fileTypeImages);
+            SelectionForm form = new SelectionForm(SelectedDriveText, SelectedVolumeText, false, FileTypes, this.fileTypeImages);
             if (form.ShowDialog(this) != DialogResult.OK)
             {
                 return;
             }
             this.tsmiNew_Click(sender, e);
-            this.class18_0 = scanner;
-            class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
+            this.FileSystemScanner = scanner;
+            PartitionReader = new VolumeReader(SelectedVolume, SelectedDevice, PhysicalDrive.SessionKey(SelectedDevice));
             FileList files = new FileList();
             frmPleaseWait wait = new frmPleaseWait();
-            NormalFilesScanner filesScanner = new NormalFilesScanner(scanner, ref files, string_5, string_4, this, false, ref wait);
+            NormalFilesScanner filesScanner = new NormalFilesScanner(scanner, ref files, SelectedVolume, SelectedDevice, this, false, ref wait);
             wait.SetScanState(ref filesScanner);
-            this.enum16_0 = BrowserState.const_0;
+            this.State = BrowserState.Scanning;
             wait.Shown += delegate { new Thread(filesScanner.Run).Start(); };
             wait.ShowDialog(this);
-            while (this.enum16_0 != BrowserState.const_1)
+            while (this.State != BrowserState.ScanDone)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
@@ -268,8 +268,8 @@ namespace App.Imaging
         private void scanTimer_Tick(object sender, EventArgs e)
         {
             this.progressBar.Value = Math.Max(0, Math.Min(100, this.imageReader.GetPercentDone()));
-            this.lblStatus.Text = "Scanning: sector " + this.imageReader.GetBytesDone() + ", " + list_1.Count + " file(s) found " + this.imageReader.GetRemainingTime();
-            if (bool_3)
+            this.lblStatus.Text = "Scanning: sector " + this.imageReader.GetBytesDone() + ", " + FoundFiles.Count + " file(s) found " + this.imageReader.GetRemainingTime();
+            if (IsScanDone)
             {
                 this.scanTimer.Stop();
                 this.lblStatus.Text = "Scan complete";
@@ -278,14 +278,14 @@ namespace App.Imaging
         }
 
         /// <summary>
-        /// Lists list_1 in the details view, shows the first page of thumbnails and the counts.
+        /// Lists FoundFiles in the details view, shows the first page of thumbnails and the counts.
         /// </summary>
         private void ShowResults()
         {
-            bool_10 = true;
+            IsUpdatingChecks = true;
             this.lvDetails.Items.Clear();
             new App.Imaging2.ListViewPopulator().PopulateListView(this.lvDetails);
-            bool_10 = false;
+            IsUpdatingChecks = false;
             this.ShowPage(0);
             this.UpdateSummary();
         }
@@ -295,11 +295,11 @@ namespace App.Imaging
             ThumbnailLoader capacity = new ThumbnailLoader(this.lvThumbs, 1);
             capacity.ComputeCapacity(0);
             ThumbnailLoader loader = new ThumbnailLoader(this.lvThumbs, Math.Max(1, capacity.PageCapacity));
-            bool_10 = true;
+            IsUpdatingChecks = true;
             this.lvThumbs.Controls.Clear();
-            loader.LoadPage(bool_2, this, page);
+            loader.LoadPage(IsDriveSelected, this, page);
             new global::Layout.ImageLayout2(this.lvThumbs, 0).Arrange(loader.Thumbnails);
-            bool_10 = false;
+            IsUpdatingChecks = false;
             this.page = page;
         }
 
@@ -312,7 +312,7 @@ namespace App.Imaging
         private void tsbPage_Click(object sender, EventArgs e)
         {
             int next = this.page + (sender == this.tsbNextPage ? 1 : -1);
-            if (next >= 0 && this.lvThumbs.Controls.Count > 0 && (next < this.page || ((Image_Control) this.lvThumbs.Controls[this.lvThumbs.Controls.Count - 1]).ItemIndex + 1 < list_1.Count))
+            if (next >= 0 && this.lvThumbs.Controls.Count > 0 && (next < this.page || ((Image_Control) this.lvThumbs.Controls[this.lvThumbs.Controls.Count - 1]).ItemIndex + 1 < FoundFiles.Count))
             {
                 this.ShowPage(next);
             }
@@ -333,10 +333,10 @@ namespace App.Imaging
         /// <summary>
         /// A thumbnail's check box: the file's check state follows it, in the details list too.
         /// </summary>
-        public void method_16(Image_Control control)
+        public void SetFileChecked(Image_Control control)
         {
-            list_1[control.ItemIndex].IsValid = control.check_box.Checked;
-            bool_10 = true;
+            FoundFiles[control.ItemIndex].IsValid = control.check_box.Checked;
+            IsUpdatingChecks = true;
             foreach (ListViewItem item in this.lvDetails.Items)
             {
                 if ((int) item.Tag == control.ItemIndex)
@@ -344,15 +344,15 @@ namespace App.Imaging
                     item.Checked = control.check_box.Checked;
                 }
             }
-            bool_10 = false;
+            IsUpdatingChecks = false;
             this.UpdateSummary();
         }
 
         private void lvDetails_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            if (!bool_10)
+            if (!IsUpdatingChecks)
             {
-                list_1[(int) e.Item.Tag].IsValid = e.Item.Checked;
+                FoundFiles[(int) e.Item.Tag].IsValid = e.Item.Checked;
                 foreach (Image_Control control in this.lvThumbs.Controls)
                 {
                     if (control.ItemIndex == (int) e.Item.Tag)
@@ -367,12 +367,12 @@ namespace App.Imaging
         /// <summary>
         /// Busy while a preview loads.
         /// </summary>
-        public void method_31()
+        public void BeginBusy()
         {
             this.Cursor = Cursors.WaitCursor;
         }
 
-        public void method_36()
+        public void EndBusy()
         {
             this.Cursor = Cursors.Default;
         }
@@ -382,10 +382,10 @@ namespace App.Imaging
             string command = sender == this.tsbCheckAll ? "Check All" : "Uncheck All";
             Waiting_Form wait = new Waiting_Form();
             ListViewChecker checker = new ListViewChecker();
-            bool_10 = true;
+            IsUpdatingChecks = true;
             new Thread(delegate() { checker.UpdateCheckAll(wait, command, true, this.lvDetails); }).Start();
             wait.ShowDialog(this);
-            bool_10 = false;
+            IsUpdatingChecks = false;
             this.ShowPage(this.page);
             this.UpdateSummary();
         }
@@ -407,7 +407,7 @@ namespace App.Imaging
                     }
                 }
             }
-            List<CarvedFile> files = list_1.FindAll(delegate(CarvedFile file) { return file.IsValid; });
+            List<CarvedFile> files = FoundFiles.FindAll(delegate(CarvedFile file) { return file.IsValid; });
             if (files.Count == 0)
             {
                 MessageBox.Show("Please check the files to recover", "Recover", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -421,7 +421,7 @@ namespace App.Imaging
                 {
                     size += global::Layout.SizeConverter.ParseSize(file.SizeText);
                 }
-                new App.Imaging2.SavingProgressForm(string_6, string_7, string_9, bool_2, files.Count, size, files, dialog.SelectedPath, this).ShowDialog(this);
+                new App.Imaging2.SavingProgressForm(SelectedDriveText, SelectedVolumeText, TotalSizeText, IsDriveSelected, files.Count, size, files, dialog.SelectedPath, this).ShowDialog(this);
             }
         }
 
@@ -432,9 +432,9 @@ namespace App.Imaging
         {
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = "Recovery Session|*.rcs|All files|*.*";
-            if (list_1.Count > 0 && dialog.ShowDialog(this) == DialogResult.OK)
+            if (FoundFiles.Count > 0 && dialog.ShowDialog(this) == DialogResult.OK)
             {
-                new global::Layout.ReportWriter().WriteReport(string_4, string_5, bool_2 ? string_6 : string_7, bool_2, dialog.FileName);
+                new global::Layout.ReportWriter().WriteReport(SelectedDevice, SelectedVolume, IsDriveSelected ? SelectedDriveText : SelectedVolumeText, IsDriveSelected, dialog.FileName);
             }
         }
 
@@ -445,7 +445,7 @@ namespace App.Imaging
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "Recovery Session|*.rcs|All files|*.*";
-            if (string_4 == "" || dialog.ShowDialog(this) != DialogResult.OK)
+            if (SelectedDevice == "" || dialog.ShowDialog(this) != DialogResult.OK)
             {
                 return;
             }
@@ -461,30 +461,30 @@ namespace App.Imaging
         }
 
         /// <summary>
-        /// Takes loaded results as list_1, with the readers of their drive or partition and a
+        /// Takes loaded results as FoundFiles, with the readers of their drive or partition and a
         /// thumbnail each in TempStore.
         /// </summary>
         public void LoadSession(List<CarvedFile> files)
         {
-            list_1 = files;
-            if (bool_2)
+            FoundFiles = files;
+            if (IsDriveSelected)
             {
-                class14_0 = new DiskReader(string_4, PhysicalDrive.SessionKey(string_4));
+                DriveReader = new DiskReader(SelectedDevice, PhysicalDrive.SessionKey(SelectedDevice));
             }
             else
             {
-                class16_0 = new VolumeReader(string_5, string_4, PhysicalDrive.SessionKey(string_4));
-                this.class18_0 = new FileSystemScannerFactory().CreateRecovery(string_5, string_4);
+                PartitionReader = new VolumeReader(SelectedVolume, SelectedDevice, PhysicalDrive.SessionKey(SelectedDevice));
+                this.FileSystemScanner = new FileSystemScannerFactory().CreateRecovery(SelectedVolume, SelectedDevice);
             }
             foreach (CarvedFile file in files)
             {
                 MemoryStream stream = null;
                 if (file.SourceOptions != null)
                 {
-                    global::Layout.DataSource source = new global::Layout.DataSource(this.class18_0, file.SourceOptions.Source);
+                    global::Layout.DataSource source = new global::Layout.DataSource(this.FileSystemScanner, file.SourceOptions.Source);
                     stream = new MemoryStream(source.ReadBytes((int) source.Length()));
                 }
-                System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(bool_2, file, stream);
+                System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(IsDriveSelected, file, stream);
                 System.Drawing.Image thumbnail = image == null ? null : App.Imaging2.ImageResizer.CreateThumbnail(image);
                 if (thumbnail != null)
                 {
@@ -579,8 +579,8 @@ namespace App.Imaging
 
         internal enum BrowserState
         {
-            const_0,
-            const_1
+            Scanning,
+            ScanDone
         }
     }
 }

@@ -108,12 +108,12 @@ namespace App.Imaging
                 int imageIndex = 0;
                 for (int i = first; i < first + this.pageSize; i++)
                 {
-                    if (this.CancelRequested || i >= frmBrowser.list_1.Count)
+                    if (this.CancelRequested || i >= frmBrowser.FoundFiles.Count)
                     {
                         break;
                     }
                     Image_Control control = new Image_Control(browser);
-                    CarvedFile carvedFile = frmBrowser.list_1[i];
+                    CarvedFile carvedFile = frmBrowser.FoundFiles[i];
                     if (!FileSizeValidator.IsLargeEnough(carvedFile))
                     {
                         this.SetLinkVisible(control.linkLabel, false);
@@ -134,7 +134,7 @@ namespace App.Imaging
                             MemoryStream stream = null;
                             if (carvedFile.SourceOptions != null)
                             {
-                                DataSource source = new DataSource(browser.class18_0, carvedFile.SourceOptions.Source);
+                                DataSource source = new DataSource(browser.FileSystemScanner, carvedFile.SourceOptions.Source);
                                 if (source.Length() < 52428800L)
                                 {
                                     stream = new MemoryStream(source.ReadBytes((int)source.Length()));
@@ -180,12 +180,12 @@ namespace App.Imaging
 
         public bool ComputeCapacity(int page)
         {
-            int columns = (this.listView.Width - frmBrowser.int_5) / frmBrowser.int_3;
-            int rows = this.listView.Height / frmBrowser.int_4 - 1;
-            int visibleRows = (this.listView.Height + rows * frmBrowser.int_6) / frmBrowser.int_4;
-            int remainder = (this.listView.Height + rows * frmBrowser.int_6) % frmBrowser.int_4;
+            int columns = (this.listView.Width - frmBrowser.ThumbnailListMargin) / frmBrowser.ThumbnailCellWidth;
+            int rows = this.listView.Height / frmBrowser.ThumbnailCellHeight - 1;
+            int visibleRows = (this.listView.Height + rows * frmBrowser.ThumbnailRowGap) / frmBrowser.ThumbnailCellHeight;
+            int remainder = (this.listView.Height + rows * frmBrowser.ThumbnailRowGap) % frmBrowser.ThumbnailCellHeight;
             bool result;
-            if (remainder > frmBrowser.int_4 / 4)
+            if (remainder > frmBrowser.ThumbnailCellHeight / 4)
             {
                 this.PageCapacity = columns * visibleRows + columns;
                 result = true;

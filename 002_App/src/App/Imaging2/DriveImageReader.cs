@@ -82,15 +82,15 @@ namespace App.Imaging2
 		{
 			if (!this.fromDrive)
 			{
-				this.percent = frmBrowser.class16_0.GetProgressPercent();
+				this.percent = frmBrowser.PartitionReader.GetProgressPercent();
 			}
 			else if (this.fromDrive)
 			{
-				this.percent = frmBrowser.class14_0.GetProgressPercent();
+				this.percent = frmBrowser.DriveReader.GetProgressPercent();
 			}
 			checked
 			{
-				if (!frmBrowser.bool_2)
+				if (!frmBrowser.IsDriveSelected)
 				{
 					if (this.percent <= 0 || this.percent > 100)
 					{
@@ -121,11 +121,11 @@ namespace App.Imaging2
 			this.stopwatch.Start();
 			if (this.fromDrive)
 			{
-				this.totalSectors = frmBrowser.class14_0.GetSize();
+				this.totalSectors = frmBrowser.DriveReader.GetSize();
 			}
 			else if (!this.fromDrive)
 			{
-				this.totalSectors = frmBrowser.class16_0.GetSize();
+				this.totalSectors = frmBrowser.PartitionReader.GetSize();
 			}
 			CarvingEngine engine = new CarvingEngine(this.totalSectors);
 			try
@@ -136,11 +136,11 @@ namespace App.Imaging2
 				int readType = 0;
 				if (this.fromDrive)
 				{
-					this.buffer = frmBrowser.class14_0.ReadNextChunk(ref readType);
+					this.buffer = frmBrowser.DriveReader.ReadNextChunk(ref readType);
 				}
 				else if (!this.fromDrive)
 				{
-					this.buffer = frmBrowser.class16_0.ReadNextChunk(ref readType);
+					this.buffer = frmBrowser.PartitionReader.ReadNextChunk(ref readType);
 				}
 				// Any trailing bytes beyond a whole multiple of sectorSize are ignored.
 				int count = this.buffer.Length / this.sectorSize;
@@ -167,11 +167,11 @@ namespace App.Imaging2
 					}
 					if (this.fromDrive)
 					{
-						this.buffer = frmBrowser.class14_0.ReadNextChunk(ref readType);
+						this.buffer = frmBrowser.DriveReader.ReadNextChunk(ref readType);
 					}
 					else if (!this.fromDrive)
 					{
-						this.buffer = frmBrowser.class16_0.ReadNextChunk(ref readType);
+						this.buffer = frmBrowser.PartitionReader.ReadNextChunk(ref readType);
 					}
 				}
 				while (readType != -1);
@@ -189,7 +189,7 @@ namespace App.Imaging2
 			{
 				// Runs on every exit path, so the done flag is set and pending temp data is
 				// flushed even after a read error.
-				frmBrowser.bool_3 = true;
+				frmBrowser.IsScanDone = true;
 				TempStore.FlushPending();
 			}
 		}

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace App.Imaging2
 {
     /// <summary>
-    /// Fills a ListView from frmBrowser.list_1, marshalling each control call to the UI thread so
+    /// Fills a ListView from frmBrowser.FoundFiles, marshalling each control call to the UI thread so
     /// it can run on a worker thread.
     /// </summary>
     class ListViewPopulator
@@ -105,14 +105,14 @@ namespace App.Imaging2
 			// new files without duplicating any.
 			int count = listView.Items.Count;
 			this.BeginListUpdate(listView);
-			int count2 = App.Imaging.frmBrowser.list_1.Count;
+			int count2 = App.Imaging.frmBrowser.FoundFiles.Count;
 			ListViewItem[] array = new ListViewItem[count2 - count];
 			for (int i = count; i < count2; i++)
 			{
 				// Slots that are skipped stay null in the array that gets added.
 				if (i >= listView.Items.Count)
 				{
-					Carving.CarvedFile file = App.Imaging.frmBrowser.list_1[i];
+					Carving.CarvedFile file = App.Imaging.frmBrowser.FoundFiles[i];
 					checked
 					{
 						string[] items = new string[]
@@ -123,7 +123,7 @@ namespace App.Imaging2
 						ListViewItem listViewItem = new ListViewItem(items);
 						listViewItem.ImageKey = file.Extension.ToLower() + ".png";
 						listViewItem.Checked = file.IsValid;
-						// Tag holds the index into list_1, so a selected item can be traced back
+						// Tag holds the index into FoundFiles, so a selected item can be traced back
 						// to its file.
 						listViewItem.Tag = i;
 						array[i - count] = listViewItem;
@@ -140,7 +140,7 @@ namespace App.Imaging2
 			{
 				this.finished = false;
 				int count = listView.Items.Count;
-				this.totalCount = App.Imaging.frmBrowser.list_1.Count;
+				this.totalCount = App.Imaging.frmBrowser.FoundFiles.Count;
 				// Divided as doubles, so 250 files gives 2.5 and the last index reports no more than 100.
 				this.itemsPerPercent = (double)this.totalCount / 100.0;
 				this.BeginListUpdate(listView);
@@ -150,7 +150,7 @@ namespace App.Imaging2
 				{
 					if (i >= listView.Items.Count)
 					{
-						Carving.CarvedFile file = App.Imaging.frmBrowser.list_1[i];
+						Carving.CarvedFile file = App.Imaging.frmBrowser.FoundFiles[i];
 						checked
 						{
 							string[] items = new string[]

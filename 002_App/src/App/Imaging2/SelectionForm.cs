@@ -265,17 +265,17 @@ namespace App.Imaging2
 
         private void button3_Click(object sender, System.EventArgs e)
         {
-            frmBrowser.list_0 = new List<int>();
+            frmBrowser.SelectedTypes = new List<int>();
             for (int counter = 0; counter < this.listView.Items.Count; counter++)
             {
                 System.Windows.Forms.ListViewItem item = this.listView.Items[counter];
                 if (item.Checked)
                 {
-                    frmBrowser.list_0.Add(System.Convert.ToInt16(item.Name));
+                    frmBrowser.SelectedTypes.Add(System.Convert.ToInt16(item.Name));
                 }
             }
-            // With nothing checked the dialog stays open and list_0 is left empty.
-            if (frmBrowser.list_0.Count > 0)
+            // With nothing checked the dialog stays open and SelectedTypes is left empty.
+            if (frmBrowser.SelectedTypes.Count > 0)
             {
                 // DialogResult is set before ApplySelection, so the caller sees OK once the form
                 // closes.
@@ -283,7 +283,7 @@ namespace App.Imaging2
                 this.ApplySelection();
                 base.Close();
             }
-            else if (frmBrowser.list_0.Count == 0)
+            else if (frmBrowser.SelectedTypes.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show("Please select image types from above list using check boxes", "Select Image Types", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             }
@@ -297,7 +297,7 @@ namespace App.Imaging2
 
         public void ApplySelection()
         {
-            frmBrowser.sortedDictionary_0 = this.headerStores;
+            frmBrowser.FileTypes = this.headerStores;
             this.BuildSignatureTables();
         }
 
@@ -305,7 +305,7 @@ namespace App.Imaging2
         {
             // Indexes are sorted ascending because rows were added in display order, not index
             // order.
-            frmBrowser.list_0.Sort();
+            frmBrowser.SelectedTypes.Sort();
             List<int> list = new List<int>();
             List<int> list3 = new List<int>();
             // Covers every store, not only the checked ones, so both arrays are positional over
@@ -315,12 +315,12 @@ namespace App.Imaging2
             {
                 HeadersStorageManager manager = this.headerStores[i];
                 list3.Add(manager.offset);
-                // Only the first header value is kept per type; int_0 and int_1 share positions,
+                // Only the first header value is kept per type; HeaderFirstBytes and HeaderOffsets share positions,
                 // so entry i of each belongs to the same store.
                 list.Add(manager.header[0]);
             }
-            frmBrowser.int_1 = list3.ToArray();
-            frmBrowser.int_0 = list.ToArray();
+            frmBrowser.HeaderOffsets = list3.ToArray();
+            frmBrowser.HeaderFirstBytes = list.ToArray();
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace GallaLor.FileHeaders
 
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 
-			FileStream fileStream = new FileStream(App.Imaging.frmBrowser.string_3, FileMode.Open, FileAccess.Read);
+			FileStream fileStream = new FileStream(App.Imaging.frmBrowser.HeadersFile, FileMode.Open, FileAccess.Read);
 
 			try
 			{
