@@ -1,13 +1,13 @@
 namespace Carving
 {
     /// <summary>
-    /// Four bytes held as separate parts.
+    /// A pixel's four bytes: blue, green, red and alpha.
     /// </summary>
     internal struct PackedId
     {
-        public byte Part0;
-        public byte Part1;
-        public byte Part2;
-        public byte Part3;
+        public byte Blue;
+        public byte Green;
+        public byte Red;
+        public byte Alpha;
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Plain settings holder for thumbnail columns, minimum width and height, quality and phase.
+ * The header of a PSD image: its channel count, width and height, depth and colour mode.
  */
 using Layout;
 
@@ -7,14 +7,14 @@ namespace Dialogs
 {
 	internal class ImageHeader
 	{
-		public short ThumbnailColumns;
+		public short Channels;
 
-		public int MinWidth;
+		public int Width;
 
-		public int MinHeight;
+		public int Height;
 
-		public short Quality;
+		public short Depth;
 
-		public ScanPhase Phase;
+		public ScanPhase ColorMode;
 	}
 }

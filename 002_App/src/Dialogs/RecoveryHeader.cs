@@ -1,25 +1,25 @@
 namespace Dialogs
 {
     /// <summary>
-    /// Plain field holder with no logic.
+    /// The header of a PCX image.
     /// </summary>
     class RecoveryHeader
     {
-        public byte FormatVersion;
-        public byte SectorsPerCluster;
-        public byte MediaType;
-        public byte DriveIndex;
-        public int BlockSize;
-        public int ClusterCount;
-        public int FirstCluster;
-        public int TotalSectors;
-        public int RootOffset;
-        public int FatCount;
-        public byte Checksum;
+        public byte Manufacturer;
+        public byte Version;
+        public byte Encoding;
+        public byte BitsPerPixel;
+        public int XMin;
+        public int YMin;
+        public int XMax;
+        public int YMax;
+        public int HorizontalDpi;
+        public int VerticalDpi;
+        public byte Planes;
 
-        public int StartSector;
-        public int Width;
-        public int Height;
-        public int Depth;
+        public int BytesPerLine;
+        public int PaletteInfo;
+        public int HorizontalScreenSize;
+        public int VerticalScreenSize;
     }
 }

@@ -20,7 +20,7 @@ namespace Dialogs
         public ScanState SelectedOption;
 		public SaveOptionsForm(bool ca)
 		{
-            this.SelectedOption = ScanState.Idle;
+            this.SelectedOption = ScanState.Overwrite;
             this.InitializeComponent();
 
             // When ca is true only the single-file choices stay enabled, and the three to-all
@@ -192,37 +192,37 @@ namespace Dialogs
 
         private void overwrite_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Idle;
+            this.SelectedOption = ScanState.Overwrite;
             base.Close();
         }
 
         private void overwriteall_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Scanning;
+            this.SelectedOption = ScanState.OverwriteAll;
             base.Close();
         }
 
         private void skip_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Paused;
+            this.SelectedOption = ScanState.Skip;
             base.Close();
         }
 
         private void skipall_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Completed;
+            this.SelectedOption = ScanState.SkipAll;
             base.Close();
         }
 
         private void rename_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Failed;
+            this.SelectedOption = ScanState.Append;
             base.Close();
         }
 
         private void renameAll_btn_Click(object sender, EventArgs e)
         {
-            this.SelectedOption = ScanState.Cancelled;
+            this.SelectedOption = ScanState.AppendAll;
             base.Close();
         }
 

@@ -1,28 +1,28 @@
 namespace Layout
 {
     /// <summary>
-    /// The numbers skip 5 and 6, so the values are not contiguous.
+    /// The colour modes of a PSD image; the numbers skip 5 and 6, so the values are not contiguous.
     /// </summary>
     internal enum ScanPhase
     {
-        None = 0,
-        Start = 1,
-        Enumerate = 2,
-        Sort = 3,
-        Compare = 4,
-        Finish = 7,
-        Verify = 8,
-        Cleanup = 9
+        Bitmap = 0,
+        Grayscale = 1,
+        Indexed = 2,
+        Rgb = 3,
+        Cmyk = 4,
+        Multichannel = 7,
+        Duotone = 8,
+        Lab = 9
     }
 
     /// <summary>
-    /// Members are numbered explicitly from 0 to 3.
+    /// The choices of the low disk space dialog, numbered explicitly from 0 to 3.
     /// </summary>
     internal enum ExportMode
     {
-        Default = 0,
-        Append = 1,
-        Replace = 2,
-        Skip = 3
+        SkipFile = 0,
+        TryAgain = 1,
+        CancelAll = 2,
+        OtherFolder = 3
     }
 }

@@ -208,34 +208,34 @@ namespace App.Imaging
                             var saveOptionsForm = new SaveOptionsForm(false);// ask how to save the existing file
                             saveOptionsForm.filename_lb.Text = filename + " already exist? Would you like to overwrite it?";
                             saveOptionsForm.ShowDialog(progressForm);   // waiting for save option
-                            if (saveOptionsForm.SelectedOption == ScanState.Idle)
+                            if (saveOptionsForm.SelectedOption == ScanState.Overwrite)
                             {
                                 //01: YES - overwrite        
                                 SaveItem(item, filename);
                             }
-                            else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
+                            else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll)
                             {
                                 //02: YES TO ALL - overwrite               
                                 overwriteAll = true;
                                 SaveItem(item, filename);
                             }
-                            else if (saveOptionsForm.SelectedOption == ScanState.Paused)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Skip)
                             {
                                 //03: NO - skip
                                 SkipItem(item);
                             }
-                            else if (saveOptionsForm.SelectedOption == ScanState.Completed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.SkipAll)
                             {
                                 //04: NO TO ALL - skip            
                                 SkipItem(item);
                                 skipAll = true;
                             }
-                            else if (saveOptionsForm.SelectedOption == ScanState.Failed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Append)
                             {
                                 //05: Append - save with an appended count
                                 SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
                             }
-                            else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
+                            else if (saveOptionsForm.SelectedOption == ScanState.AppendAll)
                             {
                                 //06: Append All - save all with an appended count              
                                 SaveItem(item, GetAppendedName(item.Extension, item.Index, targetFolder));
@@ -302,34 +302,34 @@ namespace App.Imaging
                             saveOptionsForm.filename_lb.Text = "File '" + filename + "' already exist? Would you like to overwrite it?";
                             saveOptionsForm.ShowDialog(progressForm);
                             //01: YES - overwrite        
-                            if (saveOptionsForm.SelectedOption == ScanState.Idle)
+                            if (saveOptionsForm.SelectedOption == ScanState.Overwrite)
                             {
                                 SaveItemFromDrive(item, targetFolder, filename);
                             }
                             //02: YES TO ALL - overwrite               
-                            else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
+                            else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll)
                             {
                                 overwriteAll = true;
                                 SaveItemFromDrive(item, targetFolder, filename);
                             }
                             //03: NO - skip
-                            else if (saveOptionsForm.SelectedOption == ScanState.Paused)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Skip)
                             {
                                 SkipItem(item);
                             }
                             //04: NO TO ALL - skip            
-                            else if (saveOptionsForm.SelectedOption == ScanState.Completed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.SkipAll)
                             {
                                 SkipItem(item);
                                 skipAll = true;
                             }
                             //05: Append - save with an appended count
-                            else if (saveOptionsForm.SelectedOption == ScanState.Failed)
+                            else if (saveOptionsForm.SelectedOption == ScanState.Append)
                             {
                                 SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
                             }
                             //06: Append All - save all with an appended count              
-                            else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
+                            else if (saveOptionsForm.SelectedOption == ScanState.AppendAll)
                             {
                                 SaveItemFromDrive(item, targetFolder, GetAppendedName(item.Extension, item.Index, targetFolder));
                                 appendAll = true;
@@ -605,29 +605,29 @@ namespace App.Imaging
                         var saveOptionsForm = new SaveOptionsForm(true);
                         saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
-                        if (saveOptionsForm.SelectedOption == ScanState.Idle) {
+                        if (saveOptionsForm.SelectedOption == ScanState.Overwrite) {
                             // save with original name
                             this.SaveItem(file, text);
                         }
-                        else if (saveOptionsForm.SelectedOption == ScanState.Scanning) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll) {
                             // save with original name all
                             this.SaveItem(file, text);
                             this.overwriteAll = true;
                         }
-                        else if (saveOptionsForm.SelectedOption == ScanState.Paused) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Skip) {
                             // do not save
                             this.SkipItem(file);
                         }
-                        else if (saveOptionsForm.SelectedOption == ScanState.Completed) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.SkipAll) {
                             // do not save all 
                             this.SkipItem(file);
                             this.skipAll = true;
                         }
-                        else if (saveOptionsForm.SelectedOption == ScanState.Failed) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.Append) {
                             // save with a count 
                             this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
                         }
-                        else if (saveOptionsForm.SelectedOption == ScanState.Cancelled) {
+                        else if (saveOptionsForm.SelectedOption == ScanState.AppendAll) {
                             //save with the count all
                             this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
                             this.appendAll = true;
@@ -683,34 +683,34 @@ namespace App.Imaging
                         saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
                         //01: YES - overwrite        
-                        if (saveOptionsForm.SelectedOption == ScanState.Idle)
+                        if (saveOptionsForm.SelectedOption == ScanState.Overwrite)
                         {
                             SaveItemFromDrive(file, folder, text);
                         }
                         //02: YES TO ALL - overwrite               
-                        else if (saveOptionsForm.SelectedOption == ScanState.Scanning)
+                        else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll)
                         {
                             SaveItemFromDrive(file, folder, text);
                             overwriteAll = true;
                         }
                         //03: NO - skip
-                        else if (saveOptionsForm.SelectedOption == ScanState.Paused)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Skip)
                         {
                             SkipItem(file);
                         }
                         //04: NO TO ALL - skip            
-                        else if (saveOptionsForm.SelectedOption == ScanState.Completed)
+                        else if (saveOptionsForm.SelectedOption == ScanState.SkipAll)
                         {
                             SkipItem(file);
                             skipAll = true;
                         }
                         //05: Append - save with an appended count
-                        else if (saveOptionsForm.SelectedOption == ScanState.Failed)
+                        else if (saveOptionsForm.SelectedOption == ScanState.Append)
                         {
                             SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
                         }
                         //06: Append All - save all with an appended count              
-                        else if (saveOptionsForm.SelectedOption == ScanState.Cancelled)
+                        else if (saveOptionsForm.SelectedOption == ScanState.AppendAll)
                         {
                             SaveItemFromDrive(file, folder, GetAppendedName(file.Extension, index, folder));
                             appendAll = true;
@@ -775,22 +775,22 @@ namespace App.Imaging
             {
                 lowDiskSpaceForm = new LowDiskSpace(GetCurrentFileName(), targetFolder, checker);
                 lowDiskSpaceForm.ShowDialog(progressForm);
-                if (lowDiskSpaceForm.Result == ExportMode.Append)
+                if (lowDiskSpaceForm.Result == ExportMode.TryAgain)
                 {
                     return this.CheckDiskSpace(size);
                 }
-                if (lowDiskSpaceForm.Result == ExportMode.Replace)
+                if (lowDiskSpaceForm.Result == ExportMode.CancelAll)
                 {
                     this.progressForm.closingBox.Checked = true;
                     this.cancelled = true;
                     return false;
                 }
-                if (lowDiskSpaceForm.Result == ExportMode.Skip)
+                if (lowDiskSpaceForm.Result == ExportMode.OtherFolder)
                 {
                     targetFolder = lowDiskSpaceForm.NewFolder;
                     progressForm.destinationFolder = lowDiskSpaceForm.NewFolder;
                 }
-                else if (lowDiskSpaceForm.Result == ExportMode.Default)
+                else if (lowDiskSpaceForm.Result == ExportMode.SkipFile)
                 {
                     skippedCount++;
                     return false;

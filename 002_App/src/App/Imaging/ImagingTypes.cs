@@ -2,12 +2,12 @@ namespace App.Imaging
 {
     internal enum ScanState
     {
-        Idle = 0,
-        Scanning = 1,
-        Paused = 2,
-        Completed = 3,
-        Failed = 4,
-        Cancelled = 5
+        Overwrite = 0,
+        OverwriteAll = 1,
+        Skip = 2,
+        SkipAll = 3,
+        Append = 4,
+        AppendAll = 5
     }
 
     /// <summary>

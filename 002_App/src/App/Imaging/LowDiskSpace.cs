@@ -12,7 +12,7 @@ namespace App.Imaging
     /// </summary>
     internal class LowDiskSpace : Form
     {
-        public global::Layout.ExportMode Result = global::Layout.ExportMode.Default;
+        public global::Layout.ExportMode Result = global::Layout.ExportMode.SkipFile;
         public string NewFolder = "";
 
         public LowDiskSpace(string fileName, string folder, DiskSpaceChecker checker)
@@ -21,10 +21,10 @@ namespace App.Imaging
             message.Text = "There is not enough free space in '" + folder + "' to save '" + fileName + "' (" + global::Layout.SizeConverter.FormatSize(checker.freeBytes) + " free, " + global::Layout.SizeConverter.FormatSize(checker.requiredBytes) + " needed).\n\nFree some space and try again, choose another folder, skip this file or cancel saving.";
             message.SetBounds(12, 12, 420, 70);
             this.Controls.Add(message);
-            this.AddButton("Try Again", 12, global::Layout.ExportMode.Append);
-            this.AddButton("Other Folder...", 120, global::Layout.ExportMode.Skip);
-            this.AddButton("Skip File", 228, global::Layout.ExportMode.Default);
-            this.AddButton("Cancel All", 336, global::Layout.ExportMode.Replace);
+            this.AddButton("Try Again", 12, global::Layout.ExportMode.TryAgain);
+            this.AddButton("Other Folder...", 120, global::Layout.ExportMode.OtherFolder);
+            this.AddButton("Skip File", 228, global::Layout.ExportMode.SkipFile);
+            this.AddButton("Cancel All", 336, global::Layout.ExportMode.CancelAll);
             this.ClientSize = new Size(444, 130);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = this.MinimizeBox = false;
@@ -39,7 +39,7 @@ namespace App.Imaging
             button.SetBounds(left, 92, 96, 25);
             button.Click += delegate
             {
-                if (result == global::Layout.ExportMode.Skip)
+                if (result == global::Layout.ExportMode.OtherFolder)
                 {
                     FolderBrowserDialog dialog = new FolderBrowserDialog();
                     if (dialog.ShowDialog(this) != DialogResult.OK)

@@ -298,7 +298,7 @@ namespace App.Imaging
             IsUpdatingChecks = true;
             this.lvThumbs.Controls.Clear();
             loader.LoadPage(IsDriveSelected, this, page);
-            new global::Layout.ImageLayout2(this.lvThumbs, 0).Arrange(loader.Thumbnails);
+            new global::Layout.ThumbnailLayout(this.lvThumbs, 0).Arrange(loader.Thumbnails);
             IsUpdatingChecks = false;
             this.page = page;
         }

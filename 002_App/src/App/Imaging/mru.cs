@@ -213,7 +213,7 @@ namespace App.Imaging
             10
         };
 
-        private bool method_2(byte[] buffer, int index)
+        private bool MatchesSignature(byte[] buffer, int index)
         {
             return index + this.signature.Length <= buffer.Length && this.signature.SequenceEqual(buffer.Skip(index).Take(this.signature.Length));
         }
@@ -255,7 +255,7 @@ namespace App.Imaging
                 {
                     return -1;
                 }
-                if (this.method_2(buffer, i))
+                if (this.MatchesSignature(buffer, i))
                 {
                     return i;
                 }
@@ -340,11 +340,11 @@ namespace App.Imaging
             this.header = new ImageHeader();
             this.stream.Position = 0L;
             this.stream.Position += 12L;
-            this.header.ThumbnailColumns = (short)this.ReadInt16();
-            this.header.MinHeight = this.ReadInt32();
-            this.header.MinWidth = this.ReadInt32();
-            this.header.Quality = (short)this.ReadInt16();
-            this.header.Phase = (ScanPhase)this.ReadInt16();
+            this.header.Channels = (short)this.ReadInt16();
+            this.header.Height = this.ReadInt32();
+            this.header.Width = this.ReadInt32();
+            this.header.Depth = (short)this.ReadInt16();
+            this.header.ColorMode = (ScanPhase)this.ReadInt16();
         }
 
         private void SkipSections()
@@ -360,22 +360,22 @@ namespace App.Imaging
         private void ReadChannels()
         {
             this.compression = this.ReadInt16();
-            if (this.header.ThumbnailColumns <= 0 || this.header.MinWidth <= 0 || this.header.MinHeight <= 0)
+            if (this.header.Channels <= 0 || this.header.Width <= 0 || this.header.Height <= 0)
             {
                 throw new InvalidDataException("Invalid image dimensions or channel count.");
             }
-            if ((long)this.header.MinWidth * (long)this.header.MinHeight > (long)int.MaxValue)
+            if ((long)this.header.Width * (long)this.header.Height > (long)int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
-            if (this.header.Phase == ScanPhase.Sort && this.header.ThumbnailColumns < 3)
+            if (this.header.ColorMode == ScanPhase.Rgb && this.header.Channels < 3)
             {
                 throw new InvalidDataException("Image has too few channels for its color mode.");
             }
-            this.channels = new byte[(int)this.header.ThumbnailColumns][];
+            this.channels = new byte[(int)this.header.Channels][];
             if (this.compression == 1)
             {
-                long rowCountsLength = (long)this.header.MinHeight * (long)this.header.ThumbnailColumns * 2L;
+                long rowCountsLength = (long)this.header.Height * (long)this.header.Channels * 2L;
                 if (rowCountsLength > this.stream.Length - this.stream.Position)
                 {
                     throw new InvalidDataException("Row byte counts exceed the data.");
@@ -383,32 +383,32 @@ namespace App.Imaging
                 this.stream.Position += rowCountsLength;
             }
             int num = 0;
-            if (this.header.Quality == 1 || this.header.Quality == 8)
+            if (this.header.Depth == 1 || this.header.Depth == 8)
             {
-                num = this.header.MinWidth;
+                num = this.header.Width;
             }
             else
             {
-                if (this.header.Quality == 16)
+                if (this.header.Depth == 16)
                 {
-                    if ((long)this.header.MinWidth * 2L > (long)int.MaxValue)
+                    if ((long)this.header.Width * 2L > (long)int.MaxValue)
                     {
                         throw new InvalidDataException("Image dimensions are too large.");
                     }
-                    num = this.header.MinWidth * 2;
+                    num = this.header.Width * 2;
                 }
             }
-            long channelLength = (long)this.header.MinHeight * (long)num;
+            long channelLength = (long)this.header.Height * (long)num;
             if (channelLength > (long)int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
-            for (int i = 0; i < (int)this.header.ThumbnailColumns; i++)
+            for (int i = 0; i < (int)this.header.Channels; i++)
             {
                 this.channels[i] = new byte[(int)channelLength];
                 if (this.compression == 1)
                 {
-                    for (int j = 0; j < this.header.MinHeight; j++)
+                    for (int j = 0; j < this.header.Height; j++)
                     {
                         this.DecodeRow(this.channels[i], j * num, num);
                     }
@@ -467,7 +467,7 @@ namespace App.Imaging
 
         public unsafe System.Drawing.Image ToBitmap()
         {
-            Bitmap bitmap = new Bitmap(this.header.MinWidth, this.header.MinHeight, PixelFormat.Format32bppArgb);
+            Bitmap bitmap = new Bitmap(this.header.Width, this.header.Height, PixelFormat.Format32bppArgb);
             Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             IntPtr scan = bitmapData.Scan0;
@@ -496,8 +496,8 @@ namespace App.Imaging
         {
             System.Drawing.Color result = default(System.Drawing.Color);
             // A sample of 16 bits takes two bytes, the high one first.
-            index *= this.header.Quality == 16 ? 2 : 1;
-            if (this.header.Phase == ScanPhase.Sort)
+            index *= this.header.Depth == 16 ? 2 : 1;
+            if (this.header.ColorMode == ScanPhase.Rgb)
             {
                 result = System.Drawing.Color.FromArgb((int)this.channels[0][index], (int)this.channels[1][index], (int)this.channels[2][index]);
             }

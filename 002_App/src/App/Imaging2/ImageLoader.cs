@@ -57,7 +57,7 @@ namespace App.Imaging2
 							{
 								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
-							image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
+							image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 						}
 						else if (text == "ORF")
 						{
@@ -167,7 +167,7 @@ namespace App.Imaging2
 							{
 								stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 							}
-							image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
+							image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 						}
 						else if (text == "ORF")
 						{
@@ -317,7 +317,7 @@ namespace App.Imaging2
 						{
 							stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 						}
-						image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
+						image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 					}
 					else if (text == "ORF")
 					{
@@ -420,7 +420,7 @@ namespace App.Imaging2
 						{
 							stream = Scanning.StreamProvider.ReadRangeExclusiveEnd(carvedFile);
 						}
-						image = new App.Imaging.RleBitmapDecoder2(stream).DecodeImage();
+						image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 					}
 					else if (text == "ORF")
 					{

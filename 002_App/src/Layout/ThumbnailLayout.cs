@@ -10,7 +10,7 @@ namespace Layout
 	/// Lays image controls out in a grid on a ListView. Every ListView call goes through Invoke
 	/// when needed, so Arrange can run on a worker thread.
 	/// </summary>
-	internal class ImageLayout2
+	internal class ThumbnailLayout
 	{
 		internal delegate void AddControlDelegate(Image_Control c);
 
@@ -30,7 +30,7 @@ namespace Layout
 
 		private int leftMargin = 0;
 
-		public ImageLayout2(ListView targetView, int value)
+		public ThumbnailLayout(ListView targetView, int value)
 		{
 			listView = targetView;
 			startValue = value;

@@ -8,13 +8,13 @@ using System.IO;
 
 namespace App.Imaging
 {
-    class RleBitmapDecoder2
+    class PcxDecoder
     {
         public MemoryStream sourceStream;
         public RecoveryHeader header;
         private byte[] pixels;
 
-        public RleBitmapDecoder2(MemoryStream stream)
+        public PcxDecoder(MemoryStream stream)
         { 
             this.sourceStream = stream;
             stream.Position = 0;
@@ -24,23 +24,23 @@ namespace App.Imaging
         private void ReadHeader()
         {
             header = new RecoveryHeader();
-            header.FormatVersion = (byte)this.sourceStream.ReadByte();
-            header.SectorsPerCluster = (byte)this.sourceStream.ReadByte();
-            header.MediaType = (byte)this.sourceStream.ReadByte();
-            header.DriveIndex = (byte)this.sourceStream.ReadByte();
-            header.BlockSize = ReadInt16();   
-            header.ClusterCount = ReadInt16();
-            header.FirstCluster = ReadInt16();
-            header.TotalSectors = ReadInt16();
-            header.RootOffset = ReadInt16();
-            header.FatCount = ReadInt16();
+            header.Manufacturer = (byte)this.sourceStream.ReadByte();
+            header.Version = (byte)this.sourceStream.ReadByte();
+            header.Encoding = (byte)this.sourceStream.ReadByte();
+            header.BitsPerPixel = (byte)this.sourceStream.ReadByte();
+            header.XMin = ReadInt16();   
+            header.YMin = ReadInt16();
+            header.XMax = ReadInt16();
+            header.YMax = ReadInt16();
+            header.HorizontalDpi = ReadInt16();
+            header.VerticalDpi = ReadInt16();
             sourceStream.Position += 48;
             sourceStream.ReadByte();
-            header.Checksum = (byte)sourceStream.ReadByte();
-            header.StartSector = ReadInt16();
-            header.Width = ReadInt16();
-            header.Height = ReadInt16();
-            header.Depth = ReadInt16();
+            header.Planes = (byte)sourceStream.ReadByte();
+            header.BytesPerLine = ReadInt16();
+            header.PaletteInfo = ReadInt16();
+            header.HorizontalScreenSize = ReadInt16();
+            header.VerticalScreenSize = ReadInt16();
             sourceStream.Position += 54;
         }
 
@@ -51,8 +51,8 @@ namespace App.Imaging
                 return null;
             }
 
-            int bmp_W = header.FirstCluster - header.BlockSize + 1;
-            int bmp_H = header.TotalSectors - header.ClusterCount + 1;
+            int bmp_W = header.XMax - header.XMin + 1;
+            int bmp_H = header.YMax - header.YMin + 1;
             Bitmap bitmap = new Bitmap(bmp_W, bmp_H, PixelFormat.Format32bppArgb);
             Rectangle rectangle = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
             BitmapData bitmapData = bitmap.LockBits(rectangle, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
@@ -62,8 +62,8 @@ namespace App.Imaging
                 byte* ptr = (byte*)((void*)scan0);
                 for (int i = 0; i < bmp_H; i++)
                 {
-                    // A row holds the R, G and B planes one after another, StartSector bytes each.
-                    int rowStart = i * header.Checksum * header.StartSector;
+                    // A row holds the R, G and B planes one after another, BytesPerLine bytes each.
+                    int rowStart = i * header.Planes * header.BytesPerLine;
                     PackedId* pixel = (PackedId*)ptr;
                     for (int j = 0; j < bmp_W; j++)
                     {
@@ -71,17 +71,17 @@ namespace App.Imaging
                         Color color = default(Color);
                         try
                         {
-                            color = Color.FromArgb(pixels[index], pixels[index + header.StartSector], pixels[index + 2 * header.StartSector]);
+                            color = Color.FromArgb(pixels[index], pixels[index + header.BytesPerLine], pixels[index + 2 * header.BytesPerLine]);
                         }
                         catch (Exception ex)
                         {
                             ErrorReporter.ShowException(ex);
                         }
 
-                        (*pixel).Part2 = color.R; // R
-                        (*pixel).Part1 = color.G; // G
-                        (*pixel).Part0 = color.B; // B
-                        (*pixel).Part3 = 255; // alpha
+                        (*pixel).Red = color.R; // R
+                        (*pixel).Green = color.G; // G
+                        (*pixel).Blue = color.B; // B
+                        (*pixel).Alpha = 255; // alpha
                         pixel++;
                     }
                     ptr += bitmapData.Stride;
@@ -93,8 +93,8 @@ namespace App.Imaging
 
         private void DecodePixels()
         {
-            int x = header.TotalSectors - header.ClusterCount + 1;
-            int bytesPerRow = header.Checksum * header.StartSector;
+            int x = header.YMax - header.YMin + 1;
+            int bytesPerRow = header.Planes * header.BytesPerLine;
             pixels = new byte[x * bytesPerRow];
             int position = 0;
             for (int i = 0; i < x; i++)
