@@ -19,11 +19,11 @@ namespace Carving
 			byte[] result;
 			// If the request runs past the end, a zero-filled array is returned and the position
 			// does not move.
-			if (this.position + (long)count <= (long)this.data.Length)
+			if (this.position + count <= this.data.Length)
 			{
 				int offset = (int)this.position;
 				Buffer.BlockCopy(this.data, offset, bytes, 0, count);
-				this.position += (long)count;
+				this.position += count;
 				result = bytes;
 			}
 			else

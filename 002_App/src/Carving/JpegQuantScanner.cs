@@ -27,7 +27,7 @@ namespace Carving
 				if (index != -1)
 				{
 					// Rewinds from the end of the bytes read to the first marker byte.
-					this.stream.Position += (long)(index - read);
+					this.stream.Position += index - read;
 					byte[] data = new byte[this.stream.Length - this.stream.Position];
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
@@ -36,7 +36,7 @@ namespace Carving
 					return Image.FromStream(imageStream);
 				}
 				// Steps back three bytes so a marker split across two blocks is still found.
-				this.stream.Position -= (long)(this.marker.Length - 1);
+				this.stream.Position -= this.marker.Length - 1;
 			}
 			return null;
 		}

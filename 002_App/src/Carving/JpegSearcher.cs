@@ -19,7 +19,7 @@ namespace Carving
 		/// </summary>
 		public Image FindJpeg()
 		{
-			while (this.stream.Position + (long)this.signature.Length < this.stream.Length)
+			while (this.stream.Position + this.signature.Length < this.stream.Length)
 			{
 				byte[] block = new byte[512];
 				int read = this.stream.Read(block, 0, 512);
@@ -28,7 +28,7 @@ namespace Carving
 				{
 					// The block read moved the position ahead by the bytes read, so adding
 					// index - read rewinds to the first signature byte.
-					this.stream.Position += (long)(index - read);
+					this.stream.Position += index - read;
 					byte[] data = new byte[this.stream.Length - this.stream.Position];
 					this.stream.Read(data, 0, data.Length);
 					MemoryStream imageStream = new MemoryStream();
@@ -38,7 +38,7 @@ namespace Carving
 				}
 				// Steps back two bytes so that a signature split across two blocks is still found
 				// in the next block.
-				this.stream.Position -= (long)(this.signature.Length - 1);
+				this.stream.Position -= this.signature.Length - 1;
 			}
 			return null;
 		}

@@ -126,7 +126,7 @@ namespace Carving
 				ByteStreamReader reader = new ByteStreamReader(this.buffer);
 				// Example: if the cached run starts at offset 1000 and this segment starts at
 				// 1500, reading begins at 500 in the buffer.
-				reader.SetPosition((long)this.GetBufferOffset(startIndex));
+				reader.SetPosition(this.GetBufferOffset(startIndex));
 				for (int i = startIndex; i < count + startIndex; i++)
 				{
 					segment = TempStore.Segments[i];

@@ -43,7 +43,7 @@ namespace Layout
         {
             // If totalRecords is 0 the float division gives NaN or infinity, and the int cast of
             // that is undefined. Example: 250 of 1000 gives 25.
-            PercentComplete = (int)((float)processedRecords / (float)totalRecords * 100f);
+            PercentComplete = (int)((float)processedRecords / totalRecords * 100f);
         }
 
         public void StartExport()

@@ -34,7 +34,7 @@ namespace Layout
                 writer.WriteLine(driveSerial);
                 DiskImage.ImageHeader header = DiskImage.GetHeader(imagePath, drive);
                 // Written as "firstSector:sectorCount", in that order.
-                writer.WriteLine(string.Concat((object)header.firstSector, (object)":", (object)header.sectorCount));
+                writer.WriteLine(string.Concat(header.firstSector, ":", header.sectorCount));
                 // The settings line has four fields: drive, image path, target path and the option
                 // flag as "True" or "False".
                 writer.WriteLine(string.Concat(new object[]

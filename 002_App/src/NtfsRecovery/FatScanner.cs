@@ -201,7 +201,7 @@ namespace NtfsRecovery
 			long[] sectors = new long[clusters.Count];
 			for (int i = 0; i < clusters.Count; i++)
 			{
-				sectors[i] = this.dataStart + ((long)(uint)clusters[i] - 2L) * this.sectorsPerCluster;
+				sectors[i] = this.dataStart + ((uint)clusters[i] - 2L) * this.sectorsPerCluster;
 			}
 			return sectors;
 		}
@@ -241,7 +241,7 @@ namespace NtfsRecovery
 
 		public override byte[] ReadClusterData(uint cluster)
 		{
-			return this.ReadRawBytes(this.dataStart + ((long)cluster - 2L) * this.sectorsPerCluster, this.sectorsPerCluster);
+			return this.ReadRawBytes(this.dataStart + (cluster - 2L) * this.sectorsPerCluster, this.sectorsPerCluster);
 		}
 
 		/// <summary>

@@ -73,7 +73,7 @@ namespace NtfsRecovery
 			this.bootSector.bytesPerSector = (ushort)this.bytesPerSector;
 			this.CalculateRecordSize();
 			uint chunk = 64U;
-			for (long sector = 0L; sector < this.imageHeader.sectorCount && !this.bootSector.isValid; sector += (long)chunk)
+			for (long sector = 0L; sector < this.imageHeader.sectorCount && !this.bootSector.isValid; sector += chunk)
 			{
 				byte[] data = this.diskSource.ReadSector(sector, chunk);
 				for (int i = 0; data != null && i < (int)chunk && !this.bootSector.isValid; i++)
@@ -89,11 +89,11 @@ namespace NtfsRecovery
 					uint number = BitConverter.ToUInt32(data, at + 44);
 					if (number == 0U)
 					{
-						this.VerifyBootLocation(sector + (long)i);
+						this.VerifyBootLocation(sector + i);
 					}
 					else if (number == 1U)
 					{
-						this.VerifyMirrorLocation(sector + (long)i);
+						this.VerifyMirrorLocation(sector + i);
 					}
 				}
 			}
@@ -126,7 +126,7 @@ namespace NtfsRecovery
 				return;
 			}
 			clusterBytes = (int)(value / (ulong)count);
-			this.mftSector = (long)mirrorCluster * (long)(clusterBytes / this.bytesPerSector);
+			this.mftSector = (long)mirrorCluster * (clusterBytes / this.bytesPerSector);
 			ulong mftBytes = 0UL;
 			int mftClusters = 0;
 			this.ReadDataExtent(this.mftSector, ref mftBytes, ref mftClusters, ref mftCluster);
@@ -139,7 +139,7 @@ namespace NtfsRecovery
 		private ArrayList ReadMftRuns(uint mftSector)
 		{
 			SortedList<long, ArrayList> extents = new SortedList<long, ArrayList>();
-			byte[] record = this.ReadRecord((long)mftSector);
+			byte[] record = this.ReadRecord(mftSector);
 			if (record != null)
 			{
 				this.AddDataRuns(record, extents);
@@ -155,7 +155,7 @@ namespace NtfsRecovery
 			this.SetStage(ScanBase.ScanStage.Starting);
 			this.nextRecord = 0U;
 			this.CountItems();
-			this.recordTotal = (uint)(this.GetRunListBytes(this.mftRunList) / (ulong)this.recordSize);
+			this.recordTotal = (uint)(this.GetRunListBytes(this.mftRunList) / this.recordSize);
 			return this.ScanRecords();
 		}
 
@@ -170,8 +170,8 @@ namespace NtfsRecovery
 			for (; this.nextRecord < this.recordTotal; this.nextRecord++)
 			{
 				this.ReadFileRecord(this.nextRecord, this.GetRecordOffset(this.nextRecord));
-				this.bytesScanned += (long)this.recordSize;
-				this.percentDone = (int)((ulong)this.nextRecord * 100UL / (ulong)this.recordTotal);
+				this.bytesScanned += this.recordSize;
+				this.percentDone = (int)(this.nextRecord * 100UL / this.recordTotal);
 			}
 			this.SetStage(ScanBase.ScanStage.Complete);
 			return 0;
@@ -236,14 +236,14 @@ namespace NtfsRecovery
 						// A DOS name (name space 2) gives way to the long name of the same file.
 						entry.ParentRecord = *(uint*)value;
 						nameSpace = value[65];
-						entry.FileName = this.ReadUnicodeName(value + 66, (int)value[64]);
+						entry.FileName = this.ReadUnicodeName(value + 66, value[64]);
 					}
 					else if (type == 0x80U && attr[9] == 0)
 					{
 						resident = attr[8] == 0;
 						if (resident)
 						{
-							entry.DataSize = (ulong)(*(uint*)(attr + 16));
+							entry.DataSize = *(uint*)(attr + 16);
 						}
 						else if (*(long*)(attr + 16) == 0L)
 						{
@@ -284,10 +284,10 @@ namespace NtfsRecovery
 			ArrayList runs = new ArrayList();
 			this.ParseDataRuns(attr + *(ushort*)(attr + 32), attr, *(uint*)(attr + 4), ref runs);
 			long size = *(long*)(attr + 48);
-			byte[] blocks = this.ReadRuns(runs, size + (long)this.maxEntrySize);
+			byte[] blocks = this.ReadRuns(runs, size + this.maxEntrySize);
 			fixed (byte* data = blocks)
 			{
-				for (long at = 0L; at < size; at += (long)this.bytesPerSector)
+				for (long at = 0L; at < size; at += this.bytesPerSector)
 				{
 					if (*(uint*)(data + at) == 0x58444E49U)
 					{
@@ -326,7 +326,7 @@ namespace NtfsRecovery
 			byte[] list = this.ReadRuns(runs, *(long*)(attr + 48));
 			for (int at = 0; at + 24 <= list.Length; )
 			{
-				int length = (int)BitConverter.ToUInt16(list, at + 4);
+				int length = BitConverter.ToUInt16(list, at + 4);
 				if (length == 0)
 				{
 					break;
@@ -358,7 +358,7 @@ namespace NtfsRecovery
 				}
 				if (attr[8] == 0)
 				{
-					return (ulong)(*(uint*)(attr + 16));
+					return *(uint*)(attr + 16);
 				}
 				return (*(long*)(attr + 16) == 0L) ? *(ulong*)(attr + 48) : 0UL;
 			}
@@ -426,7 +426,7 @@ namespace NtfsRecovery
 		/// </summary>
 		private byte[] ReadRecord(long sector)
 		{
-			byte[] record = this.diskSource.ReadSector(sector, (uint)this.sectorsPerRecord);
+			byte[] record = this.diskSource.ReadSector(sector, this.sectorsPerRecord);
 			return this.ApplyFixups(record) ? record : null;
 		}
 
@@ -440,8 +440,8 @@ namespace NtfsRecovery
 			{
 				return false;
 			}
-			int sequence = (int)BitConverter.ToUInt16(record, 4);
-			int count = (int)BitConverter.ToUInt16(record, 6);
+			int sequence = BitConverter.ToUInt16(record, 4);
+			int count = BitConverter.ToUInt16(record, 6);
 			for (int i = 1; i < count && i * this.bytesPerSector <= record.Length && sequence + i * 2 + 1 < record.Length; i++)
 			{
 				record[i * this.bytesPerSector - 2] = record[sequence + i * 2];
@@ -525,7 +525,7 @@ namespace NtfsRecovery
 		private byte[] ReadRuns(ArrayList runs, long size)
 		{
 			byte[] result = new byte[size];
-			long clusterBytes = (long)this.bootSector.sectorsPerCluster * (long)this.bytesPerSector;
+			long clusterBytes = (long)this.bootSector.sectorsPerCluster * this.bytesPerSector;
 			long at = 0L;
 			foreach (object cluster in this.ExpandRuns(runs))
 			{
@@ -536,7 +536,7 @@ namespace NtfsRecovery
 				byte[] data = this.ReadClusterData((uint)cluster);
 				if (data != null)
 				{
-					Buffer.BlockCopy(data, 0, result, (int)at, (int)Math.Min((long)data.Length, size - at));
+					Buffer.BlockCopy(data, 0, result, (int)at, (int)Math.Min(data.Length, size - at));
 				}
 				at += clusterBytes;
 			}

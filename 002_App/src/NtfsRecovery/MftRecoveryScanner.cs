@@ -310,7 +310,7 @@ namespace NtfsRecovery
 				{
 					this.extensionOffsets.Add(key, foundOffsets);
 				}
-				this.scanProgressBar.Value = (int)((float)processed / (float)total * 100f);
+				this.scanProgressBar.Value = (int)((float)processed / total * 100f);
 				this.percentBox.Text = this.scanProgressBar.Value + " %";
 				processed++;
 			}
@@ -456,7 +456,7 @@ namespace NtfsRecovery
 			}
 			byte* start = data;
 			int length = (int)header->Attribute.Length;
-			data += (int)header->Attribute.NameLength * 2 + 24;
+			data += header->Attribute.NameLength * 2 + 24;
 			data += 16;
 			data += 16;
 			this.ParseIndexEntries(data, start, length);
@@ -468,8 +468,8 @@ namespace NtfsRecovery
 			byte* start = data;
 			VolumeStructs.LogRecord* header = (VolumeStructs.LogRecord*)data;
 			int length = (int)header->EntriesSize;
-			int fixupBytes = (int)(header->UpdateSequenceCount * 2 - 2);
-			int fixupOffset = (int)(header->UpdateSequenceOffset + 2);
+			int fixupBytes = header->UpdateSequenceCount * 2 - 2;
+			int fixupOffset = header->UpdateSequenceOffset + 2;
 			int sectorSize = 512;
 			for (int i = 0; i < fixupBytes / 2; i++)
 			{
@@ -497,13 +497,13 @@ namespace NtfsRecovery
 					{
 						this.pendingFolders.Add(folder.recordId, folder);
 					}
-					string name = this.ReadUnicodeName(data + 82, (int)entry->NameLength);
-					data += (int)entry->EntryLength;
+					string name = this.ReadUnicodeName(data + 82, entry->NameLength);
+					data += entry->EntryLength;
 					string key = entry->ParentRecord + "?" + name;
 					if (this.unresolvedEntries.Contains(key))
 					{
 						uint index = (uint)this.unresolvedEntries[key];
-						if ((ulong)index < (ulong)((long)this.unplacedRecords.Count))
+						if (index < (ulong)((long)this.unplacedRecords.Count))
 						{
 							ScanBase.FileRecord record = this.unplacedRecords[(int)index];
 							if (record.recordId != entry->RecordNumber)
@@ -522,7 +522,7 @@ namespace NtfsRecovery
 				}
 				else
 				{
-					data += (int)entry->EntryLength;
+					data += entry->EntryLength;
 				}
 				if (data - start >= length)
 				{
@@ -538,7 +538,7 @@ namespace NtfsRecovery
 			try
 			{
 				data += 82;
-				string name = this.ReadUnicodeName(data, (int)entry->NameLength);
+				string name = this.ReadUnicodeName(data, entry->NameLength);
 				if ((entry->FileAttributes & 0x10000000UL) == 0UL)
 				{
 					valid = false;
@@ -630,7 +630,7 @@ namespace NtfsRecovery
 			for (;;)
 			{
 				VolumeStructs.IndexEntry* entry = (VolumeStructs.IndexEntry*)data;
-				data += (int)entry->Length;
+				data += entry->Length;
 				if (entry->Length == 0)
 				{
 					break;
@@ -639,7 +639,7 @@ namespace NtfsRecovery
 				{
 					entries.Add(entry->RecordNumber);
 				}
-				if ((ulong)(data - start) > (ulong)header->Length)
+				if ((ulong)(data - start) > header->Length)
 				{
 					return 0;
 				}
@@ -657,24 +657,24 @@ namespace NtfsRecovery
 				if (this.mftRunList.Count > 1)
 				{
 					this.FindRecordRun(record, ref startCluster, ref remainder);
-					offset = (long)startCluster * (long)((ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)remainder / (ulong)this.bootSector.bytesPerSector);
+					offset = (long)startCluster * (long)((ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * remainder / this.bootSector.bytesPerSector);
 				}
 				else
 				{
-					offset = (long)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.bootSector.bytesPerSector);
+					offset = (long)(this.bootSector.mftStartCluster * this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * record / this.bootSector.bytesPerSector);
 				}
 			}
 			else
 			{
-				offset = (long)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * (ulong)record / (ulong)this.bootSector.bytesPerSector);
+				offset = (long)(this.bootSector.mftStartCluster * this.bootSector.sectorsPerCluster) + (long)((ulong)this.recordSize * record / this.bootSector.bytesPerSector);
 			}
 			return offset;
 		}
 
 		private int FindRecordRun(uint record, ref ulong startCluster, ref uint remainder)
 		{
-			double recordsPerCluster = (double)this.bootSector.sectorsPerCluster / (double)(this.recordSize / (int)this.bootSector.bytesPerSector);
-			uint targetCluster = (uint)((double)record / recordsPerCluster);
+			double recordsPerCluster = (double)this.bootSector.sectorsPerCluster / (this.recordSize / this.bootSector.bytesPerSector);
+			uint targetCluster = (uint)(record / recordsPerCluster);
 			uint clustersCovered = 0U;
 			uint recordsCovered = 0U;
 			ScanBase.ClusterRange run = default(ScanBase.ClusterRange);
@@ -687,7 +687,7 @@ namespace NtfsRecovery
 				{
 					break;
 				}
-				recordsCovered += (uint)((double)current.clusterCount * recordsPerCluster);
+				recordsCovered += (uint)(current.clusterCount * recordsPerCluster);
 			}
 			if (i < this.mftRunList.Count)
 			{
@@ -708,7 +708,7 @@ namespace NtfsRecovery
 
 		public ArrayList BuildDataRunList()
 		{
-			uint sector = (uint)((ulong)this.bootSector.mftStartCluster * (ulong)this.bootSector.sectorsPerCluster);
+			uint sector = (uint)(this.bootSector.mftStartCluster * this.bootSector.sectorsPerCluster);
 			return this.ReadMftRuns(sector);
 		}
 
@@ -729,7 +729,7 @@ namespace NtfsRecovery
 				ScanBase.ClusterRange run = (ScanBase.ClusterRange)runs[i];
 				clusters += (uint)run.clusterCount;
 			}
-			return (ulong)clusters * (ulong)this.bootSector.sectorsPerCluster * (ulong)((long)this.bytesPerSector);
+			return (ulong)clusters * this.bootSector.sectorsPerCluster * (ulong)((long)this.bytesPerSector);
 		}
 
 		private int CountRunClusters(ArrayList runs)
@@ -748,7 +748,7 @@ namespace NtfsRecovery
 
 		public override byte[] ReadClusterData(uint cluster)
 		{
-			long sector = (long)((ulong)cluster * (ulong)((long)((int)this.bootSector.sectorsPerCluster)));
+			long sector = (long)(cluster * (ulong)((long)((int)this.bootSector.sectorsPerCluster)));
 			return this.diskSource.ReadSector(sector, this.bootSector.sectorsPerCluster);
 		}
 
@@ -784,7 +784,7 @@ namespace NtfsRecovery
 				if (lengthSize <= 4)
 				{
 					length = this.ReadRunValue(data, lengthSize);
-					data += (int)lengthSize;
+					data += lengthSize;
 					if (offsetSize == 0)
 					{
 						run.startCluster = 0;
@@ -794,9 +794,9 @@ namespace NtfsRecovery
 					else
 					{
 						startCluster += this.ReadRunValue(data, offsetSize);
-						data += (int)offsetSize;
-						consumed = (ulong)((long)(data - start));
-						if (consumed > (ulong)limit)
+						data += offsetSize;
+						consumed = (ulong)(data - start);
+						if (consumed > limit)
 						{
 							return;
 						}
@@ -809,9 +809,9 @@ namespace NtfsRecovery
 				{
 					// A length too long for an int is not read: the run is left out, but its offset
 					// still places the runs after it.
-					data += (int)lengthSize;
+					data += lengthSize;
 					startCluster += this.ReadRunValue(data, offsetSize);
-					data += (int)offsetSize;
+					data += offsetSize;
 				}
 				if (data - start > (long)((ulong)limit))
 				{
@@ -826,10 +826,10 @@ namespace NtfsRecovery
 			sbyte lastByte = 0;
 			for (byte i = 0; i < length; i += 1)
 			{
-				int part = (int)(*data);
+				int part = *data;
 				lastByte = (sbyte)part;
-				part <<= (int)(i * 8);
-				value += (long)part;
+				part <<= i * 8;
+				value += part;
 				data++;
 			}
 			if (lastByte < 0)

@@ -20,11 +20,11 @@ namespace Scanning
 
 			int readStatus = 1;
 
-			if (byteCount > (double)((ulong)2097152))
+			if (byteCount > 2097152)
 			{
 				uint remainder = sectorCount % 4096U;
 
-				for (int i = 4096; i <= (long)sectorCount; i += 4096)
+				for (int i = 4096; i <= sectorCount; i += 4096)
 				{
 					byte[] array = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
@@ -55,7 +55,7 @@ namespace Scanning
 					{
 						if (array == null)
 						{
-							array = new byte[(int)((uint)((ulong)remainder * 512UL))];
+							array = new byte[(int)((uint)(remainder * 512UL))];
 
 							memoryStream.Write(array, 0, array.Length);
 						}
@@ -73,7 +73,7 @@ namespace Scanning
 			{
 				if (data == null)
 				{
-					data = new byte[(int)((uint)((ulong)sectorCount * 512UL))];
+					data = new byte[(int)((uint)(sectorCount * 512UL))];
 
 					memoryStream.Write(data, 0, data.Length);
 				}
@@ -95,11 +95,11 @@ namespace Scanning
 
 			int readStatus = 1;
 
-			if (byteCount > (double)((ulong)2097152))
+			if (byteCount > 2097152)
 			{
 				uint remainder = sectorCount % 4096U;
 
-				for (int i = 4096; i <= (long)sectorCount; i += 4096)
+				for (int i = 4096; i <= sectorCount; i += 4096)
 				{
 					byte[] array = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
@@ -130,7 +130,7 @@ namespace Scanning
 					{
 						if (array == null)
 						{
-							array = new byte[(int)((uint)((ulong)remainder * 512UL))];
+							array = new byte[(int)((uint)(remainder * 512UL))];
 
 							memoryStream.Write(array, 0, array.Length);
 						}
@@ -148,7 +148,7 @@ namespace Scanning
 			{
 				if (data == null)
 				{
-					data = new byte[(int)((uint)((ulong)sectorCount * 512UL))];
+					data = new byte[(int)((uint)(sectorCount * 512UL))];
 
 					memoryStream.Write(data, 0, data.Length);
 				}

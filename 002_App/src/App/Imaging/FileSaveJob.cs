@@ -123,7 +123,7 @@ namespace App.Imaging
             {
                 return string.Empty;
             }
-            remaining = TimeSpan.FromSeconds((double)totalSeconds);
+            remaining = TimeSpan.FromSeconds(totalSeconds);
             if (remaining.TotalSeconds > 0)
             {
                 return this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)remaining.TotalHours, remaining.Minutes, remaining.Seconds);
@@ -389,13 +389,13 @@ namespace App.Imaging
                             if (buffer != null)
                             {
                                 fileStream.Write(buffer, 0, buffer.Length);
-                                this.savedBytes += (double)buffer.Length;
+                                this.savedBytes += buffer.Length;
                             }
                             else if (buffer == null)
                             {
                                 buffer = new byte[chunkSectors * sectorSize];
                                 fileStream.Write(buffer, 0, buffer.Length);
-                                this.savedBytes += (double)buffer.Length;
+                                this.savedBytes += buffer.Length;
                             }
                             sector += chunkSectors;
                         }
@@ -407,13 +407,13 @@ namespace App.Imaging
                             if (buffer != null)
                             {
                                 fileStream.Write(buffer, 0, buffer.Length);
-                                this.savedBytes += (double)buffer.Length;
+                                this.savedBytes += buffer.Length;
                             }
                             else if (buffer == null)
                             {
                                 buffer = new byte[rest * sectorSize];
                                 fileStream.Write(buffer, 0, buffer.Length);
-                                this.savedBytes += (double)buffer.Length;
+                                this.savedBytes += buffer.Length;
                             }
                         }
                         fileStream.Flush();
@@ -426,13 +426,13 @@ namespace App.Imaging
                         if (buffer != null)
                         {
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                         else if (buffer == null)
                         {
                             buffer = new byte[(sectorCount) * sectorSize];
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                         fileStream.Flush();
                         fileStream.Close();
@@ -455,20 +455,20 @@ namespace App.Imaging
                 if (size > largeSizeLimit)    
                 {
                     long written = 0L;
-                    while (written + (long)largeSizeLimit < size)
+                    while (written + largeSizeLimit < size)
                     {
                         // A piece that cannot be read is written as zeros.
                         byte[] array = source.ReadBytes(largeSizeLimit) ?? new byte[largeSizeLimit];
                         fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += (double)array.Length;
-                        written += (long)largeSizeLimit;
+                        this.savedBytes += array.Length;
+                        written += largeSizeLimit;
                     }
                     int rest = (int)(size - written);
                     if (rest > 0)
                     {
                         byte[] array = source.ReadBytes(rest) ?? new byte[rest];
                         fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += (double)array.Length;
+                        this.savedBytes += array.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();
@@ -480,13 +480,13 @@ namespace App.Imaging
                     if (array != null)
                     {
                         fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += (double)array.Length;
+                        this.savedBytes += array.Length;
                     }
                     else if (array == null)
                     {
                         array = new byte[size];
                         fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += (double)array.Length;
+                        this.savedBytes += array.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();
@@ -519,13 +519,13 @@ namespace App.Imaging
                         if (buffer != null)
                         {
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                         else if (buffer == null)
                         {
                             buffer = new byte[chunkSectors * sectorSize];
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                         sector += chunkSectors;
                     }
@@ -537,13 +537,13 @@ namespace App.Imaging
                         if (buffer != null)
                         {
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                         else if (buffer == null)
                         {
                             buffer = new byte[rest * sectorSize];
                             fileStream.Write(buffer, 0, buffer.Length);
-                            this.savedBytes += (double)buffer.Length;
+                            this.savedBytes += buffer.Length;
                         }
                     }
                     fileStream.Flush();
@@ -556,13 +556,13 @@ namespace App.Imaging
                     if (buffer != null)
                     {
                         fileStream.Write(buffer, 0, buffer.Length);
-                        this.savedBytes += (double)buffer.Length;
+                        this.savedBytes += buffer.Length;
                     }
                     else if (buffer == null)
                     {
                         buffer = new byte[(sectorCount) * sectorSize];
                         fileStream.Write(buffer, 0, buffer.Length);
-                        this.savedBytes += (double)buffer.Length;
+                        this.savedBytes += buffer.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();

@@ -105,7 +105,7 @@ namespace App.Imaging
                     byte b = (byte)sourceStream.ReadByte();
                     if (b >= 192)
                     {
-                        int runLength = (int)(b - 192);
+                        int runLength = b - 192;
                         byte b2 = (byte)sourceStream.ReadByte();
                         for (int k = 0; k < runLength && j < bytesPerRow; k++, j++)
                         {

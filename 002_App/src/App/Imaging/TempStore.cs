@@ -124,7 +124,7 @@ namespace App.Imaging
                         }
                         else
                         {
-                            bcount = (int)srcPos - (int)StoreFile.Length;
+                            bcount = srcPos - (int)StoreFile.Length;
 
                             if (bcount + count < body.Length)
                                 Buffer.BlockCopy(body, bcount, result, 0, result.Length);

@@ -226,14 +226,14 @@ namespace App.Imaging
 
         public System.Drawing.Image ExtractImage()
         {
-            while (this.stream.Position + (long)this.signature.Length < this.stream.Length)
+            while (this.stream.Position + this.signature.Length < this.stream.Length)
             {
                 byte[] array = new byte[512];
                 int read = this.stream.Read(array, 0, 512);
                 int num = this.FindSignature(array);
                 if (num != -1)
                 {
-                    this.stream.Position += (long)(num - read);
+                    this.stream.Position += num - read;
                     byte[] array2 = new byte[this.stream.Length - this.stream.Position];
                     this.stream.Read(array2, 0, array2.Length);
                     MemoryStream memoryStream = new MemoryStream();
@@ -241,7 +241,7 @@ namespace App.Imaging
                     memoryStream.Position = 0L;
                     return System.Drawing.Image.FromStream(memoryStream);
                 }
-                this.stream.Position -= (long)(this.signature.Length - 1);
+                this.stream.Position -= this.signature.Length - 1;
             }
             return null;
         }
@@ -278,13 +278,13 @@ namespace App.Imaging
         {
             int num = this.ReadBigEndianInt32();
             int num2 = this.ReadBigEndianInt32();
-            if (num < 0 || num2 < 0 || (long)num > this.stream.Length)
+            if (num < 0 || num2 < 0 || num > this.stream.Length)
             {
                 throw new InvalidDataException("Embedded image location is outside the data.");
             }
-            num2 = (int)Math.Min((long)num2, this.stream.Length - (long)num);
+            num2 = (int)Math.Min(num2, this.stream.Length - num);
             byte[] array = new byte[num2];
-            this.stream.Position = (long)num;
+            this.stream.Position = num;
             this.stream.Read(array, 0, num2);
             MemoryStream memoryStream = new MemoryStream();
             memoryStream.Write(array, 0, array.Length);
@@ -340,21 +340,21 @@ namespace App.Imaging
             this.header = new ImageHeader();
             this.stream.Position = 0L;
             this.stream.Position += 12L;
-            this.header.Channels = (short)this.ReadInt16();
+            this.header.Channels = this.ReadInt16();
             this.header.Height = this.ReadInt32();
             this.header.Width = this.ReadInt32();
-            this.header.Depth = (short)this.ReadInt16();
+            this.header.Depth = this.ReadInt16();
             this.header.ColorMode = (ScanPhase)this.ReadInt16();
         }
 
         private void SkipSections()
         {
             int num = this.ReadInt32();
-            this.stream.Position += (long)num;
+            this.stream.Position += num;
             int num2 = this.ReadInt32();
-            this.stream.Position += (long)num2;
+            this.stream.Position += num2;
             int num3 = this.ReadInt32();
-            this.stream.Position += (long)num3;
+            this.stream.Position += num3;
         }
 
         private void ReadChannels()
@@ -364,7 +364,7 @@ namespace App.Imaging
             {
                 throw new InvalidDataException("Invalid image dimensions or channel count.");
             }
-            if ((long)this.header.Width * (long)this.header.Height > (long)int.MaxValue)
+            if ((long)this.header.Width * this.header.Height > int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
@@ -372,10 +372,10 @@ namespace App.Imaging
             {
                 throw new InvalidDataException("Image has too few channels for its color mode.");
             }
-            this.channels = new byte[(int)this.header.Channels][];
+            this.channels = new byte[this.header.Channels][];
             if (this.compression == 1)
             {
-                long rowCountsLength = (long)this.header.Height * (long)this.header.Channels * 2L;
+                long rowCountsLength = (long)this.header.Height * this.header.Channels * 2L;
                 if (rowCountsLength > this.stream.Length - this.stream.Position)
                 {
                     throw new InvalidDataException("Row byte counts exceed the data.");
@@ -391,19 +391,19 @@ namespace App.Imaging
             {
                 if (this.header.Depth == 16)
                 {
-                    if ((long)this.header.Width * 2L > (long)int.MaxValue)
+                    if (this.header.Width * 2L > int.MaxValue)
                     {
                         throw new InvalidDataException("Image dimensions are too large.");
                     }
                     num = this.header.Width * 2;
                 }
             }
-            long channelLength = (long)this.header.Height * (long)num;
-            if (channelLength > (long)int.MaxValue)
+            long channelLength = (long)this.header.Height * num;
+            if (channelLength > int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
             }
-            for (int i = 0; i < (int)this.header.Channels; i++)
+            for (int i = 0; i < this.header.Channels; i++)
             {
                 this.channels[i] = new byte[(int)channelLength];
                 if (this.compression == 1)
@@ -430,7 +430,7 @@ namespace App.Imaging
             {
                 byte[] array = new byte[1];
                 this.stream.Read(array, 0, 1);
-                int num2 = (int)array[0];
+                int num2 = array[0];
                 if (num2 > 128)
                 {
                     num2 = 255 - num2;
@@ -499,7 +499,7 @@ namespace App.Imaging
             index *= this.header.Depth == 16 ? 2 : 1;
             if (this.header.ColorMode == ScanPhase.Rgb)
             {
-                result = System.Drawing.Color.FromArgb((int)this.channels[0][index], (int)this.channels[1][index], (int)this.channels[2][index]);
+                result = System.Drawing.Color.FromArgb(this.channels[0][index], this.channels[1][index], this.channels[2][index]);
             }
             return result;
         }

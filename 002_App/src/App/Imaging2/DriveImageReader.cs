@@ -68,8 +68,8 @@ namespace App.Imaging2
 				return this.remainingTimeText = string.Empty;
 			}
 			this.elapsed = this.stopwatch.Elapsed;
-			long num = (long)(this.elapsed.TotalSeconds / (double)this.sectorsDone * (double)(this.totalSectors - this.sectorsDone));
-			this.remaining = TimeSpan.FromSeconds((double)num);
+			long num = (long)(this.elapsed.TotalSeconds / this.sectorsDone * (this.totalSectors - this.sectorsDone));
+			this.remaining = TimeSpan.FromSeconds(num);
 			if (this.remaining.TotalSeconds > 0)
 			{
 				this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)this.remaining.TotalHours, this.remaining.Minutes, this.remaining.Seconds);
@@ -163,7 +163,7 @@ namespace App.Imaging2
 					}
 					else if (readType == 0)
 					{
-						this.sectorsDone += (long)count;
+						this.sectorsDone += count;
 					}
 					if (this.fromDrive)
 					{

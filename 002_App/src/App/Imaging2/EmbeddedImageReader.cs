@@ -24,8 +24,8 @@ namespace App.Imaging2
 			int offset = this.ReadInt32();
 			if (offset > 10000)
 			{
-				this.stream.Position = (long)offset;
-				byte[] data = new byte[this.stream.Length - (long)offset];
+				this.stream.Position = offset;
+				byte[] data = new byte[this.stream.Length - offset];
 				this.stream.Read(data, 0, data.Length);
 				MemoryStream imageStream = new MemoryStream();
 				imageStream.Write(data, 0, data.Length);
@@ -37,12 +37,12 @@ namespace App.Imaging2
 			offset = this.ReadInt32();
 			// The fallback offset must lie past the header just read and inside the stream,
 			// otherwise there is no image.
-			if ((long)offset <= this.stream.Position || (long)offset > this.stream.Length)
+			if (offset <= this.stream.Position || offset > this.stream.Length)
 			{
 				return null;
 			}
-			this.stream.Position = (long)offset;
-			byte[] data2 = new byte[this.stream.Length - (long)offset];
+			this.stream.Position = offset;
+			byte[] data2 = new byte[this.stream.Length - offset];
 			this.stream.Read(data2, 0, data2.Length);
 			MemoryStream imageStream2 = new MemoryStream();
 			imageStream2.Write(data2, 0, data2.Length);

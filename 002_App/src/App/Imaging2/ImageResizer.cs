@@ -29,8 +29,8 @@ namespace App.Imaging2
 				else if (source.Size.Width > 142 && source.Size.Height < 100)
 				{
 					// Example: a 284x50 source gives scale 0.5, so the thumbnail is 142x25.
-					double scale = 142.0 / (double)source.Size.Width;
-					int scaledHeight = (int)((double)source.Size.Height * scale);
+					double scale = 142.0 / source.Size.Width;
+					int scaledHeight = (int)(source.Size.Height * scale);
 					// A very wide source such as 1000x1 scales to a height of 0.142, which
 					// truncates to 0; a Bitmap needs at least one pixel.
 					if (scaledHeight == 0)
@@ -41,8 +41,8 @@ namespace App.Imaging2
 				}
 				else if (source.Size.Width < 142 && source.Size.Height > 100)
 				{
-					double scale = 100.0 / (double)source.Size.Height;
-					int scaledWidth = (int)((double)source.Size.Width * scale);
+					double scale = 100.0 / source.Size.Height;
+					int scaledWidth = (int)(source.Size.Width * scale);
 					if (scaledWidth == 0)
 					{
 						scaledWidth = 1;
@@ -57,8 +57,8 @@ namespace App.Imaging2
 					double scale = 0.0;
 					if (source.Size.Width * 100 < source.Size.Height * 142)
 					{
-						scale = 100.0 / (double)source.Size.Height;
-						int scaledWidth = (int)((double)source.Size.Width * scale);
+						scale = 100.0 / source.Size.Height;
+						int scaledWidth = (int)(source.Size.Width * scale);
 						if (scaledWidth == 0)
 						{
 							scaledWidth = 1;
@@ -67,8 +67,8 @@ namespace App.Imaging2
 					}
 					else if (source.Size.Width * 100 > source.Size.Height * 142)
 					{
-						scale = 142.0 / (double)source.Size.Width;
-						int scaledHeight = (int)((double)source.Size.Height * scale);
+						scale = 142.0 / source.Size.Width;
+						int scaledHeight = (int)(source.Size.Height * scale);
 						if (scaledHeight == 0)
 						{
 							scaledHeight = 1;
@@ -134,26 +134,26 @@ namespace App.Imaging2
 				}
 				else if (source.Size.Width > pictureBox.Width && source.Size.Height < pictureBox.Height)
 				{
-					scale = (double)pictureBox.Width / (double)source.Size.Width;
-					result = ImageResizer.CreateSizedBitmap(pictureBox.Width, (int)((double)source.Size.Height * scale), source);
+					scale = (double)pictureBox.Width / source.Size.Width;
+					result = ImageResizer.CreateSizedBitmap(pictureBox.Width, (int)(source.Size.Height * scale), source);
 				}
 				else if (source.Size.Width < pictureBox.Width && source.Size.Height > pictureBox.Height)
 				{
-					scale = (double)pictureBox.Height / (double)source.Size.Height;
-					result = ImageResizer.CreateSizedBitmap((int)((double)source.Size.Width * scale), pictureBox.Height, source);
+					scale = (double)pictureBox.Height / source.Size.Height;
+					result = ImageResizer.CreateSizedBitmap((int)(source.Size.Width * scale), pictureBox.Height, source);
 				}
 				else
 				{
 					scale = 0.0;
 					if (source.Size.Width * pictureBox.Height < source.Size.Height * pictureBox.Width)
 					{
-						scale = (double)pictureBox.Height / (double)source.Size.Height;
-						result = ImageResizer.CreateSizedBitmap((int)((double)source.Size.Width * scale), pictureBox.Height, source);
+						scale = (double)pictureBox.Height / source.Size.Height;
+						result = ImageResizer.CreateSizedBitmap((int)(source.Size.Width * scale), pictureBox.Height, source);
 					}
 					else
 					{
-						scale = (double)pictureBox.Width / (double)source.Size.Width;
-						result = ImageResizer.CreateSizedBitmap(pictureBox.Width, (int)((double)source.Size.Height * scale), source);
+						scale = (double)pictureBox.Width / source.Size.Width;
+						result = ImageResizer.CreateSizedBitmap(pictureBox.Width, (int)(source.Size.Height * scale), source);
 					}
 				}
 			}

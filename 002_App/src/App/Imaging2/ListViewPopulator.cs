@@ -34,7 +34,7 @@ namespace App.Imaging2
 		{
 			if (this.itemsPerPercent > 0.0)
 			{
-				this.progressPercent = System.Convert.ToInt32((double)this.currentIndex / this.itemsPerPercent);
+				this.progressPercent = System.Convert.ToInt32(this.currentIndex / this.itemsPerPercent);
 			}
 			return this.progressPercent;
 		}
@@ -142,7 +142,7 @@ namespace App.Imaging2
 				int count = listView.Items.Count;
 				this.totalCount = App.Imaging.frmBrowser.FoundFiles.Count;
 				// Divided as doubles, so 250 files gives 2.5 and the last index reports no more than 100.
-				this.itemsPerPercent = (double)this.totalCount / 100.0;
+				this.itemsPerPercent = this.totalCount / 100.0;
 				this.BeginListUpdate(listView);
 				// Only the items after those already in the list are added, as in PopulateListView.
 				ListViewItem[] array = new ListViewItem[this.totalCount - count];

@@ -98,7 +98,7 @@ namespace App.Recovery
         {
             // Divides by totalSectors as float, so a zero length gives NaN or infinity rather than
             // an exception; the value can exceed 100 on the final chunk.
-            return (int) (((((float) this.position) / ((float) this.totalSectors)) * 100f));
+            return (int) (((((float) this.position) / this.totalSectors) * 100f));
         }
 
         public long GetLength()

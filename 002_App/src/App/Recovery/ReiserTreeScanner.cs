@@ -62,7 +62,7 @@ namespace App.Recovery
                         AddRecord(ref record);
                     }
                     if (index % 1000 == 0)
-                        percentDone = (int)((float)index / (float)total * 100f);
+                        percentDone = (int)((float)index / total * 100f);
                 }
             }
             return 0;

@@ -49,7 +49,7 @@ namespace App.Recovery
         /// </summary>
         public byte[] Read(long fileOffset, int length)
         {
-            length = (int) Math.Min((long) length, this.fileSize - fileOffset);
+            length = (int) Math.Min(length, this.fileSize - fileOffset);
             if (length <= 0 || this.clusters == null)
             {
                 return null;

@@ -530,7 +530,7 @@ namespace App.Recovery
                     }
                     // Progress is updated only for ids not skipped above, so the bar can jump on
                     // skipped ids.
-                    this.scanProgressBar.Value = (int) ((((float) i) / ((float) this.childrenByParent.Count)) * 100f);
+                    this.scanProgressBar.Value = (int) ((((float) i) / this.childrenByParent.Count) * 100f);
                     this.percentBox.Text = this.scanProgressBar.Value + " %";
                 }
             }

@@ -103,7 +103,7 @@ namespace App.Recovery
 
         public int GetProgressPercent()
         {
-            return (int) (((((float) this.position) / ((float) this.totalSectors)) * 100f));
+            return (int) (((((float) this.position) / this.totalSectors) * 100f));
         }
 
         public long GetLength()
