@@ -93,12 +93,12 @@ namespace Layout
 				int width = listView.Width;
 				// Columns come from the width minus the margin ThumbnailListMargin, divided by the cell width ThumbnailCellWidth.
 				// With width 800, ThumbnailListMargin 20 and ThumbnailCellWidth 130, that gives 6 columns.
-				int num = (width - App.Imaging.frmBrowser.ThumbnailListMargin) / App.Imaging.frmBrowser.ThumbnailCellWidth;
-				int num2 = height / App.Imaging.frmBrowser.ThumbnailCellHeight;
+				int columns = (width - App.Imaging.frmBrowser.ThumbnailListMargin) / App.Imaging.frmBrowser.ThumbnailCellWidth;
+				int rows = height / App.Imaging.frmBrowser.ThumbnailCellHeight;
 				int imageCount = 0;
 				BeginUpdateSafe(listView);
-				int maxY = num2 * App.Imaging.frmBrowser.ThumbnailCellHeight;
-				int maxX = num * App.Imaging.frmBrowser.ThumbnailCellWidth;
+				int maxY = rows * App.Imaging.frmBrowser.ThumbnailCellHeight;
+				int maxX = columns * App.Imaging.frmBrowser.ThumbnailCellWidth;
 				// Runs one row beyond the height-based count, so a partly visible row is filled
 				// too. IsArranged stops the loops early when it is set from outside.
 				for (int i = topMargin; i <= maxY + App.Imaging.frmBrowser.ThumbnailCellHeight && !IsArranged; i += App.Imaging.frmBrowser.ThumbnailCellHeight + topMargin)

@@ -458,35 +458,35 @@ namespace App.Imaging
                     while (written + largeSizeLimit < size)
                     {
                         // A piece that cannot be read is written as zeros.
-                        byte[] array = source.ReadBytes(largeSizeLimit) ?? new byte[largeSizeLimit];
-                        fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += array.Length;
+                        byte[] data = source.ReadBytes(largeSizeLimit) ?? new byte[largeSizeLimit];
+                        fileStream.Write(data, 0, data.Length);
+                        this.savedBytes += data.Length;
                         written += largeSizeLimit;
                     }
                     int rest = (int)(size - written);
                     if (rest > 0)
                     {
-                        byte[] array = source.ReadBytes(rest) ?? new byte[rest];
-                        fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += array.Length;
+                        byte[] data = source.ReadBytes(rest) ?? new byte[rest];
+                        fileStream.Write(data, 0, data.Length);
+                        this.savedBytes += data.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();
                 }
                 else
                 {
-                    byte[] array = source.ReadBytes((int)size);
+                    byte[] data = source.ReadBytes((int)size);
                     // Writing file
-                    if (array != null)
+                    if (data != null)
                     {
-                        fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += array.Length;
+                        fileStream.Write(data, 0, data.Length);
+                        this.savedBytes += data.Length;
                     }
-                    else if (array == null)
+                    else if (data == null)
                     {
-                        array = new byte[size];
-                        fileStream.Write(array, 0, array.Length);
-                        this.savedBytes += array.Length;
+                        data = new byte[size];
+                        fileStream.Write(data, 0, data.Length);
+                        this.savedBytes += data.Length;
                     }
                     fileStream.Flush();
                     fileStream.Close();
@@ -589,29 +589,29 @@ namespace App.Imaging
 
             try
             {
-                string text = file.FileName;
+                string fileName = file.FileName;
 
-                if (System.IO.File.Exists(GetTargetPath(folder, text))) {
+                if (System.IO.File.Exists(GetTargetPath(folder, fileName))) {
                     if (this.skipAll) {
                         this.SkipItem(file);
                     }
                     else if (this.overwriteAll) {
-                        this.SaveItem(file, text);
+                        this.SaveItem(file, fileName);
                     }
                     else if (this.appendAll) {
                         this.SaveItem(file, this.GetAppendedName(file.Extension, index, folder));
                     }
                     else if (!this.overwriteAll && !this.skipAll) {
                         var saveOptionsForm = new SaveOptionsForm(true);
-                        saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
+                        saveOptionsForm.filename_lb.Text = "File '" + fileName + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
                         if (saveOptionsForm.SelectedOption == ScanState.Overwrite) {
                             // save with original name
-                            this.SaveItem(file, text);
+                            this.SaveItem(file, fileName);
                         }
                         else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll) {
                             // save with original name all
-                            this.SaveItem(file, text);
+                            this.SaveItem(file, fileName);
                             this.overwriteAll = true;
                         }
                         else if (saveOptionsForm.SelectedOption == ScanState.Skip) {
@@ -636,7 +636,7 @@ namespace App.Imaging
                 }
                 else {
                     // save data with original name 
-                    this.SaveItem(file, text);
+                    this.SaveItem(file, fileName);
                 }
             }
             catch (IOException exception) {
@@ -662,8 +662,8 @@ namespace App.Imaging
             processedCount = 1;
             try
             {
-                string text = file.FileName;
-                if (System.IO.File.Exists(GetTargetPath(folder, text)))
+                string fileName = file.FileName;
+                if (System.IO.File.Exists(GetTargetPath(folder, fileName)))
                 {
                     if (skipAll)
                     {
@@ -671,7 +671,7 @@ namespace App.Imaging
                     }
                     else if (overwriteAll)
                     {
-                        SaveItemFromDrive(file, folder, text);
+                        SaveItemFromDrive(file, folder, fileName);
                     }
                     else if (appendAll)
                     {
@@ -680,17 +680,17 @@ namespace App.Imaging
                     else if (!overwriteAll && !skipAll)
                     {
                         var saveOptionsForm = new SaveOptionsForm(true);
-                        saveOptionsForm.filename_lb.Text = "File '" + text + "' already exist? Would you like to overwrite it?";
+                        saveOptionsForm.filename_lb.Text = "File '" + fileName + "' already exist? Would you like to overwrite it?";
                         saveOptionsForm.ShowDialog(progressForm);
                         //01: YES - overwrite        
                         if (saveOptionsForm.SelectedOption == ScanState.Overwrite)
                         {
-                            SaveItemFromDrive(file, folder, text);
+                            SaveItemFromDrive(file, folder, fileName);
                         }
                         //02: YES TO ALL - overwrite               
                         else if (saveOptionsForm.SelectedOption == ScanState.OverwriteAll)
                         {
-                            SaveItemFromDrive(file, folder, text);
+                            SaveItemFromDrive(file, folder, fileName);
                             overwriteAll = true;
                         }
                         //03: NO - skip
@@ -719,7 +719,7 @@ namespace App.Imaging
                 }
                 else
                 {
-                    SaveItemFromDrive(file, folder, text);
+                    SaveItemFromDrive(file, folder, fileName);
                 }
             }
             catch (IOException exception)
@@ -751,18 +751,10 @@ namespace App.Imaging
             int count = 0;
             while (true)
             {
-                object[] array = new object[7];
-                array[0] = extension;
-                array[1] = " ";
-                array[2] = index;
-                array[3] = "-";
-                array[4] = count;
-                array[5] = ".";
-                array[6] = extension.ToLower();
-                string text = string.Concat(array);
-                if (!File.Exists(GetTargetPath(folder, text)))// if not exist
+                string name = extension + " " + index + "-" + count + "." + extension.ToLower();
+                if (!File.Exists(GetTargetPath(folder, name)))// if not exist
                 {
-                    return text;
+                    return name;
                 }
                 count++;
             }

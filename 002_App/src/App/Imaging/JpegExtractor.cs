@@ -58,9 +58,9 @@ namespace App.Imaging
         {
             while (sourceStream.Position + endMarker.Length < sourceStream.Length)
             {
-                byte[] array = new byte[512];
-                int read = sourceStream.Read(array, 0, 512);
-                int found = FindMarker(array);
+                byte[] block = new byte[512];
+                int read = sourceStream.Read(block, 0, 512);
+                int found = FindMarker(block);
                 if (found != -1)
                 {
                     sourceStream.Position -= read - found - endMarker.Length;

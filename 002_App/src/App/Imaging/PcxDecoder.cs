@@ -106,10 +106,10 @@ namespace App.Imaging
                     if (b >= 192)
                     {
                         int runLength = b - 192;
-                        byte b2 = (byte)sourceStream.ReadByte();
+                        byte value = (byte)sourceStream.ReadByte();
                         for (int k = 0; k < runLength && j < bytesPerRow; k++, j++)
                         {
-                            pixels[position++] = b2;
+                            pixels[position++] = value;
                         }
                     }
                     else
@@ -123,11 +123,9 @@ namespace App.Imaging
 
         private int ReadInt16()
         {
-            int result = 0;
-            byte[] array = new byte[2];
-            sourceStream.Read(array, 0, array.Length);
-            result = BitConverter.ToInt16(array, 0);
-            return result;
+            byte[] bytes = new byte[2];
+            sourceStream.Read(bytes, 0, bytes.Length);
+            return BitConverter.ToInt16(bytes, 0);
         }
     }
 }

@@ -228,16 +228,16 @@ namespace App.Imaging
         {
             while (this.stream.Position + this.signature.Length < this.stream.Length)
             {
-                byte[] array = new byte[512];
-                int read = this.stream.Read(array, 0, 512);
-                int num = this.FindSignature(array);
-                if (num != -1)
+                byte[] block = new byte[512];
+                int read = this.stream.Read(block, 0, 512);
+                int found = this.FindSignature(block);
+                if (found != -1)
                 {
-                    this.stream.Position += num - read;
-                    byte[] array2 = new byte[this.stream.Length - this.stream.Position];
-                    this.stream.Read(array2, 0, array2.Length);
+                    this.stream.Position += found - read;
+                    byte[] rest = new byte[this.stream.Length - this.stream.Position];
+                    this.stream.Read(rest, 0, rest.Length);
                     MemoryStream memoryStream = new MemoryStream();
-                    memoryStream.Write(array2, 0, array2.Length);
+                    memoryStream.Write(rest, 0, rest.Length);
                     memoryStream.Position = 0L;
                     return System.Drawing.Image.FromStream(memoryStream);
                 }
@@ -276,29 +276,29 @@ namespace App.Imaging
 
         public System.Drawing.Image ReadImage()
         {
-            int num = this.ReadBigEndianInt32();
-            int num2 = this.ReadBigEndianInt32();
-            if (num < 0 || num2 < 0 || num > this.stream.Length)
+            int offset = this.ReadBigEndianInt32();
+            int length = this.ReadBigEndianInt32();
+            if (offset < 0 || length < 0 || offset > this.stream.Length)
             {
                 throw new InvalidDataException("Embedded image location is outside the data.");
             }
-            num2 = (int)Math.Min(num2, this.stream.Length - num);
-            byte[] array = new byte[num2];
-            this.stream.Position = num;
-            this.stream.Read(array, 0, num2);
+            length = (int)Math.Min(length, this.stream.Length - offset);
+            byte[] data = new byte[length];
+            this.stream.Position = offset;
+            this.stream.Read(data, 0, length);
             MemoryStream memoryStream = new MemoryStream();
-            memoryStream.Write(array, 0, array.Length);
+            memoryStream.Write(data, 0, data.Length);
             memoryStream.Position = 0L;
             return System.Drawing.Image.FromStream(memoryStream);
         }
 
         private unsafe int ReadBigEndianInt32()
         {
-            byte[] array = new byte[4];
-            this.stream.Read(array, 0, 4);
-            int num = BitConverter.ToInt32(array, 0);
-            this.ReverseBytes((byte*)(&num), 4);
-            return num;
+            byte[] bytes = new byte[4];
+            this.stream.Read(bytes, 0, 4);
+            int value = BitConverter.ToInt32(bytes, 0);
+            this.ReverseBytes((byte*)(&value), 4);
+            return value;
         }
 
         private unsafe void ReverseBytes(byte* pByte, int length)
@@ -349,12 +349,12 @@ namespace App.Imaging
 
         private void SkipSections()
         {
-            int num = this.ReadInt32();
-            this.stream.Position += num;
-            int num2 = this.ReadInt32();
-            this.stream.Position += num2;
-            int num3 = this.ReadInt32();
-            this.stream.Position += num3;
+            int colorDataLength = this.ReadInt32();
+            this.stream.Position += colorDataLength;
+            int resourcesLength = this.ReadInt32();
+            this.stream.Position += resourcesLength;
+            int layersLength = this.ReadInt32();
+            this.stream.Position += layersLength;
         }
 
         private void ReadChannels()
@@ -382,10 +382,10 @@ namespace App.Imaging
                 }
                 this.stream.Position += rowCountsLength;
             }
-            int num = 0;
+            int rowLength = 0;
             if (this.header.Depth == 1 || this.header.Depth == 8)
             {
-                num = this.header.Width;
+                rowLength = this.header.Width;
             }
             else
             {
@@ -395,10 +395,10 @@ namespace App.Imaging
                     {
                         throw new InvalidDataException("Image dimensions are too large.");
                     }
-                    num = this.header.Width * 2;
+                    rowLength = this.header.Width * 2;
                 }
             }
-            long channelLength = (long)this.header.Height * num;
+            long channelLength = (long)this.header.Height * rowLength;
             if (channelLength > int.MaxValue)
             {
                 throw new InvalidDataException("Image dimensions are too large.");
@@ -410,7 +410,7 @@ namespace App.Imaging
                 {
                     for (int j = 0; j < this.header.Height; j++)
                     {
-                        this.DecodeRow(this.channels[i], j * num, num);
+                        this.DecodeRow(this.channels[i], j * rowLength, rowLength);
                     }
                 }
                 else
@@ -425,39 +425,39 @@ namespace App.Imaging
 
         private void DecodeRow(byte[] target, int offset, int length)
         {
-            int num = 0;
-            while (num < length)
+            int done = 0;
+            while (done < length)
             {
-                byte[] array = new byte[1];
-                this.stream.Read(array, 0, 1);
-                int num2 = array[0];
-                if (num2 > 128)
+                byte[] head = new byte[1];
+                this.stream.Read(head, 0, 1);
+                int count = head[0];
+                if (count > 128)
                 {
-                    num2 = 255 - num2;
-                    byte[] array2 = new byte[1];
-                    this.stream.Read(array2, 0, 1);
-                    for (int i = 0; i < num2 + 2; i++)
+                    count = 255 - count;
+                    byte[] value = new byte[1];
+                    this.stream.Read(value, 0, 1);
+                    for (int i = 0; i < count + 2; i++)
                     {
-                        if (offset + num < target.Length)
+                        if (offset + done < target.Length)
                         {
-                            target[offset + num] = array2[0];
-                            num++;
+                            target[offset + done] = value[0];
+                            done++;
                         }
                     }
                 }
                 else
                 {
-                    if (num2 < 128)
+                    if (count < 128)
                     {
-                        num2++;
-                        for (int j = 0; j < num2; j++)
+                        count++;
+                        for (int j = 0; j < count; j++)
                         {
-                            if (offset + num < target.Length)
+                            if (offset + done < target.Length)
                             {
-                                byte[] array2 = new byte[1];
-                                this.stream.Read(array2, 0, 1);
-                                target[offset + num] = array2[0];
-                                num++;
+                                byte[] value = new byte[1];
+                                this.stream.Read(value, 0, 1);
+                                target[offset + done] = value[0];
+                                done++;
                             }
                         }
                     }
@@ -474,11 +474,11 @@ namespace App.Imaging
             byte* ptr = (byte*)scan.ToPointer();
             for (int i = 0; i < bitmap.Height; i++)
             {
-                int num = i * bitmap.Width;
+                int rowStart = i * bitmap.Width;
                 Rgba32* ptr2 = (Rgba32*)ptr;
                 for (int j = 0; j < bitmap.Width; j++)
                 {
-                    int index = num + j;
+                    int index = rowStart + j;
                     Color color = this.GetPixel(index);
                     ptr2->Alpha = 255;
                     ptr2->Red = color.R;
@@ -507,9 +507,9 @@ namespace App.Imaging
         private unsafe short ReadInt16()
         {
             short result = 0;
-            byte[] array = new byte[2];
-            this.stream.Read(array, 0, 2);
-            result = BitConverter.ToInt16(array, 0);
+            byte[] bytes = new byte[2];
+            this.stream.Read(bytes, 0, 2);
+            result = BitConverter.ToInt16(bytes, 0);
             this.ReverseBytes((byte*)(&result), 2);
             return result;
         }
@@ -517,9 +517,9 @@ namespace App.Imaging
         private unsafe int ReadInt32()
         {
             int result = 0;
-            byte[] array = new byte[4];
-            this.stream.Read(array, 0, array.Length);
-            result = BitConverter.ToInt32(array, 0);
+            byte[] bytes = new byte[4];
+            this.stream.Read(bytes, 0, bytes.Length);
+            result = BitConverter.ToInt32(bytes, 0);
             this.ReverseBytes((byte*)(&result), 4);
             return result;
         }

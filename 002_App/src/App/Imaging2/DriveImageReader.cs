@@ -68,8 +68,8 @@ namespace App.Imaging2
 				return this.remainingTimeText = string.Empty;
 			}
 			this.elapsed = this.stopwatch.Elapsed;
-			long num = (long)(this.elapsed.TotalSeconds / this.sectorsDone * (this.totalSectors - this.sectorsDone));
-			this.remaining = TimeSpan.FromSeconds(num);
+			long remainingSeconds = (long)(this.elapsed.TotalSeconds / this.sectorsDone * (this.totalSectors - this.sectorsDone));
+			this.remaining = TimeSpan.FromSeconds(remainingSeconds);
 			if (this.remaining.TotalSeconds > 0)
 			{
 				this.remainingTimeText = string.Format("{0:00}:{1:00}:{2:00}", (int)this.remaining.TotalHours, this.remaining.Minutes, this.remaining.Seconds);

@@ -28,12 +28,12 @@ namespace App.Imaging2
 			{
 				// ToUpper makes the match case-insensitive, so "raf" and "RAF" take the same
 				// branch.
-				string text = carvedFile.Extension.ToUpper();
+				string extension = carvedFile.Extension.ToUpper();
 				if (primary)
 				{
 					try
 					{
-						if (text == "RAF")
+						if (extension == "RAF")
 						{
 							if (stream == null)
 							{
@@ -43,7 +43,7 @@ namespace App.Imaging2
 							// fall through to the outer catch.
 							image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 						}
-						else if (text == "PSD")
+						else if (extension == "PSD")
 						{
 							if (stream == null)
 							{
@@ -51,7 +51,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 						}
-						else if (text == "PCX")
+						else if (extension == "PCX")
 						{
 							if (stream == null)
 							{
@@ -59,7 +59,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 						}
-						else if (text == "ORF")
+						else if (extension == "ORF")
 						{
 							if (stream == null)
 							{
@@ -67,7 +67,7 @@ namespace App.Imaging2
 							}
 							image = new EmbeddedImageReader(stream).ReadImage();
 						}
-						else if (text == "MRW")
+						else if (extension == "MRW")
 						{
 							if (stream == null)
 							{
@@ -75,7 +75,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 						}
-						else if (text == "CRW")
+						else if (extension == "CRW")
 						{
 							if (stream == null)
 							{
@@ -83,7 +83,7 @@ namespace App.Imaging2
 							}
 							image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 						}
-						else if (text == "CR2" || text == "PEF" || text == "ARW" || text == "DCR" || text == "X3F" || text == "SR2" || text == "RW2" || text == "KDC")
+						else if (extension == "CR2" || extension == "PEF" || extension == "ARW" || extension == "DCR" || extension == "X3F" || extension == "SR2" || extension == "RW2" || extension == "KDC")
 						{
 							if (stream == null)
 							{
@@ -91,7 +91,7 @@ namespace App.Imaging2
 							}
 							image = new Carving.JpegSearcher(stream).FindJpeg();
 						}
-						else if (text == "EMF" || text == "WMF")
+						else if (extension == "EMF" || extension == "WMF")
 						{
 							if (stream == null)
 							{
@@ -101,7 +101,7 @@ namespace App.Imaging2
 							// like the other branches.
 							image = ImageLoader.ConvertMetafileToJpeg(stream);
 						}
-						else if (text == "SDR")
+						else if (extension == "SDR")
 						{
 							if (stream == null)
 							{
@@ -121,8 +121,7 @@ namespace App.Imaging2
 								}
 								// The stream stays open, as in the secondary path below: the image
 								// reads from it for as long as it is used.
-								Image image2 = Image.FromStream(stream);
-								result = image2;
+								result = Image.FromStream(stream);
 								return result;
 							}
 							catch (Exception ex)
@@ -145,7 +144,7 @@ namespace App.Imaging2
 				{
 					try
 					{
-						if (text == "RAF")
+						if (extension == "RAF")
 						{
 							if (stream == null)
 							{
@@ -153,7 +152,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 						}
-						else if (text == "PSD")
+						else if (extension == "PSD")
 						{
 							if (stream == null)
 							{
@@ -161,7 +160,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 						}
-						else if (text == "PCX")
+						else if (extension == "PCX")
 						{
 							if (stream == null)
 							{
@@ -169,7 +168,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 						}
-						else if (text == "ORF")
+						else if (extension == "ORF")
 						{
 							if (stream == null)
 							{
@@ -177,7 +176,7 @@ namespace App.Imaging2
 							}
 							image = new EmbeddedImageReader(stream).ReadImage();
 						}
-						else if (text == "MRW")
+						else if (extension == "MRW")
 						{
 							if (stream == null)
 							{
@@ -185,7 +184,7 @@ namespace App.Imaging2
 							}
 							image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 						}
-						else if (text == "CRW")
+						else if (extension == "CRW")
 						{
 							if (stream == null)
 							{
@@ -193,7 +192,7 @@ namespace App.Imaging2
 							}
 							image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 						}
-						else if (text == "CR2" || text == "PEF" || text == "ARW" || text == "DCR" || text == "X3F" || text == "SR2" || text == "RW2" || text == "KDC")
+						else if (extension == "CR2" || extension == "PEF" || extension == "ARW" || extension == "DCR" || extension == "X3F" || extension == "SR2" || extension == "RW2" || extension == "KDC")
 						{
 							if (stream == null)
 							{
@@ -201,7 +200,7 @@ namespace App.Imaging2
 							}
 							image = new Carving.JpegSearcher(stream).FindJpeg();
 						}
-						else if (text == "EMF" || text == "WMF")
+						else if (extension == "EMF" || extension == "WMF")
 						{
 							if (stream == null)
 							{
@@ -209,7 +208,7 @@ namespace App.Imaging2
 							}
 							image = ImageLoader.ConvertMetafileToJpeg(stream);
 						}
-						else if (text == "SDR")
+						else if (extension == "SDR")
 						{
 							if (stream == null)
 							{
@@ -294,8 +293,8 @@ namespace App.Imaging2
 				{
 					// The extension is read inside the try, so a null Extension is reported
 					// instead of thrown.
-					string text = carvedFile.Extension.ToUpper();
-					if (text == "RAF")
+					string extension = carvedFile.Extension.ToUpper();
+					if (extension == "RAF")
 					{
 						if (stream == null)
 						{
@@ -303,7 +302,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 					}
-					else if (text == "PSD")
+					else if (extension == "PSD")
 					{
 						if (stream == null)
 						{
@@ -311,7 +310,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 					}
-					else if (text == "PCX")
+					else if (extension == "PCX")
 					{
 						if (stream == null)
 						{
@@ -319,7 +318,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 					}
-					else if (text == "ORF")
+					else if (extension == "ORF")
 					{
 						if (stream == null)
 						{
@@ -327,7 +326,7 @@ namespace App.Imaging2
 						}
 						image = new EmbeddedImageReader(stream).ReadImage();
 					}
-					else if (text == "MRW")
+					else if (extension == "MRW")
 					{
 						if (stream == null)
 						{
@@ -335,7 +334,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 					}
-					else if (text == "CRW")
+					else if (extension == "CRW")
 					{
 						if (stream == null)
 						{
@@ -343,7 +342,7 @@ namespace App.Imaging2
 						}
 						image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 					}
-					else if (text == "CR2" || text == "PEF" || text == "ARW" || text == "DCR" || text == "X3F" || text == "SR2" || text == "RW2" || text == "KDC")
+					else if (extension == "CR2" || extension == "PEF" || extension == "ARW" || extension == "DCR" || extension == "X3F" || extension == "SR2" || extension == "RW2" || extension == "KDC")
 					{
 						if (stream == null)
 						{
@@ -351,7 +350,7 @@ namespace App.Imaging2
 						}
 						image = new Carving.JpegSearcher(stream).FindJpeg();
 					}
-					else if (text == "EMF" || text == "WMF")
+					else if (extension == "EMF" || extension == "WMF")
 					{
 						if (stream == null)
 						{
@@ -359,7 +358,7 @@ namespace App.Imaging2
 						}
 						image = ImageLoader.ConvertMetafileToJpeg(stream);
 					}
-					else if (text == "SDR")
+					else if (extension == "SDR")
 					{
 						if (stream == null)
 						{
@@ -375,8 +374,7 @@ namespace App.Imaging2
 							{
 								stream = Scanning.StreamProvider.ReadRangeInclusive(carvedFile);
 							}
-							Image image2 = Image.FromStream(stream);
-							result = image2;
+							result = Image.FromStream(stream);
 							return result;
 						}
 						catch (Exception ex)
@@ -397,8 +395,8 @@ namespace App.Imaging2
 			{
 				try
 				{
-					string text = carvedFile.Extension.ToUpper();
-					if (text == "RAF")
+					string extension = carvedFile.Extension.ToUpper();
+					if (extension == "RAF")
 					{
 						if (stream == null)
 						{
@@ -406,7 +404,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.EmbeddedImageReader(stream).ReadImage();
 					}
-					else if (text == "PSD")
+					else if (extension == "PSD")
 					{
 						if (stream == null)
 						{
@@ -414,7 +412,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.RleBitmapDecoder(stream).ToBitmap();
 					}
-					else if (text == "PCX")
+					else if (extension == "PCX")
 					{
 						if (stream == null)
 						{
@@ -422,7 +420,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.PcxDecoder(stream).DecodeImage();
 					}
-					else if (text == "ORF")
+					else if (extension == "ORF")
 					{
 						if (stream == null)
 						{
@@ -430,7 +428,7 @@ namespace App.Imaging2
 						}
 						image = new EmbeddedImageReader(stream).ReadImage();
 					}
-					else if (text == "MRW")
+					else if (extension == "MRW")
 					{
 						if (stream == null)
 						{
@@ -438,7 +436,7 @@ namespace App.Imaging2
 						}
 						image = new App.Imaging.JpegExtractor(stream).ExtractImage();
 					}
-					else if (text == "CRW")
+					else if (extension == "CRW")
 					{
 						if (stream == null)
 						{
@@ -446,7 +444,7 @@ namespace App.Imaging2
 						}
 						image = new Carving.JpegQuantScanner(stream).FindJpegQuant();
 					}
-					else if (text == "CR2" || text == "PEF" || text == "ARW" || text == "DCR" || text == "X3F" || text == "SR2" || text == "RW2" || text == "KDC")
+					else if (extension == "CR2" || extension == "PEF" || extension == "ARW" || extension == "DCR" || extension == "X3F" || extension == "SR2" || extension == "RW2" || extension == "KDC")
 					{
 						if (stream == null)
 						{
@@ -454,7 +452,7 @@ namespace App.Imaging2
 						}
 						image = new Carving.JpegSearcher(stream).FindJpeg();
 					}
-					else if (text == "EMF" || text == "WMF")
+					else if (extension == "EMF" || extension == "WMF")
 					{
 						if (stream == null)
 						{
@@ -462,7 +460,7 @@ namespace App.Imaging2
 						}
 						image = ImageLoader.ConvertMetafileToJpeg(stream);
 					}
-					else if (text == "SDR")
+					else if (extension == "SDR")
 					{
 						if (stream == null)
 						{

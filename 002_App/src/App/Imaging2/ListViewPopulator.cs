@@ -105,9 +105,9 @@ namespace App.Imaging2
 			// new files without duplicating any.
 			int count = listView.Items.Count;
 			this.BeginListUpdate(listView);
-			int count2 = App.Imaging.frmBrowser.FoundFiles.Count;
-			ListViewItem[] array = new ListViewItem[count2 - count];
-			for (int i = count; i < count2; i++)
+			int total = App.Imaging.frmBrowser.FoundFiles.Count;
+			ListViewItem[] newItems = new ListViewItem[total - count];
+			for (int i = count; i < total; i++)
 			{
 				// Slots that are skipped stay null in the array that gets added.
 				if (i >= listView.Items.Count)
@@ -126,11 +126,11 @@ namespace App.Imaging2
 						// Tag holds the index into FoundFiles, so a selected item can be traced back
 						// to its file.
 						listViewItem.Tag = i;
-						array[i - count] = listViewItem;
+						newItems[i - count] = listViewItem;
 					}
 				}
 			}
-			this.AddItems(ref listView, array);
+			this.AddItems(ref listView, newItems);
 			this.EndListUpdate(listView);
 		}
 
@@ -145,7 +145,7 @@ namespace App.Imaging2
 				this.itemsPerPercent = this.totalCount / 100.0;
 				this.BeginListUpdate(listView);
 				// Only the items after those already in the list are added, as in PopulateListView.
-				ListViewItem[] array = new ListViewItem[this.totalCount - count];
+				ListViewItem[] newItems = new ListViewItem[this.totalCount - count];
 				for (int i = count; i < this.totalCount; i++)
 				{
 					if (i >= listView.Items.Count)
@@ -163,11 +163,11 @@ namespace App.Imaging2
 							listViewItem.Checked = file.IsValid;
 							listViewItem.Tag = i;
 							this.currentIndex = i;
-							array[i - count] = listViewItem;
+							newItems[i - count] = listViewItem;
 						}
 					}
 				}
-				this.AddItems(ref listView, array);
+				this.AddItems(ref listView, newItems);
 				this.finished = true;
 			}
 			catch (Exception ex)

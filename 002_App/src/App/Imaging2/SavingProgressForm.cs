@@ -616,29 +616,29 @@ namespace App.Imaging2
 			{
 				if (!this.saveFinished)
 				{
-					string text = this.saveJob.GetRemainingTimeText();
-					if (text != "")
+					string remainingText = this.saveJob.GetRemainingTimeText();
+					if (remainingText != "")
 					{
-						this.save_remaining_time.Text = text;
+						this.save_remaining_time.Text = remainingText;
 					}
-					string text2 = this.saveJob.GetElapsedTimeText();
-					if (text2 != "")
+					string elapsedText = this.saveJob.GetElapsedTimeText();
+					if (elapsedText != "")
 					{
-						this.save_elapsed_time.Text = text2;
+						this.save_elapsed_time.Text = elapsedText;
 					}
 					this.current_file_name.Text = this.saveJob.GetCurrentFileName();
 					this.number_of_files.Text = this.saveJob.GetRemainingCount().ToString() + " of " + this.saveJob.GetTotalCount().ToString();
 					this.files_size.Text = this.saveJob.GetTotalSizeText().ToString() + " of " + this.saveJob.GetRemainingSizeText();
 					this.skippedFiles_lb.Text = this.saveJob.GetSkippedCount().ToString();
-					int num = this.saveJob.GetPercent();
+					int percent = this.saveJob.GetPercent();
 					// The progress bar only accepts values from 0 to 100. Values outside 1 to 100
 					// are ignored so that Value never throws.
-					if (num > 0 && num <= 100)
+					if (percent > 0 && percent <= 100)
 					{
-						this.percentage_lb.Text = num.ToString() + " %";
-						this.save_progress_bar.Value = num;
+						this.percentage_lb.Text = percent.ToString() + " %";
+						this.save_progress_bar.Value = percent;
 					}
-					if (num == 100)
+					if (percent == 100)
 					{
 						this.lblTitle.Text = "Image saving completed.";
 					}

@@ -306,21 +306,21 @@ namespace App.Imaging2
             // Indexes are sorted ascending because rows were added in display order, not index
             // order.
             frmBrowser.SelectedTypes.Sort();
-            List<int> list = new List<int>();
-            List<int> list3 = new List<int>();
+            List<int> firstBytes = new List<int>();
+            List<int> offsets = new List<int>();
             // Covers every store, not only the checked ones, so both arrays are positional over
             // keys 0 to Count-1. Each of those keys must exist, and each header must have at least
             // one element.
             for (int i = 0; i < this.headerStores.Count; i++)
             {
                 HeadersStorageManager manager = this.headerStores[i];
-                list3.Add(manager.offset);
+                offsets.Add(manager.offset);
                 // Only the first header value is kept per type; HeaderFirstBytes and HeaderOffsets share positions,
                 // so entry i of each belongs to the same store.
-                list.Add(manager.header[0]);
+                firstBytes.Add(manager.header[0]);
             }
-            frmBrowser.HeaderOffsets = list3.ToArray();
-            frmBrowser.HeaderFirstBytes = list.ToArray();
+            frmBrowser.HeaderOffsets = offsets.ToArray();
+            frmBrowser.HeaderFirstBytes = firstBytes.ToArray();
         }
 
         /// <summary>
@@ -329,27 +329,27 @@ namespace App.Imaging2
         /// </summary>
         private void listView_ItemChecked(object sender, System.Windows.Forms.ItemCheckedEventArgs e)
         {
-            int num = 0;
+            int checkedCount = 0;
             for (int i = 0; i < this.listView.Items.Count; i++)
             {
                 if (this.listView.Items[i].Checked)
                 {
-                    num++;
+                    checkedCount++;
                 }
             }
             // No rows checked means only Select All makes sense; some checked enables both; all
             // checked enables only Unselect All.
-            if (num == 0)
+            if (checkedCount == 0)
             {
                 this.unselect_all_btn.Enabled = false;
                 this.select_all_btn.Enabled = true;
             }
-            else if (num < this.listView.Items.Count)
+            else if (checkedCount < this.listView.Items.Count)
             {
                 this.unselect_all_btn.Enabled = true;
                 this.select_all_btn.Enabled = true;
             }
-            else if (num == this.listView.Items.Count)
+            else if (checkedCount == this.listView.Items.Count)
             {
                 this.select_all_btn.Enabled = false;
                 this.unselect_all_btn.Enabled = true;
