@@ -45,7 +45,7 @@ namespace Tests.App
                 }
             };
             closer.Start();
-            ((Button) form.Controls.Find("button3", true)[0]).PerformClick();
+            ((Button) form.Controls.Find("start_btn", true)[0]).PerformClick();
             closer.Stop();
             bool chosen = form.DialogResult == DialogResult.OK;
             form.Dispose();

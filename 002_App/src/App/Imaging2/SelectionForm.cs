@@ -12,14 +12,14 @@ namespace App.Imaging2
     internal class SelectionForm : System.Windows.Forms.Form
     {
         private System.Windows.Forms.ListView listView;
-        private System.Windows.Forms.Panel ok_btn;
+        private System.Windows.Forms.Panel pnlBackground;
         private System.Windows.Forms.Label info_lb;
         private System.Windows.Forms.ColumnHeader fileTypeColumn;
         private System.Windows.Forms.ColumnHeader descriptionColumn;
         private System.Windows.Forms.Button select_all_btn;
         private System.Windows.Forms.Button unselect_all_btn;
         private System.Windows.Forms.Button cancel_btn;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button start_btn;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ColumnHeader softwareColumn;
         public System.Collections.Generic.SortedDictionary<int, GallaLor.FileHeaders.HeadersStorageManager> headerStores;
@@ -48,14 +48,14 @@ namespace App.Imaging2
             this.fileTypeColumn = new System.Windows.Forms.ColumnHeader();
             this.descriptionColumn = new System.Windows.Forms.ColumnHeader();
             this.softwareColumn = new System.Windows.Forms.ColumnHeader();
-            this.ok_btn = new System.Windows.Forms.Panel();
+            this.pnlBackground = new System.Windows.Forms.Panel();
             this.label2 = new System.Windows.Forms.Label();
             this.cancel_btn = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.start_btn = new System.Windows.Forms.Button();
             this.select_all_btn = new System.Windows.Forms.Button();
             this.unselect_all_btn = new System.Windows.Forms.Button();
             this.info_lb = new System.Windows.Forms.Label();
-            this.ok_btn.SuspendLayout();
+            this.pnlBackground.SuspendLayout();
             base.SuspendLayout();
             this.listView.CheckBoxes = true;
             this.listView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.fileTypeColumn, this.descriptionColumn, this.softwareColumn });
@@ -72,19 +72,19 @@ namespace App.Imaging2
             this.descriptionColumn.Width = 0x101;
             this.softwareColumn.Text = "Respective Softwares";
             this.softwareColumn.Width = 0x116;
-            this.ok_btn.BackColor = System.Drawing.Color.White;
-            this.ok_btn.Controls.Add(this.label2);
-            this.ok_btn.Controls.Add(this.cancel_btn);
-            this.ok_btn.Controls.Add(this.button3);
-            this.ok_btn.Controls.Add(this.select_all_btn);
-            this.ok_btn.Controls.Add(this.unselect_all_btn);
-            this.ok_btn.Controls.Add(this.info_lb);
-            this.ok_btn.Controls.Add(this.listView);
-            this.ok_btn.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ok_btn.Location = new System.Drawing.Point(0, 0);
-            this.ok_btn.Name = "ok_btn";
-            this.ok_btn.Size = new System.Drawing.Size(710, 458);
-            this.ok_btn.TabIndex = 1;
+            this.pnlBackground.BackColor = System.Drawing.Color.White;
+            this.pnlBackground.Controls.Add(this.label2);
+            this.pnlBackground.Controls.Add(this.cancel_btn);
+            this.pnlBackground.Controls.Add(this.start_btn);
+            this.pnlBackground.Controls.Add(this.select_all_btn);
+            this.pnlBackground.Controls.Add(this.unselect_all_btn);
+            this.pnlBackground.Controls.Add(this.info_lb);
+            this.pnlBackground.Controls.Add(this.listView);
+            this.pnlBackground.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlBackground.Location = new System.Drawing.Point(0, 0);
+            this.pnlBackground.Name = "pnlBackground";
+            this.pnlBackground.Size = new System.Drawing.Size(710, 458);
+            this.pnlBackground.TabIndex = 1;
             this.label2.AutoSize = true;
             this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.label2.Location = new System.Drawing.Point(12, 9);
@@ -101,15 +101,15 @@ namespace App.Imaging2
             this.cancel_btn.Text = "Cancel";
             this.cancel_btn.UseVisualStyleBackColor = true;
             this.cancel_btn.Click += new System.EventHandler(this.cancel_btn_Click);
-            this.button3.BackgroundImage = (System.Drawing.Image) manager.GetObject("button3.BackgroundImage");
-            this.button3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.button3.Location = new System.Drawing.Point(500, 0x1ad);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(100, 0x19);
-            this.button3.TabIndex = 4;
-            this.button3.Text = "Start";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.start_btn.BackgroundImage = (System.Drawing.Image) manager.GetObject("start_btn.BackgroundImage");
+            this.start_btn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.start_btn.Location = new System.Drawing.Point(500, 0x1ad);
+            this.start_btn.Name = "start_btn";
+            this.start_btn.Size = new System.Drawing.Size(100, 0x19);
+            this.start_btn.TabIndex = 4;
+            this.start_btn.Text = "Start";
+            this.start_btn.UseVisualStyleBackColor = true;
+            this.start_btn.Click += new System.EventHandler(this.start_btn_Click);
             this.select_all_btn.BackgroundImage = (System.Drawing.Image) manager.GetObject("select_all_btn.BackgroundImage");
             this.select_all_btn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.select_all_btn.Location = new System.Drawing.Point(0x6c, 0x1ad);
@@ -138,7 +138,7 @@ namespace App.Imaging2
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.ClientSize = new System.Drawing.Size(710, 0x1ca);
-            base.Controls.Add(this.ok_btn);
+            base.Controls.Add(this.pnlBackground);
             base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             base.Icon = (System.Drawing.Icon) manager.GetObject("$this.Icon");
             base.MaximizeBox = false;
@@ -147,8 +147,8 @@ namespace App.Imaging2
             base.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "File Types";
             base.Load += new System.EventHandler(this.SelectionForm_Load);
-            this.ok_btn.ResumeLayout(false);
-            this.ok_btn.PerformLayout();
+            this.pnlBackground.ResumeLayout(false);
+            this.pnlBackground.PerformLayout();
             base.ResumeLayout(false);
         }
 
@@ -211,7 +211,7 @@ namespace App.Imaging2
                                 item.ImageKey = key;
                             }
                             item.Checked = true;
-                            // The row name carries the store's index as text; button3_Click parses
+                            // The row name carries the store's index as text; start_btn_Click parses
                             // it back with ToInt16, so indexes must fit in a short.
                             item.Name = manager.index + string.Empty;
                             this.listView.Items.Add(item);
@@ -263,7 +263,7 @@ namespace App.Imaging2
             this.select_all_btn.Enabled = false;
         }
 
-        private void button3_Click(object sender, System.EventArgs e)
+        private void start_btn_Click(object sender, System.EventArgs e)
         {
             frmBrowser.SelectedTypes = new List<int>();
             for (int counter = 0; counter < this.listView.Items.Count; counter++)
