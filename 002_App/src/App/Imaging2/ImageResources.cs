@@ -20,7 +20,7 @@ namespace App.Imaging2
 		{
 			if (object.ReferenceEquals(ImageResources.resourceManager, null))
 			{
-				ResourceManager manager = new ResourceManager("ns11.Class86", typeof(ImageResources).Assembly);
+				ResourceManager manager = new ResourceManager("App.Imaging2.ImageResources", typeof(ImageResources).Assembly);
 				ImageResources.resourceManager = manager;
 			}
 			return ImageResources.resourceManager;
