@@ -93,7 +93,7 @@ namespace Tests.App
                 Waiting_Form wait = new Waiting_Form();
                 new ListViewChecker().UpdateCheckAll(wait, command, true, details);
                 bool checkedAll = command == "Check All";
-                Assert.False(wait.bool_0);
+                Assert.False(wait.KeepOpen);
                 Assert.True(frmBrowser.FoundFiles.All(file => file.IsValid == checkedAll));
                 Assert.True(details.Items.Cast<ListViewItem>().All(item => item.Checked == checkedAll));
             }

@@ -283,7 +283,7 @@ namespace Carving
                                 // A container header is narrowed to the first embedded type whose
                                 // footer shows up after byte 20 of this block; if none does, the
                                 // container type itself is used.
-                                bool flag2 = false;
+                                bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesA.Length; j++)
                                 {
 
@@ -291,11 +291,11 @@ namespace Carving
                                     if (this.ContainsEmbeddedFooter(innerManager.footer))
                                     {
                                         this.BeginEmbeddedCandidate(innerManager, offset);
-                                        flag2 = true;
+                                        embeddedFound = true;
                                         break;
                                     }
                                 }
-                                if (!flag2)
+                                if (!embeddedFound)
                                 {
                                     this.BeginCandidate(manager, offset);
                                 }
@@ -303,18 +303,18 @@ namespace Carving
                             }
                             if (manager.index == containerBIndex)
                             {
-                                bool flag3 = false;
+                                bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
                                     HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
                                     if (this.ContainsEmbeddedFooter(manager2.footer))
                                     {
                                         this.BeginEmbeddedCandidate(manager2, offset);
-                                        flag3 = true;
+                                        embeddedFound = true;
                                         break;
                                     }
                                 }
-                                if (!flag3)
+                                if (!embeddedFound)
                                 {
                                     this.BeginCandidate(manager, offset);
                                 }
@@ -407,7 +407,7 @@ namespace Carving
                             }
                             else if (manager.index == containerAIndex)
                             {
-                                bool flag2 = false;
+                                bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesA.Length; j++)
                                 {
 
@@ -418,11 +418,11 @@ namespace Carving
                                         this.currentExtension = innerManager2.@extension;
                                         this.currentIndex = innerManager2.index;
                                         this.inFile = true;
-                                        flag2 = true;
+                                        embeddedFound = true;
                                         break;
                                     }
                                 }
-                                if (!flag2)
+                                if (!embeddedFound)
                                 {
                                     this.startOffset = offset;
                                     this.currentExtension = manager.@extension;
@@ -433,7 +433,7 @@ namespace Carving
                             }
                             if (manager.index == containerBIndex)
                             {
-                                bool flag3 = false;
+                                bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
                                     HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
@@ -443,11 +443,11 @@ namespace Carving
                                         this.currentExtension = manager2.@extension;
                                         this.currentIndex = manager2.index;
                                         this.inFile = true;
-                                        flag3 = true;
+                                        embeddedFound = true;
                                         break;
                                     }
                                 }
-                                if (!flag3)
+                                if (!embeddedFound)
                                 {
                                     this.startOffset = offset;
                                     this.currentExtension = manager.@extension;
@@ -739,13 +739,13 @@ namespace Carving
 					System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carved, null);
 					if (image != null)
 					{
-						System.Drawing.Image image2 = App.Imaging2.ImageResizer.CreateThumbnail(image);
-						if (image2 != null)
+						System.Drawing.Image thumbnail = App.Imaging2.ImageResizer.CreateThumbnail(image);
+						if (thumbnail != null)
 						{
 							// One segment is appended for every kept result, either a thumbnail or
 							// an empty segment, so that TempStore stays aligned with FoundFiles by
 							// position.
-							App.Imaging.TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(image2));
+							App.Imaging.TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(thumbnail));
 							carved.IsSaved = true;
 						}
 						else

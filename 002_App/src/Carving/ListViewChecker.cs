@@ -63,7 +63,7 @@ namespace Carving
 				}
 				this.checkedCount = frmBrowser.FoundFiles.Count;
 				// Clearing this flag lets the waiting form know the work is done.
-				waitingForm.bool_0 = false;
+				waitingForm.KeepOpen = false;
 			}
 			else if (apply && command == "Uncheck All")
 			{
@@ -75,7 +75,7 @@ namespace Carving
 					this.SetItemChecked(i, false);
 				}
 				this.uncheckedCount = frmBrowser.FoundFiles.Count;
-				waitingForm.bool_0 = false;
+				waitingForm.KeepOpen = false;
 			}
 		}
 

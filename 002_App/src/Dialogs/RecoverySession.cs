@@ -39,7 +39,6 @@ namespace Dialogs
             this.filePath = path;
         }
 
-        [System.Runtime.CompilerServices.SpecialName]
         public List<CarvedFile> Entries()
         {
             return this.entries;
@@ -69,74 +68,74 @@ namespace Dialogs
             try
             {
                 reader = new StreamReader(this.filePath);
-                string str = reader.ReadLine();
-                string str2 = reader.ReadLine();
-                string str3 = reader.ReadLine();
+                string model = reader.ReadLine();
+                string serial = reader.ReadLine();
+                string partitionKey = reader.ReadLine();
                 // Filled in by the image header read below, and falls back to frmBrowser.SelectedDevice
                 // when it stays empty.
-                string pPath = "";
-                string str5 = null;
+                string devicePath = "";
+                string selectedPartitionKey = null;
                 if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref pPath);
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref devicePath);
                     // Partition key as "firstSector:sectorCount", compared with the third line of the file.
-                    str5 = header.firstSector + ":" + header.sectorCount;
+                    selectedPartitionKey = header.firstSector + ":" + header.sectorCount;
                 }
-                if (string.IsNullOrEmpty(pPath))
+                if (string.IsNullOrEmpty(devicePath))
                 {
-                    pPath = frmBrowser.SelectedDevice;
+                    devicePath = frmBrowser.SelectedDevice;
                 }
-                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
-                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
-                string str6 = reader.ReadLine();
+                bool sameModel = model == Recovery.PhysicalMedia.PhysicalDrive.GetModel(devicePath);
+                bool sameSerial = serial == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(devicePath);
+                string recordLine = reader.ReadLine();
                 // A fourth line with other than four fields, or a fourth field other than "True",
-                // leaves flag3 false and so fails the whole-drive check below.
+                // leaves wholeDrive false and so fails the whole-drive check below.
                 char[] separator = new char[1];
                 separator[0] = this.separatorChar;
-                string[] strArray = str6.Split(separator);
-                bool flag3 = false;
-                if (strArray.Length == 4)
+                string[] record = recordLine.Split(separator);
+                bool wholeDrive = false;
+                if (record.Length == 4)
                 {
-                    if (strArray[3] == "False")
+                    if (record[3] == "False")
                     {
-                        flag3 = false;
+                        wholeDrive = false;
                     }
-                    else if (strArray[3] == "True")
+                    else if (record[3] == "True")
                     {
-                        flag3 = true;
+                        wholeDrive = true;
                     }
                 }
                 // With frmBrowser.SelectedVolume set, the check needs the disk and the partition key to
-                // match and ignores flag3. Without it, the disk must match and the fourth field of
+                // match and ignores wholeDrive. Without it, the disk must match and the fourth field of
                 // the fourth line must be "True".
                 if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    if (!(flag && flag2) || (str3 != str5))
+                    if (!(sameModel && sameSerial) || (partitionKey != selectedPartitionKey))
                     {
-                        string text = "";
-                        if (!(flag && flag2))
+                        string message = "";
+                        if (!(sameModel && sameSerial))
                         {
-                            text = text + "Invalid drive selected, the recovery belongs to the DISK -> '" + str + "', with SERIAL -> '" + str2 + "'. ";
+                            message = message + "Invalid drive selected, the recovery belongs to the DISK -> '" + model + "', with SERIAL -> '" + serial + "'. ";
                         }
-                        if (str3 != str5)
+                        if (partitionKey != selectedPartitionKey)
                         {
-                            text = text + "Invalid partition selected to load the recovery, the recovery does not belong to this partition. Please select right disk or partition and try again.";
+                            message = message + "Invalid partition selected to load the recovery, the recovery does not belong to this partition. Please select right disk or partition and try again.";
                         }
                         this.IsValid = false;
-                        MessageBox.Show(text, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(message, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return 0;
                     }
                 }
-                else if (!((flag && flag2) && flag3))
+                else if (!((sameModel && sameSerial) && wholeDrive))
                 {
-                    string text2 = "";
-                    if (!(flag && flag2))
+                    string message = "";
+                    if (!(sameModel && sameSerial))
                     {
-                        text2 = text2 + "Invalid drive selected, the recovery belongs to the DISK -> '" + str + "', with SERIAL -> '" + str2 + "'. ";
+                        message = message + "Invalid drive selected, the recovery belongs to the DISK -> '" + model + "', with SERIAL -> '" + serial + "'. ";
                     }
-                    text2 = text2 + "Invalid drive selected to load the recovery. Please select right disk or partition and try again.";
+                    message = message + "Invalid drive selected to load the recovery. Please select right disk or partition and try again.";
                     this.IsValid = false;
-                    MessageBox.Show(text2, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(message, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return 0;
                 }
             }
@@ -165,122 +164,121 @@ namespace Dialogs
             try
             {
                 reader = new StreamReader(this.filePath);
-                string str = reader.ReadLine();
-                string str2 = reader.ReadLine();
-                string str3 = reader.ReadLine();
-                string pPath = "";
-                string str5 = null;
+                string model = reader.ReadLine();
+                string serial = reader.ReadLine();
+                string partitionKey = reader.ReadLine();
+                string devicePath = "";
+                string selectedPartitionKey = null;
                 if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref pPath);
-                    str5 = header.firstSector + ":" + header.sectorCount;
+                    DiskImage.ImageHeader header = DiskImage.FindHeader(frmBrowser.SelectedVolume, ref devicePath);
+                    selectedPartitionKey = header.firstSector + ":" + header.sectorCount;
                 }
-                if (string.IsNullOrEmpty(pPath))
+                if (string.IsNullOrEmpty(devicePath))
                 {
-                    pPath = frmBrowser.SelectedDevice;
+                    devicePath = frmBrowser.SelectedDevice;
                 }
-                bool flag = str == Recovery.PhysicalMedia.PhysicalDrive.GetModel(pPath);
-                bool flag2 = str2 == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(pPath);
-                string str6 = reader.ReadLine();
+                bool sameModel = model == Recovery.PhysicalMedia.PhysicalDrive.GetModel(devicePath);
+                bool sameSerial = serial == Recovery.PhysicalMedia.PhysicalDrive.GetSerialNumber(devicePath);
+                string recordLine = reader.ReadLine();
                 char[] separator = new char[1];
                 separator[0] = this.separatorChar;
-                string[] strArray = str6.Split(separator);
-                bool flag3 = false;
-                if (strArray.Length == 4)
+                string[] record = recordLine.Split(separator);
+                bool wholeDrive = false;
+                if (record.Length == 4)
                 {
-                    if (strArray[3] == "False")
+                    if (record[3] == "False")
                     {
-                        flag3 = false;
+                        wholeDrive = false;
                     }
-                    else if (strArray[3] == "True")
+                    else if (record[3] == "True")
                     {
-                        flag3 = true;
+                        wholeDrive = true;
                     }
                 }
                 if (!string.IsNullOrEmpty(frmBrowser.SelectedVolume))
                 {
-                    if (!(flag && flag2) || (str3 != str5))
+                    if (!(sameModel && sameSerial) || (partitionKey != selectedPartitionKey))
                     {
-                        string text = "";
-                        if (!(flag && flag2))
+                        string message = "";
+                        if (!(sameModel && sameSerial))
                         {
-                            text = text + "Invalid drive selected, the recovery belongs to the DISK -> '" + str + "', with SERIAL -> '" + str2 + "'. ";
+                            message = message + "Invalid drive selected, the recovery belongs to the DISK -> '" + model + "', with SERIAL -> '" + serial + "'. ";
                         }
-                        if (str3 != str5)
+                        if (partitionKey != selectedPartitionKey)
                         {
-                            text = text + "Invalid partition selected to load the recovery, the recovery does not belong to this partition. Please select right disk or partition and try again.";
+                            message = message + "Invalid partition selected to load the recovery, the recovery does not belong to this partition. Please select right disk or partition and try again.";
                         }
                         this.IsValid = false;
-                        MessageBox.Show(text, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(message, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
                 }
-                else if (!((flag && flag2) && flag3))
+                else if (!((sameModel && sameSerial) && wholeDrive))
                 {
-                    string text2 = "";
-                    if (!(flag && flag2))
+                    string message = "";
+                    if (!(sameModel && sameSerial))
                     {
-                        text2 = text2 + "Invalid drive selected, the recovery belongs to the DISK -> '" + str + "', with SERIAL -> '" + str2 + "'. ";
+                        message = message + "Invalid drive selected, the recovery belongs to the DISK -> '" + model + "', with SERIAL -> '" + serial + "'. ";
                     }
-                    text2 = text2 + "Invalid drive selected to load the recovery. Please select right disk or partition and try again.";
+                    message = message + "Invalid drive selected to load the recovery. Please select right disk or partition and try again.";
                     this.IsValid = false;
-                    MessageBox.Show(text2, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(message, "Invalid Selection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 // An empty remainder leaves an empty list, not null.
-                string str7 = reader.ReadLine();
+                string line = reader.ReadLine();
                 this.entries = new List<CarvedFile>();
-                while (str7 != null)
+                while (line != null)
                 {
                     CarvedFile item = new CarvedFile();
-                    string str8 = str7;
-                    char[] chArray3 = new char[1];
-                    chArray3[0] = this.separatorChar;
-                    string[] strArray2 = str8.Split(chArray3);
+                    char[] separators = new char[1];
+                    separators[0] = this.separatorChar;
+                    string[] fields = line.Split(separators);
                     // A first field other than "True" or "False" leaves the default of IsValid.
-                    if (strArray2[0] == "True")
+                    if (fields[0] == "True")
                     {
                         item.IsValid = true;
                     }
-                    else if (strArray2[0] == "False")
+                    else if (fields[0] == "False")
                     {
                         item.IsValid = false;
                     }
-                    item.Extension = strArray2[1];
-                    item.FileName = strArray2[2];
-                    item.SizeText = strArray2[3];
+                    item.Extension = fields[1];
+                    item.FileName = fields[2];
+                    item.SizeText = fields[3];
                     // Every line needs at least six fields, otherwise the indexing throws, the
                     // catch reports it and loading stops with the entries read so far.
-                    item.StartOffset = Convert.ToInt64(strArray2[4]);
-                    item.EndOffset = Convert.ToInt64(strArray2[5]);
+                    item.StartOffset = Convert.ToInt64(fields[4]);
+                    item.EndOffset = Convert.ToInt64(fields[5]);
                     // Only lines with exactly 19 fields carry the file-system record in fields 6
                     // to 18, and other lengths keep only the carved range.
-                    if (strArray2.Length == 0x13)
+                    if (fields.Length == 19)
                     {
-                        App.Recovery.ScanBase.FileRecord struct2 = new App.Recovery.ScanBase.FileRecord();
-                        struct2.fileName = strArray2[6];
-                        struct2.itemType = strArray2[7];
-                        struct2.recordFlags = Convert.ToByte(strArray2[8]);
-                        struct2.created = DateTime.Parse(strArray2[9]);
-                        struct2.accessed = DateTime.Parse(strArray2[10]);
-                        struct2.modified = DateTime.Parse(strArray2[11]);
-                        struct2.attributes = Convert.ToInt16(strArray2[12]);
-                        struct2.recordId = Convert.ToUInt32(strArray2[13]);
-                        struct2.parentId = Convert.ToUInt32(strArray2[14]);
-                        struct2.size = Convert.ToUInt64(strArray2[15]);
-                        struct2.hasStream = Convert.ToBoolean(strArray2[0x10]);
-                        struct2.runOffset = Convert.ToInt64(strArray2[0x11]);
-                        struct2.isResident = Convert.ToBoolean(strArray2[0x12]);
+                        App.Recovery.ScanBase.FileRecord fileRecord = new App.Recovery.ScanBase.FileRecord();
+                        fileRecord.fileName = fields[6];
+                        fileRecord.itemType = fields[7];
+                        fileRecord.recordFlags = Convert.ToByte(fields[8]);
+                        fileRecord.created = DateTime.Parse(fields[9]);
+                        fileRecord.accessed = DateTime.Parse(fields[10]);
+                        fileRecord.modified = DateTime.Parse(fields[11]);
+                        fileRecord.attributes = Convert.ToInt16(fields[12]);
+                        fileRecord.recordId = Convert.ToUInt32(fields[13]);
+                        fileRecord.parentId = Convert.ToUInt32(fields[14]);
+                        fileRecord.size = Convert.ToUInt64(fields[15]);
+                        fileRecord.hasStream = Convert.ToBoolean(fields[16]);
+                        fileRecord.runOffset = Convert.ToInt64(fields[17]);
+                        fileRecord.isResident = Convert.ToBoolean(fields[18]);
                         item.SourceOptions = new Scanning.RecoveredItem();
-                        item.SourceOptions.Source = struct2;
-                        item.SourceOptions.Extension = struct2.itemType;
-                        item.SourceOptions.Path = struct2.fileName;
-                        item.SourceOptions.Size = struct2.size;
+                        item.SourceOptions.Source = fileRecord;
+                        item.SourceOptions.Extension = fileRecord.itemType;
+                        item.SourceOptions.Path = fileRecord.fileName;
+                        item.SourceOptions.Size = fileRecord.size;
                         // typeName is never assigned in the shown code, so this stays null.
                         item.SourceOptions.Name = this.typeName;
                     }
                     this.entries.Add(item);
-                    str7 = reader.ReadLine();
+                    line = reader.ReadLine();
                 }
                 reader.Close();
             }

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 namespace Dialogs
 {
     /// <summary>
-    /// "Please wait" while other work runs: it closes itself once its caller clears bool_0.
+    /// "Please wait" while other work runs: it closes itself once its caller clears KeepOpen.
     /// </summary>
     internal class Waiting_Form : Form
     {
-        public bool bool_0 = true;
+        public bool KeepOpen = true;
         private Timer timer = new Timer();
 
         public Waiting_Form()
@@ -26,7 +26,7 @@ namespace Dialogs
             this.timer.Interval = 100;
             this.timer.Tick += delegate
             {
-                if (!this.bool_0)
+                if (!this.KeepOpen)
                 {
                     this.timer.Stop();
                     this.Close();

@@ -21,15 +21,13 @@ namespace Scanning
         /// order they were added.
         /// </summary>
         private SortedList<uint, FoundFile> entries;
-        [System.Runtime.CompilerServices.SpecialName]
         public SortedList<uint, FoundFile> Entries()
         {
             return this.entries;
         }
-        [System.Runtime.CompilerServices.SpecialName]
         public List<RecoveredItem> ToEntryList()
         {
-            List<RecoveredItem> list1 = new List<RecoveredItem>();
+            List<RecoveredItem> items = new List<RecoveredItem>();
             for (int index = 0; index < this.Entries().Count; ++index)
             {
                 RecoveredItem item = new RecoveredItem();
@@ -40,9 +38,9 @@ namespace Scanning
                 item.Path = this.entries.Values[index].Path;
                 item.Name = this.entries.Values[index].Name;
                 item.Size = this.entries.Values[index].Size;
-                list1.Add(item);
+                items.Add(item);
             }
-            return list1;
+            return items;
         }
         public FileList()
         {

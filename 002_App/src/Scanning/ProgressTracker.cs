@@ -101,12 +101,12 @@ namespace Scanning
                     // list indexes.
                     if (image != null)
                     {
-                        Image image1 = ImageResizer.CreateThumbnail(image);
+                        Image thumbnail = ImageResizer.CreateThumbnail(image);
                         image.Dispose();
-                        if (image1 != null)
+                        if (thumbnail != null)
                         {
-                            TempStore.Append(ImageEncoder.ToJpegBytes(image1));
-                            image1.Dispose();
+                            TempStore.Append(ImageEncoder.ToJpegBytes(thumbnail));
+                            thumbnail.Dispose();
                             carvedFile.IsSaved = true;
                         }
                         else
