@@ -82,7 +82,7 @@ namespace Layout
                     }
                     else if (FileList.IsAllowedExtension(record.itemType))
                     {
-                        // Only item types that FileList.smethod_0 accepts are exported. Other
+                        // Only item types that FileList.IsAllowedExtension accepts are exported. Other
                         // entries are skipped.
                         fileList.AddEntry(record, path);
                     }

@@ -12,8 +12,8 @@ namespace App.Imaging2
     class ImageLoader
     {
 		/// <summary>
-		/// When primary is true, a missing stream comes from StreamProvider.smethod_0, otherwise
-		/// from smethod_1; a stream passed in is used as it is, with no rewind.
+		/// When primary is true, a missing stream comes from StreamProvider.ReadRangeInclusive, otherwise
+		/// from ReadRangeExclusiveEnd; a stream passed in is used as it is, with no rewind.
 		/// </summary>
 		public static Image LoadImage(bool primary, Carving.CarvedFile carvedFile, System.IO.MemoryStream stream)
 		{
