@@ -178,7 +178,7 @@ namespace Carving
             {
                 // Stays true unless a footer refined the type in this block; in that case header
                 // scanning is skipped for this block.
-                bool flag = true;
+                bool scanHeaders = true;
             
                 if (expectFooter)
                 {
@@ -193,7 +193,7 @@ namespace Carving
                                 this.currentExtension = manager.@extension;
                                 this.currentIndex = manager.index;
                                 expectFooter = false;
-                                flag = false;
+                                scanHeaders = false;
                                 break;
                             }
                         }
@@ -209,7 +209,7 @@ namespace Carving
                                 this.currentExtension = manager.@extension;
                                 this.currentIndex = manager.index;
                                 expectFooter = false;
-                                flag = false;
+                                scanHeaders = false;
                                 break;
                             }
                         }
@@ -226,11 +226,11 @@ namespace Carving
                             this.currentExtension = manager.@extension;
                             this.currentIndex = manager.index;
                             expectFooter = false;
-                            flag = false;
+                            scanHeaders = false;
                         }
                     }
                 }
-                if (!flag)
+                if (!scanHeaders)
                 {
                     return;
                 }
@@ -510,27 +510,27 @@ namespace Carving
 		/// </summary>
 		private bool ContainsFooter(byte[] pattern)
 		{
-			int num = 0;
+			int position = 0;
 			int i = 1;
-			while (num < Data.Length)
+			while (position < Data.Length)
 			{
-				num = Array.IndexOf(Data, pattern[0], num);
-				if (num != -1)
+				position = Array.IndexOf(Data, pattern[0], position);
+				if (position != -1)
 				{
                     
-                    if (num + pattern.Length <= Data.Length)
+                    if (position + pattern.Length <= Data.Length)
                     {
-                        bool flag = true;
+                        bool matches = true;
                                              
                         for (i = 1; i < pattern.Length; i++)
                         {
-                            if (pattern[i] != Data[num + i])
+                            if (pattern[i] != Data[position + i])
                             {
-                                flag = false;                                
+                                matches = false;                                
                                 break;
                             }
                         }
-                        if (flag)
+                        if (matches)
                         {
                             return true;
                         }                    
@@ -540,7 +540,7 @@ namespace Carving
 				{
 					break;
 				}
-				num++;
+				position++;
 			}
 			return false;
 		}
@@ -550,24 +550,23 @@ namespace Carving
 		/// </summary>
 		private bool ContainsEmbeddedFooter(byte[] pattern)
 		{
-			int num = 0;
-			num = 20;
-			for (; num <= Data.Length - pattern.Length; num++)
+			int position = 20;
+			for (; position <= Data.Length - pattern.Length; position++)
 			{
-				if (pattern[0] != Data[num])
+				if (pattern[0] != Data[position])
 				{
 					continue;
 				}
-				bool flag = true;
+				bool matches = true;
 				for (int i = 0; i < pattern.Length; i++)
 				{
-					if (pattern[i] != Data[num + i])
+					if (pattern[i] != Data[position + i])
 					{
-						flag = false;
+						matches = false;
 						break;
 					}
 				}
-				if (flag)
+				if (matches)
 				{
 					return true;
 				}
@@ -641,8 +640,8 @@ namespace Carving
 		/// </summary>
 		private void BeginCandidate(HeadersStorageManager manager, long offset)
 		{
-			bool flag = IsKnownType();
-			if (!flag)
+			bool known = IsKnownType();
+			if (!known)
 			{
 				SaveCarvedFile(offset, false);
 				SetCurrentCandidate(manager, offset);
@@ -655,7 +654,7 @@ namespace Carving
 					expectFooter = false;
 				}
 			}
-			else if (flag && manager.index != jpegIndex)
+			else if (known && manager.index != jpegIndex)
 			{
 				SaveCarvedFile(offset, false);
 				SetCurrentCandidate(manager, offset);
@@ -675,13 +674,13 @@ namespace Carving
 		/// </summary>
 		private void BeginEmbeddedCandidate(HeadersStorageManager manager, long offset)
 		{
-			bool flag = IsKnownType();
-			if (!flag)
+			bool known = IsKnownType();
+			if (!known)
 			{
 				SaveCarvedFile(offset, false);
 				SetCurrentCandidate(manager, offset);
 			}
-			else if (flag && manager.index != jpegIndex)
+			else if (known && manager.index != jpegIndex)
 			{
 				SaveCarvedFile(offset, false);
 				SetCurrentCandidate(manager, offset);
@@ -710,32 +709,32 @@ namespace Carving
 		{
             if (frmBrowser.SelectedTypes.Contains(currentIndex))
 			{
-				double num = offset - startOffset;
+				double sectors = offset - startOffset;
 				if (isFinal)
 				{
-					if (num > 40960.0)
+					if (sectors > 40960.0)
 					{
-						num = 40960.0;
+						sectors = 40960.0;
 						offset = startOffset + 40960;
 					}
 				}
-				else if (num > 102400.0)
+				else if (sectors > 102400.0)
 				{
-					num = 102400.0;
+					sectors = 102400.0;
 					offset = startOffset + 102400;
 				}
 				// A JPEG longer than 10240 sectors is cut to 10240 sectors (5242880 bytes) before
 				// its preview is made.
-				if (currentIndex == jpegIndex && num > 10240.0)
+				if (currentIndex == jpegIndex && sectors > 10240.0)
 				{
-					num = 10240.0;
+					sectors = 10240.0;
 					offset = startOffset + 10240;
 				}
-				if (num * 512.0 > 512.0)
+				if (sectors * 512.0 > 512.0)
 				{
 					// The result's position in FoundFiles is used both as its index and as the number
 					// in its name, such as "JPG 5.jpg".
-					CarvedFile carved = new CarvedFile(frmBrowser.FoundFiles.Count, (true), currentExtension, currentExtension + " " + frmBrowser.FoundFiles.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(num * 512.0), startOffset, offset, null);
+					CarvedFile carved = new CarvedFile(frmBrowser.FoundFiles.Count, (true), currentExtension, currentExtension + " " + frmBrowser.FoundFiles.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(sectors * 512.0), startOffset, offset, null);
 					System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carved, null);
 					if (image != null)
 					{

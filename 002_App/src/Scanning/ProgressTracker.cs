@@ -72,10 +72,10 @@ namespace Scanning
                 if (this.state == JobState.Running)
                 {
                     this.CurrentPath = item.Path;
-                    string str1 = Layout.SizeConverter.FormatSize(item.Size);
+                    string sizeText = Layout.SizeConverter.FormatSize(item.Size);
                     this.dataSource = new DataSource(this.Source, item.Source);
                     MemoryStream memoryStream = null;
-                    byte[] array;
+                    byte[] data;
                     // Sources shorter than 52428800 bytes are read fully into a MemoryStream.
                     // Empty or unreadable ones return early with nothing added, though the finally
                     // block still counts them. Larger sources leave memoryStream null, so the
@@ -84,17 +84,17 @@ namespace Scanning
                     {
                         if (this.dataSource.Length() > 0L)
                         {
-                            array = this.dataSource.ReadBytes((int)this.dataSource.Length());
-                            if (array == null)
+                            data = this.dataSource.ReadBytes((int)this.dataSource.Length());
+                            if (data == null)
                                 return;
-                            memoryStream = new MemoryStream(array);
+                            memoryStream = new MemoryStream(data);
                         }
                         else
                             return;
                     }
                     // The first argument is the count of FoundFiles before the Add below, which is the
                     // index this file will occupy.
-                    CarvedFile carvedFile = new CarvedFile(frmBrowser.FoundFiles.Count, true, item.Extension, item.Path, str1, 0L, 0L, item);
+                    CarvedFile carvedFile = new CarvedFile(frmBrowser.FoundFiles.Count, true, item.Extension, item.Path, sizeText, 0L, 0L, item);
                     Image image = ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carvedFile, memoryStream);
                     // On every path that reaches the Add, one TempStore segment is appended,
                     // either the JPEG thumbnail or an empty one, so segment positions line up with
@@ -145,9 +145,9 @@ namespace Scanning
             else if (this.items.Count > 0)
             {
                 // Example: 3 of 12 processed gives 300 / 12 = 25. An empty list returns 0.
-                int num = this.Processed * 100 / this.items.Count;
-                if (num >= 0 && num <= 100)
-                    return num;
+                int percent = this.Processed * 100 / this.items.Count;
+                if (percent >= 0 && percent <= 100)
+                    return percent;
             }
             return 0;
         }

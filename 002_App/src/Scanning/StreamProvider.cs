@@ -26,38 +26,38 @@ namespace Scanning
 
 				for (int i = 4096; i <= sectorCount; i += 4096)
 				{
-					byte[] array = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, 4096U, ref readStatus);
+					byte[] chunk = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
-					if (array != null)
+					if (chunk != null)
 					{
-						memoryStream.Write(array, 0, array.Length);
+						memoryStream.Write(chunk, 0, chunk.Length);
 					}
 					else
 					{
-						if (array == null)
+						if (chunk == null)
 						{
-							array = new byte[2097152];
+							chunk = new byte[2097152];
 
-							memoryStream.Write(array, 0, array.Length);
+							memoryStream.Write(chunk, 0, chunk.Length);
 						}
 					}
 					sector += 4096L;
 				}
 				if (remainder != 0U)
 				{
-					byte[] array = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, remainder, ref readStatus);
+					byte[] chunk = App.Imaging.frmBrowser.DriveReader.ReadChunkAt(sector, remainder, ref readStatus);
 
-					if (array != null)
+					if (chunk != null)
 					{
-						memoryStream.Write(array, 0, array.Length);
+						memoryStream.Write(chunk, 0, chunk.Length);
 					}
 					else
 					{
-						if (array == null)
+						if (chunk == null)
 						{
-							array = new byte[(int)((uint)(remainder * 512UL))];
+							chunk = new byte[(int)((uint)(remainder * 512UL))];
 
-							memoryStream.Write(array, 0, array.Length);
+							memoryStream.Write(chunk, 0, chunk.Length);
 						}
 					}
 				}
@@ -101,38 +101,38 @@ namespace Scanning
 
 				for (int i = 4096; i <= sectorCount; i += 4096)
 				{
-					byte[] array = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, 4096U, ref readStatus);
+					byte[] chunk = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, 4096U, ref readStatus);
 
-					if (array != null)
+					if (chunk != null)
 					{
-						memoryStream.Write(array, 0, array.Length);
+						memoryStream.Write(chunk, 0, chunk.Length);
 					}
 					else
 					{
-						if (array == null)
+						if (chunk == null)
 						{
-							array = new byte[2097152];
+							chunk = new byte[2097152];
 
-							memoryStream.Write(array, 0, array.Length);
+							memoryStream.Write(chunk, 0, chunk.Length);
 						}
 					}
 					sector += 4096L;
 				}
 				if (remainder != 0U)
 				{
-					byte[] array = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, remainder, ref readStatus);
+					byte[] chunk = App.Imaging.frmBrowser.PartitionReader.ReadChunkAt(sector, remainder, ref readStatus);
 
-					if (array != null)
+					if (chunk != null)
 					{
-						memoryStream.Write(array, 0, array.Length);
+						memoryStream.Write(chunk, 0, chunk.Length);
 					}
 					else
 					{
-						if (array == null)
+						if (chunk == null)
 						{
-							array = new byte[(int)((uint)(remainder * 512UL))];
+							chunk = new byte[(int)((uint)(remainder * 512UL))];
 
-							memoryStream.Write(array, 0, array.Length);
+							memoryStream.Write(chunk, 0, chunk.Length);
 						}
 					}
 				}

@@ -37,7 +37,7 @@ namespace App.Core
             {
                 return 1;
             }
-            int num;
+            int result;
             switch (this.sortType)
             {
                 case "Numeric":
@@ -46,30 +46,30 @@ namespace App.Core
                     // "Numeric" column must hold parseable text.
                     decimal firstValue = decimal.Parse(item.SubItems[this.column].Text);
                     decimal secondValue = decimal.Parse(item2.SubItems[this.column].Text);
-                    num = decimal.Compare(firstValue, secondValue);
+                    result = decimal.Compare(firstValue, secondValue);
                     break;
                 }
                 case "DateTime":
                 {
                     DateTime time = DateTime.Parse(item.SubItems[this.column].Text);
                     DateTime time2 = DateTime.Parse(item2.SubItems[this.column].Text);
-                    num = DateTime.Compare(time, time2);
+                    result = DateTime.Compare(time, time2);
                     break;
                 }
                 default:
                 {
                     string first = item.SubItems[this.column].Text;
                     string second = item2.SubItems[this.column].Text;
-                    num = string.Compare(first, second);
+                    result = string.Compare(first, second);
                     break;
                 }
             }
             // Any order other than Ascending, including None, gives the descending result.
             if (this.order == SortOrder.Ascending)
             {
-                return num;
+                return result;
             }
-            return -num;
+            return -result;
         }
     }
 }

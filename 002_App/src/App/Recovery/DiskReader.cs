@@ -15,9 +15,9 @@ namespace App.Recovery
 
         public DiskReader(string drivePath, string sessionKey)
         {
-            bool flag = PhysicalDrive.IsPhysicalDrive(drivePath);
+            bool isPhysicalDrive = PhysicalDrive.IsPhysicalDrive(drivePath);
             this.sessionKey = sessionKey;
-            if (flag)
+            if (isPhysicalDrive)
             {
                 this.source = new LocalDiskSource(drivePath, PhysicalDrive.GetLocalDrive(drivePath));
             }
