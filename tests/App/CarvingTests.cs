@@ -84,7 +84,7 @@ namespace Tests.App
             long jpg = 16, png = jpg + Sectors("photo1.jpg"), bmp = png + Sectors("photo2.png"), end = bmp + Sectors("photo3.bmp");
             Assert.Equal(new[] { "JPG 16 " + png, "PNG " + png + " " + bmp, "BMP " + bmp + " " + end }, found.Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset));
             Assert.Equal(new[] { "4 KB", "16.5 KB", "9.5 KB" }, found.Select(f => f.SizeText));
-            Assert.True(found.All(f => f.IsSaved));
+            Assert.True(found.All(f => f.HasThumbnail));
         }
 
         [Fact]

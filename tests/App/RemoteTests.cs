@@ -81,7 +81,7 @@ namespace Tests.App
             frmBrowser.FoundFiles = new List<CarvedFile>();
             global::App.Imaging.TempStore.Open();
             new DriveImageReader("drive", "partition", "", frmBrowser.IsDriveSelected).ReadDrive();
-            return frmBrowser.FoundFiles.Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset + " " + f.SizeText + " " + f.IsSaved).ToList();
+            return frmBrowser.FoundFiles.Select(f => f.Extension + " " + f.StartOffset + " " + f.EndOffset + " " + f.SizeText + " " + f.HasThumbnail).ToList();
         }
 
         [Fact]

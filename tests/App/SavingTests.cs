@@ -57,9 +57,9 @@ namespace Tests.App
         {
             CarvingTests.ChooseTypes("JPG", "PNG", "BMP");
             List<CarvedFile> found = CarvingTests.Carve("PhysicalDrive1", "");
-            found[1].IsValid = false;
+            found[1].IsChecked = false;
 
-            this.Save(found.FindAll(file => file.IsValid), null);
+            this.Save(found.FindAll(file => file.IsChecked), null);
 
             Assert.Equal(File.ReadAllBytes(TestImages.PathOf("photo1.jpg")), this.Saved("JPG 0.jpg"));
             Assert.Equal(File.ReadAllBytes(TestImages.PathOf("photo3.bmp")), this.Saved("BMP 2.bmp"));
@@ -94,7 +94,7 @@ namespace Tests.App
                 new ListViewChecker().UpdateCheckAll(wait, command, true, details);
                 bool checkedAll = command == "Check All";
                 Assert.False(wait.KeepOpen);
-                Assert.True(frmBrowser.FoundFiles.All(file => file.IsValid == checkedAll));
+                Assert.True(frmBrowser.FoundFiles.All(file => file.IsChecked == checkedAll));
                 Assert.True(details.Items.Cast<ListViewItem>().All(item => item.Checked == checkedAll));
             }
         }

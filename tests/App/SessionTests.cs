@@ -73,9 +73,9 @@ namespace Tests.App
 
         private void AssertSameAndSavedIdentical(List<CarvedFile> found, frmBrowser browser, params string[] originals)
         {
-            Func<CarvedFile, string> key = f => f.Extension + " " + f.FileName + " " + f.SizeText + " " + f.StartOffset + " " + f.EndOffset + " " + f.IsValid;
+            Func<CarvedFile, string> key = f => f.Extension + " " + f.FileName + " " + f.SizeText + " " + f.StartOffset + " " + f.EndOffset + " " + f.IsChecked;
             Assert.Equal(found.Select(key), frmBrowser.FoundFiles.Select(key));
-            Assert.True(frmBrowser.FoundFiles.All(f => f.IsSaved));
+            Assert.True(frmBrowser.FoundFiles.All(f => f.HasThumbnail));
             SavingProgressForm saving = new SavingProgressForm("drive", "partition", "", frmBrowser.IsDriveSelected, frmBrowser.FoundFiles.Count, 0, frmBrowser.FoundFiles, this.folder, browser);
             saving.saveThread.Join();
             foreach (string name in originals)

@@ -10,7 +10,7 @@ namespace Carving
 	{
 		public int Index;
 
-		public bool IsValid;
+		public bool IsChecked;
 
 		public string Extension;
 
@@ -22,21 +22,21 @@ namespace Carving
 
 		public long EndOffset;
 
-		public bool IsSaved;
+		public bool HasThumbnail;
 
-		public Scanning.RecoveredItem SourceOptions;
+		public Scanning.RecoveredItem SourceItem;
 
-		public CarvedFile(int index, bool isValid, string extension, string fileName, string sizeText, long startOffset, long endOffset, Scanning.RecoveredItem sourceOptions)
+		public CarvedFile(int index, bool isChecked, string extension, string fileName, string sizeText, long startOffset, long endOffset, Scanning.RecoveredItem sourceItem)
 		{
 			Index = index;
-			IsValid = isValid;
+			IsChecked = isChecked;
 			Extension = extension;
 			FileName = fileName;
 			SizeText = sizeText;
 			StartOffset = startOffset;
 			EndOffset = endOffset;
-			IsSaved = false;
-			SourceOptions = sourceOptions;
+			HasThumbnail = false;
+			SourceItem = sourceItem;
 		}
 
 		public CarvedFile()

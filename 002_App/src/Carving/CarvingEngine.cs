@@ -745,7 +745,7 @@ namespace Carving
 							// an empty segment, so that TempStore stays aligned with FoundFiles by
 							// position.
 							App.Imaging.TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(thumbnail));
-							carved.IsSaved = true;
+							carved.HasThumbnail = true;
 						}
 						else
 						{

@@ -40,11 +40,11 @@ namespace Carving
 			{
 				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
-					if (frmBrowser.FoundFiles[i].IsValid)
+					if (frmBrowser.FoundFiles[i].IsChecked)
 					{
 						this.checkedCount++;
 					}
-					else if (!frmBrowser.FoundFiles[i].IsValid)
+					else if (!frmBrowser.FoundFiles[i].IsChecked)
 					{
 						this.uncheckedCount++;
 					}
@@ -57,7 +57,7 @@ namespace Carving
 					// The entry is read, changed and written back so the change is kept in the
 					// list.
 					CarvedFile file = frmBrowser.FoundFiles[i];
-					file.IsValid = true;
+					file.IsChecked = true;
 					frmBrowser.FoundFiles[i] = file;
 					this.SetItemChecked(i, true);
 				}
@@ -70,7 +70,7 @@ namespace Carving
 				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
 					CarvedFile file2 = frmBrowser.FoundFiles[i];
-					file2.IsValid = false;
+					file2.IsChecked = false;
 					frmBrowser.FoundFiles[i] = file2;
 					this.SetItemChecked(i, false);
 				}
@@ -86,11 +86,11 @@ namespace Carving
 		{
 			for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 			{
-				if (frmBrowser.FoundFiles[i].IsValid)
+				if (frmBrowser.FoundFiles[i].IsChecked)
 				{
 					this.checkedCount++;
 				}
-				else if (!frmBrowser.FoundFiles[i].IsValid)
+				else if (!frmBrowser.FoundFiles[i].IsChecked)
 				{
 					this.uncheckedCount++;
 				}

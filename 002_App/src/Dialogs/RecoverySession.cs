@@ -235,14 +235,14 @@ namespace Dialogs
                     char[] separators = new char[1];
                     separators[0] = this.separatorChar;
                     string[] fields = line.Split(separators);
-                    // A first field other than "True" or "False" leaves the default of IsValid.
+                    // A first field other than "True" or "False" leaves the default of IsChecked.
                     if (fields[0] == "True")
                     {
-                        item.IsValid = true;
+                        item.IsChecked = true;
                     }
                     else if (fields[0] == "False")
                     {
-                        item.IsValid = false;
+                        item.IsChecked = false;
                     }
                     item.Extension = fields[1];
                     item.FileName = fields[2];
@@ -269,13 +269,13 @@ namespace Dialogs
                         fileRecord.hasStream = Convert.ToBoolean(fields[16]);
                         fileRecord.runOffset = Convert.ToInt64(fields[17]);
                         fileRecord.isResident = Convert.ToBoolean(fields[18]);
-                        item.SourceOptions = new Scanning.RecoveredItem();
-                        item.SourceOptions.Source = fileRecord;
-                        item.SourceOptions.Extension = fileRecord.itemType;
-                        item.SourceOptions.Path = fileRecord.fileName;
-                        item.SourceOptions.Size = fileRecord.size;
+                        item.SourceItem = new Scanning.RecoveredItem();
+                        item.SourceItem.Source = fileRecord;
+                        item.SourceItem.Extension = fileRecord.itemType;
+                        item.SourceItem.Path = fileRecord.fileName;
+                        item.SourceItem.Size = fileRecord.size;
                         // typeName is never assigned in the shown code, so this stays null.
-                        item.SourceOptions.Name = this.typeName;
+                        item.SourceItem.Name = this.typeName;
                     }
                     this.entries.Add(item);
                     line = reader.ReadLine();

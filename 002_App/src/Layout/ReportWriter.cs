@@ -53,11 +53,11 @@ namespace Layout
                     string line = null;
                     // Entries with no source options get the six carved fields. The other branch adds
                     // the thirteen record fields after them.
-                    if (file.SourceOptions == null)
+                    if (file.SourceItem == null)
                     {
                         line = string.Concat(new object[]
                         {
-                            file.IsValid.ToString(),
+                            file.IsChecked.ToString(),
                             separator,
                             file.Extension,
                             separator,
@@ -70,14 +70,14 @@ namespace Layout
                             file.EndOffset
                         });
                     }
-                    else if (file.SourceOptions != null)
+                    else if (file.SourceItem != null)
                     {
                         // This cast assumes Source always holds a ScanBase.FileRecord. Any other
                         // type throws InvalidCastException and stops the report.
-                        ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceOptions.Source;
+                        ScanBase.FileRecord record = (ScanBase.FileRecord)file.SourceItem.Source;
                         line = string.Concat(new object[]
                         {
-                            file.IsValid.ToString(),
+                            file.IsChecked.ToString(),
                             separator,
                             file.Extension,
                             separator,

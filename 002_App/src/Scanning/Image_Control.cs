@@ -128,9 +128,9 @@ namespace Scanning
 				else
 				{
 					MemoryStream memoryStream = null;
-					if (file.SourceOptions != null)
+					if (file.SourceItem != null)
 					{
-						Layout.DataSource source = new Layout.DataSource(this.browser.FileSystemScanner, file.SourceOptions.Source);
+						Layout.DataSource source = new Layout.DataSource(this.browser.FileSystemScanner, file.SourceItem.Source);
 						try
 						{
 							if (source.Length() < 52428800L)

@@ -107,7 +107,7 @@ namespace Scanning
                         {
                             TempStore.Append(ImageEncoder.ToJpegBytes(thumbnail));
                             thumbnail.Dispose();
-                            carvedFile.IsSaved = true;
+                            carvedFile.HasThumbnail = true;
                         }
                         else
                             TempStore.AppendEmptySegment();

@@ -52,7 +52,7 @@ namespace Scanning
             for (int index = 0; index < frmBrowser.FoundFiles.Count; ++index)
             {
                 CarvedFile carvedFile = frmBrowser.FoundFiles[index];
-                if (carvedFile.IsValid)
+                if (carvedFile.IsChecked)
                 {
                     double size = SizeConverter.ParseSize(carvedFile.SizeText);
                     recognizedBytes += size;
@@ -60,7 +60,7 @@ namespace Scanning
                     ++this.recognizedCount;
                     ++this.totalCount;
                 }
-                else if (!carvedFile.IsValid)
+                else if (!carvedFile.IsChecked)
                 {
                     double size = SizeConverter.ParseSize(carvedFile.SizeText);
                     totalBytes += size;

@@ -362,7 +362,7 @@ namespace App.Imaging
         {
             currentFileName = fileName;
             //Data Recovery using the file system reader
-            if (file.SourceOptions != null)
+            if (file.SourceItem != null)
             {
                 SaveItemFromSource(file, fileName);
             }
@@ -446,12 +446,12 @@ namespace App.Imaging
         private void SaveItemFromSource(CarvedFile file, string fileName)
         {
             currentFileName = fileName;
-            long size = (long)file.SourceOptions.Size;
+            long size = (long)file.SourceItem.Size;
 
             if (CheckDiskSpace(size))
             {
                 FileStream fileStream = new FileStream(GetTargetPath(targetFolder, fileName), FileMode.Create, FileAccess.Write);
-                DataSource source = new DataSource(progressForm.browserForm.FileSystemScanner, file.SourceOptions.Source);
+                DataSource source = new DataSource(progressForm.browserForm.FileSystemScanner, file.SourceItem.Source);
                 if (size > largeSizeLimit)    
                 {
                     long written = 0L;

@@ -132,9 +132,9 @@ namespace App.Imaging
                         else
                         {
                             MemoryStream stream = null;
-                            if (carvedFile.SourceOptions != null)
+                            if (carvedFile.SourceItem != null)
                             {
-                                DataSource source = new DataSource(browser.FileSystemScanner, carvedFile.SourceOptions.Source);
+                                DataSource source = new DataSource(browser.FileSystemScanner, carvedFile.SourceItem.Source);
                                 if (source.Length() < 52428800L)
                                 {
                                     stream = new MemoryStream(source.ReadBytes((int)source.Length()));
@@ -160,7 +160,7 @@ namespace App.Imaging
                     control.name_lb.Text = carvedFile.FileName;
                     control.size_lb.Text = carvedFile.SizeText;
                     control.ItemIndex = i;
-                    control.check_box.Checked = carvedFile.IsValid;
+                    control.check_box.Checked = carvedFile.IsChecked;
                     thumbnails.Add(control);
                     this.loadedCount++;
                     imageIndex++;

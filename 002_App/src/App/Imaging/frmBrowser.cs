@@ -335,7 +335,7 @@ namespace App.Imaging
         /// </summary>
         public void SetFileChecked(Image_Control control)
         {
-            FoundFiles[control.ItemIndex].IsValid = control.check_box.Checked;
+            FoundFiles[control.ItemIndex].IsChecked = control.check_box.Checked;
             IsUpdatingChecks = true;
             foreach (ListViewItem item in this.lvDetails.Items)
             {
@@ -352,7 +352,7 @@ namespace App.Imaging
         {
             if (!IsUpdatingChecks)
             {
-                FoundFiles[(int) e.Item.Tag].IsValid = e.Item.Checked;
+                FoundFiles[(int) e.Item.Tag].IsChecked = e.Item.Checked;
                 foreach (Image_Control control in this.lvThumbs.Controls)
                 {
                     if (control.ItemIndex == (int) e.Item.Tag)
@@ -407,7 +407,7 @@ namespace App.Imaging
                     }
                 }
             }
-            List<CarvedFile> files = FoundFiles.FindAll(delegate(CarvedFile file) { return file.IsValid; });
+            List<CarvedFile> files = FoundFiles.FindAll(delegate(CarvedFile file) { return file.IsChecked; });
             if (files.Count == 0)
             {
                 MessageBox.Show("Please check the files to recover", "Recover", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -479,9 +479,9 @@ namespace App.Imaging
             foreach (CarvedFile file in files)
             {
                 MemoryStream stream = null;
-                if (file.SourceOptions != null)
+                if (file.SourceItem != null)
                 {
-                    global::Layout.DataSource source = new global::Layout.DataSource(this.FileSystemScanner, file.SourceOptions.Source);
+                    global::Layout.DataSource source = new global::Layout.DataSource(this.FileSystemScanner, file.SourceItem.Source);
                     stream = new MemoryStream(source.ReadBytes((int) source.Length()));
                 }
                 System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(IsDriveSelected, file, stream);
@@ -489,7 +489,7 @@ namespace App.Imaging
                 if (thumbnail != null)
                 {
                     TempStore.Append(App.Imaging2.ImageEncoder.ToJpegBytes(thumbnail));
-                    file.IsSaved = true;
+                    file.HasThumbnail = true;
                 }
                 else
                 {

@@ -122,7 +122,7 @@ namespace App.Imaging2
 						};
 						ListViewItem listViewItem = new ListViewItem(items);
 						listViewItem.ImageKey = file.Extension.ToLower() + ".png";
-						listViewItem.Checked = file.IsValid;
+						listViewItem.Checked = file.IsChecked;
 						// Tag holds the index into FoundFiles, so a selected item can be traced back
 						// to its file.
 						listViewItem.Tag = i;
@@ -160,7 +160,7 @@ namespace App.Imaging2
 							};
 							ListViewItem listViewItem = new ListViewItem(items);
 							listViewItem.ImageKey = file.Extension.ToLower() + ".png";
-							listViewItem.Checked = file.IsValid;
+							listViewItem.Checked = file.IsChecked;
 							listViewItem.Tag = i;
 							this.currentIndex = i;
 							newItems[i - count] = listViewItem;
