@@ -1,5 +1,5 @@
 /*
- * Totals the count and size of every CarvedFile in frmBrowser.FoundFiles, once for valid (recognized)
+ * Totals the count and size of every CarvedFile in frmBrowser.FoundFiles, once for checked
  * files and once for all files. The figures are computed only in the constructor, so an instance
  * is a snapshot; files added later need a new ScanSummary.
  */
@@ -12,22 +12,22 @@ namespace Scanning
 {
     internal class ScanSummary
     {
-        private string recognizedSize = null;
+        private string checkedSize = null;
         private string totalSize = null;
-        private int recognizedCount = 0;
+        private int checkedCount = 0;
         private int totalCount = 0;
 
         public ScanSummary()
         {
             this.Calculate();
         }
-        public string RecognizedSize()
+        public string CheckedSize()
         {
-            return this.recognizedSize;
+            return this.checkedSize;
         }
-        public int RecognizedCount()
+        public int CheckedCount()
         {
-            return this.recognizedCount;
+            return this.checkedCount;
         }
         public string TotalSize()
         {
@@ -40,13 +40,13 @@ namespace Scanning
         }
         private void Calculate()
         {
-            this.recognizedCount = 0;
+            this.checkedCount = 0;
             this.totalCount = 0;
 
-            // recognizedBytes sums only valid files and totalBytes sums all files. Sizes are parsed back from each
-            // file's SizeText and reformatted at the end. Example: valid sizes 2 and 3 plus an
-            // invalid 5 give a recognized 5 over 2 files and a total of 10 over 3 files.
-            double recognizedBytes = 0.0d;
+            // checkedBytes sums only checked files and totalBytes sums all files. Sizes are parsed back from each
+            // file's SizeText and reformatted at the end. Example: checked sizes 2 and 3 plus an
+            // unchecked 5 give a checked 5 over 2 files and a total of 10 over 3 files.
+            double checkedBytes = 0.0d;
             double totalBytes = 0.0d;
 
             for (int index = 0; index < frmBrowser.FoundFiles.Count; ++index)
@@ -55,9 +55,9 @@ namespace Scanning
                 if (carvedFile.IsChecked)
                 {
                     double size = SizeConverter.ParseSize(carvedFile.SizeText);
-                    recognizedBytes += size;
+                    checkedBytes += size;
                     totalBytes += size;
-                    ++this.recognizedCount;
+                    ++this.checkedCount;
                     ++this.totalCount;
                 }
                 else if (!carvedFile.IsChecked)
@@ -67,7 +67,7 @@ namespace Scanning
                     ++this.totalCount;
                 }
             }
-            this.recognizedSize = SizeConverter.FormatSize(recognizedBytes);
+            this.checkedSize = SizeConverter.FormatSize(checkedBytes);
             this.totalSize = SizeConverter.FormatSize(totalBytes);
         }
     }

@@ -306,7 +306,7 @@ namespace App.Imaging
         private void UpdateSummary()
         {
             ScanSummary summary = new ScanSummary();
-            this.lblSummary.Text = summary.RecognizedCount() + " of " + summary.TotalCount() + " file(s) checked (" + summary.RecognizedSize() + " of " + summary.TotalSize() + ")";
+            this.lblSummary.Text = summary.CheckedCount() + " of " + summary.TotalCount() + " file(s) checked (" + summary.CheckedSize() + " of " + summary.TotalSize() + ")";
         }
 
         private void tsbPage_Click(object sender, EventArgs e)
