@@ -104,7 +104,7 @@ namespace Tests.App
             FileList files = new FileList();
             frmPleaseWait wait = new frmPleaseWait();
             NormalFilesScanner filesScanner = new NormalFilesScanner(scanning.FileSystemScanner, ref files, "D:", "PhysicalDrive0", scanning, false, ref wait);
-            wait.SetScanState(ref filesScanner);
+            wait.SetScanner(ref filesScanner);
             filesScanner.Run();
             wait.Dispose();
             List<CarvedFile> found = frmBrowser.FoundFiles.ToList();

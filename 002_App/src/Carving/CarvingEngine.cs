@@ -306,10 +306,10 @@ namespace Carving
                                 bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
-                                    HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
-                                    if (this.ContainsEmbeddedFooter(manager2.footer))
+                                    HeadersStorageManager innerManager = frmBrowser.FileTypes[embeddedTypesB[j]];
+                                    if (this.ContainsEmbeddedFooter(innerManager.footer))
                                     {
-                                        this.BeginEmbeddedCandidate(manager2, offset);
+                                        this.BeginEmbeddedCandidate(innerManager, offset);
                                         embeddedFound = true;
                                         break;
                                     }
@@ -411,12 +411,12 @@ namespace Carving
                                 for (int j = 0; j < embeddedTypesA.Length; j++)
                                 {
 
-                                    var innerManager2 = frmBrowser.FileTypes[embeddedTypesA[j]];
-                                    if (this.ContainsEmbeddedFooter(innerManager2.footer))
+                                    var innerManager = frmBrowser.FileTypes[embeddedTypesA[j]];
+                                    if (this.ContainsEmbeddedFooter(innerManager.footer))
                                     {
                                         this.startOffset = offset;
-                                        this.currentExtension = innerManager2.@extension;
-                                        this.currentIndex = innerManager2.index;
+                                        this.currentExtension = innerManager.@extension;
+                                        this.currentIndex = innerManager.index;
                                         this.inFile = true;
                                         embeddedFound = true;
                                         break;
@@ -436,12 +436,12 @@ namespace Carving
                                 bool embeddedFound = false;
                                 for (int j = 0; j < embeddedTypesB.Length; j++)
                                 {
-                                    HeadersStorageManager manager2 = frmBrowser.FileTypes[embeddedTypesB[j]];
-                                    if (this.ContainsEmbeddedFooter(manager2.footer))
+                                    HeadersStorageManager innerManager = frmBrowser.FileTypes[embeddedTypesB[j]];
+                                    if (this.ContainsEmbeddedFooter(innerManager.footer))
                                     {
                                         this.startOffset = offset;
-                                        this.currentExtension = manager2.@extension;
-                                        this.currentIndex = manager2.index;
+                                        this.currentExtension = innerManager.@extension;
+                                        this.currentIndex = innerManager.index;
                                         this.inFile = true;
                                         embeddedFound = true;
                                         break;
@@ -772,7 +772,7 @@ namespace Carving
 		/// </summary>
 		public static bool IsExcludedIndex(int index)
 		{
-			int[] array = new int[9]
+			int[] excludedIndices = new int[9]
 			{
 				0,
 				1,
@@ -783,9 +783,9 @@ namespace Carving
 				28,
 				29,
 				30                };
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < excludedIndices.Length; i++)
 			{
-				if (array[i] == index)
+				if (excludedIndices[i] == index)
 				{
 					return true;
 				}

@@ -69,9 +69,9 @@ namespace Carving
 			{
 				for (int i = 0; i < frmBrowser.FoundFiles.Count; i++)
 				{
-					CarvedFile file2 = frmBrowser.FoundFiles[i];
-					file2.IsChecked = false;
-					frmBrowser.FoundFiles[i] = file2;
+					CarvedFile file = frmBrowser.FoundFiles[i];
+					file.IsChecked = false;
+					frmBrowser.FoundFiles[i] = file;
 					this.SetItemChecked(i, false);
 				}
 				this.uncheckedCount = frmBrowser.FoundFiles.Count;

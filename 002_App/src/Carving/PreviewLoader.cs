@@ -66,18 +66,18 @@ namespace Carving
 
 		private List<Image> DecodeImages(int startIndex, int count, ByteStreamReader reader)
 		{
-			List<Image> list = new List<Image>();
+			List<Image> images = new List<Image>();
 			MemoryStream memoryStream = null;
 			try
 			{
 				Segment segment = TempStore.Segments[startIndex];
-				Image item = null;
+				Image image = null;
 				for (int i = startIndex; i < count + startIndex; i++)
 				{
 					segment = TempStore.Segments[i];
 					if (segment.InBuffer)
 					{
-						item = null;
+						image = null;
 						try
 						{
 							int length = segment.End - segment.Start;
@@ -85,7 +85,7 @@ namespace Carving
 							// A decoding failure is reported and null is added, so the list
 							// length still matches count.
 							memoryStream = new MemoryStream(data);
-							item = Image.FromStream(memoryStream);
+							image = Image.FromStream(memoryStream);
 							// The image keeps reading its stream; only one that failed is closed below.
 							memoryStream = null;
 						}
@@ -93,11 +93,11 @@ namespace Carving
 						{
 							ErrorReporter.ShowException(ex);
 						}
-						list.Add(item);
+						images.Add(image);
 					}
 					else
 					{
-						list.Add(null);
+						images.Add(null);
 					}
 				}
 			}
@@ -112,14 +112,14 @@ namespace Carving
 					memoryStream.Close();
 				}
 			}
-			return list;
+			return images;
 		}
 
 		private List<Image> DecodeCachedImages(int startIndex, int count)
 		{
-			List<Image> list = new List<Image>();
+			List<Image> images = new List<Image>();
 			MemoryStream memoryStream = null;
-			Image item = null;
+			Image image = null;
 			try
 			{
 				Segment segment = TempStore.Segments[startIndex];
@@ -132,13 +132,13 @@ namespace Carving
 					segment = TempStore.Segments[i];
 					if (segment.InBuffer)
 					{
-						item = null;
+						image = null;
 						try
 						{
 							int length = segment.End - segment.Start;
 							byte[] data = reader.ReadBytes(length);
 							memoryStream = new MemoryStream(data);
-							item = Image.FromStream(memoryStream);
+							image = Image.FromStream(memoryStream);
 							// The image keeps reading its stream; only one that failed is closed below.
 							memoryStream = null;
 						}
@@ -146,11 +146,11 @@ namespace Carving
 						{
 							ErrorReporter.ShowException(ex);
 						}
-						list.Add(item);
+						images.Add(image);
 					}
 					else
 					{
-						list.Add(null);
+						images.Add(null);
 					}
 				}
 			}
@@ -165,7 +165,7 @@ namespace Carving
 					memoryStream.Close();
 				}
 			}
-			return list;
+			return images;
 		}
 
 		private int GetBufferOffset(int index)

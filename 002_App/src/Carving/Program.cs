@@ -20,7 +20,7 @@ namespace Carving
             {
                 // The return value of smethod_15 is stored in frmBrowser.string_8 before any form
                 // is shown.
-                Recovery.PhysicalMedia.PhysicalDrive physicalDrive0 = new Recovery.PhysicalMedia.PhysicalDrive();
+                Recovery.PhysicalMedia.PhysicalDrive physicalDrive = new Recovery.PhysicalMedia.PhysicalDrive();
                 App.Imaging.frmBrowser.string_8 = Recovery.PhysicalMedia.PhysicalDrive.smethod_15();
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false); 

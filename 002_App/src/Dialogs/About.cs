@@ -72,8 +72,8 @@ namespace Dialogs
                 {
                     this.btnClose.Visible = true;
                 }
-                string str = "WARNING: This computer program is protected by copyright law and international \n treaties. Unauthorized reproduction or distribution of this program, or any portion \n of it, may result in severe civil and criminal penalties, and will be prosecuted \n to the maximum extent possible under law.";
-                this.lblWarning.Text = str;
+                string warningText = "WARNING: This computer program is protected by copyright law and international \n treaties. Unauthorized reproduction or distribution of this program, or any portion \n of it, may result in severe civil and criminal penalties, and will be prosecuted \n to the maximum extent possible under law.";
+                this.lblWarning.Text = warningText;
                 this.lblProdName1.Text = this.lblProdName2.Text = frmBrowser.ProductTitle;
                 this.lblProdVersion1.Text = frmBrowser.VersionText;
                 // A second LicenseManager replaces the one built in the constructor, so the state

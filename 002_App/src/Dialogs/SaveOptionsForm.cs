@@ -13,19 +13,19 @@ namespace Dialogs
 	internal class SaveOptionsForm : Form
 	{
         /// <summary>
-        /// Answer code: Yes is Idle, Yes To All is Scanning, No is Paused, No To All is Completed,
-        /// Rename is Failed, Rename All is Cancelled. It starts as Idle, so closing the form
+        /// Answer code: Yes is Overwrite, Yes To All is OverwriteAll, No is Skip, No To All is SkipAll,
+        /// Rename is Append, Rename All is AppendAll. It starts as Overwrite, so closing the form
         /// without pressing a button reads the same as Yes.
         /// </summary>
         public ScanState SelectedOption;
-		public SaveOptionsForm(bool ca)
+		public SaveOptionsForm(bool singleFileOnly)
 		{
             this.SelectedOption = ScanState.Overwrite;
             this.InitializeComponent();
 
-            // When ca is true only the single-file choices stay enabled, and the three to-all
+            // When singleFileOnly is true only the single-file choices stay enabled, and the three to-all
             // buttons are greyed out.
-            if (ca)
+            if (singleFileOnly)
             {
                 this.overwriteall_btn.Enabled = false;
                 this.skipall_btn.Enabled = false;

@@ -137,9 +137,9 @@ namespace Scanning
             {
                 if (this.items.Count > 0)
                 {
-                    int index = this.Processed * 100 / this.items.Count;
-                    if (index >= 0 && index <= 100)
-                        return index;
+                    int percent = this.Processed * 100 / this.items.Count;
+                    if (percent >= 0 && percent <= 100)
+                        return percent;
                 }
             }
             else if (this.items.Count > 0)

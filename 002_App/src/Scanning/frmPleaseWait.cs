@@ -52,9 +52,9 @@ namespace Scanning
 			}
 		}
 
-		public void SetScanState(ref Carving.NormalFilesScanner scanState)
+		public void SetScanner(ref Carving.NormalFilesScanner scanner)
 		{
-			this.scanner = scanState;
+			this.scanner = scanner;
 		}
 
 		private void elapsedTimer_Tick(object sender, EventArgs e)

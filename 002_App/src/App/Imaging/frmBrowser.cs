@@ -252,7 +252,7 @@ namespace App.Imaging
             FileList files = new FileList();
             frmPleaseWait wait = new frmPleaseWait();
             NormalFilesScanner filesScanner = new NormalFilesScanner(scanner, ref files, SelectedVolume, SelectedDevice, this, false, ref wait);
-            wait.SetScanState(ref filesScanner);
+            wait.SetScanner(ref filesScanner);
             this.State = BrowserState.Scanning;
             wait.Shown += delegate { new Thread(filesScanner.Run).Start(); };
             wait.ShowDialog(this);
