@@ -734,7 +734,7 @@ namespace Carving
 				{
 					// The result's position in FoundFiles is used both as its index and as the number
 					// in its name, such as "JPG 5.jpg".
-					CarvedFile carved = new CarvedFile(frmBrowser.FoundFiles.Count, (true), currentExtension, currentExtension + " " + frmBrowser.FoundFiles.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(sectors * 512.0), startOffset, offset, null);
+					CarvedFile carved = new CarvedFile(frmBrowser.FoundFiles.Count, true, currentExtension, currentExtension + " " + frmBrowser.FoundFiles.Count + "." + currentExtension.ToLower(), Layout.SizeConverter.FormatSize(sectors * 512.0), startOffset, offset, null);
 					System.Drawing.Image image = App.Imaging2.ImageLoader.LoadImage(frmBrowser.IsDriveSelected, carved, null);
 					if (image != null)
 					{

@@ -45,8 +45,7 @@ namespace Carving
 			if (!this.IsInRange(startIndex, startIndex + count))
 			{
 				Segment segment = TempStore.Segments[startIndex];
-				int length = 0;
-				length = TempStore.SumSegmentLengths(startIndex, ref count);
+				int length = TempStore.SumSegmentLengths(startIndex, ref count);
 				ByteStreamReader reader = new ByteStreamReader(TempStore.ReadRange(segment.Start, length));
 				// The cache range is set before decoding so later calls can reuse the buffer.
 				this.firstIndex = startIndex;
@@ -57,8 +56,7 @@ namespace Carving
 			else
 			{
 				Segment segment = TempStore.Segments[startIndex];
-				int length = 0;
-				length = TempStore.SumSegmentLengths(startIndex, ref count);
+				int length = TempStore.SumSegmentLengths(startIndex, ref count);
 				result = this.DecodeCachedImages(startIndex, count);
 			}
 			return result;
@@ -170,11 +168,9 @@ namespace Carving
 
 		private int GetBufferOffset(int index)
 		{
-			int result = 0;
 			Segment segment = TempStore.Segments[index];
 			Segment firstSegment = TempStore.Segments[this.firstIndex];
-			result = segment.Start - firstSegment.Start;
-			return result;
+			return segment.Start - firstSegment.Start;
 		}
 
 		/// <summary>

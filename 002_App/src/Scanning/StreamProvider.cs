@@ -55,7 +55,7 @@ namespace Scanning
 					{
 						if (chunk == null)
 						{
-							chunk = new byte[(int)((uint)(remainder * 512UL))];
+							chunk = new byte[(int)(remainder * 512UL)];
 
 							memoryStream.Write(chunk, 0, chunk.Length);
 						}
@@ -73,7 +73,7 @@ namespace Scanning
 			{
 				if (data == null)
 				{
-					data = new byte[(int)((uint)(sectorCount * 512UL))];
+					data = new byte[(int)(sectorCount * 512UL)];
 
 					memoryStream.Write(data, 0, data.Length);
 				}
@@ -130,7 +130,7 @@ namespace Scanning
 					{
 						if (chunk == null)
 						{
-							chunk = new byte[(int)((uint)(remainder * 512UL))];
+							chunk = new byte[(int)(remainder * 512UL)];
 
 							memoryStream.Write(chunk, 0, chunk.Length);
 						}
@@ -148,7 +148,7 @@ namespace Scanning
 			{
 				if (data == null)
 				{
-					data = new byte[(int)((uint)(sectorCount * 512UL))];
+					data = new byte[(int)(sectorCount * 512UL)];
 
 					memoryStream.Write(data, 0, data.Length);
 				}
