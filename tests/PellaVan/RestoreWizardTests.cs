@@ -230,21 +230,26 @@ namespace Tests.PellaVan
         }
 
         /// <summary>
-        /// The copy of a few blocks is quicker than a click, so it is held, as the cancel holds
-        /// it, the instant its first block is written, and the user clicks Cancel then.
+        /// The copy of a few blocks is quicker than a click, and on a busy machine quicker than
+        /// another thread may be scheduled to watch it. So this thread watches it: each time it
+        /// waits (first for this thread's messages, which have not run since the click that
+        /// started it) it is held, as the cancel holds it, and let go again once the wait is
+        /// over, until its first block is written. The user clicks Cancel then.
         /// </summary>
         private static void CancelDuringCopy(ParentWizard wizard, Action whileHeld = null)
         {
             Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
-            bool held = false;
-            new Thread(() =>
+            while (true)
             {
-                while (State.Source.SectorClone == 0)
-                    Thread.SpinWait(10);
+                while (State.Source.SectorClone == 0 && (job.ThreadState & ThreadState.WaitSleepJoin) == 0 && job.IsAlive)
+                {
+                }
                 job.Suspend();
-                held = true;
-            }).Start();
-            RunUntil(() => held);
+                RunUntil(() => (job.ThreadState & ThreadState.Suspended) != 0);
+                if (State.Source.SectorClone != 0)
+                    break;
+                job.Resume();
+            }
             Assert.InRange(State.Source.SectorClone, 1, 16383);
             if (whileHeld != null)
                 whileHeld();
