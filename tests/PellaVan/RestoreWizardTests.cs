@@ -40,33 +40,39 @@ namespace Tests.PellaVan
         private string PartitionImage(int row, bool compress = false, bool cancel = false)
         {
             string image = Path.Combine(Drives, "partition" + row + ".img");
-            Partition wizard = Open(i => new Partition(i));
-            Next(wizard);
-            Pick(wizard, row);
-            Next(wizard);
-            Find<RadioButton>(wizard, "rb_PartitiontoImage").Checked = true;
-            Next(wizard);
-            Browse(wizard, "Dlg_SaveImgFile", "btn_BrowseImageFileLocation", image);
-            Find<RadioButton>(wizard, compress ? "rb_Compress" : "rb_WithoutCompress").Checked = true;
-            Next(wizard);
-            Next(wizard);
-            SaveReportHereAndGoOn(wizard);
+            Func<Partition> start = () =>
+            {
+                // Made anew on a retry (see CancelDuringCopy), with no question to replace the last.
+                System.IO.File.Delete(image);
+                Partition wizard = Open(i => new Partition(i));
+                Next(wizard);
+                Pick(wizard, row);
+                Next(wizard);
+                Find<RadioButton>(wizard, "rb_PartitiontoImage").Checked = true;
+                Next(wizard);
+                Browse(wizard, "Dlg_SaveImgFile", "btn_BrowseImageFileLocation", image);
+                Find<RadioButton>(wizard, compress ? "rb_Compress" : "rb_WithoutCompress").Checked = true;
+                Next(wizard);
+                Next(wizard);
+                SaveReportHereAndGoOn(wizard);
+                return wizard;
+            };
             if (cancel)
             {
                 // The image as Do nothing leaves it, its table saved after the blocks written so
                 // far; taken while the job is held, so no block written after it can overlap it.
                 string held = image + ".held";
-                CancelDuringCopy(wizard, () =>
+                Partition cancelled = CancelDuringCopy(start, wizard =>
                 {
                     ((PerformCloning)typeof(ParentWizard).GetField("PCloning", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).SaveFileData();
                     System.IO.File.Copy(image, held);
                     _heldSectors = State.Source.SectorClone;
                 });
-                RunUntil(() => wizard.IsDisposed);
+                RunUntil(() => cancelled.IsDisposed);
                 return held;
             }
             else
-                RunToSummary(wizard);
+                RunToSummary(start());
             return image;
         }
 
@@ -211,10 +217,8 @@ namespace Tests.PellaVan
         private global::PellaVan.File CancelDuringRestore(out byte[] from, out string image)
         {
             from = MakeDrives();
-            image = PartitionImage(0, true);
-            global::PellaVan.File wizard = StartRestoreToDrive1(image);
-            CancelDuringCopy(wizard);
-            return wizard;
+            string made = image = PartitionImage(0, true);
+            return CancelDuringCopy(() => StartRestoreToDrive1(made));
         }
 
         /// <summary>
@@ -230,15 +234,41 @@ namespace Tests.PellaVan
         }
 
         /// <summary>
+        /// Starts a copy of drive 0's 16384-sector partition with start and cancels it once part
+        /// of it is done (see HoldAfterTheFirstBlock), first calling whileHeld. On a busy machine
+        /// this thread may get the CPU only once the whole partition is copied: that job is then
+        /// let run to its end and the copy started again on fresh drives, at most five times.
+        /// </summary>
+        private T CancelDuringCopy<T>(Func<T> start, Action<ParentWizard> whileHeld = null) where T : ParentWizard
+        {
+            for (int tries = 1; ; tries++)
+            {
+                T wizard = start();
+                Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+                HoldAfterTheFirstBlock(job);
+                if (State.Source.SectorClone < 16384 || tries == 5)
+                {
+                    Assert.InRange(State.Source.SectorClone, 1, 16383);
+                    if (whileHeld != null)
+                        whileHeld(wizard);
+                    Find<Button>(wizard, "btnCancel").PerformClick();
+                    return wizard;
+                }
+                job.Resume();
+                RunToSummary(wizard);
+                MakeDrives();
+            }
+        }
+
+        /// <summary>
         /// The copy of a few blocks is quicker than a click, and on a busy machine quicker than
         /// another thread may be scheduled to watch it. So this thread watches it: each time it
         /// waits (first for this thread's messages, which have not run since the click that
         /// started it) it is held, as the cancel holds it, and let go again once the wait is
-        /// over, until its first block is written. The user clicks Cancel then.
+        /// over, until its first block is written; it is left held then.
         /// </summary>
-        private static void CancelDuringCopy(ParentWizard wizard, Action whileHeld = null)
+        private static void HoldAfterTheFirstBlock(Thread job)
         {
-            Thread job = (Thread)typeof(ParentWizard).GetField("WriteThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
             while (true)
             {
                 while (State.Source.SectorClone == 0 && (job.ThreadState & ThreadState.WaitSleepJoin) == 0 && job.IsAlive)
@@ -250,10 +280,6 @@ namespace Tests.PellaVan
                     break;
                 job.Resume();
             }
-            Assert.InRange(State.Source.SectorClone, 1, 16383);
-            if (whileHeld != null)
-                whileHeld();
-            Find<Button>(wizard, "btnCancel").PerformClick();
         }
 
         private global::PellaVan.File StartRestoreToDrive1(string image)
@@ -310,10 +336,13 @@ namespace Tests.PellaVan
         public void PartitionCloneCancelledDuringTheCopyIsResumedToTheEnd()
         {
             byte[] from = MakeDrives();
-            Partition wizard = PartitionCloneToDrive1();
-            Next(wizard);
-            Next(wizard);
-            CancelDuringCopy(wizard);
+            Partition wizard = CancelDuringCopy(() =>
+            {
+                Partition started = PartitionCloneToDrive1();
+                Next(started);
+                Next(started);
+                return started;
+            });
             RunUntil(() => wizard.IsDisposed);
             Assert.False(Sectors(from, 63, 16384).SequenceEqual(Sectors(Drive(1), _start, 16384)));
 
